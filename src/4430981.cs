@@ -1,0 +1,1053 @@
+using System;
+using UnityEngine;
+
+public class fcGM_Packet_BattleZoneRemainTimeAck : fcGameMessage
+{
+    private float _remain_time;
+
+    public fcGM_Packet_BattleZoneRemainTimeAck()
+    {
+    }
+
+    public fcGM_Packet_BattleZoneRemainTimeAck(float remain_time)
+    {
+        _remain_time = remain_time;
+    }
+
+    public override bool p_is_battle_message => true;
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_BattleZoneRemainTimeAck fcPacket_BattleZoneRemainTimeAck = new fcPacket_BattleZoneRemainTimeAck();
+        fcPacket_BattleZoneRemainTimeAck.ByteToPacket(pData);
+        _remain_time = fcPacket_BattleZoneRemainTimeAck.remian_time;
+    }
+
+    public override bool Update()
+    {
+        // Messages that arrive outside the battle scene are dropped; the remaining time is not
+        // stored for later.
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.BattleScene)
+        {
+            return false;
+        }
+
+        fcSingleton<fcBattleManager>.Instance.SetRemainTime(_remain_time);
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+        {
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_battle_zone.UpdateRemainTimeUI(fcSingleton<fcBattleManager>.Instance.p_is_able_reward_battle_zone);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Packet_BattleRunAck : fcGameMessage
+{
+    public fcGM_Packet_BattleRunAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_BattleRunAck fcPacket_BattleRunAck = new fcPacket_BattleRunAck();
+        fcPacket_BattleRunAck.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.B_Battle, 0);
+        return false;
+    }
+}
+
+public class fcGM_Packet_SetNormalPlayTimeAck : fcGameMessage
+{
+    private float _normal_play_time;
+
+    public fcGM_Packet_SetNormalPlayTimeAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_SetNormalPlayTimeAck fcPacket_SetNormalPlayTimeAck = new fcPacket_SetNormalPlayTimeAck();
+        fcPacket_SetNormalPlayTimeAck.ByteToPacket(pData);
+        _normal_play_time = fcPacket_SetNormalPlayTimeAck.normal_play_time;
+    }
+
+    public override bool Update()
+    {
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+        {
+            if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.BattleZone)
+            {
+                // In battle zones the value updates the continue count on the result screen,
+                // except in guild battle zones. Other missions pass it to the battle UI instead.
+                if (fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result != null && fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result.p_ui != null && fcSingleton<fcBattleManager>.Instance._mission_data._sub_mission_type != fcE_SUB_MISSION_TYPE.GuildBattleZone)
+                {
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result.p_ui.p_continue_count = _normal_play_time;
+                }
+            }
+            else
+            {
+                fcSingleton<fcUIManager>.Instance.p_battle_ui.SetNormalPlayTime(_normal_play_time);
+            }
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Packet_NotifyUpdateTeamScoreAck : fcGameMessage
+{
+    private bool _is_process_score;
+
+    private int _win_team_id;
+
+    public int[] _team_score = new int[2];
+
+    public fcGM_Packet_NotifyUpdateTeamScoreAck()
+    {
+    }
+
+    public fcGM_Packet_NotifyUpdateTeamScoreAck(int[] team_score, int win_team_id, bool is_process_score)
+    {
+        _team_score = team_score;
+        _is_process_score = is_process_score;
+        _win_team_id = win_team_id;
+    }
+
+    public override bool p_is_battle_message => true;
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyUpdateTeamScoreAck fcPacket_NotifyUpdateTeamScoreAck = new fcPacket_NotifyUpdateTeamScoreAck();
+        fcPacket_NotifyUpdateTeamScoreAck.ByteToPacket(pData);
+        _is_process_score = fcPacket_NotifyUpdateTeamScoreAck.is_process_score;
+        _win_team_id = fcPacket_NotifyUpdateTeamScoreAck.win_team_id;
+        _team_score = fcPacket_NotifyUpdateTeamScoreAck.team_score;
+    }
+
+    public override bool Update()
+    {
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.BattleScene)
+        {
+            return false;
+        }
+
+        // The victory display is triggered before the score update, and only when the server flags
+        // the score as processed.
+        if (_is_process_score && fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+        {
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.ShowVictory(_win_team_id);
+        }
+
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+        {
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateTeamScroe(_team_score);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Packet_NotifyFinishedDeathMatchAck : fcGameMessage
+{
+    private int _rating;
+
+    private int _add_value;
+
+    private int _red_hp;
+
+    private int _blue_hp;
+
+    public fcGM_Packet_NotifyFinishedDeathMatchAck()
+    {
+    }
+
+    public override bool p_is_battle_message => true;
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyFinishedDeathMatchAck fcPacket_NotifyFinishedDeathMatchAck = new fcPacket_NotifyFinishedDeathMatchAck();
+        fcPacket_NotifyFinishedDeathMatchAck.ByteToPacket(pData);
+        _rating = fcPacket_NotifyFinishedDeathMatchAck.new_rating;
+        // The rating change is derived from the two values the server sends. For example, old 1200
+        // and new 1230 give +30, and a loss from 1230 to 1215 gives -15.
+        _add_value = fcPacket_NotifyFinishedDeathMatchAck.new_rating - fcPacket_NotifyFinishedDeathMatchAck.old_rating;
+        // This sets the inherited _delay_time field from fcGameMessage to 1 for this message only.
+        _delay_time = 1f;
+        // team_hp_rates is read by position: index 0 is red and index 1 is blue. The array must
+        // hold at least two entries.
+        _red_hp = fcPacket_NotifyFinishedDeathMatchAck.team_hp_rates[0];
+        _blue_hp = fcPacket_NotifyFinishedDeathMatchAck.team_hp_rates[1];
+    }
+
+    public override bool Update()
+    {
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.BattleScene)
+        {
+            return false;
+        }
+
+        fcDeathmacthResultInfo fcDeathmacthResultInfo = new fcDeathmacthResultInfo();
+        fcDeathmacthResultInfo._new_rating = _rating;
+        fcDeathmacthResultInfo._add_rating = _add_value;
+        fcDeathmacthResultInfo._red_hp = _red_hp;
+        fcDeathmacthResultInfo._blue_hp = _blue_hp;
+        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_deathmatch_result.Show(fcDeathmacthResultInfo);
+        return false;
+    }
+}
+
+public class fcGM_Packet_ChangeTargetAck : fcGameMessage
+{
+    private int _battle_uid;
+
+    private int _target_uid;
+
+    public fcGM_Packet_ChangeTargetAck()
+    {
+    }
+
+    public fcGM_Packet_ChangeTargetAck(int battle_uid, int target_uid)
+    {
+        _battle_uid = battle_uid;
+        _target_uid = target_uid;
+    }
+
+    public override bool p_is_battle_message => true;
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_ChangeTargetAck fcPacket_ChangeTargetAck = new fcPacket_ChangeTargetAck();
+        fcPacket_ChangeTargetAck.ByteToPacket(pData);
+        _battle_uid = fcPacket_ChangeTargetAck.battle_uid;
+        _target_uid = fcPacket_ChangeTargetAck.target_uid;
+    }
+
+    public override bool Update()
+    {
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.BattleScene)
+        {
+            return false;
+        }
+
+        // Target changes of other units are ignored; only the local hero's own target drives the
+        // boss HP bar and the target circle.
+        if (_battle_uid != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid)
+        {
+            return false;
+        }
+
+        fcCharacter fcCharacter = null;
+        // A target uid of 0 or less means "no target". In that case nothing is cleared, and the
+        // previous boss HP bar and circle stay as they were.
+        if (_target_uid > 0)
+        {
+            fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_target_uid);
+            // A positive uid that is not in the battle manager ends the handler without touching
+            // the UI.
+            if (fcCharacter == null)
+            {
+                return false;
+            }
+        }
+
+        // Dead targets are skipped, so the HP bar and circle are only shown for a living
+        // character.
+        if (fcCharacter != null && fcCharacter.p_live)
+        {
+            if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+            {
+                fcSingleton<fcUIManager>.Instance.p_battle_ui.ShowBossHP(fcCharacter);
+            }
+
+            fcSingleton<fcBattleManager>.Instance.SetTargetCircleOutLine(fcCharacter);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Packet_Process_Hide : fcGameMessage
+{
+    private int _uid;
+
+    private bool _hide;
+
+    public fcGM_Packet_Process_Hide()
+    {
+    }
+
+    public fcGM_Packet_Process_Hide(int uid, bool hide)
+    {
+        _uid = uid;
+        _hide = hide;
+    }
+
+    public override bool Update()
+    {
+        fcCharacter fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_uid);
+        if (fcCharacter != null)
+        {
+            // The flag is true when the unit is on the local hero's team. SetHide gets it so that
+            // allies can be treated differently from enemies.
+            bool flag = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id == fcCharacter.p_team_id;
+            fcCharacter.SetHide(flag, _hide);
+            // Radar and gauge entries are only added or removed for enemies; allied units keep
+            // theirs while hidden.
+            if (!flag && fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+            {
+                if (_hide)
+                {
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.DeleteData(fcCharacter);
+                }
+                else
+                {
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.AddData(fcCharacter);
+                }
+
+                // Player heroes and mobs keep their gauges in separate managers, so the remove or
+                // add must go to the matching one.
+                if (fcCharacter.p_IsPlayerHero)
+                {
+                    if (_hide)
+                    {
+                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Delete(fcCharacter);
+                    }
+                    else
+                    {
+                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add(fcCharacter);
+                    }
+                }
+                else if (_hide)
+                {
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Delete(fcCharacter);
+                }
+                else
+                {
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Add(fcCharacter);
+                }
+            }
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Packet_SetBattleLocationPointAck : fcGameMessage
+{
+    private int _team_id;
+
+    private int _battle_uid;
+
+    public fcGM_Packet_SetBattleLocationPointAck()
+    {
+    }
+
+    public fcGM_Packet_SetBattleLocationPointAck(int team_id, int battle_uid)
+    {
+        _team_id = team_id;
+        _battle_uid = battle_uid;
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_SetBattleLocationPointAck fcPacket_SetBattleLocationPointAck = new fcPacket_SetBattleLocationPointAck();
+        fcPacket_SetBattleLocationPointAck.ByteToPacket(pData);
+        _team_id = fcPacket_SetBattleLocationPointAck.team_id;
+        _battle_uid = fcPacket_SetBattleLocationPointAck.battle_uid;
+    }
+
+    public override bool Update()
+    {
+        // Pings from the other team are dropped before any UI lookup.
+        if (fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id != _team_id)
+        {
+            return false;
+        }
+
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui == null)
+        {
+            return false;
+        }
+
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.p_minimap == null)
+        {
+            return false;
+        }
+
+        // A ping arriving while the minimap is hidden is discarded, not queued for later.
+        if (!fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.p_minimap.p_is_show)
+        {
+            return false;
+        }
+
+        // Pings are only placed for a character that the battle manager still knows.
+        fcCharacter fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_battle_uid);
+        if (fcCharacter == null)
+        {
+            return false;
+        }
+
+        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.p_minimap.SetPingObject(_battle_uid);
+        return false;
+    }
+}
+
+public class fcGM_Net_GetCommunityGatewayInfoAck : fcGameMessage
+{
+    public fcGM_Net_GetCommunityGatewayInfoAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_GetCommunityGatewayInfoAck fcPacket_GetCommunityGatewayInfoAck = new fcPacket_GetCommunityGatewayInfoAck();
+        fcPacket_GetCommunityGatewayInfoAck.ByteToPacket(pData);
+        // Any existing chat connection is closed first, even when the result is non-zero, so a
+        // failed lookup leaves the client with no chat connection instead of a stale one.
+        fcSingleton<fcNetManager>.Instance.NetClose_chat(0);
+        // Only result 0 carries a usable address and port; other results end here with no message
+        // shown.
+        if (fcPacket_GetCommunityGatewayInfoAck.result == 0)
+        {
+            string s_addr = fcNetManager.ConvertString(fcPacket_GetCommunityGatewayInfoAck.ip);
+            int port = fcPacket_GetCommunityGatewayInfoAck.port;
+            // Connect_chat reports failure by returning false, and this is the only place the
+            // player is told that the community server could not be reached.
+            if (!fcSingleton<fcNetManager>.Instance.Connect_chat(s_addr, port))
+            {
+                string temp_text = fcSingleton<fcGameText>.Instance.GetText("GT_Failed_Connect", true);
+                // The "{name}" placeholder in the localized text is filled with a fixed server
+                // label rather than a localized one.
+                temp_text = temp_text.Replace("{name}", "Community Server");
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
+            }
+        }
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_RegisterToStringGroupAck : fcGameMessage
+{
+    public fcGM_Net_Packet_RegisterToStringGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_RegisterToStringGroupAck fcPacket_RegisterToStringGroupAck = new fcPacket_RegisterToStringGroupAck();
+        fcPacket_RegisterToStringGroupAck.ByteToPacket(pData);
+        // The raw byte is cast straight to the enum. An undefined value falls to the default
+        // branch, where ToString prints its number.
+        fcPacket_RegisterToStringGroupAck.result_type result = (fcPacket_RegisterToStringGroupAck.result_type)fcPacket_RegisterToStringGroupAck.result;
+        switch (result)
+        {
+            // Any result other than max_count or success shows a generic failure that includes the
+            // enum name of the error.
+            default:
+                {
+                    string temp_text = fcSingleton<fcGameText>.Instance.GetText("GT_Failed_Regist_String_Group", true);
+                    temp_text = temp_text.Replace("{error}", result.ToString());
+                    fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
+                    break;
+                }
+            case fcPacket_RegisterToStringGroupAck.result_type.max_count:
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Full_Channel", fcE_MESSAGE_BOX_TYPE.OK, null);
+                break;
+            case fcPacket_RegisterToStringGroupAck.result_type.success:
+                {
+                    fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(fcPacket_RegisterToStringGroupAck.group_type);
+                    // A successful registration to any group other than a chat channel changes
+                    // nothing on the client.
+                    if (groupType != fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_CHANNEL)
+                    {
+                        break;
+                    }
+
+                    string p_chat_channel = fcNetManager.ConvertString(fcPacket_RegisterToStringGroupAck.group);
+                    // The current channel is set before it is added to the saved list, because
+                    // AddChatChannelList reads it back from p_chat_channel.
+                    fcSingleton<fcPlayerInfo>.Instance.p_chat_channel = p_chat_channel;
+                    fcSingleton<fcUserConfig>.Instance.AddChatChannelList(fcSingleton<fcPlayerInfo>.Instance.p_chat_channel);
+                    // The channel list is saved right after it is added to, so the joined channel
+                    // persists across sessions.
+                    fcSingleton<fcUserConfig>.Instance.SaveChatChannel();
+                    if (fcSingleton<fcUIManager>.Instance.p_chat != null)
+                    {
+                        string msg = "Changed channel [ " + p_chat_channel + " ]";
+                        fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.EnterChannel, msg, fcE_CHAT_SUB_TYPE.None, string.Empty, 0uL, false);
+                        fcSingleton<fcUIManager>.Instance.p_chat.CloseChannelUI();
+                    }
+
+                    break;
+                }
+        }
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_RegisterToScalarGroupAck : fcGameMessage
+{
+    public fcGM_Net_Packet_RegisterToScalarGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_RegisterToScalarGroupAck fcPacket_RegisterToScalarGroupAck = new fcPacket_RegisterToScalarGroupAck();
+        fcPacket_RegisterToScalarGroupAck.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_NotifyRegisteredToStringGroupAck : fcGameMessage
+{
+    public fcGM_Net_Packet_NotifyRegisteredToStringGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyRegisteredToStringGroupAck fcPacket_NotifyRegisteredToStringGroupAck = new fcPacket_NotifyRegisteredToStringGroupAck();
+        fcPacket_NotifyRegisteredToStringGroupAck.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_NotifyRegisteredToScalarGroupAck : fcGameMessage
+{
+    private ulong _account_no;
+
+    /// <summary>
+    /// This default matches neither case in Update, so the message does nothing unless SetData has
+    /// filled the group type.
+    /// </summary>
+    private fcE_COMMUNITY_GROUP_TYPE _group_type = fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
+
+    public fcGM_Net_Packet_NotifyRegisteredToScalarGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyRegisteredToScalarGroupAck fcPacket_NotifyRegisteredToScalarGroupAck = new fcPacket_NotifyRegisteredToScalarGroupAck();
+        fcPacket_NotifyRegisteredToScalarGroupAck.ByteToPacket(pData);
+        _group_type = fcPacketHandler_Community.GetGroupType(fcPacket_NotifyRegisteredToScalarGroupAck.group_type);
+        _account_no = fcPacket_NotifyRegisteredToScalarGroupAck.account_no;
+    }
+
+    public override bool Update()
+    {
+        switch (_group_type)
+        {
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_FRIEND:
+                {
+                    // Only the fields of a BuddyInfo are changed, not the dictionary itself, so
+                    // editing inside the foreach is allowed. The loop stops at the first entry
+                    // with this account number.
+                    foreach (BuddyInfo value in fcSingleton<fcPlayerInfo>.Instance.p_friend_info._friend_list.Values)
+                    {
+                        if (value.account_no == _account_no)
+                        {
+                            // A login marks the friend online and resets the last logout time to
+                            // 0.
+                            value.is_login = 1;
+                            value.last_logout_time = 0L;
+                            break;
+                        }
+                    }
+
+                    break;
+                }
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD:
+                {
+                    // Guild number 0 means the player is in no guild, so guild login notices are
+                    // ignored.
+                    if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no == 0)
+                    {
+                        return false;
+                    }
+
+                    // The ulong account number is compared after a cast to long. The player's own
+                    // login produces no notice.
+                    if ((long)_account_no == fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no)
+                    {
+                        return false;
+                    }
+
+                    for (int i = 0; i < fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list.Count; i++)
+                    {
+                        if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].account_no != _account_no)
+                        {
+                            continue;
+                        }
+
+                        fcGameText.SetText("GT_Guild_System_Message_LoginMember");
+                        fcGameText.Replace("{Value}", fcNetManager.ConvertString(fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].name));
+                        // A logout time of 0 seconds is the value used here for a member who is
+                        // online.
+                        fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].logout_time_seconds = 0L;
+                        if (fcSingleton<fcUIManager>.Instance.p_chat != null)
+                        {
+                            // The notice is only added while the chat UI exists, but the member's
+                            // logout time above is updated either way.
+                            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild_System, fcGameText.p_temp_text, fcE_CHAT_SUB_TYPE.Login, string.Empty, 0uL, false);
+                            fcSingleton<fcUIManager>.Instance.p_chat.CloseChannelUI();
+                        }
+
+                        break;
+                    }
+
+                    break;
+                }
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_NotifyUnregisteredFromStringGroupAck : fcGameMessage
+{
+    public fcGM_Net_Packet_NotifyUnregisteredFromStringGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyRegisteredToStringGroupAck fcPacket_NotifyRegisteredToStringGroupAck = new fcPacket_NotifyRegisteredToStringGroupAck();
+        fcPacket_NotifyRegisteredToStringGroupAck.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_NotifyUnregisteredFromScalarGroupAck : fcGameMessage
+{
+    private ulong _account_no;
+
+    private fcE_COMMUNITY_GROUP_TYPE _group_type = fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
+
+    public fcGM_Net_Packet_NotifyUnregisteredFromScalarGroupAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_NotifyUnregisteredFromScalarGroupAck fcPacket_NotifyUnregisteredFromScalarGroupAck = new fcPacket_NotifyUnregisteredFromScalarGroupAck();
+        fcPacket_NotifyUnregisteredFromScalarGroupAck.ByteToPacket(pData);
+        _group_type = fcPacketHandler_Community.GetGroupType(fcPacket_NotifyUnregisteredFromScalarGroupAck.group_type);
+        _account_no = fcPacket_NotifyUnregisteredFromScalarGroupAck.account_no;
+    }
+
+    public override bool Update()
+    {
+        switch (_group_type)
+        {
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_FRIEND:
+                {
+                    foreach (BuddyInfo value in fcSingleton<fcPlayerInfo>.Instance.p_friend_info._friend_list.Values)
+                    {
+                        if (value.account_no == _account_no)
+                        {
+                            // A logout marks the friend offline but also sets the last logout time
+                            // to 0, the same value the login handler uses.
+                            value.is_login = 0;
+                            value.last_logout_time = 0L;
+                            break;
+                        }
+                    }
+
+                    break;
+                }
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD:
+                {
+                    if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no == 0)
+                    {
+                        return false;
+                    }
+
+                    if ((long)_account_no == fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no)
+                    {
+                        return false;
+                    }
+
+                    for (int i = 0; i < fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list.Count; i++)
+                    {
+                        if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].account_no != _account_no)
+                        {
+                            continue;
+                        }
+
+                        fcGameText.SetText("GT_Guild_System_Message_LogoutMember");
+                        fcGameText.Replace("{Value}", fcNetManager.ConvertString(fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].name));
+                        // 3600 seconds is written as the logout time for a member who has just
+                        // gone offline, rather than the real elapsed time.
+                        fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_member_list[i].logout_time_seconds = 3600L;
+                        if (fcSingleton<fcUIManager>.Instance.p_chat != null)
+                        {
+                            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild_System, fcGameText.p_temp_text, fcE_CHAT_SUB_TYPE.Login, string.Empty, 0uL, false);
+                            fcSingleton<fcUIManager>.Instance.p_chat.CloseChannelUI();
+                        }
+
+                        break;
+                    }
+
+                    break;
+                }
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_UnicastStringAck : fcGameMessage
+{
+    private fcPacket_UnicastStringAck.result_type _result;
+
+    private ulong _sender_no;
+
+    private string _sender_name = string.Empty;
+
+    private string _message = string.Empty;
+
+    public fcGM_Net_Packet_UnicastStringAck()
+    {
+    }
+
+    public fcGM_Net_Packet_UnicastStringAck(string sender, string msg, ulong sender_no = 0uL)
+    {
+        _result = fcPacket_UnicastStringAck.result_type.success;
+        _sender_name = sender;
+        _message = msg;
+        _sender_no = sender_no;
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_UnicastStringAck fcPacket_UnicastStringAck = new fcPacket_UnicastStringAck();
+        fcPacket_UnicastStringAck.ByteToPacket(pData);
+        _result = (fcPacket_UnicastStringAck.result_type)fcPacket_UnicastStringAck.result;
+        _sender_name = fcNetManager.ConvertString(fcPacket_UnicastStringAck.sender_name);
+        _message = fcNetManager.ConvertString(fcPacket_UnicastStringAck.message);
+        _sender_no = fcPacket_UnicastStringAck.sender_player_no;
+    }
+
+    public override bool Update()
+    {
+        // not_connected_account shows a dialog and never reaches the chat log.
+        if (_result == fcPacket_UnicastStringAck.result_type.not_connected_account)
+        {
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Connect_Player", fcE_MESSAGE_BOX_TYPE.OK, null);
+            return false;
+        }
+
+        string text = string.Empty;
+        fcE_CHAT_TYPE chatType = fcE_CHAT_TYPE.Whisper;
+        // When the sender name equals the player's own name, this is the echo of a whisper the
+        // player sent. The line is therefore labelled with the recipient from p_send_whisper, not
+        // with the sender.
+        if (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name == _sender_name)
+        {
+            fcSingleton<fcUIManager>.Instance.p_chat.p_chat_whisper.SetUserName(_sender_name);
+            fcGameText.Replace("GT_Chat_Whisper_Send", "{name}", fcSingleton<fcUIManager>.Instance.p_chat.p_send_whisper);
+            text = fcGameText.p_temp_text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Whisper_To);
+            chatType = fcE_CHAT_TYPE.Whisper_To;
+        }
+        else
+        {
+            fcGameText.Replace("GT_Chat_Whisper_Receive", "{name}", _sender_name);
+            text = fcGameText.p_temp_text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Whisper_From);
+            chatType = fcE_CHAT_TYPE.Whisper_From;
+        }
+
+        text += _message;
+        // The text is always built first; names on the block list are only filtered out just
+        // before the line is added to chat.
+        if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(_sender_name))
+        {
+            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(chatType, text, fcE_CHAT_SUB_TYPE.None, _sender_name, _sender_no, false);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_StringGroupcastStringAck : fcGameMessage
+{
+    public fcGM_Net_Packet_StringGroupcastStringAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_StringGroupcastStringAck fcPacket_StringGroupcastStringAck = new fcPacket_StringGroupcastStringAck();
+        fcPacket_StringGroupcastStringAck.ByteToPacket(pData);
+        string text = fcNetManager.ConvertString(fcPacket_StringGroupcastStringAck.sender_name);
+        string text2 = text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat);
+        text2 += fcNetManager.ConvertString(fcPacket_StringGroupcastStringAck.message);
+        ulong sender_player_no = fcPacket_StringGroupcastStringAck.sender_player_no;
+        // Blocking is matched by sender name only, not by player number.
+        if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+        {
+            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, text2, fcE_CHAT_SUB_TYPE.None, text, sender_player_no, false);
+        }
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_ScalarGroupcastStringAck : fcGameMessage
+{
+    public fcGM_Net_Packet_ScalarGroupcastStringAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_ScalarGroupcastStringAck fcPacket_ScalarGroupcastStringAck = new fcPacket_ScalarGroupcastStringAck();
+        fcPacket_ScalarGroupcastStringAck.ByteToPacket(pData);
+        // Only cast_type 1 carries chat text; every other cast type is ignored by this handler.
+        if (fcPacket_ScalarGroupcastStringAck.cast_type != 1)
+        {
+            return;
+        }
+
+        string text = fcNetManager.ConvertString(fcPacket_ScalarGroupcastStringAck.sender_name);
+        string text2 = fcNetManager.ConvertString(fcPacket_ScalarGroupcastStringAck.message);
+        string text3 = text;
+        ulong sender_player_no = fcPacket_ScalarGroupcastStringAck.sender_player_no;
+        switch (fcPacketHandler_Community.GetGroupType(fcPacket_ScalarGroupcastStringAck.group_type))
+        {
+            // Battle-team and party messages share the Party chat type, and both also raise a
+            // speech bubble for the sender.
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM:
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_PARTY:
+                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+                {
+                    text3 = text3 + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Party) + text2;
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Party, text3, fcE_CHAT_SUB_TYPE.None, text, sender_player_no, false);
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddBubble(text, text2);
+                }
+
+                break;
+            // Guild messages get no speech bubble; they only appear in the chat log.
+            case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD:
+                text3 = text3 + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Guild) + text2;
+                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+                {
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild, text3, fcE_CHAT_SUB_TYPE.GuildMessage, text, sender_player_no, false);
+                }
+
+                break;
+        }
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_BroadcastStringAck : fcGameMessage
+{
+    public fcGM_Net_Packet_BroadcastStringAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_BroadcastStringAck fcPacket_BroadcastStringAck = new fcPacket_BroadcastStringAck();
+        fcPacket_BroadcastStringAck.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_GetPresentListAck : fcGameMessage
+{
+    public fcGM_Net_Packet_GetPresentListAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_GetPresentListAck fcPacket_GetPresentListAck = new fcPacket_GetPresentListAck();
+        fcPacket_GetPresentListAck.ByteToPacket(pData);
+        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.AddPresentInfo(fcPacket_GetPresentListAck);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
+{
+    public fcGM_Net_Packet_OpenPresentAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_OpenPresentAck fcPacket_OpenPresentAck = new fcPacket_OpenPresentAck();
+        fcPacket_OpenPresentAck.ByteToPacket(pData);
+        // A non-zero result means the present was not opened. Currency, stamina and the mailbox
+        // list are then left as they were.
+        if (fcPacket_OpenPresentAck.result != 0)
+        {
+            return;
+        }
+
+        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddGold(fcPacket_OpenPresentAck.result_gold_reward, fcPacket_OpenPresentAck.result_gold_purchase);
+        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddCarat(fcPacket_OpenPresentAck.result_carat_reward, fcPacket_OpenPresentAck.result_carat_purchase);
+        // activity and m_stamina are matched by index, so m_stamina must be at least as long as
+        // the packet array. A value of 0 or less leaves that slot unchanged.
+        for (int i = 0; i < fcPacket_OpenPresentAck.activity.Length; i++)
+        {
+            if (fcPacket_OpenPresentAck.activity[i] > 0)
+            {
+                fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[i] = fcPacket_OpenPresentAck.activity[i];
+            }
+        }
+
+        // Unlike activity, every daily_activity value overwrites its slot, including 0.
+        for (int j = 0; j < fcPacket_OpenPresentAck.daily_activity.Length; j++)
+        {
+            fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[j] = fcPacket_OpenPresentAck.daily_activity[j];
+        }
+
+        if (fcSingleton<fcUIManager>.Instance.p_titlebar != null)
+        {
+            fcSingleton<fcUIManager>.Instance.p_titlebar.UpdateUI();
+        }
+
+        // The opened present is removed from the mailbox list only after the balances are updated.
+        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.p_scroll_view.ItemDeleteRePosition(fcPacket_OpenPresentAck.present_no);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_GetNewPresentAck : fcGameMessage
+{
+    public fcGM_Net_Packet_GetNewPresentAck()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_GetNewPresentAck fcPacket_GetNewPresentAck = new fcPacket_GetNewPresentAck();
+        fcPacket_GetNewPresentAck.ByteToPacket(pData);
+        // The flag is set as soon as the packet arrives, so it stays set even if the main UI is
+        // not showing yet.
+        fcSingleton<fcPlayerInfo>.Instance.p_new_maile = true;
+    }
+
+    public override bool Update()
+    {
+        // The new-mail marker is only refreshed while the main scene is active and the current UI
+        // type is 46. Otherwise the flag waits in p_new_maile.
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == 46)
+        {
+            fcSingleton<fcUIManager>.Instance.p_main_ui.p_new_maile.SetActive(fcSingleton<fcPlayerInfo>.Instance.p_new_maile);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_ScalarGroupcastBinary16Ack : fcGameMessage
+{
+    public fcGM_Net_Packet_ScalarGroupcastBinary16Ack()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_ScalarGroupcastBinary16Ack fcPacket_ScalarGroupcastBinary16Ack = new fcPacket_ScalarGroupcastBinary16Ack();
+        fcPacket_ScalarGroupcastBinary16Ack.ByteToPacket(pData);
+        fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(fcPacket_ScalarGroupcastBinary16Ack.group_type);
+        fcE_COMMUNITY_CAST_TYPE cast_type = (fcE_COMMUNITY_CAST_TYPE)fcPacket_ScalarGroupcastBinary16Ack.cast_type;
+        // The shared text buffer is reset first so that the empty check below only passes when
+        // this message set text.
+        fcGameText.Reset();
+        if (groupType == fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD)
+        {
+            if (cast_type == fcE_COMMUNITY_CAST_TYPE.CAST_SET_GUILD_JOIN_INFO)
+            {
+                // The text key is built from the enum name, so renaming CAST_SET_GUILD_JOIN_INFO
+                // changes which key is looked up.
+                fcGameText.SetText("GT_Guild_System_Message_" + cast_type);
+            }
+        }
+
+        if (fcSingleton<fcUIManager>.Instance.p_chat != null && fcGameText.p_temp_text != string.Empty)
+        {
+            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild_System, fcGameText.p_temp_text, fcE_CHAT_SUB_TYPE.GuildMessage, string.Empty, 0uL, false);
+            fcSingleton<fcUIManager>.Instance.p_chat.CloseChannelUI();
+        }
+    }
+
+    public override bool Update()
+    {
+        if (fcSingleton<fcUIManager>.Instance.p_guild_ui != null)
+        {
+            // new DateTime(0L) is DateTime.MinValue, the earliest possible check time. It is
+            // written every time this message is handled, whatever the cast type.
+            fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.p_check_time = new DateTime(0L);
+        }
+
+        return false;
+    }
+}
+
+public class fcGM_Net_Packet_ScalarGroupcastBinary32Ack : fcGameMessage
+{
+    public fcGM_Net_Packet_ScalarGroupcastBinary32Ack()
+    {
+    }
+
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_ScalarGroupcastBinary32Ack fcPacket_ScalarGroupcastBinary32Ack = new fcPacket_ScalarGroupcastBinary32Ack();
+        fcPacket_ScalarGroupcastBinary32Ack.ByteToPacket(pData);
+    }
+
+    public override bool Update()
+    {
+        return false;
+    }
+}

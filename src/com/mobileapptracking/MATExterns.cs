@@ -1,0 +1,6 @@
+namespace com.mobileapptracking
+{
+    internal class MATExterns
+    {
+    }
+}

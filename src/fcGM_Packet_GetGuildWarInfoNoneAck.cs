@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class fcGM_Packet_GetGuildWarInfoNoneAck : fcGameMessage
+{
+    public fcGM_Packet_GetGuildWarInfoNoneAck()
+    {}
+     
+    //----------------------------------------------------------------------
+    public override void SetData(byte[] pData)
+    {
+        fcPacket_GetGuildWarInfoNoneAck   _packet = new fcPacket_GetGuildWarInfoNoneAck();
+                 _packet.ByteToPacket(pData);
+
+        if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
+            fcSingleton<fcPlayerInfo>.Instance.p_guild_info._continent_key = 0;
+
+        fcSingleton<fcPlayerInfo>.Instance.p_guild_info._is_guildmatch_start = false;       
+        fcSingleton<fcPlayerInfo>.Instance.p_guild_info._is_guildmatch_battlezone = false;
+    }
+
+    //----------------------------------------------------------------------
+    public override bool Update()
+    {
+        if ( fcSingleton<fcUIManager>.Instance.p_stage_ui != null &&
+            fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
+            fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match != null &&
+            fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match.gameObject.activeSelf)
+        {
+            fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match.SetUI(fcE_GuildMatch_UI_Type.request);
+        }
+
+        if ( fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene )
+        {
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
+                fcSingleton<fcUIManager>.Instance.p_main_ui.SetGuildMatchBtn();
+        }
+        
+        return false;
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class fcPacket_RewardCompleteMonthlyQuestReq : fcPacketBase
+{
+	public ulong	tmp1;						// unique_key
+	public ushort	tmp2;						// align
+
+	public ushort	complete_key;			// CompleteQuestKeyInfo.index
+
+	public fcPacket_RewardCompleteMonthlyQuestReq()
+	{
+		type = 10298;
+	}
+	
+	public byte[] PacketToByte()
+	{
+		fcByteStream stream = new fcByteStream();
+
+		Serialize(ref stream);
+		Serialize(ref stream, tmp1);
+		Serialize(ref stream, tmp2);
+		Serialize(ref stream, complete_key);
+		
+		return stream.Data;
+	}
+};

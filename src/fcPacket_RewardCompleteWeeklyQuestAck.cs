@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class fcPacket_RewardCompleteWeeklyQuestAck : fcPacketBase
+{
+	public ulong	tmp1;						// unique_key
+
+	public ushort	reward_complete_key;	// CompleteQuestKeyInfo.index
+
+	public fcPacket_RewardCompleteWeeklyQuestAck()
+	{
+		type = 10305;
+	}
+
+	public void ByteToPacket(byte[] data)
+	{
+		fcByteStream stream = new fcByteStream(data);
+
+		Deserialize(ref stream);
+		tmp1 = (ulong)Deserialize(ref stream, tmp1);
+		reward_complete_key = (ushort)Deserialize(ref stream, reward_complete_key);
+	}
+};

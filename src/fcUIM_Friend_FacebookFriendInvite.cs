@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class fcUIM_Friend_FacebookFriendInvite : fcUIPart
+{
+    public override void ChangePart()
+    {
+    }
+
+    public override void ClosePart()
+    {
+    }
+}
