@@ -42,12 +42,14 @@ public class Evaluation
 
 public class BoardGetEvaluationsAsTop : WebApiValrelioBoard
 {
+    public const string PATH = "/api/v1/angelstone/evaluations";
+
     /// <summary>
     /// type and key form part of the URL path, and the remaining arguments are sent as query
     /// parameters.
     /// </summary>
     public BoardGetEvaluationsAsTop(short type, int key, long playerNo, string language, int minLikeCount, int bestCount, short sort, int count)
-        : base(WebApiPacket.MethodType.GET, string.Format("/api/v1/angelstone/evaluations/{0}/keys/{1}/articles", type, key))
+        : base(WebApiPacket.MethodType.GET, string.Format(PATH + "/{0}/keys/{1}/articles", type, key))
     {
         BestEvaluations = new List<Evaluation>();
         Evaluations = new List<Evaluation>();

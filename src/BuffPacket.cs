@@ -64,7 +64,7 @@ public class fcGM_Packet_BuffAddAck : fcGameMessage
         {
             // On the main screen the buff joins the scroll view. On other screens, a shop buff
             // received while the shop (UI type 44) is open shows a purchase notice instead.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UITYPE.FC_UITYPE_MAIN/*46*/)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main/*46*/)
             {
                 fcSingleton<fcUIManager>.Instance.p_main_ui.p_buff_scrollview.AddBuff(data);
             }
@@ -115,7 +115,7 @@ public class fcGM_Packet_BuffRemoveAck : fcGameMessage
     {
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UITYPE.FC_UITYPE_MAIN/*46*/)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main/*46*/)
             {
                 fcSingleton<fcUIManager>.Instance.p_main_ui.p_buff_scrollview.RemoveBuff(data);
             }
@@ -255,7 +255,7 @@ public class fcGM_Packet_ContentsPointAck : fcGameMessage
     {
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UITYPE.FC_UITYPE_SHOP/*44*/)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop/*44*/)
             {
                 fcSingleton<fcUIManager>.Instance.p_shop_ui.UpdatePointUI();
             }

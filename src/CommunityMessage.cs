@@ -149,7 +149,7 @@ public class fcGM_Net_Packet_ScalarGroupcastBinary128Ack : fcGameMessage
 
                                 // The member is added to the list only while the guild screen is
                                 // the current UI; otherwise the chat line is still posted.
-                                if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Guild && fcUIManager.Instance.p_guild_ui != null)
+                                if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && fcUIManager.Instance.p_guild_ui != null)
                                     fcUIManager.Instance.p_guild_ui.p_guild_info.p_scrollview.AddMember(kMemberInfo);
                             }
                             break;
@@ -255,7 +255,7 @@ public class fcGM_Net_Packet_ScalarGroupcastScalarAck : fcGameMessage
                                 fcPlayerInfo.Instance.p_guild_info._new_guild_request = true;
                                 // Only raises the flag unless the main UI is showing in the main
                                 // scene; GuildCheck is called to refresh the main screen then.
-                                if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Main)
+                                if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
                                     fcUIManager.Instance.p_main_ui.GuildCheck();
                             }
                             break;
@@ -376,9 +376,9 @@ public class fcGM_Net_Packet_UnicastScalarAck : fcGameMessage
 
                                     // The guild screen is switched only if the sign-up or guild UI
                                     // is open, so the player lands on the new guild's info page.
-                                    if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Guild_Sign || fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Guild)
+                                    if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild_GuildList || fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild)
                                     {
-                                        fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Guild, fcE_GUILD_PART_TYPE.GuildInfo);
+                                        fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Guild, (int)fcE_UI_PART.GuildInfo);
                                         fcUIManager.Instance.p_guild_ui.SetSceneType(fcPlayerInfo.Instance.p_guild_info._guild_no);
                                     }
                                 }

@@ -56,7 +56,7 @@ public class fcGM_Packet_DailyRandomBoxOpenAck : fcGameMessage
     {
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UITYPE.FC_UITYPE_SHOP/*44*/)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop/*44*/)
             {
                 fcRewardData data = new fcRewardData(_type, _value, _count);
                 fcSingleton<fcUIManager>.Instance.p_shop_ui.SetRewardEffect(fcE_SHOP_SELL_TYPE.FreeBox, data, true);

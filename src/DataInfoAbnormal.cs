@@ -111,18 +111,9 @@ public enum fcE_ABNORMAL_TYPE
 	Count
 }
 
-// target type
-public enum fcE_TARGET_TYPE
-{
-	None	=	0,
-	Normal,		//< 보통
-	Strong,		//< 강한
-	Boss,		//< 보스
-	Count
-}
-
 public enum fcE_ABNORMAL_ICON_TYPE
 {
+	None = -1,
 	InheritSkill,		//< 스킬 아이콘을 상속 받는다.
 	SkillIcon_Auto,		//< Skill Buff,Debuff, Other에 따라
 	SkillIcon_Buff,		//< Skill Buff

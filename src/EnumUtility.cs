@@ -447,7 +447,25 @@ public enum fcE_UI_PART
 	UseCaratQuest,
 	RewardPartCount,
 
-    Count
+    Count,
+
+	// shop and ranking tabs of other versions, never opened here
+	Gold,
+	Magic,
+	Carat,
+	Boost,
+	Artifact,
+	Mileage,
+	Cash_Gold,
+	Cash_Glow,
+	Cash_Limit,
+	Cash_Material,
+	Cash_Artifact,
+	Shop_DeathMatch,
+	Shop_Guild,
+	Shop_Treasure,
+	Rnk_DeathMatch,
+	Rnk_Worldboss,
 }
 
 public enum fcE_SUB_MISSION_TYPE
@@ -644,7 +662,13 @@ public enum fcE_UI_TYPE
     B_Loading = 57,
     B_Battle,
 
-    B_Count
+    B_Count,
+
+    // screens of other versions, never opened here
+    M_GuildWar,
+    M_GuildWarDeckSetup,
+    MISSION_RESULT,
+    UIG_ITEMMaker_100,
 }
 
 
@@ -814,6 +838,7 @@ public enum fcE_SHOP_SELL_TYPE
     LevelUpPackage,
 
     Count,
+    SoldRandomItem,
 }
 
 public enum fcE_PURCHASE_STORE_TYPE
@@ -847,7 +872,8 @@ public enum fcE_SECTOR_REWARD_TYPE
 	AngelStone,
 	CombineMaterial,
 
-	Count
+	Count,
+	Gem
 }
 
 public enum fcE_REWARD_TYPE
@@ -974,6 +1000,8 @@ public enum fcE_NAK_TYPE
     Error_ServiceType,
     PartyAlreadyExist,
     StartBattleEnterTime,
+    NotFoundHero,
+    NotFoundGroup,
 }
 
 public enum fcE_SET_POTION_TYPE

@@ -207,6 +207,7 @@ public enum fcE_CHAT_TYPE {
     Guild_Log,
     Notices, //일반 시스템 메세지
     EnterChannel,
+    None,
 }
 
 /// <summary>
@@ -280,6 +281,17 @@ public enum fcE_COMMUNITY_CAST_TYPE
 
     CAST_SET_GUILD_GUILD_WAR_WIN_COUNT,   // 길드의 길드전 승리 횟수가 변경된것을 전파
     CAST_SET_GUILD_GUILD_WAR_LOSE_COUNT,   // 길드의 길드전 패배 횟수가 변경된것을 전파
+
+    CAST_HERALD_OBTAIN_EQUIPMENT_ITEM = 39,
+    CAST_HERALD_RANDOMSHOP_ANGELSTONE_COUNT = 40,
+    CAST_HERALD_MISSION_ANGELSTONE_COUNT = 41,
+    CAST_HERALD_GOLDSHOP_MULTIPLY_RATE = 42,
+    CAST_HERALD_GAMBLE_GET_ARTIFACT = 43,
+    CAST_HERALD_REQUEST_PARTY = 44,
+    CAST_HERALD_ANGELSTONE_GRADE_UP = 45,
+    CAST_HERALD_REINFORCEMENT_EQUIPMENT_ITEM = 46,
+    CAST_HERALD_WORLD_BOSS_RANKING_REWARD = 47,
+    CAST_HERALD_DEATH_MATCH_RANKING_REWARD = 48,
 
 }
 
@@ -941,6 +953,7 @@ public enum fcE_GUILD_MEMBER_GRADE
     MEMBER = 0,
     STAFF,
     MASTER,
+    NON,
 }
 
 /// <summary>
@@ -1148,7 +1161,8 @@ public enum fcE_LANGUAGE_TYPE
     TUR,     //Türkçe
     IDN,     //Indonesia
 	PRT,	 //Portuguesa
-	THA		 //Thai
+	THA,		 //Thai
+	NONE
 }
 
 public enum fcE_MAIN_QUEST_STATE

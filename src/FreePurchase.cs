@@ -14,7 +14,7 @@ public class fcPacket_FreePurchaseListAck : fcPacketBase
 
 	public fcPacket_FreePurchaseListAck ()
 	{
-		this.type = (UInt32)PacketType.GC_PLAYER_FREE_PRODUCT_LIST_ACK;
+		this.type = (ushort)PacketType.GC_PLAYER_FREE_PRODUCT_LIST_ACK;
 	}
 
 	protected override Int32 _ByteToPacket (byte[] data)
@@ -49,7 +49,7 @@ public class fcPacket_UpdateFreePurchaseAck : fcPacketBase
 
 	public fcPacket_UpdateFreePurchaseAck ()
 	{
-		this.type = (UInt32)PacketType.GC_PLAYER_FREE_PRODUCT_UPDATE_ACK;
+		this.type = (ushort)PacketType.GC_PLAYER_FREE_PRODUCT_UPDATE_ACK;
 	}
 
 	protected override Int32 _ByteToPacket (byte[] data)

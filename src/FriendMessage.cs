@@ -35,7 +35,7 @@ public class fcGM_Net_Packet_BuddyListAck : fcGameMessage
         if (_kPacket.end == true)
         {
             // 친구관리에서 사용하는  패킷이면
-            if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Friend)
+            if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend)
             {
                 // The name-keyed list is rebuilt from scratch only when the friend screen is open,
                 // then the received requests are requested in turn.
@@ -107,10 +107,10 @@ public class fcGM_Net_Packet_RequestBuddyAck : fcGameMessage
             // 성공
             string _sname = fcNetManager.ConvertString(_name);
 
-            if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Friend)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend)
             {
-                if (fcUIManager.Instance.m_iCurPart == fcE_UI_PARTTYPE.FriendManage_Notify &&
-                    fcUIManager.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_Recommend)
+                if (fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.Notify &&
+                    fcUIManager.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_RecommendFriend)
                 {
                     fcUIManager.Instance.p_friend_ui.p_part_notify.p_recommend_scrollview.RequestFriend(_sname);
                 }
@@ -225,8 +225,8 @@ public class fcGM_Net_Packet_GetBuddyRequestListAck : fcGameMessage
 
         if (_kPacket.end == true)
         {
-            if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Friend
-                && fcUIManager.Instance.m_iCurPart == fcE_UI_PARTTYPE.FriendManage_Notify
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend
+                && fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.Notify
                 && fcUIManager.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_RequestList)
             {
                 fcUIManager.Instance.p_friend_ui.p_part_notify.p_request_scrollview.AddItemList();
@@ -271,11 +271,11 @@ public class fcGM_Net_Packet_GetBuddyReceiveListAck : fcGameMessage
         {
             // On the friend screen, a finished receive list leads to a fetch of the sent request
             // list.
-            if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Main)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             {
                 fcUIManager.Instance.p_main_ui.FriendCheck();
             }
-            else if (fcUIManager.Instance.m_iCurUIType == fcE_UI_TYPE.M_Friend)
+            else if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend)
             {
                 // 요청 리스트로 갱신
                 fcNetManager.Instance.m_packetHandler_Community.Packet_GetBuddyRequestListReq();

@@ -47,7 +47,7 @@ public class fcGM_Packet_RewardCompleteDailyQuestAck : fcGameMessage
 
         if (fcSingleton<fcUIManager>.Instance.p_quest_ui != null)
         {
-            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_daily_scrollview.SetDailyQuestData(packet.reward_complete_key);
+            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_scr.SetComplete(packet.reward_complete_key);
         }
     }
 

@@ -14,7 +14,7 @@ public class fcPacket_PackagePurchaseListAck : fcPacketBase
 
 	public fcPacket_PackagePurchaseListAck ()
 	{
-		this.type = (UInt32)PacketType.GC_PLAYER_PACKAGE_PRODUCT_LIST_ACK;
+		this.type = (ushort)PacketType.GC_PLAYER_PACKAGE_PRODUCT_LIST_ACK;
 	}
 
 	protected override Int32 _ByteToPacket (byte[] data)
@@ -49,7 +49,7 @@ public class fcPacket_UpdatePackagePurchaseAck : fcPacketBase
 
 	public fcPacket_UpdatePackagePurchaseAck ()
 	{
-		this.type = (UInt32)PacketType.GC_PLAYER_PACKAGE_PRODUCT_UPDATE_ACK;
+		this.type = (ushort)PacketType.GC_PLAYER_PACKAGE_PRODUCT_UPDATE_ACK;
 	}
 
 	protected override Int32 _ByteToPacket (byte[] data)

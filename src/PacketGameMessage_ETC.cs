@@ -20,14 +20,14 @@ public class fcGM_Packet_GetRankingMatchInfoAck : fcGameMessage
         {
             // Part 12 of the select-skill UI is the part this code treats as the ranking match
             // screen; the same check appears in the deck and history handlers.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_SelectSkill &&
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage &&
                 fcSingleton<fcUIManager>.Instance.m_iCurPart == 12 &&
                 fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match != null)
             {
                 fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match.SetEnemyInfo(packet);
             }
 
-            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_MainLobby &&
+            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main &&
                 fcSingleton<fcUIManager>.Instance.p_main_ui != null)
             {
                 fcSingleton<fcUIManager>.Instance.p_main_ui.SetQuickNotice();
@@ -65,7 +65,7 @@ public class fcGM_Packet_UpdateRankingMatchDeckInfoAck : fcGameMessage
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Deck_Save_Success", fcE_MESSAGE_BOX_TYPE.OK, null);
             if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
             {
-                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_SelectSkill &&
+                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage &&
                     fcSingleton<fcUIManager>.Instance.m_iCurPart == 12)
                 {
                     fcSingleton<fcUIManager>.Instance.p_select_skill.p_equip_ui.OnCloseCallback();
@@ -93,7 +93,7 @@ public class fcGM_Packet_GetRankingMatchHistoryAck : fcGameMessage
         // dropped.
         if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_SelectSkill &&
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage &&
                 fcSingleton<fcUIManager>.Instance.m_iCurPart == 12 &&
                 fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match != null &&
                 fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match.p_history_window != null)

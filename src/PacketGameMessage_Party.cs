@@ -89,7 +89,7 @@ public class fcGM_Packet_CancelHelpRaidAck : fcGameMessage
         // scene; anywhere else the cancel just clears the party.
         if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_MainLobby)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             {
                 // send request time = OtherData의 설정값에서 가져온 딜레이 시간
                 fcSingleton<fcPlayerInfo>.Instance.HelperRequest(fcSingleton<fcDataManager>.Instance._other_data._helper_request_time, true);

@@ -161,7 +161,7 @@ public class fcGM_Packet_ChargeActivityAck : fcGameMessage
             fcE_STAMINA_TYPE type = (fcE_STAMINA_TYPE)_activity_type;
             // Only activity types below MAX update the stamina timer, but carat is still added for
             // any type.
-            if (type < fcE_STAMINA_TYPE.MAX)
+            if (type < fcE_STAMINA_TYPE.ActivityCount)
             {
                 fcSingleton<fcPlayerInfo>.Instance.SetStaminaDateTime(_activity_type, _activity, _update_second);
             }

@@ -11,7 +11,7 @@ public class fcPacket_CreateRaidPartyReq : fcPacketBase
 
     public fcPacket_CreateRaidPartyReq()
     {
-        type = (uint)PacketType.CG_RAID_CREATE_PARTY_REQ;
+        type = (ushort)PacketType.CG_RAID_CREATE_PARTY_REQ;
     }
 
     /// <summary>
@@ -46,7 +46,7 @@ public class fcPacket_CreateRaidPartyAck : fcPacketBase
 
     public fcPacket_CreateRaidPartyAck()
     {
-        type = (uint)PacketType.GC_RAID_CREATE_PARTY_ACK;
+        type = (ushort)PacketType.GC_RAID_CREATE_PARTY_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -76,7 +76,7 @@ public class fcPacket_GetRaidPartyPlayersReq : fcPacketBase
 
     public fcPacket_GetRaidPartyPlayersReq()
     {
-        type = (uint)PacketType.CG_RAID_GET_PARTY_PLAYERS_REQ;
+        type = (ushort)PacketType.CG_RAID_GET_PARTY_PLAYERS_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -96,7 +96,7 @@ public class fcPacket_GetRaidPartyPlayersAck : fcPacketBase
     public RaidPartyInfo party_info = new RaidPartyInfo();
     public fcPacket_GetRaidPartyPlayersAck()
     {
-        type = (uint)PacketType.GC_RAID_GET_PARTY_PLAYERS_ACK;
+        type = (ushort)PacketType.GC_RAID_GET_PARTY_PLAYERS_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -128,7 +128,7 @@ public class fcPacket_AddRaidPartyPlayerReq : fcPacketBase
 
     public fcPacket_AddRaidPartyPlayerReq()
     {
-        type = (uint)PacketType.CG_RAID_ADD_PARTY_PLAYER_REQ;
+        type = (ushort)PacketType.CG_RAID_ADD_PARTY_PLAYER_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -154,7 +154,7 @@ public class fcPacket_AddRaidPartyPlayerAck : fcPacketBase
 
     public fcPacket_AddRaidPartyPlayerAck()
     {
-        type = (uint)PacketType.GC_RAID_ADD_PARTY_PLAYER_ACK;
+        type = (ushort)PacketType.GC_RAID_ADD_PARTY_PLAYER_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -180,7 +180,7 @@ public class fcPacket_RemoveRaidPartyPlayerReq : fcPacketBase
 
     public fcPacket_RemoveRaidPartyPlayerReq()
     {
-        type = (uint)PacketType.CG_RAID_REMOVE_PARTY_PLAYER_REQ;
+        type = (ushort)PacketType.CG_RAID_REMOVE_PARTY_PLAYER_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -213,7 +213,7 @@ public class fcPacket_RemoveRaidPartyPlayerAck : fcPacketBase
 
     public fcPacket_RemoveRaidPartyPlayerAck()
     {
-        type = (uint)PacketType.GC_RAID_REMOVE_PARTY_PLAYER_ACK;
+        type = (ushort)PacketType.GC_RAID_REMOVE_PARTY_PLAYER_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -245,7 +245,7 @@ public class fcPacket_RaidPartyPlayerReadyReq : fcPacketBase
 
     public fcPacket_RaidPartyPlayerReadyReq()
     {
-        type = (uint)PacketType.CG_RAID_PARTY_PLAYER_READY_REQ;
+        type = (ushort)PacketType.CG_RAID_PARTY_PLAYER_READY_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -265,7 +265,7 @@ public class fcPacket_RaidPartyPlayerReadyAck : fcPacketBase
 
     public fcPacket_RaidPartyPlayerReadyAck()
     {
-        type = (uint)PacketType.GC_RAID_PARTY_PLAYER_READY_ACK;
+        type = (ushort)PacketType.GC_RAID_PARTY_PLAYER_READY_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -290,7 +290,7 @@ public class fcPacket_FindRaidPartyPlayersReq : fcPacketBase
 
     public fcPacket_FindRaidPartyPlayersReq()
     {
-        type = (uint)PacketType.CG_RAID_FIND_PARTY_PLAYERS_REQ;
+        type = (ushort)PacketType.CG_RAID_FIND_PARTY_PLAYERS_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -318,7 +318,7 @@ public class fcPacket_FindRaidPartyPlayersAck : fcPacketBase
 
     public fcPacket_FindRaidPartyPlayersAck()
     {
-        type = (uint)PacketType.GC_RAID_FIND_PARTY_PLAYERS_ACK;
+        type = (ushort)PacketType.GC_RAID_FIND_PARTY_PLAYERS_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -339,7 +339,7 @@ public class fcPacket_NotifyFindingRaidPartyPlayersAck : fcPacketBase
     public UInt64 tmp1;
     public fcPacket_NotifyFindingRaidPartyPlayersAck()
     {
-        type = (uint)PacketType.GC_RAID_NOTIFY_FINDING_PARTY_PLAYERS_ACK;
+        type = (ushort)PacketType.GC_RAID_NOTIFY_FINDING_PARTY_PLAYERS_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -362,7 +362,7 @@ public class fcPacket_CancelFindingRaidPartyPlayersReq : fcPacketBase
 
     public fcPacket_CancelFindingRaidPartyPlayersReq()
     {
-        type = (uint)PacketType.CG_RAID_CANCEL_FINDING_PARTY_PLAYERS_REQ;
+        type = (ushort)PacketType.CG_RAID_CANCEL_FINDING_PARTY_PLAYERS_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -379,7 +379,7 @@ public class fcPacket_CancelFindingRaidPartyPlayersAck : fcPacketBase
     public UInt64 tmp1;
     public fcPacket_CancelFindingRaidPartyPlayersAck()
     {
-        type = (uint)PacketType.GC_RAID_CANCEL_FINDING_PARTY_PLAYERS_ACK;
+        type = (ushort)PacketType.GC_RAID_CANCEL_FINDING_PARTY_PLAYERS_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -403,7 +403,7 @@ public class fcPacket_StartRaidBattleReq : fcPacketBase
 
     public fcPacket_StartRaidBattleReq()
     {
-        type = (uint)PacketType.CG_RAID_START_BATTLE_REQ;
+        type = (ushort)PacketType.CG_RAID_START_BATTLE_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -431,7 +431,7 @@ public class fcPacket_StartRaidBattleAck : fcPacketBase
 
     public fcPacket_StartRaidBattleAck()
     {
-        type = (uint)PacketType.GC_RAID_START_BATTLE_ACK;
+        type = (ushort)PacketType.GC_RAID_START_BATTLE_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -454,7 +454,7 @@ public class fcPacket_GetNeedsOfHelpRaidReq : fcPacketBase
 
     public fcPacket_GetNeedsOfHelpRaidReq()
     {
-        type = (uint)PacketType.CG_RAID_GET_NEEDS_OF_HELP_REQ;
+        type = (ushort)PacketType.CG_RAID_GET_NEEDS_OF_HELP_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -472,7 +472,7 @@ public class fcPacket_GetNeedsOfHelpRaidAck : fcPacketBase
 
     public fcPacket_GetNeedsOfHelpRaidAck()
     {
-        type = (uint)PacketType.GC_RAID_GET_NEEDS_OF_HELP_ACK;
+        type = (ushort)PacketType.GC_RAID_GET_NEEDS_OF_HELP_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -504,7 +504,7 @@ public class fcPacket_HelpRaidReq : fcPacketBase
 
     public fcPacket_HelpRaidReq()
     {
-        type = (uint)PacketType.CG_RAID_HELP_REQ;
+        type = (ushort)PacketType.CG_RAID_HELP_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -525,7 +525,7 @@ public class fcPacket_NotifyFindingHelpRaidPartyPlayersAck : fcPacketBase
     public UInt64 tmp1;
     public fcPacket_NotifyFindingHelpRaidPartyPlayersAck()
     {
-        type = (uint)PacketType.GC_RAID_NOTIFY_FINDING_HELP_PARTY_PLAYERS_ACK;
+        type = (ushort)PacketType.GC_RAID_NOTIFY_FINDING_HELP_PARTY_PLAYERS_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -555,7 +555,7 @@ public class fcPacket_HelpRaidAck : fcPacketBase
 
     public fcPacket_HelpRaidAck()
     {
-        type = (uint)PacketType.GC_RAID_HELP_ACK;
+        type = (ushort)PacketType.GC_RAID_HELP_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -579,7 +579,7 @@ public class fcPacket_CancelHelpRaidReq : fcPacketBase
 
     public fcPacket_CancelHelpRaidReq()
     {
-        type = (uint)PacketType.CG_RAID_CANCEL_HELP_REQ;
+        type = (ushort)PacketType.CG_RAID_CANCEL_HELP_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -595,7 +595,7 @@ public class fcPacket_CancelHelpRaidAck : fcPacketBase
     public UInt64 tmp1;
     public fcPacket_CancelHelpRaidAck()
     {
-        type = (uint)PacketType.GC_RAID_CANCEL_HELP_ACK;
+        type = (ushort)PacketType.GC_RAID_CANCEL_HELP_ACK;
     }
 
     protected override int _ByteToPacket(byte[] data)

@@ -21,7 +21,7 @@ public class fcPacket_CreatePlayerReq : fcPacketBase
 
     public fcPacket_CreatePlayerReq()
     {
-        type = (UInt32)PacketType.CG_CREATE_PLAYER_REQ;
+        type = (ushort)PacketType.CG_CREATE_PLAYER_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -71,7 +71,7 @@ public class fcPacket_CreatePlayerAck : fcPacketBase
 
     public fcPacket_CreatePlayerAck()
     {
-        type = (UInt32)PacketType.GC_CREATE_PLAYER_ACK;
+        type = (ushort)PacketType.GC_CREATE_PLAYER_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -103,7 +103,7 @@ public class fcPacket_GetPlayerBasicInfoReq : fcPacketBase
 
     public fcPacket_GetPlayerBasicInfoReq()
     {
-        type = (UInt32)PacketType.CG_GET_PLAYER_BASIC_INFO_REQ;
+        type = (ushort)PacketType.CG_GET_PLAYER_BASIC_INFO_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -134,7 +134,7 @@ public class fcPacket_GetPlayerBasicInfoAck : fcPacketBase
 
     public fcPacket_GetPlayerBasicInfoAck()
     {
-        type = (UInt32)PacketType.GC_GET_PLAYER_BASIC_INFO_ACK;
+        type = (ushort)PacketType.GC_GET_PLAYER_BASIC_INFO_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -169,7 +169,7 @@ public class fcPacket_GetPlayerAdditoryInfoReq : fcPacketBase
 
     public fcPacket_GetPlayerAdditoryInfoReq()
     {
-        type = (UInt32)PacketType.CG_GET_PLAYER_ADDITORY_INFO_REQ;
+        type = (ushort)PacketType.CG_GET_PLAYER_ADDITORY_INFO_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -197,7 +197,7 @@ public class fcPacket_GetPlayerAdditoryInfoAck : fcPacketBase
 
     public fcPacket_GetPlayerAdditoryInfoAck()
     {
-        type = (UInt32)PacketType.GC_GET_PLAYER_ADDITORY_INFO_ACK;
+        type = (ushort)PacketType.GC_GET_PLAYER_ADDITORY_INFO_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -228,7 +228,7 @@ public class fcPacket_GetPlayerExpandableInfoReq : fcPacketBase
 
     public fcPacket_GetPlayerExpandableInfoReq()
     {
-        type = (UInt32)PacketType.CG_GET_PLAYER_EXPANDABLE_INFO_REQ;
+        type = (ushort)PacketType.CG_GET_PLAYER_EXPANDABLE_INFO_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)

@@ -11,7 +11,7 @@ public class fcPacket_StartRankingMatchReq : fcPacketBase
 
     public fcPacket_StartRankingMatchReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_START_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_START_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -28,7 +28,7 @@ public class fcPacket_GetRankingMatchInfoReq : fcPacketBase
 
     public fcPacket_GetRankingMatchInfoReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_INFO_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_INFO_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -50,7 +50,7 @@ public class fcPacket_GetRankingMatchInfoAck : fcPacketBase
 
     public fcPacket_GetRankingMatchInfoAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_INFO_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_INFO_ACK;
         // The server always sends exactly four candidate slots.
         candidates = new RankingMatchCandidateInfo[4];
     }
@@ -90,7 +90,7 @@ public class fcPacket_RefreshRankingMatchInfoReq : fcPacketBase
 
     public fcPacket_RefreshRankingMatchInfoReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_CANDIDATE_REFRESH_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_CANDIDATE_REFRESH_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -109,7 +109,7 @@ public class fcPacket_UpdateRankingMatchDeckInfoReq : fcPacketBase
 
     public fcPacket_UpdateRankingMatchDeckInfoReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_UPDATE_DECK_INFO_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_UPDATE_DECK_INFO_REQ;
         // Ten deck entries are always created and written, so every slot must be non-null before
         // sending.
         deck_info = new SkillStoneDeckInfo[10];
@@ -144,7 +144,7 @@ public class fcPacket_UpdateRankingMatchDeckInfoAck : fcPacketBase
 
     public fcPacket_UpdateRankingMatchDeckInfoAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_UPDATE_DECK_INFO_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_UPDATE_DECK_INFO_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -167,7 +167,7 @@ public class fcPacket_GetRankingMatchHistoryReq : fcPacketBase
 
     public fcPacket_GetRankingMatchHistoryReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_HISTORY_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_HISTORY_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -187,7 +187,7 @@ public class fcPacket_GetRankingMatchHistoryAck : fcPacketBase
 
     public fcPacket_GetRankingMatchHistoryAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_HISTORY_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_HISTORY_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -218,7 +218,7 @@ public class fcPacket_RemoveRankingMatchCooltimeReq : fcPacketBase
 
     public fcPacket_RemoveRankingMatchCooltimeReq()
     {
-        type = (UInt32)PacketType.CG_RANKING_MATCH_REMOVE_COOLTIME_REQ;
+        type = (ushort)PacketType.CG_RANKING_MATCH_REMOVE_COOLTIME_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -240,7 +240,7 @@ public class fcPacket_RemoveRankingMatchCooltimeAck : fcPacketBase
 
     public fcPacket_RemoveRankingMatchCooltimeAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_REMOVE_COOLTIME_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_REMOVE_COOLTIME_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -263,7 +263,7 @@ public class fcPacket_RankingMatchCharacterListAck : fcPacketBase
 
     public fcPacket_RankingMatchCharacterListAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_CHARACTER_LIST_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_CHARACTER_LIST_ACK;
         // There are always two players in a match, and both are read in order.
         players = new RankingMatchPlayer[2];
     }
@@ -295,7 +295,7 @@ public class fcPacket_RankingMatchResultAck : fcPacketBase
 
     public fcPacket_RankingMatchResultAck()
     {
-        type = (UInt32)PacketType.GC_RANKING_MATCH_RESULT_ACK;
+        type = (ushort)PacketType.GC_RANKING_MATCH_RESULT_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -323,7 +323,7 @@ public class fcPacket_RankingMatchRewardReq : fcPacketBase
     {
         // This request uses a type whose name carries the server-to-client prefix, while every
         // other request here uses the client-to-server prefix.
-        type = (UInt32)PacketType.GC_RANKING_MATCH_REWARD_REQ;
+        type = (ushort)PacketType.GC_RANKING_MATCH_REWARD_REQ;
     }
 
     protected override void _PacketToByte(fcByteStream stream)

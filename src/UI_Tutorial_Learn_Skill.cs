@@ -131,7 +131,7 @@ public class UI_Tutorial_Learn_Skill : fcUITutorial
     {
 		// Switches to the skill stone scene unless the current UI is the stage or skill upgrade
 		// screen.
-		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Stage && fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_SkillUpgrade )
+		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Stage && fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_HeroInfo_SkillStone )
 			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_SkillStone);
 		
         NextStep(Start_Talk, null, 0.5f);

@@ -6,7 +6,7 @@ public class fcPacket_ArtifacePurchaseMultiAck : fcPacketBase {
 	public UInt16[]								item_key;
 
 	public fcPacket_ArtifacePurchaseMultiAck () {
-		type		        = (UInt32)PacketType.GC_PLAYER_ARTIFACT_BUY_MULTI_ACK;
+		type		        = (ushort)PacketType.GC_PLAYER_ARTIFACT_BUY_MULTI_ACK;
 		// The array is replaced on read, so this initial length of 10 may not be the one the reply
 		// holds.
 		item_key			= new UInt16[10];
@@ -31,7 +31,7 @@ public class fcPacket_ItemPurchaseMultiAck : fcPacketBase
 	public UInt32[]						item_cnt;
 
 	public fcPacket_ItemPurchaseMultiAck () {
-		type   				= (UInt32)PacketType.GC_PLAYER_ITEM_BUY_MULTI_ACK;
+		type   				= (ushort)PacketType.GC_PLAYER_ITEM_BUY_MULTI_ACK;
 
 		item_key 		    = new UInt16[10];
 		item_cnt  			= new UInt32[10];

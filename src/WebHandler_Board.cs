@@ -173,4 +173,133 @@ public class WebHandler_Board : WebHandler
 
         fcSingleton<WebApi>.Instance.Request(req, false);
     }
+
+    // Best posts need this many likes; a page holds BOARD_PAGE_COUNT posts.
+    const int BOARD_BEST_MIN_LIKE = 1;
+    const int BOARD_BEST_COUNT = 3;
+    const int BOARD_PAGE_COUNT = 20;
+
+    /// <summary>
+    /// Loads the own post, the best posts and the first page, then rebuilds the skill board.
+    /// </summary>
+    public void GetFirstBoardList(fcE_EVALUATION_BOARD_TYPE type, int key, fcE_EVALUATION_BOARD_SORT_TYPE sort)
+    {
+        BoardGetEvaluationsAsTop req = new BoardGetEvaluationsAsTop((short)type, key,
+            (long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no, fcGameServiceType.LANGUAGE_TYPE.ToString(),
+            BOARD_BEST_MIN_LIKE, BOARD_BEST_COUNT, (short)sort, BOARD_PAGE_COUNT);
+
+        req.Responded += (success) =>
+        {
+            if (success)
+            {
+                fcSingleton<fcBoardManager>.Instance.p_my_board = req.MyEvaluation;
+                fcSingleton<fcBoardManager>.Instance.p_best_board = req.BestEvaluations;
+                fcSingleton<fcBoardManager>.Instance.SetBoardList(req.Evaluations, BOARD_PAGE_COUNT);
+
+                if (fcSingleton<fcBoardManager>.Instance.p_skill_board != null)
+                    fcSingleton<fcBoardManager>.Instance.p_skill_board.ResetItems();
+            }
+            else
+            {
+                ErrorCode("BoardGetEvaluationsAsTop", req);
+            }
+        };
+
+        req.ExceptionOccurred += (msg) =>
+        {
+            ExceptionMessage("BoardGetEvaluationsAsTop", msg);
+        };
+
+        fcSingleton<WebApi>.Instance.Request(req, true);
+    }
+
+    /// <summary>
+    /// Loads the page after the last post shown and appends it to the skill board.
+    /// </summary>
+    public void GetMoreBoardList(fcE_EVALUATION_BOARD_TYPE type, int key, fcE_EVALUATION_BOARD_SORT_TYPE sort)
+    {
+        BoardGetEvaluations req = new BoardGetEvaluations((short)type, key,
+            (long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no, fcGameServiceType.LANGUAGE_TYPE.ToString(),
+            (short)sort, fcSingleton<fcBoardManager>.Instance.p_last_article_no, BOARD_PAGE_COUNT);
+
+        req.Responded += (success) =>
+        {
+            if (success)
+            {
+                fcSingleton<fcBoardManager>.Instance.SetBoardList(req.Evaluations, BOARD_PAGE_COUNT);
+
+                if (fcSingleton<fcBoardManager>.Instance.p_skill_board != null)
+                    fcSingleton<fcBoardManager>.Instance.p_skill_board.MoreItemsAck();
+            }
+            else
+            {
+                ErrorCode("BoardGetEvaluations", req);
+            }
+        };
+
+        req.ExceptionOccurred += (msg) =>
+        {
+            ExceptionMessage("BoardGetEvaluations", msg);
+        };
+
+        fcSingleton<WebApi>.Instance.Request(req, true);
+    }
+
+    public void BoardLike(long article_no)
+    {
+        BoardLikeEvaluation req = new BoardLikeEvaluation(fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials, article_no,
+            (long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no);
+
+        req.Responded += (success) =>
+        {
+            if (success)
+            {
+                if (fcSingleton<fcBoardManager>.Instance.p_skill_board != null)
+                    fcSingleton<fcBoardManager>.Instance.p_skill_board.UpdateRecommandCount(req.ArticleNo, req.LikeCount);
+            }
+            else
+            {
+                ErrorCode("BoardLikeEvaluation", req);
+            }
+        };
+
+        req.ExceptionOccurred += (msg) =>
+        {
+            ExceptionMessage("BoardLikeEvaluation", msg);
+        };
+
+        fcSingleton<WebApi>.Instance.Request(req, true);
+    }
+
+    /// <summary>
+    /// Deletes the player's own post (p_my_board); nothing happens when there is none.
+    /// </summary>
+    public void RemoveMyPost()
+    {
+        if (fcSingleton<fcBoardManager>.Instance.p_my_board == null)
+            return;
+
+        BoardRemoveEvaluation req = new BoardRemoveEvaluation(fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials,
+            fcSingleton<fcBoardManager>.Instance.p_my_board.ArticleNo, (long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no);
+
+        req.Responded += (success) =>
+        {
+            if (success)
+            {
+                fcSingleton<fcBoardManager>.Instance.UpdateMyPost(false);
+                fcSingleton<fcBoardManager>.Instance.p_my_board = null;
+            }
+            else
+            {
+                ErrorCode("BoardRemoveEvaluation", req);
+            }
+        };
+
+        req.ExceptionOccurred += (msg) =>
+        {
+            ExceptionMessage("BoardRemoveEvaluation", msg);
+        };
+
+        fcSingleton<WebApi>.Instance.Request(req, true);
+    }
 }

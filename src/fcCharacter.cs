@@ -234,13 +234,13 @@ public class fcCharacter
 	{
 		if (only_check_disable)
 		{
-			return (_character_disable[(int)fcE_CHARACTER_DISABLE.Move] > 0);
+			return (_character_disable[(int)fcE_CHARACTER_DISABLE_TYPE.Move] > 0);
 		}
 		else
 		{
 			// Besides the disable counter, a move speed of 0 or less and skill monsters also count
 			// as unable to move.
-			return (_character_disable[(int)fcE_CHARACTER_DISABLE.Move] > 0 || p_play_move_speed <= 0.0f || p_is_skill_monster);
+			return (_character_disable[(int)fcE_CHARACTER_DISABLE_TYPE.Move] > 0 || p_play_move_speed <= 0.0f || p_is_skill_monster);
 		}
 	}
 
@@ -249,20 +249,20 @@ public class fcCharacter
 	{
 		if (only_check_disable)
 		{
-			return (_character_disable[(int)fcE_CHARACTER_DISABLE.Attack] > 0);
+			return (_character_disable[(int)fcE_CHARACTER_DISABLE_TYPE.Attack] > 0);
 		}
 		else
 		{
 			// Besides the disable counter, an attack speed or attack distance of 0 or less also
 			// blocks attacks.
-			return (_character_disable[(int)fcE_CHARACTER_DISABLE.Attack] > 0 || p_play_attack_speed <= 0.0f || p_attack_distance <= 0.0f);
+			return (_character_disable[(int)fcE_CHARACTER_DISABLE_TYPE.Attack] > 0 || p_play_attack_speed <= 0.0f || p_attack_distance <= 0.0f);
 		}
 	}
 	
 	// disable의 값을 체크해서 스킬 사용이 불가능할 때 true로 리턴정보를 보낸다.
 	public bool IsDisableSkill()
 	{
-		return (_character_disable[(int)fcE_CHARACTER_DISABLE.Skill] > 0);
+		return (_character_disable[(int)fcE_CHARACTER_DISABLE_TYPE.Skill] > 0);
 	}
 
 	public bool p_is_playing
@@ -2882,7 +2882,7 @@ public class fcCharacter
 	/// last point. An empty array is ignored. A new path needs at least two points because the
 	/// first segment length is read from the first two entries.
 	/// </summary>
-	public void SetMovePath(Vector2[] path_pos, bool is_start)
+	public void SetMovePath(Vector2[] path_pos, bool is_start = true)
 	{
 		if (path_pos.Length == 0)
 		{

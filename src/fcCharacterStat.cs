@@ -107,10 +107,10 @@ public class fcCharacterStat
 
         // Level 1 gives the base value only. For example, with _hp 500, 20 hp per level and level
         // 5, MaxHP is 500 + 20 * 4 = 580. The per-level part is truncated toward zero.
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP] = data_character._hp + (int)(data_character._level_stat._hp_per_level * (level - 1));
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMana] = data_character._level_stat._base_mana;
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP] = data_character._hp + (int)(data_character._level_stat._hp_per_level * (level - 1));
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = data_character._level_stat._base_mana;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.RecoveryMana] = data_character._level_stat._base_recovery_mana;
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Damage] = data_character._attack + (int)(data_character._level_stat._attack_per_level * (level - 1));
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Attack] = data_character._attack + (int)(data_character._level_stat._attack_per_level * (level - 1));
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Defense] = data_character._defense + (int)(data_character._level_stat._defense_per_level * (level - 1));
         // Speeds start at a fixed 1000 for every hero, whatever the data says.
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.AttackSpeed] = 1000;
@@ -118,11 +118,11 @@ public class fcCharacterStat
         // These stats scale with the full level rather than level - 1, so level 1 already has one
         // step of the rate.
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.PotionDropRate] = fcSingleton<fcDataManager>.Instance._other_data._start_potion_drop_rate * level;
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.PotionRecoveryRate] = fcSingleton<fcDataManager>.Instance._other_data._start_potion_recovery_rate * level;
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.PotionRecoveryHp] = fcSingleton<fcDataManager>.Instance._other_data._start_potion_recovery_rate * level;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.CriticalChance] = data_character._level_stat._base_critical_chance * level;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.CriticalDamage] = data_character._level_stat._base_critical_damage * level;
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecShortRangeDamage] = data_character._level_stat._base_dec_short_damage * level;
-        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecLongRangeDamage] = data_character._level_stat._base_dec_long_damage * level;
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecShortDamage] = data_character._level_stat._base_dec_short_damage * level;
+        _stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecLongDamage] = data_character._level_stat._base_dec_long_damage * level;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.PoisonResistance] = data_character._level_stat._base_poison_resistance;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.BleedingResistance] = data_character._level_stat._base_bleeding_resistance;
         _stat_list[(int)fcE_CHARACTER_STAT_TYPE.BurnResistance] = data_character._level_stat._base_burn_resistance;
@@ -227,12 +227,12 @@ public class fcCharacterStat
         // SetNetworkValue later.
         if (max_hp > 0)
         {
-            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP] = max_hp;
+            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP] = max_hp;
             _max_hp = max_hp;
         }
         if (max_mana > 0)
         {
-            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMana] = max_mana;
+            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = max_mana;
             _max_mana = max_mana;
         }
     }
@@ -249,11 +249,11 @@ public class fcCharacterStat
     {
         if (_max_hp > 0)
         {
-            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP] = _max_hp;
+            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP] = _max_hp;
         }
         if (_max_mana > 0)
         {
-            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMana] = _max_mana;
+            _stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = _max_mana;
         }
     }
 

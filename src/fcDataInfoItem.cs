@@ -489,7 +489,7 @@ public class fcDataInfoItem : fcDataInfoBase
                 return 2;
             else if (_item_grade == fcE_ITEM_GRADE.Rare)
                 return 1;
-            else if (_item_grade == fcE_ITEM_GRADE.Normal)
+            else if (_item_grade == fcE_ITEM_GRADE.Common)
                 return 1;
         }
         return 0;

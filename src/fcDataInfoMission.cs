@@ -303,7 +303,7 @@ public class fcDataInfoMission : fcDataInfoBase
 
         // An unknown DeckType string makes the load fail, unless the Treasure override above
         // replaced it.
-        return (_deck_type != fcE_DECK_TYPE.Invalid) ? true : false;
+        return (_deck_type != fcE_DECK_TYPE.None) ? true : false;
     }
     
 	public override bool Load_Trans(fcDataSheet dataSheet, bool load_text = true)

@@ -531,15 +531,15 @@ public class fcDataInfoSkill : fcDataInfoBase
 		// across calls.
 		foreach (fcDataInfoAbnormal data_abn in _abnormal_list)
 		{
-			if (data_abn._apply_type != fcE_ITEM_ABNORMAL_APPLY_TYPE.None ||
-				data_abn._my_apply_type != fcE_ITEM_ABNORMAL_APPLY_TYPE.None)
+			if (data_abn._apply_type != fcE_ABNORMAL_TYPE.None ||
+				data_abn._my_apply_type != fcE_ABNORMAL_TYPE.None)
 			{
 				abn_list.Add(data_abn);
 
 				foreach (fcDataInfoAbnormal sub_data_abn in data_abn._sub_abnormal_list)
 				{
-					if (sub_data_abn._apply_type != fcE_ITEM_ABNORMAL_APPLY_TYPE.None ||
-						sub_data_abn._my_apply_type != fcE_ITEM_ABNORMAL_APPLY_TYPE.None)
+					if (sub_data_abn._apply_type != fcE_ABNORMAL_TYPE.None ||
+						sub_data_abn._my_apply_type != fcE_ABNORMAL_TYPE.None)
 					{
 						abn_list.Add(sub_data_abn);
 					}

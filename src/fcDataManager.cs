@@ -16,7 +16,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
     /// length is Max, so every enum value below Max must have a slot; the constructor fills them
     /// all.
     /// </summary>
-    public Dictionary<int, fcDataInfoBase>[] _data_list = new Dictionary<int, fcDataInfoBase>[(int)fcE_DATAINFO_TYPE.Max];
+    public Dictionary<int, fcDataInfoBase>[] _data_list = new Dictionary<int, fcDataInfoBase>[(int)fcE_DATAINFO_TYPE.Count];
     public Dictionary<int, fcDataInfoSkill> _pvp_skill_data_list = new Dictionary<int, fcDataInfoSkill>();
     public Dictionary<int, fcDataInfoAbnormal> _pvp_abnormal_data_list = new Dictionary<int, fcDataInfoAbnormal>();
     /// <summary>
@@ -45,7 +45,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
     /// </summary>
     public fcDataManager ()
     {
-        for(int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index ++)
+        for(int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index ++)
         {
             _data_list[index] = new Dictionary<int, fcDataInfoBase>();
         }
@@ -114,6 +114,12 @@ public class fcDataManager : fcSingleton<fcDataManager>
         return null;
     }
 
+    // No sheet holds the potion buff gold cost (see fcOtherData.GetCharacterBuffValue); the server prices the buy.
+    public int GetCharacterBuffCost(int level)
+    {
+        return 0;
+    }
+
     public fcDataInfoAbnormal GetDataInfoPVPAbnormal(int iKey)
     {
         fcDataInfoAbnormal dataInfo;
@@ -145,7 +151,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 
     private void _Clear()
     {
-        for(int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index ++)
+        for(int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index ++)
         {
             _data_list[index].Clear();
         }
@@ -176,14 +182,14 @@ public class fcDataManager : fcSingleton<fcDataManager>
         load_progress = 0.3f;
         _data_version = dataLoader.p_iDataVersion;
 
-        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index++)
+        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index++)
         {
             if (_LoadDataInfo(dataLoader, (fcE_DATAINFO_TYPE)index) == false)
                 return false;
 
             // Spreads 0.45 of the bar evenly over the tables. With Max = 30, each table adds
             // 0.015.
-            load_progress += (0.45f / (float)fcE_DATAINFO_TYPE.Max);
+            load_progress += (0.45f / (float)fcE_DATAINFO_TYPE.Count);
         }
         // Snaps the bar to the exact phase boundary so float rounding in the loop does not carry
         // over.
@@ -191,7 +197,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 
         // DoAfterLoad runs only once every table is parsed, so entries can resolve keys in other
         // tables.
-        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index ++)
+        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index ++)
         {
             foreach(fcDataInfoBase dataInfo in _data_list[index].Values)
             {
@@ -199,7 +205,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
                     return false;
             }
 
-            load_progress += (0.1f / (float)fcE_DATAINFO_TYPE.Max);
+            load_progress += (0.1f / (float)fcE_DATAINFO_TYPE.Count);
         }
         load_progress = 0.85f;
 
@@ -212,7 +218,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 
         // Second pass. It runs once every entry has finished DoAfterLoad and once _other_data is
         // ready.
-        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index ++)
+        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index ++)
         {
             foreach(fcDataInfoBase dataInfo in _data_list[index].Values)
             {
@@ -330,7 +336,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
 
             // Rows from these sheets are parsed and then thrown away: no text is loaded and
             // nothing is stored. Load is presumably where such rows record their effect.
-            if(eDataInfoType == fcE_DATAINFO_TYPE.OtherData || eDataInfoType == fcE_DATAINFO_TYPE.OtherDataList)
+            if(eDataInfoType == fcE_DATAINFO_TYPE.OtherDataOne || eDataInfoType == fcE_DATAINFO_TYPE.OtherDataList)
             {
                 continue;
             }
@@ -405,7 +411,7 @@ public class fcDataManager : fcSingleton<fcDataManager>
     /// </summary>
     public bool LoadGameDataText()
     {
-        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Max; index++)
+        for (int index = 0; index < (int)fcE_DATAINFO_TYPE.Count; index++)
         {
             foreach(fcDataInfoBase dataInfo in _data_list[index].Values)
             {

@@ -307,7 +307,7 @@ public class fcDataRandomSubGroup
             else if (data._type == fcE_RANDOM_GROUP_TYPE.AngelStoneGroup) {
                 // A group row expands to the drop skills of every character type; types with no
                 // list are skipped.
-                for (int type = (int)fcE_CHARACTER_TYPE.Player; type < (int)fcE_CHARACTER_TYPE.END; type++) {
+                for (int type = (int)fcE_CHARACTER_TYPE.Knight; type < (int)fcE_CHARACTER_TYPE.PlayerHero; type++) {
                     List<fcDataInfoSkill> temp_skill_list = fcSingleton<fcDataManager>.Instance._other_data.GetDropSkillList((fcE_CHARACTER_TYPE)type, data._drop_group_index);
                     if( temp_skill_list == null || temp_skill_list.Count <= 0 ) {
                         continue;
@@ -343,8 +343,8 @@ public class fcDataRandomSubGroup
                     }
                 }
             } else if ( data._type == fcE_RANDOM_GROUP_TYPE.EquipItemGrade ) {
-                for (int character_type = (int)fcE_CHARACTER_TYPE.Player; character_type < (int)fcE_CHARACTER_TYPE.END; character_type++) {
-                    for (int item_grade = (int)fcE_ITEM_GRADE.NORMAL; item_grade < (int)fcE_ITEM_GRADE.END; item_grade++) {
+                for (int character_type = (int)fcE_CHARACTER_TYPE.Knight; character_type < (int)fcE_CHARACTER_TYPE.PlayerHero; character_type++) {
+                    for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                         if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(data._drop_grade_rate_index, (fcE_ITEM_GRADE)item_grade)) {
                             List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
                             if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupEquipItemList((fcE_CHARACTER_TYPE)character_type, (fcE_ITEM_GRADE)item_grade, data._drop_group_index, ref temp_item_list)) {
@@ -382,8 +382,8 @@ public class fcDataRandomSubGroup
                 }
             }
             else if (data._type == fcE_RANDOM_GROUP_TYPE.AvatarGrade) {
-                for (int character_type = (int)fcE_CHARACTER_TYPE.Player; character_type < (int)fcE_CHARACTER_TYPE.END; character_type++) {
-                    for (int item_grade = (int)fcE_ITEM_GRADE.NORMAL; item_grade < (int)fcE_ITEM_GRADE.END; item_grade++) {
+                for (int character_type = (int)fcE_CHARACTER_TYPE.Knight; character_type < (int)fcE_CHARACTER_TYPE.PlayerHero; character_type++) {
+                    for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                         if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(data._drop_grade_rate_index, (fcE_ITEM_GRADE)item_grade)) {
                             List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
                             if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupAvatarItemList((fcE_CHARACTER_TYPE)character_type, (fcE_ITEM_GRADE)item_grade, data._drop_group_index, ref temp_item_list)) {
@@ -426,7 +426,7 @@ public class fcDataRandomSubGroup
                 }
             }
             else if (data._type == fcE_RANDOM_GROUP_TYPE.CombineMaterialGrade) {
-                for (int item_grade = (int)fcE_ITEM_GRADE.NORMAL; item_grade < (int)fcE_ITEM_GRADE.END; item_grade++) {
+                for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                     if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(data._drop_grade_rate_index, (fcE_ITEM_GRADE)item_grade)) {
                         List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
                         if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupCombineMaterialItemList((fcE_ITEM_GRADE)item_grade, data._drop_grade_rate_index, ref temp_item_list)) {
@@ -448,7 +448,7 @@ public class fcDataRandomSubGroup
             else if (data._type == fcE_RANDOM_GROUP_TYPE.ArtifactGrade) {
                 // Artifact and avatar grades are listed for every grade, with no grade-rate check,
                 // unlike the combine-material branch.
-                for (int item_grade = (int)fcE_ITEM_GRADE.NORMAL; item_grade < (int)fcE_ITEM_GRADE.END; item_grade++) {
+                for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                     List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
                     if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupArtifactItemList((fcE_ITEM_GRADE)item_grade, data._drop_group_index, ref temp_item_list)) {
                         foreach (fcDataInfoItem temp_item in temp_item_list) {
@@ -466,8 +466,8 @@ public class fcDataRandomSubGroup
                 }
             }
             else if (data._type == fcE_RANDOM_GROUP_TYPE.AvatarGrade) {
-                for (int character_type = (int)fcE_CHARACTER_TYPE.Player; character_type < (int)fcE_CHARACTER_TYPE.END; character_type++) {
-                    for (int item_grade = (int)fcE_ITEM_GRADE.NORMAL; item_grade < (int)fcE_ITEM_GRADE.END; item_grade++) {
+                for (int character_type = (int)fcE_CHARACTER_TYPE.Knight; character_type < (int)fcE_CHARACTER_TYPE.PlayerHero; character_type++) {
+                    for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                         List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
                         if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupAvatarItemList((fcE_CHARACTER_TYPE)character_type, (fcE_ITEM_GRADE)item_grade, data._drop_group_index, ref temp_item_list)) {
                             foreach (fcDataInfoItem temp_item in temp_item_list) {

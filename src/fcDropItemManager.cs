@@ -323,7 +323,7 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
             }
             else if (infoItem.p_is_artifact)
             {
-                if (grade == fcE_ITEM_GRADE.Normal) // 노말의 드랍 이펙트는 다르게 한다
+                if (grade == fcE_ITEM_GRADE.Common) // 노말의 드랍 이펙트는 다르게 한다
                 {
                     info.item = fcSingleton<fcEffectManager>.Instance.CreateEffect(fcE_EFFECT_TYPE.DropItem_Artifact1, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_Position, Quaternion.identity, 1.0f);
                 }
@@ -409,7 +409,7 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
 
         // This relies on the enum's declaration order matching its integer values from Normal
         // through Legend, because GetNames is indexed by value.
-        for (int i = (int)fcE_ITEM_GRADE.Normal; i <= (int)fcE_ITEM_GRADE.Legend; ++i)
+        for (int i = (int)fcE_ITEM_GRADE.Common; i <= (int)fcE_ITEM_GRADE.Legend; ++i)
         {
             prefab_list.Add("Eff_Drop_Item_" + temp_array[i] + ".prefab");
         }

@@ -470,7 +470,7 @@ public class fcEventManager : fcSingleton<fcEventManager>
         }
 
         // 현재 팝업이 공지사항이 맞는지 확인한다.
-        if ((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType == fcE_UI_TYPE.M_NoticeImage)
+        if ((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType == fcE_UI_TYPE.M_Notify)
         {
             if (fcSingleton<fcUIManager>.Instance.p_notify_ui != null)
             {
@@ -611,7 +611,7 @@ public class fcEventManager : fcSingleton<fcEventManager>
         end_time_minute = start_time_minute + (data.ApplyTimeMinutes % 60);
 
         // 적용 시간
-        if (data.Schedule != RelayGetEventsComing.Event.ScheduleType.Period)
+        if (data.Schedule != RelayGetEventsComing.Event.ScheduleType.Once)
         {
             fcGameText.Append(fcSingleton<fcGameText>.Instance.GetText("GT_Event_Date_Start", true));
 

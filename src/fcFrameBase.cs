@@ -15,7 +15,7 @@ public interface fcFrameBase
     /// <summary>
     /// current_time is compared against p_fTime to decide whether this step acts yet.
     /// </summary>
-    void Execute(GameObject parent, float current_time, bool is_visible);
+    void Execute(GameObject parent, float current_time, bool is_visible = true);
     void EndProcess(GameObject parent);
     /// <summary>
     /// Returns resource names to load before Execute runs.

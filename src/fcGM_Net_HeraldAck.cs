@@ -227,7 +227,7 @@ public class fcGM_Net_HeraldAck : fcGameMessage
 			return;
 		}
 		
-		if(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)stamina_type.STAMINE_DEATHMATCH] < info.p_stamina_value)
+		if(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_DEATHMATCH] < info.p_stamina_value)
 		{
 			return;
 		}

@@ -38,7 +38,7 @@ public class fcGM_Net_Packet_AcceptBuddyAck : fcGameMessage
 				// On success the new friend's account is registered in the friend group, and the
 				// accepted player is unicast a friend-accepted notice carrying our own account
 				// number.
-				fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_FRIEND, (long)_player_account_no);
+				fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_FRIEND, (long)_player_account_no, false);
 				fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_UnicastScalarReq(_name, fcE_COMMUNITY_CAST_TYPE.CAST_FRIEND_ACCEPTED, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no);
 				
 				// The accepted request is dropped from the received list by player number, not by

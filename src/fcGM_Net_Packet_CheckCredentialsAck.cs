@@ -19,7 +19,7 @@ public class fcGM_Net_Packet_CheckCredentialsAck : fcGameMessage
         if (receivePacket.result == fcGlobal_Define.NET_SUCCESS)
         {
             // On the load balancer a successful check moves on to asking for a gateway.
-            if (_net_type == NET_TYPE.LOADBALANCE)
+            if (_net_type == fcE_NET_TYPE.Game)
             {
                 fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.Packet_GetGatewayInfoReq();
             }
@@ -73,7 +73,7 @@ public class fcGM_Net_Packet_CheckCredentialsAck : fcGameMessage
         {
             // A failed check on the load balancer closes it and offers only logout, with the error
             // code in the text.
-            if (_net_type == NET_TYPE.LOADBALANCE)
+            if (_net_type == fcE_NET_TYPE.Game)
             {
                 fcSingleton<fcNetManager>.Instance.NetClose(0);
                 fcGameText.Replace("GT_NetError_Auth", "{error}", receivePacket.result.ToString());

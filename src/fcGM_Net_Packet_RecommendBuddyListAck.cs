@@ -52,7 +52,7 @@ public class fcGM_Net_Packet_RecommendBuddyListAck : fcGameMessage
 		// The list is redrawn only on the recommend sub-tab; otherwise the data is only stored.
 		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == 51 && 
 			fcSingleton<fcUIManager>.Instance.m_iCurPart == 25 &&
-			fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcUIG_FriendUI_PartNotify.E_FN_SubTab.E_RECOMMEND)
+			fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_RecommendFriend)
 		{
 			fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_recommend_scrollview.AddItemList();
 		}

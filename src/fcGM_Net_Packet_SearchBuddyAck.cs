@@ -32,7 +32,7 @@ public class fcGM_Net_Packet_SearchBuddyAck : fcGameMessage
 			// current; in any other screen a successful result is silently dropped.
 			if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == 51 && 
 				fcSingleton<fcUIManager>.Instance.m_iCurPart == 25 &&
-				fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcUIG_FriendUI_PartNotify.E_FN_SubTab.E_RECOMMEND)
+				fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_RecommendFriend)
 			{
 				fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_recommend_scrollview.AddSearchItem(_info);
 			}

@@ -20,7 +20,7 @@ public class fcGM_Net_PlayerLoginAck : fcGameMessage
 
     public override bool Update()
     {
-        if (_result == fcE_NAK_TYPE.OK)
+        if (_result == fcE_NAK_TYPE.None)
         {
             fcSingleton<fcPlayerInfo>.Instance.p_init_main = false;
             fcSingleton<fcEventManager>.Instance.Init();

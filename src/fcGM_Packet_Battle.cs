@@ -630,7 +630,7 @@ public class fcGM_Packet_SetPotionInfoAck : fcGameMessage
             }
         }
 
-        if (_type == fcE_SET_POTION_TYPE.DROP)
+        if (_type == fcE_SET_POTION_TYPE.GET)
         {
             // Snaps the drop point onto the terrain. Without this the potion would spawn at height
             // 0.
@@ -692,7 +692,7 @@ public class fcGM_Packet_PlayCutSceneAck : fcGameMessage
             return false;
         }
 
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.MISSION_READY)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.B_Battle)
         {
             return false;
         }

@@ -304,7 +304,7 @@ public class fcGM_Packet_CharacterAIInfoAck : fcGameMessage
                     {
                         // Bosses from MidBoss_Level_1 upward get an announcement; this relies on
                         // the order of the enum values.
-                        if (ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss_Level_1 &&
+                        if (ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss &&
                             kill_ch != null)
                         {
                             string color = fcColor._team_enemy;

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class fcGM_Packet_Nak : fcGameMessage
 {
-    private fcE_NAK_TYPE _nak_type = fcE_NAK_TYPE.Success;
+    private fcE_NAK_TYPE _nak_type = fcE_NAK_TYPE.None;
 
     private bool _show_message;
     private int _param = 0;
@@ -39,7 +39,7 @@ public class fcGM_Packet_Nak : fcGameMessage
 
     public override bool Update()
     {
-        if (_nak_type == fcE_NAK_TYPE.Success)
+        if (_nak_type == fcE_NAK_TYPE.None)
             return false;
 
         // This branch shows its box whatever _show_message says. Pressing OK returns to the main
@@ -52,7 +52,7 @@ public class fcGM_Packet_Nak : fcGameMessage
             message = message.Replace("{Value}", _param.ToString());
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK, delegate (fcE_MESSAGE_BOX_CONFIRM_TYPE confirm_type)
                 {
-                    if ( confirm_type == fcE_MESSAGE_BOX_CONFIRM_TYPE.Ok)
+                    if ( confirm_type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                     {
                         fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, 0);
                     }
@@ -144,7 +144,7 @@ public class fcGM_Packet_CreatePlayerAck : fcGameMessage
             ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Recommand_Not_Exsit", fcE_MESSAGE_BOX_TYPE.OK, null);
         else
         {
-            if (_result == fcPacket_CreatePlayerAck.result_type.success)
+            if (_result == fcPacket_CreatePlayerAck.result_type.succsss)
             {
                 //플레이어 생성
                 fcTrackEvent.TrackEvent("Process", "CharacterCreate", "04.CreatePlayerOk", string.Empty, 0L, true);
@@ -161,7 +161,7 @@ public class fcGM_Packet_CreatePlayerAck : fcGameMessage
 
         // Analytics are sent after the UI branch on every path. A failure logs both the creation
         // failure and the nickname send failure, with the result name as the label.
-        if (_result != fcPacket_CreatePlayerAck.result_type.success)
+        if (_result != fcPacket_CreatePlayerAck.result_type.succsss)
         {
             // 플레이어 생성 실패.
             fcTrackEvent.TrackEvent("Process", "CharacterCreate", "04.Failed-CreatePlayerOk", _result.ToString(), 0L, true);
@@ -214,7 +214,7 @@ public class fcGM_Packet_GetPlayerBasicInfoAck : fcGameMessage
         _result = packet.result;
 
         // On failure the fields keep their defaults, and Update then only shows the error.
-        if (_result != (int)fcPacket_GetPlayerBasicInfoAck.result_type.success)
+        if (_result != fcGlobal_Define.NET_SUCCESS)
             return;
 
         fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_message = fcNetManager.ConvertString(packet.message);
@@ -240,7 +240,7 @@ public class fcGM_Packet_GetPlayerBasicInfoAck : fcGameMessage
 
     public override bool Update()
     {
-        if (_result == (int)fcPacket_GetPlayerBasicInfoAck.result_type.success)
+        if (_result == fcGlobal_Define.NET_SUCCESS)
         {
             // 정상
             fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name = _name;
@@ -514,7 +514,7 @@ public class fcGM_Packet_GetLatestActivityAck : fcGameMessage
 
         // Only stamina types ordered before FriendStamina are applied, and later types are
         // ignored.
-        if (stamina_type < fcE_STAMINA_TYPE.FriendStamina)
+        if (stamina_type < fcE_STAMINA_TYPE.ActivityCount)
             fcSingleton<fcPlayerInfo>.Instance.SetStaminaDateTime(packet.activity_type, packet.activity, packet.next_activity_update_second);
     }
 

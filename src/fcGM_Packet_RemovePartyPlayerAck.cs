@@ -17,7 +17,7 @@ public class fcGM_Packet_RemovePartyPlayerAck : fcGameMessage
         // later.
         if (_remove_player_no != fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_NAME.UI_RaidGameMenu)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
             {
                 fcSingleton<fcPartyManager>.Instance.p_party_list.RemovePartyMember(_remove_player_no);
             }

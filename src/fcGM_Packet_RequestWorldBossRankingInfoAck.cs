@@ -21,7 +21,7 @@ public class fcGM_Packet_RequestWorldBossRankingInfoAck : fcGameMessage
         // The packet is always parsed, but the entries reach the list only while MainScene has the
         // ranking UI open. Otherwise they are dropped.
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-            fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.UITYPE_RANKING)
+            fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Ranking)
         {
             List<RankingInfo> infos = new List<RankingInfo>();
 

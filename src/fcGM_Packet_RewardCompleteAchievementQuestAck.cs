@@ -17,7 +17,7 @@ public class fcGM_Packet_RewardCompleteAchievementQuestAck : fcGameMessage
         {
             // Updates the achievement scroll view only if the quest UI exists; otherwise the reply
             // is dropped.
-            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_achievement_scrollview.SetAchievementQuestData(packet.reward_complete_key);
+            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_scr.SetComplete(packet.reward_complete_key);
         }
     }
 

@@ -15,7 +15,7 @@ public class fcGM_Packet_RewardCompleteWeeklyQuestAck : fcGameMessage
         // Applied only while the quest UI exists.
         if (fcSingleton<fcUIManager>.Instance.p_quest_ui != null)
         {
-            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_weekly_scrollview.SetWeeklyQuestData(packet.reward_complete_key);
+            fcSingleton<fcUIManager>.Instance.p_quest_ui.p_scr.SetComplete(packet.reward_complete_key);
         }
     }
 

@@ -63,7 +63,7 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
                 fcUIB_DamageInfo damage_info = new fcUIB_DamageInfo();
                 damage_info.target = target;
                 damage_info.damage = data.plus_value;
-                damage_info.eType = data.is_hp ? fcE_DAMAGE_TYPE.AppendHp : fcE_DAMAGE_TYPE.AppendMana;
+                damage_info.eType = data.is_hp ? fcE_DAMAGE_TYPE.PlusHp : fcE_DAMAGE_TYPE.PlusMana;
                 damage_info.is_skill = false;
                 if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
                 {

@@ -27,7 +27,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
 
         switch (_type)
         {
-            case fcE_PLAYER_INFO_CHANGE_TYPE.Nickname:
+            case fcE_PLAYER_INFO_CHANGE_TYPE.NickName:
             case fcE_PLAYER_INFO_CHANGE_TYPE.GuildName:
                 _name = param;
                 break;
@@ -50,7 +50,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
         // stored in fields until Update sees result 0.
         switch (_type)
         {
-            case fcE_PLAYER_INFO_CHANGE_TYPE.Nickname:
+            case fcE_PLAYER_INFO_CHANGE_TYPE.NickName:
                 _name = fcNetManager.ConvertString(packet.nickname);
                 break;
             case fcE_PLAYER_INFO_CHANGE_TYPE.GuildName:
@@ -77,7 +77,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
         {
             switch (_type)
             {
-                case fcE_PLAYER_INFO_CHANGE_TYPE.Nickname:
+                case fcE_PLAYER_INFO_CHANGE_TYPE.NickName:
 
                     // Both name fields are set before the chat reconnect and the message, so both
                     // already hold the new name.
@@ -95,7 +95,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
                     // The guild info panel is refreshed only on MainScene, with the guild UI and
                     // part 53 open. Otherwise only the chat reconnect runs.
                     if (fcSingleton<fcUIManager>.Instance.p_guild_ui != null && fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
-                        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.UITYPE_GUILD && fcSingleton<fcUIManager>.Instance.m_iCurPart == 53)
+                        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && fcSingleton<fcUIManager>.Instance.m_iCurPart == 53)
                             fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.AddGuildInfo(fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info);
                     fcSingleton<fcPlayerInfo>.Instance.ReconnetChatServer();
                     break;
@@ -105,7 +105,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
                     // Both the hero list entry and the player hero get the new sex, then the hero
                     // selection list shows the entry.
                     fcHeroSimpleInfo hero_info = fcSingleton<fcPlayerInfo>.Instance.GetHeroInfo(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_Uid);
-                    hero_info._sex = _is_man ? fcE_CHARACTER_SEX.male : fcE_CHARACTER_SEX.female;
+                    hero_info._sex = _is_man ? fcE_CHARACTER_SEX.Man : fcE_CHARACTER_SEX.Woman;
                     fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_sex = hero_info._sex;
                     fcSingleton<fcUIManager>.Instance.p_select_hero_ui.p_sv_hero_list.SelectChangeHeroInfo(hero_info);
                     break;
@@ -122,7 +122,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
         {
             switch(_type)
             {
-                case fcE_PLAYER_INFO_CHANGE_TYPE.Nickname:
+                case fcE_PLAYER_INFO_CHANGE_TYPE.NickName:
                     fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Duplicate_NickName", fcE_MESSAGE_BOX_TYPE.OK);
                     break;
 
@@ -140,7 +140,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
         {
             switch (_type)
             {
-                case fcE_PLAYER_INFO_CHANGE_TYPE.Nickname:
+                case fcE_PLAYER_INFO_CHANGE_TYPE.NickName:
                     fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Filtered_Name", fcE_MESSAGE_BOX_TYPE.OK);
                     break;
 

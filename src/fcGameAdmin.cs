@@ -150,7 +150,7 @@ public class fcGameAdmin : fcSingleton<fcGameAdmin>
 								foreach (fcDataInfoBase current in fcSingleton<fcDataManager>.Instance._data_list[10].Values)
 								{
 									fcDataInfoItem item = (fcDataInfoItem)current;
-									if (item.p_character_type == fcE_CHARACTER_TYPE.All || item.p_character_type == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type)
+									if (item.p_character_type == fcE_CHARACTER_TYPE.None || item.p_character_type == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type)
 									{
 										if (strParam1.Length <= 0 || item._name.Contains(strParam1))
 										{
@@ -171,7 +171,7 @@ public class fcGameAdmin : fcSingleton<fcGameAdmin>
 								return true;
 							}
 							// Items for another class are refused without a request.
-							if (item_info == null || (item_info.p_character_type != fcE_CHARACTER_TYPE.All && item_info.p_character_type != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type))
+							if (item_info == null || (item_info.p_character_type != fcE_CHARACTER_TYPE.None && item_info.p_character_type != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type))
 							{
 								return true;
 							}

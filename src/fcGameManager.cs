@@ -5,9 +5,9 @@ using Facebook.Unity;
 
 public class fcGameManager : fcSingleton<fcGameManager>
 {
-    fcE_GAMESCENE_TYPE _prev_game_scene = fcE_GAMESCENE_TYPE.Start;
+    fcE_GAMESCENE_TYPE _prev_game_scene = fcE_GAMESCENE_TYPE.StartScene;
 
-    fcE_GAMESCENE_TYPE _currnet_game_scene = fcE_GAMESCENE_TYPE.Start;
+    fcE_GAMESCENE_TYPE _currnet_game_scene = fcE_GAMESCENE_TYPE.StartScene;
 
     public fcE_GAMESCENE_TYPE p_eCurrentGameSceneType
     {

@@ -147,7 +147,7 @@ public class fcGM_Packet_AngelStoneUpdateAck : fcGameMessage
         // AngelStoneUI
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.S_Skillstone) 
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_SkillStone) 
             {
                 fcRewardData reward_data = new fcRewardData(fcE_REWARD_TYPE.AngelStone, _skill_key, _skill_point - _skill_old_point);
                 fcSingleton<fcUIManager>.Instance.p_shop_ui.SetRewardEffect(fcE_SHOP_SELL_TYPE.AngelStone, reward_data, false);
@@ -430,7 +430,7 @@ public class fcGM_Packet_StartBattleAck : fcGameMessage
             {
                 if (fcSingleton<fcBattleManager>.Instance.StartBattle(_mission_key, _sector_index, _prev_sector_index))
                 {
-                    if (fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GAME_QUALITI_BASE._HIGH)
+                    if (fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GRAPHIC_QUALITY.High)
                         QualitySettings.blendWeights = BlendWeights.OneBone;
 
                     // This is set before the scene change so battle messages that arrive during
@@ -451,7 +451,7 @@ public class fcGM_Packet_StartBattleAck : fcGameMessage
                     // Communicity 처리 Battle에 들어갈때 처리해야 함. 
                     if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.BattleZone || fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.TrainingZone)
                     {
-                        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM, fcSingleton<fcPlayerInfo>.Instance._battle_chat_group_no, true);
+                        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM, (long)fcSingleton<fcPlayerInfo>.Instance._battle_chat_group_no, true);
                     }
                     else if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.Tutorial)
                     {

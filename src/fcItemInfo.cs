@@ -665,7 +665,7 @@ public class fcItemInfo
             return false;
         }
 
-        if (IsAvatarItem() && _data.p_item_grade >= fcE_ITEM_GRADE.Unique)
+        if (IsAvatarItem() && _data.p_item_grade >= fcE_ITEM_GRADE.FiveStar)
         {
             return true;
         }
@@ -686,7 +686,7 @@ public class fcItemInfo
             return false;
         }
 
-        if (IsAvatarItem() && _data.p_item_grade < fcE_ITEM_GRADE.Unique)
+        if (IsAvatarItem() && _data.p_item_grade < fcE_ITEM_GRADE.FiveStar)
         {
             return true;
         }
@@ -1378,7 +1378,7 @@ public class fcItemInfo
             // reoptioned, or an artifact of grade Magic or higher.
             if (_reinforce_level > 0 || 
                 p_frist_time_reoption == false || 
-                (IsArtifactItem() && _data.p_item_grade >= fcE_ITEM_GRADE.Magic))
+                (IsArtifactItem() && _data.p_item_grade >= fcE_ITEM_GRADE.Rare))
             {
                 // 특정 조건에 만족할 경우 '중요' 아이템으로 판단 합니다.
                 return true;

@@ -95,7 +95,7 @@ public class fcItemOption
         string str = string.Empty;
         if (_data_itemoption != null)
         {
-            if (_data_itemoption._option_type == fcE_DATAINFO_ITEMOPTION_TYPE.None)
+            if (_data_itemoption._option_type == fcE_CHARACTER_STAT_TYPE.None)
                 return string.Empty;
 
             var comp_itemoption = comp_item.FindOptionData(_data_itemoption._option_type);

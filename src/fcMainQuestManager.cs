@@ -102,7 +102,7 @@ public class fcMainQuestManager : fcSingleton<fcMainQuestManager>
 	{
 		// Only on the main top screen: true when today's saved day of month and saved quest key
 		// match the current quest.
-		if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_TOP)
+		if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 		{
 			DateTime now = DateTime.Now;
 			int save_day = 0;
@@ -143,7 +143,7 @@ public class fcMainQuestManager : fcSingleton<fcMainQuestManager>
 		}
 		
 		fcE_MAIN_QUEST_STATE state = (fcE_MAIN_QUEST_STATE)step;
-		if (state == fcE_MAIN_QUEST_STATE.None)
+		if (state == fcE_MAIN_QUEST_STATE.Complete)
 		{
 			// Assumes a quest with this key was found or was already current; a null current quest
 			// throws here.
@@ -182,7 +182,7 @@ public class fcMainQuestManager : fcSingleton<fcMainQuestManager>
 		if (IsOneOpenQuest())
 			return false;
 
-		if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_TOP)
+		if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 			return _cur_main_quest.CheckStart(fcE_MAIN_QUEST_STATE.Ready) || _cur_main_quest.CheckEnd();
 
 		else if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.BattleScene && fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.B_Battle)
@@ -223,7 +223,7 @@ public class fcMainQuestManager : fcSingleton<fcMainQuestManager>
 			return true;
 
 		// None is treated as done, and states are compared by their enum order.
-		if (quest.p_state == fcE_MAIN_QUEST_STATE.None || quest.p_state >= state)
+		if (quest.p_state == fcE_MAIN_QUEST_STATE.Complete || quest.p_state >= state)
 			return true;
 
 		return false;

@@ -329,7 +329,7 @@ public partial class fcOtherData
 				// Deck type names that resolve to NONE are skipped. The list is appended to
 				// without a duplicate check.
 				fcE_DECK_TYPE eDeckType = fcDataType.GetDeckType( type );
-				if( eDeckType != fcE_DECK_TYPE.NONE )
+				if( eDeckType != fcE_DECK_TYPE.None )
 				{
 					_battle_point_use_deck_type.Add( eDeckType );
 				}
@@ -452,7 +452,7 @@ public partial class fcOtherData
 	public bool AddItemReinfoceValue( fcDataInfoOtherDataList data )
 	{
 		fcE_ITEM_EQUIP_TYPE equipType = fcDataType.GetItemEquipType( data._param1 );
-		if( equipType == fcE_ITEM_EQUIP_TYPE.NONE )
+		if( equipType == fcE_ITEM_EQUIP_TYPE.None )
 		{
 			data.PrintError( "Can not find ItemEquipType : " + data._param1, true );
 			return false;

@@ -236,6 +236,12 @@ public class fcPacketHandler_Battle : fcPacketHandler
 		// in-battle requests pass false.
 		fcSingleton<fcNetManager>.Instance.Send( tPacketStartBattleReq.PacketToByte() );
 	}
+
+	// The start request carries no sector list; the server picks the sectors.
+	public void Packet_StartBattleReq( int mission_key, System.Collections.Generic.List<int> sector_list, bool is_restart=false )
+	{
+		Packet_StartBattleReq( mission_key, is_restart );
+	}
 	
 	// 전투 결과를 요청한다.
 	public void Packet_FinishBattleReq( bool move_main=true )
@@ -574,11 +580,6 @@ public class fcPacketHandler_Battle : fcPacketHandler
 	// 난투장 시작을 요청한다.
 	public void Packet_StartRankingMatchReq( int key, int rank )
 	{
-		fcPacket_StartRankingMatchReq tPacket = new fcPacket_StartRankingMatchReq();
-		
-		tPacket.mission_key = key;
-		tPacket.rank = rank;
-		
-		fcSingleton<fcNetManager>.Instance.Send( tPacket.PacketToByte() );
+		fcSingleton<fcNetManager>.Instance.m_packetHandler_RankingMatch.Packet_StartRankingMatchReq( key, rank );
 	}
 }

@@ -291,6 +291,18 @@ public class fcPacketHandler_System : fcPacketHandler
 		fcSingleton<fcNetManager>.Instance.Send(packet.PacketToByte(), true, 99999f);
 	}
 
+	// 평가 게시판 글쓰기: the language matches the one the board lists are read with.
+	public void Packet_AddEvaluationReq(fcE_EVALUATION_BOARD_TYPE type, int key, string contents)
+	{
+		fcPacket_AddEvaluationReq packet = new fcPacket_AddEvaluationReq();
+		packet.credentials = fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials;
+		packet.evaluation_type = (short)type;
+		packet.key = key;
+		fcNetManager.EncodeString(ref packet.language, fcGameServiceType.LANGUAGE_TYPE.ToString(), 20);
+		fcNetManager.EncodeString(ref packet.contents, contents, 200);
+		fcSingleton<fcNetManager>.Instance.Send(packet.PacketToByte(), true, 5f);
+	}
+
 	// 플레이어 기본정보
 	public void Packet_GetPlayerBasicInfoReq()
 	{
@@ -506,7 +518,7 @@ public class fcPacketHandler_System : fcPacketHandler
 
         // Only the field that matches the change type is filled, with widths of 12, 18 and 10.
         // Other types send just the type and the language.
-        if (type == fcE_PLAYER_INFO_CHANGE_TYPE.Nickname)
+        if (type == fcE_PLAYER_INFO_CHANGE_TYPE.NickName)
             fcNetManager.EncodeString(ref packet.nickname, name, 12);
         else if (type == fcE_PLAYER_INFO_CHANGE_TYPE.GuildName)
             fcNetManager.EncodeString(ref packet.guildname, name, 18);

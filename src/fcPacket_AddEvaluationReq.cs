@@ -20,16 +20,16 @@ public class fcPacket_AddEvaluationReq : fcPacketBase
 	{
 		fcByteStream stream = new fcByteStream();
 
-		Serialize(ref stream);
-		Serialize(ref stream, tmp1);
-		Serialize(ref stream, tmp2);
+		Serialize(stream);
+		Serialize(stream, tmp1);
+		Serialize(stream, tmp2);
 
-		Serialize(ref stream, credentials);
-		Serialize(ref stream, evaluation_type);
-		Serialize(ref stream, key);
-		Serialize(ref stream, language);
-		Serialize(ref stream, contents);
+		Serialize(stream, credentials);
+		Serialize(stream, evaluation_type);
+		Serialize(stream, key);
+		Serialize(stream, language);
+		Serialize(stream, contents);
 
-		return stream.Data;
+		return stream.p_data;
 	}
 };

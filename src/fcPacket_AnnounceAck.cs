@@ -13,7 +13,7 @@ public class fcPacket_AnnounceAck : fcPacketBase
 
     public fcPacket_AnnounceAck () : base()
     {
-		type = (UInt32)PacketType.GC_CMS_ANNOUNCE_ACK;
+		type = (ushort)PacketType.GC_CMS_ANNOUNCE_ACK;
     }
 
     protected override Int32 _ByteToPacket (byte[] data)

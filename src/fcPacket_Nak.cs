@@ -15,7 +15,7 @@ public class fcPacket_Nak : fcPacketBase
 
     public fcPacket_Nak()
     {
-        type = (UInt32)PacketType.CERR_PLAYER_NAK;
+        type = (ushort)PacketType.CERR_PLAYER_NAK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)

@@ -12,7 +12,7 @@ public class fcPacket_PlayerDisconnectedReq : fcPacketBase
 
     public fcPacket_PlayerDisconnectedReq()
     {
-        type = (UInt32)PacketType.CG_PLAYER_DISCONNECTED_REQ;
+        type = (ushort)PacketType.CG_PLAYER_DISCONNECTED_REQ;
     }
 
     /* 변수들을 스트림에 설정한다 (스트림으로 전환) */

@@ -17,7 +17,7 @@ public class fcPacket_PlayerRewardAck : fcPacketBase
 
     public fcPacket_PlayerRewardAck()
     {
-        type = (UInt32)PacketType.GC_PLAYER_REWARD_ACK;
+        type = (ushort)PacketType.GC_PLAYER_REWARD_ACK;
     }
 
     protected override Int32 _ByteToPacket(byte[] data)
@@ -27,16 +27,16 @@ public class fcPacket_PlayerRewardAck : fcPacketBase
         // explicitly typed value in the order it is declared.
         Deserialize(packet);
         /* 필요한 패킷 구조체 변수 할당 */
-        tmp1 = Deserialize<UInt64>(packet, tmp1);
-        ranking_type = Deserialize<Int32>(packet, ranking_type);
-        ranking = Deserialize<Int32>(packet, ranking);
-        total_join_count = Deserialize<Int32>(packet, total_join_count);
-        next_reward_time_seconds = Deserialize<Int32>(packet, next_reward_time_seconds);
-        gamepoint_type = Deserialize<Int32>(packet, gamepoint_type);
-        point_count = Deserialize<Int32>(packet, point_count);
-        item_key = Deserialize<Int32>(packet, item_key);
-        item_count = Deserialize<Int32>(packet, item_count);
-        carat = Deserialize<Int32>(packet, carat);
+        tmp1 = Deserialize(packet, tmp1);
+        ranking_type = Deserialize(packet, ranking_type);
+        ranking = Deserialize(packet, ranking);
+        total_join_count = Deserialize(packet, total_join_count);
+        next_reward_time_seconds = Deserialize(packet, next_reward_time_seconds);
+        gamepoint_type = Deserialize(packet, gamepoint_type);
+        point_count = Deserialize(packet, point_count);
+        item_key = Deserialize(packet, item_key);
+        item_count = Deserialize(packet, item_count);
+        carat = Deserialize(packet, carat);
 
         return packet.p_readable_size;
     }

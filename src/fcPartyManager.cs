@@ -423,7 +423,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
                 return false;
             }
 
-            if(fcPlayerInfo.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.RAID] < mInfo.p_stamina_value)
+            if(fcPlayerInfo.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Raid] < mInfo.p_stamina_value)
             {
                 error = 6;
                 return false;
@@ -431,7 +431,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
         }
         else if (mInfo._sub_mission_type == fcE_SUB_MISSION_TYPE.DeathMatch)
         {
-            if(fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_STAMINA_TYPE.DeathMatchRankA] < mInfo.p_stamina_value)
+            if(fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_DEATHMATCH] < mInfo.p_stamina_value)
             {
                 error = 6;
                 return false;
@@ -446,7 +446,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
                 return false;
             }
 
-            if (fcPlayerInfo.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.RAID] < mInfo.p_stamina_value)
+            if (fcPlayerInfo.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Raid] < mInfo.p_stamina_value)
             {
                 error = 6;
                 return false;

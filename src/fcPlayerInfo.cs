@@ -2,10 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using PACKET.SYSTEM;
-using PACKET.VALRELIO_AUTH;
 using PacketWebApi.CLG;
 using PacketWebApi.Board;
-using valrelio_auth.server_manager;
 using DB.GUILD;
 
 // 플레이어 정보.
@@ -80,7 +78,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     public bool _check_terms = false; // 약관체크 수정
 
     //현재 서버 타입으로 로그인했는지
-    eLOGIN_TYPE _login_type = eLOGIN_TYPE.eLOGIN_TYPE_GUEST;
+    eLOGIN_TYPE _login_type = eLOGIN_TYPE.GUEST;
     public eLOGIN_TYPE p_login_type { get { return _login_type; } set { _login_type = value; } }
 
     //위 로그인 타입을 예전 로그인 타입으로 한번 사용 했는지
@@ -274,13 +272,13 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     //4. 도전 증표
     //5. 이벤트
     //6 길드스킬
-    int[] _drop_gold = new int[(int)fcE_DROP_GOLD_TYPE.count];
-    public int p_drop_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.default_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.default_gold] = value; } }
-    public int p_sector_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.sector_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.sector_gold] = value; } }
-    public int p_buff_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.buff_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.buff_gold] = value; } }
-    public int p_grade_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.grade_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.grade_gold] = value; } }
-    public int p_event_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.event_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.event_gold] = value; } }
-    public int p_guild_skill_gold { get { return _drop_gold[(int)fcE_DROP_GOLD_TYPE.guild_skill_gold]; } set { _drop_gold[(int)fcE_DROP_GOLD_TYPE.guild_skill_gold] = value; } }
+    int[] _drop_gold = new int[(int)fcE_REWARD_GOLD_TYPE.count];
+    public int p_drop_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Normal]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Normal] = value; } }
+    public int p_sector_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Sector]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Sector] = value; } }
+    public int p_buff_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Buff]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Buff] = value; } }
+    public int p_grade_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Grade]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Grade] = value; } }
+    public int p_event_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Event]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.Event] = value; } }
+    public int p_guild_skill_gold { get { return _drop_gold[(int)fcE_REWARD_GOLD_TYPE.GuildSkill]; } set { _drop_gold[(int)fcE_REWARD_GOLD_TYPE.GuildSkill] = value; } }
 
     // 경험치 지급 방식 타입
     //1. 섹터
@@ -376,7 +374,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     Dictionary<fcE_VIP_CONTENTS_TYPE, int> _vip_info = new Dictionary<fcE_VIP_CONTENTS_TYPE, int>();
     public Dictionary<fcE_VIP_CONTENTS_TYPE, int> p_vip_info { get { return _vip_info; } set { _vip_info = value; } }
 
-    int[] _contents_point = new int[(int)fcE_CONTENTS_POINT_TYPE.count];
+    int[] _contents_point = new int[(int)fcE_CONTENTS_POINT_TYPE.Count];
     int[] _item_gamepoint = new int[(int)fcE_ITEM_GAMEPOINT_TYPE.Count];
 
     //버프 리스트
@@ -519,7 +517,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
         if (type == fcE_CLEAR_REWARD_TYPE.All || type == fcE_CLEAR_REWARD_TYPE.Gold)
         {
-            for (int i = 0; i < (int)fcE_DROP_GOLD_TYPE.count; ++i)
+            for (int i = 0; i < (int)fcE_REWARD_GOLD_TYPE.count; ++i)
                 _drop_gold[i] = 0;
         }
 
@@ -575,7 +573,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
                         _UpdateData((int)_update_time_sum);
                         UpdateLabel();
                         _update_time_sum = 0;
-                        if (p_connect_chat && fcSingleton<fcUIManager>.Instance.m_iCurUIType > (int)fcE_UI_TYPE.M_Battle
+                        if (p_connect_chat && fcSingleton<fcUIManager>.Instance.m_iCurUIType > (int)fcE_UI_TYPE.M_Loading
                             && fcSingleton<fcNetManager>.Instance.IsConnected() && !fcSingleton<fcNetManager>.Instance.IsConnected_chat())
                         {
                             // _try_connect_time starts at 10, so the first tick that sees the chat
@@ -611,7 +609,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
         if( fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene 
             && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage
-            && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_Stage_Part.guildMatch
+            && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.GuildMatch
             && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match != null)
         {
             if(fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match.p_state == fcE_GuildMatch_UI_Type.wait)
@@ -633,7 +631,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
         #region 스테미너 시간 갱신
         // Slots run from 1 to count-1. Index 0 is never regenerated here or in _InitStaminaData.
-        for (int i = 1; i < (int)fcE_STAMINA_TYPE.count; ++i)
+        for (int i = 1; i < (int)fcE_STAMINA_TYPE.ActivityCount; ++i)
         {
             _UpdateStaminaDateTime((fcE_STAMINA_TYPE)i);
         }
@@ -725,7 +723,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
         // The world boss timer is pushed only while time remains, so the label keeps its last
         // value at zero.
         if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage &&
-            fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_Stage_Part.boss &&
+            fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.WorldBoss &&
             _worldboss_info._remain_time_second > 0
             )
         {
@@ -849,13 +847,13 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     }
 
     /// <summary>
-    /// 데이트 타임 초기화, fcE_STAMINA_TYPE.count
+    /// 데이트 타임 초기화, fcE_STAMINA_TYPE.ActivityCount
     /// </summary>
     void _InitStaminaData()
     {
-        _base_info.m_next_stamina_datetime = new DateTime[(int)fcE_STAMINA_TYPE.count];
+        _base_info.m_next_stamina_datetime = new DateTime[(int)fcE_STAMINA_TYPE.ActivityCount];
 
-        for (int i = 1; i < (int)fcE_STAMINA_TYPE.count; ++i)
+        for (int i = 1; i < (int)fcE_STAMINA_TYPE.ActivityCount; ++i)
         {
             SetStaminaDateTime(i, _base_info.m_stamina[i], _base_info.m_next_stamina_second[i]);
         }
@@ -1300,7 +1298,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
             if (fcSingleton<fcPartyManager>.Instance.p_party_info._mission != null && info_type == fcE_PLAYER_INFO_TYPE.Nomal)
             {
                 if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && 
-                    fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Party)
+                    fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
                 {
                     if (_other_hero_info.ContainsKey(player_no) && _other_hero_equip_info.ContainsKey(player_no))
                         fcSingleton<fcPartyManager>.Instance.p_party_list.SetCharacterData(_other_hero_info[player_no], _other_hero_equip_info[player_no]);
@@ -1557,7 +1555,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
             return;
 
         if (m_PlayerHero.p_level < fcSingleton<fcDataManager>.Instance._other_data._max_hero_level ||
-            _base_info.m_stamina[(int)fcE_STAMINA_TYPE.stage_reward] < 4)
+            _base_info.m_stamina[(int)fcE_STAMINA_TYPE.Normal] < 4)
         {
             _helper_possible = false;
             return;
@@ -1589,7 +1587,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
             // refresh 는 강제로 갱신하고 싶을 때
             if (!refresh)
             {
-                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Party ||
+                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid ||
                     fcSingleton<fcPartyManager>.Instance.p_party_info._no != 0 || fcSingleton<fcUIManager>.Instance.p_party_loading.p_is_active)
                 {
                     _helper_possible = false;
@@ -1725,7 +1723,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
     {
         if (_alchemy_item_list.Count <= 0)
         {
-            foreach (fcDataInfoBase info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ItemCombine_Group].Values)
+            foreach (fcDataInfoBase info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.CombineGroup].Values)
             {
                 fcDataInfoCombineGroup data = info as fcDataInfoCombineGroup;
                 if (data._is_alchemy == false)

@@ -29,7 +29,7 @@ public class fcPurchase_AmazonIAP : fcPurchaseBase
 	{
         Init_AmazonIAP();
 
-        var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_ID.Shop];
+        var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop];
         List<string> lst_product = new List<string>();
 
         foreach (fcDataInfoBase info in dic_data.Values)
@@ -170,7 +170,7 @@ public class fcPurchase_AmazonIAP : fcPurchaseBase
             return;
 
         //구매 성공 !!
-        var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_ID.Shop];
+        var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop];
         int key = 0;
         
         foreach (fcDataInfoBase info in dic_data.Values)
@@ -234,7 +234,7 @@ public class fcPurchase_AmazonIAP : fcPurchaseBase
         //한번만 데이터를 세팅
         if (productMap.Count > 0 && _price_container.Count == 0)
         {
-            var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_ID.Shop];
+            var dic_data = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop];
             
             //Purchase key container
             foreach (fcDataInfoBase info in dic_data.Values)

@@ -145,23 +145,23 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 
         if (ack.end == true && fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Main)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             {
                 fcUIManager.Instance.p_main_ui.CheckNewNotice();
                 fcUIManager.Instance.p_main_ui.UpdateContinuityQuestUI();
             }
-            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.MailBoxReward)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward)
             {
                 fcUIManager.Instance.p_reward_ui.UpdatePart();
                 fcUIManager.Instance.p_reward_ui.UpdateInfo();
             }
                     
-            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Quest)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Quest)
                 fcUIManager.Instance.p_quest_ui.Reflesh();
 
-            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage && fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.StageDungeon)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage && fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.WorldMap)
                 fcUIManager.Instance.p_stage_ui.UpdateContinuityQuestUI();
-            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.ContinuityQuest)
+            if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ContinueityQuest)
                 fcUIManager.Instance.p_continuity_quest_ui.Reflesh();
         }
     }
@@ -172,21 +172,21 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
         // refreshed.
         if (fcGameManager.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.MainScene) return;
 
-        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Main)
+        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             fcUIManager.Instance.p_main_ui.UpdateContinuityQuestUI();
-        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage && fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.StageDungeon)
+        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage && fcUIManager.Instance.m_iCurPart == (int)fcE_UI_PART.WorldMap)
             fcUIManager.Instance.p_stage_ui.UpdateContinuityQuestUI();
-        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Quest)
+        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Quest)
         {
             fcUIManager.Instance.p_quest_ui.p_scr.SetComplete(key);
             fcUIManager.Instance.p_quest_ui.SetNotify();
         }
         // 선물함 아이템 받기 , 이벤트 성공보상, 메일 수령
-        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.MailBoxReward)
+        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward)
         {
             fcUIManager.Instance.p_reward_ui.GetRewardInfo(key);
         }
-        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.ContinuityQuest)
+        if (fcUIManager.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ContinueityQuest)
         {
             fcUIManager.Instance.p_continuity_quest_ui.CreateItem();
         }

@@ -235,11 +235,11 @@ public class fcSkill
         {
             if (data_abnormal.IsEnableGrade(p_skill_grade))
             {
-                if (data_abnormal._apply_type != fcE_APPLY_TYPE.None && _attacker.p_Target != null && _attacker.p_Target.p_live && _attacker.p_Target.IsAbnormalState(data_abnormal._apply_type))
+                if (data_abnormal._apply_type != fcE_ABNORMAL_TYPE.None && _attacker.p_Target != null && _attacker.p_Target.p_live && _attacker.p_Target.IsAbnormalState(data_abnormal._apply_type))
                 {
                     return true;
                 }
-                else if ( data_abnormal._my_apply_type != fcE_APPLY_TYPE.None && _attacker.p_live && _attacker.IsAbnormalState(data_abnormal._my_apply_type))
+                else if ( data_abnormal._my_apply_type != fcE_ABNORMAL_TYPE.None && _attacker.p_live && _attacker.IsAbnormalState(data_abnormal._my_apply_type))
                 {
                     return true;
                 }

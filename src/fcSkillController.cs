@@ -124,6 +124,12 @@ public class fcSkillController
         return skill;
     }
 
+    // Another player's hero: its skills come at the hero's base level and grade, in list order.
+    public fcSkill AddBattleSkill(fcDataInfoSkill data_skill)
+    {
+        return AddBattleSkill(data_skill, _character.p_base_skill_level, _character.p_base_skill_grade, _battle_skill_list.Count, 0, 0);
+    }
+
     public void AddBattleSkill(fcSkill skill, int index)
     {
         // Grade 0 or less means the skill is not usable, so it is never put into battle.

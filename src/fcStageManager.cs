@@ -744,7 +744,7 @@ public class fcStageManager : fcSingleton<fcStageManager> {
 			for( int j = 0; j < group_data._event_data_list.Count; j ++ )
 			{
 				fcMapEventData item = group_data._event_data_list[j];
-				if( item._display_type == fcE_MapEvent_Display_Type.None || item._state == fcE_MapEvent_State.Activate ) {
+				if( item._display_type == fcE_MapEvent_Display_Type.None || item._state == fcE_MapEvent_State.Active ) {
 					continue;
 				}
 

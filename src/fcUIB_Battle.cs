@@ -1010,6 +1010,19 @@ public class fcUIB_Battle : fcUIScene
 		ConditionSkillEffect();
 	}
 
+	fcUIB_FingerControl _valrelio;
+	public fcUIB_FingerControl p_valrelio
+	{
+		get
+		{
+			if(_valrelio == null)
+			{
+				fcGameObject.FindComponent<fcUIB_FingerControl>(gameObject, "FingerControl", ref _valrelio);
+			}
+			return _valrelio;
+		}
+	}
+
 	//---------------------------------------------------------
 	public void ValrelioSkill( fcSkill skill, Vector3 pos )
 	{

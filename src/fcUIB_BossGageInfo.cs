@@ -160,7 +160,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
         _Reduce2.gameObject.SetActive(false);
 
         // Types above Npc show the name from character data; players and NPCs show their own name.
-        if ((int)_target.p_data_character._character_type > (int)fcE_CHARACTER_TYPE.Npc)
+        if ((int)_target.p_data_character._character_type > (int)fcE_CHARACTER_TYPE.PlayerHero)
             _name.text = _target.p_data_character._name;
         else
             _name.text = _target.p_name;
@@ -199,7 +199,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
             return;
 
         // Abnormals without an icon type never get a list entry.
-        if (abn.p_data_abnormal._icon_type == fcE_ABNORMAL_ICON.None)
+        if (abn.p_data_abnormal._icon_type == fcE_ABNORMAL_ICON_TYPE.None)
             return;
 
         // An abnormal already listed is updated in place so its stack count and timer refresh

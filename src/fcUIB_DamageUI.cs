@@ -77,7 +77,7 @@ public class fcUIB_DamageUI : fcUIInstant
 
         switch (info.eType)
         {
-            case fcE_DAMAGE_TYPE.NONE:
+            case fcE_DAMAGE_TYPE.Normal:
                 {
                     // Damage taken by the player hero is red; damage to anyone else is white.
                     if (_target.p_battle_uid == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid)

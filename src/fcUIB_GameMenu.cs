@@ -458,7 +458,7 @@ public class fcUIB_GameMenu : MonoBehaviour
 
 	void ConfirmGameQuit( fcE_MESSAGE_BOX_CONFIRM_TYPE type )
 	{
-		if ( fcE_MESSAGE_BOX_CONFIRM_TYPE.YES == type )
+		if ( fcE_MESSAGE_BOX_CONFIRM_TYPE.OK == type )
 		{
 			// A running tutorial is reset after the finish request so it does not resume in the
 			// next battle.

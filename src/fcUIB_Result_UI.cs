@@ -713,7 +713,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 								fcSingleton< fcUIManager >.Instance.p_time_box.ShowMessageFromGameText( "GT_Mission_Next_Desc",
 									fcE_MESSAGE_BOX_TYPE.CANCEL, ( fcE_MESSAGE_BOX_CONFIRM_TYPE eType ) =>
 									{
-										if( eType == fcE_MESSAGE_BOX_CONFIRM_TYPE.CONFIRM )
+										if( eType == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 										{
 											// 다음 미션 시작
 											NextMission( true );
@@ -751,7 +751,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 								{
 									// A raid auto-retries only when a party scene is set.
 									if( fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type != fcE_MISSION_TYPE.Raid
-										|| fcSingleton< fcPartyManager >.Instance.p_party_scene != fcE_PARTY_REQ_SCENE.NONE )
+										|| fcSingleton< fcPartyManager >.Instance.p_party_scene != fcE_UI_TYPE.None )
 									{
 										if( AgainPlay( false ) == true )
 										{
@@ -759,7 +759,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 											fcSingleton< fcUIManager >.Instance.p_time_box.ShowMessageFromGameText( "GT_Mission_Restart_Desc",
 												fcE_MESSAGE_BOX_TYPE.CANCEL, ( fcE_MESSAGE_BOX_CONFIRM_TYPE eType ) =>
 												{
-													if( eType == fcE_MESSAGE_BOX_CONFIRM_TYPE.CONFIRM )
+													if( eType == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 													{
 														// 설정을 저장하고 체크 되어 있고 설정 안되어 있으면 다시
 														if( _replay_checkbox.value != fcSingleton< fcUserConfig >.Instance.GetMissionAutoRestart( fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._sub_mission_type ) )
@@ -1227,7 +1227,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 		// 미션별 경고
 		if( mission._mission_type == fcE_MISSION_TYPE.EndlessDungeon )
 		{
-			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.ENDLESSDUNGEON] < mission.p_stamina_value )
+			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.EndlessDungeon] < mission.p_stamina_value )
 			{
 				is_delete   = true;
 				text_tag    = "GT_Start_Mission_Error_1";
@@ -1244,7 +1244,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 		}
 		else if( mission._sub_mission_type == fcE_SUB_MISSION_TYPE.NonePVPZone )
 		{
-			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.BATTLEZONERANK] < mission.p_stamina_value )
+			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.NonePVPZone] < mission.p_stamina_value )
 			{
 				is_delete   = true;
 				text_tag    = "GT_Start_Mission_Error_1";
@@ -1252,7 +1252,7 @@ public class fcUIB_Result_UI : MonoBehaviour
 		}
 		else if( mission._sub_mission_type == fcE_SUB_MISSION_TYPE.GuildBattleZone)
 		{
-			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.GUILDBATTLEZONERANK] < mission.p_stamina_value)
+			if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.GuildMatch] < mission.p_stamina_value)
 			{
 				is_delete   = true;
 				text_tag    = "GT_Start_Mission_Error_1";
@@ -1261,7 +1261,7 @@ public class fcUIB_Result_UI : MonoBehaviour
         else if (mission._sub_mission_type == fcE_SUB_MISSION_TYPE.BattleZone )
         {
             // 마왕지역 참가 가능 필드 수 체크
-			int bz_max_stay_count = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.BATTLEZONE];
+			int bz_max_stay_count = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.BattleZone];
             if (bz_max_stay_count < (int)mission.p_stamina_value)
             {
                 is_delete = true;
@@ -1270,14 +1270,14 @@ public class fcUIB_Result_UI : MonoBehaviour
         }
         else if (mission._mission_type == fcE_MISSION_TYPE.Raid)
         {
-			int raid_dungeon_stamina = fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.RAIDDUNGEON];
+			int raid_dungeon_stamina = fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Raid];
 			if (raid_dungeon_stamina < (int)mission.p_stamina_value)
             {
                 is_delete = true;
                 text_tag = "GT_Start_Mission_Error_1";
             }
         }
-		else if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.NORMALDUNGEON] < mission.p_stamina_value )
+		else if( fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Normal] < mission.p_stamina_value )
 		{
 			is_delete   = true;
 			text_tag    = "GT_Start_Mission_Error_1";

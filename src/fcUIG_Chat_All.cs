@@ -175,7 +175,7 @@ public class fcUIG_Chat_All : fcUIG_Chat_types
 	{
 		if( fcSingleton<fcPlayerInfo>.Instance.p_chat_channel != null )
 		{
-			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_btn_change,fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.ToString(),false);
+			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_btn_change, "Label", fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.ToString(), false);
 		}
 	}
 	

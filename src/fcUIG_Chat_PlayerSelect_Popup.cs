@@ -72,7 +72,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
             {
                 // 파티 중이고 파티 UI 상태인 경우에만. 상대 유저의 정보를 직접 전달합니다.
                 if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene
-                    && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.UIM_TitleBar_50
+                    && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid
                     && fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.ContainsKey(_player_no) == true)
                 {
                     // 파티원이라면.
@@ -405,7 +405,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
 
             // Raid invites need enough raid stamina, a connected chat server and no run in
             // progress. The invite is sent only when the raid UI exists.
-            if (select_mission_data._mission_type == fcE_MISSION_TYPE.Raid && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA.Raid] < select_mission_data.p_stamina_value)
+            if (select_mission_data._mission_type == fcE_MISSION_TYPE.Raid && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Raid] < select_mission_data.p_stamina_value)
             {
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Start_Mission_Error_1");
                 return;

@@ -305,7 +305,7 @@ public class fcUIG_Purchase : fcUIGlobal
 
 		// The current scene is reserved so the player can return after the shop, unless the
 		// current scene is already the purchase screen.
-		if (fcUIManager.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Purchase)
+		if (fcUIManager.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Shop)
 		{
 			fcUIManager.Instance.SetReservationScene((fcE_UI_TYPE)fcUIManager.Instance.m_iCurUIType, fcUIManager.Instance.m_iCurPart);
 		}
@@ -321,7 +321,7 @@ public class fcUIG_Purchase : fcUIGlobal
 			return;
 		}
 
-		if (fcUIManager.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Purchase)
+		if (fcUIManager.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Shop)
 		{
 			fcUIManager.Instance.SetReservationScene((fcE_UI_TYPE)fcUIManager.Instance.m_iCurUIType, fcUIManager.Instance.m_iCurPart);
 		}
@@ -381,7 +381,7 @@ public class fcUIG_Purchase : fcUIGlobal
 
 		// 판매 리스트에서 체력 타입과 맞는 상점 정보 알아내기
 		fcDataInfoShop shop = null;
-		foreach (fcDataInfoBase item in fcDataManager.Instance._data_list[(int)fcE_DATA.SHOP].Values)
+		foreach (fcDataInfoBase item in fcDataManager.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
 		{
 			shop = (fcDataInfoShop)item;
 

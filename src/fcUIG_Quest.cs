@@ -15,7 +15,7 @@ public class fcUIG_Quest : fcUIGlobal
 
     void Awake()
     {
-        fcGameObject.FindComponent(gameObject, "Popup_Window", out _tw, true);
+        fcGameObject.FindComponent(gameObject, "Popup_Window", ref _tw, true);
     }
 
     public override void ChangeScene(fcE_UI_TYPE type, int part)

@@ -204,7 +204,7 @@ public class fcUIG_RewardPopup : fcUIGlobal
         {
             case fcE_REWARD_TYPE.AngelStone:
                 {
-                    fcDataInfoSkill info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(data.value);
+                    fcDataInfoSkill info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(data.value, fcE_DATAINFO_TYPE.Skill);
                     if (info == null) return;
 
                     this._item_icon.gameObject.SetActive(false);
@@ -237,7 +237,7 @@ public class fcUIG_RewardPopup : fcUIGlobal
                 break;
             case fcE_REWARD_TYPE.Item:
                 {
-                    fcDataInfoItem info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(data.value);
+                    fcDataInfoItem info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(data.value, fcE_DATAINFO_TYPE.Item);
                     if (info == null) return;
 
                     if (info.p_is_artifact == true)
@@ -322,7 +322,7 @@ public class fcUIG_RewardPopup : fcUIGlobal
 
                         if (info._shop_sell_type == fcE_SHOP_SELL_TYPE.Buff)
                         {
-                            fcDataInfoPlayerBuff db = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoPlayerBuff>(info._shop_param1);
+                            fcDataInfoPlayerBuff db = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoPlayerBuff>(info._shop_param1, fcE_DATAINFO_TYPE.PlayerBuff);
                             fcGameText.Replace("{Buff}", fcSingleton<fcGameText>.Instance.GetNumberComma(db._value));
                         }
 
@@ -333,12 +333,12 @@ public class fcUIG_RewardPopup : fcUIGlobal
                         {
                             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Go_Shop", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (ok) =>
                             {
-                                if(ok == fcE_MESSAGE_BOX_CONFIRM_TYPE.Ok)
+                                if(ok == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                                 {
                                     // The current scene is reserved before the scene change so it
                                     // can be returned to afterwards.
                                     fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, (int)fcSingleton<fcUIManager>.Instance.m_iCurPart);
-                                    fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_USER_BASE_SHOP_TYPE.Basic);
+                                    fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_UI_PART.None);
                                     fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(info._part);
                                 }
                             });
@@ -366,7 +366,7 @@ public class fcUIG_RewardPopup : fcUIGlobal
     /// </summary>
     public void UpdateAngelstoneRewardInfo(int skill_key)
     {
-        fcDataInfoSkill info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(skill_key);
+        fcDataInfoSkill info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(skill_key, fcE_DATAINFO_TYPE.Skill);
 
         if (info != null && this._name != null)
             this._name.text = fcSingleton<fcGameText>.Instance.GetAngelStoneNameCount(info);
@@ -410,12 +410,12 @@ public class fcUIG_RewardPopup : fcUIGlobal
 
         // Skill grades above SRankMax all use the SPlus sprite. The amount above SRankMax is shown
         // in the transcendence label, so SRankMax + 2 shows "2".
-        if (grade > (int)fcE_SKILL_GRADE.SRankMax)
+        if (grade > (int)fcE_SKILL_GRADE.SixStar)
         {
-            _skill_grade.spriteName = "Grade" + ((int)(fcE_SKILL_GRADE.SPlus)).ToString();
+            _skill_grade.spriteName = "Grade" + ((int)(fcE_SKILL_GRADE.Count)).ToString();
 
             if (_skill_transcendence != null)
-                _skill_transcendence.text = (grade - (int)fcE_SKILL_GRADE.SRankMax).ToString();
+                _skill_transcendence.text = (grade - (int)fcE_SKILL_GRADE.SixStar).ToString();
         }
         else
         {

@@ -159,7 +159,7 @@ public partial class fcUIM_Buff_Potion : MonoBehaviour {
 
 		string cost = string.Empty;
 		// None and Socket show a cost of "0" without looking up the level-based price.
-		if(type != fcE_CHARACTER_STAT_TYPE.None && type != fcE_CHARACTER_STAT_TYPE.Socket)
+		if(type != fcE_CHARACTER_STAT_TYPE.None && type != fcE_CHARACTER_STAT_TYPE.Count)
 		{
 			int goldcost = fcSingleton<fcDataManager>.Instance.GetCharacterBuffCost(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level);
 			cost = fcSingleton<fcGameText>.Instance.GetNumberComma(goldcost);

@@ -43,7 +43,7 @@ public class fcUIM_Change_Flag_ScrollView : fcUIScrollView
 		DeleteItemAll();
 
 		List<fcDataInfoFlag> flag_list = new List<fcDataInfoFlag>();
-		foreach (fcDataInfoBase data in fcDataManager.Instance._data_list[(int)fcE_DATAINFO_TYPE.HeroCountry].Values)
+		foreach (fcDataInfoBase data in fcDataManager.Instance._data_list[(int)fcE_DATAINFO_TYPE.Flag].Values)
 		{
 			fcDataInfoFlag flag = data as fcDataInfoFlag;
 			flag_list.Add(flag);

@@ -177,7 +177,7 @@ public class fcUIM_Equip_Collection : MonoBehaviour
         _label_equip_value.text = fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_Equip_Point").Replace("{value}", item_info.p_data.GetEquipPoint(item_info.p_reinforce_value).ToString());
 
         //꼭다리 툴팁 적용
-        if (item_info.p_data._equip_level >= 60 && item_info.p_data.p_item_grade >= fcE_GRADE.Unique && item_info.p_data._item_tier_rating >= 1 && item_info.p_data._item_tier_rating <= 5)
+        if (item_info.p_data._equip_level >= 60 && item_info.p_data.p_item_grade >= fcE_ITEM_GRADE.FiveStar && item_info.p_data._item_tier_rating >= 1 && item_info.p_data._item_tier_rating <= 5)
         {
             _label_level.gameObject.SetActive(false);
             _tier_level.gameObject.SetActive(true);

@@ -131,7 +131,7 @@ public class fcUIM_Equip_Collection_Item : MonoBehaviour
         fcSingleton<fcUIManager>.Instance.CreateTexture(icon_texture, data._resouce_icon);
 
         //꼭다리 툴팁 적용
-        if (data._equip_level >= 60 && data.p_item_grade >= fcE_GRADE.Unique && data._item_tier_rating >= 1 && data._item_tier_rating <= 5)
+        if (data._equip_level >= 60 && data.p_item_grade >= fcE_ITEM_GRADE.FiveStar && data._item_tier_rating >= 1 && data._item_tier_rating <= 5)
         {
             tier_icon.gameObject.SetActive(true);
             tier_icon.spriteName = "TierIcon" + data._item_tier_rating.ToString();

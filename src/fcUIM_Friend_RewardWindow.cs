@@ -65,7 +65,7 @@ public class fcUIM_Friend_RewardWindow : MonoBehaviour
 
         // Collects distinct grade group keys in table order, so the first distinct key maps to
         // Normal, the second High, the third Special.
-        foreach( fcDataInfoBase data in fcSingleton< fcDataManager >.Instance._data_list[ (int)fcE_Data_Type.VIP ].Values )
+        foreach( fcDataInfoBase data in fcSingleton< fcDataManager >.Instance._data_list[ (int)fcE_DATAINFO_TYPE.VIP ].Values )
         {
             fcDataInfoVIP vip = data as fcDataInfoVIP;
             int group_key = vip._contents[ (int)( fcE_VIP_CONTENTS_TYPE.BuddyRandomBoxGrade ) ];
@@ -229,7 +229,7 @@ public class fcUIM_Friend_RewardWindow : MonoBehaviour
         if( _effect != null ) fcSingleton< fcEffectManager >.Instance.DestroyEffect( _effect );
         // Relies on Gamble_Normal, High and Special effect values being consecutive in grade
         // order.
-        fcE_EFFECT_TYPE effect_num = fcE_EFFECT_TYPE.Gamble_Normal + (int)_my_grade;
+        fcE_EFFECT_TYPE effect_num = fcE_EFFECT_TYPE.FriendGamble_Normal + (int)_my_grade;
         GameObject parent = fcGameObject.FindChild( gameObject , _my_grade.ToString() );
         _effect = fcSingleton< fcEffectManager >.Instance.CreateUIEffect( effect_num , parent , 70 );
         // The reward panel appears two seconds later, after the effect has played.

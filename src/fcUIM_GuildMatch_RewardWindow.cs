@@ -16,7 +16,7 @@ public class fcUIM_GuildMatch_RewardWindow : MonoBehaviour
 	void Awake()
 	{
 		fcGameObject.FindComponent(gameObject, "ScrollView", out _scr);
-		_ts = fcGameObject.FindComponent(gameObject, "BG", out _ts, true);
+		_ts = fcGameObject.FindComponent(gameObject, "BG", ref _ts, true);
 
 		fcUIEventButton.EventClick(gameObject, _btn_back);
 		fcUIEventButton.EventClick(gameObject, _back_bg);

@@ -165,7 +165,7 @@ public class fcUIM_GuildMatch_WaitGame : MonoBehaviour
 		if(guild_no <= 0)return;
 
 		fcUIManager.Instance.SetReservationScene((fcE_UI_TYPE)fcUIManager.Instance.m_iCurUIType, fcUIManager.Instance.m_iCurPart);
-		fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Guild,(int)fcE_PART_TYPE_GUILD_M.Guild_Main);
+		fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Guild,(int)fcE_UI_PART.GuildInfo);
 		fcUIManager.Instance.p_guild_ui.SetSceneType(guild_no, true);
 	}
 

@@ -433,7 +433,7 @@ public class fcUIM_Guild_Option : MonoBehaviour
     /// </summary>
     public void SetSaveData(byte result)
     {
-        if(result == (byte)Packet_ErrorType.g_success)
+        if(result == fcGlobal_Define.NET_SUCCESS)
         {
             fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.SetChangeOption(_option);
         }

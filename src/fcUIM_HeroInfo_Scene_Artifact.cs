@@ -51,7 +51,7 @@ public class fcUIM_HeroInfo_Scene_Artifact : fcUIScene
 		_inven_view.SetViewType( fcUIM_HeroInfo_View_Inven.eViewType.Artifact );
 
 		//
-		_inven_view.SetItemType( (int)fcItem.ITEM_TYPE.ARTIFACT );
+		_inven_view.SetItemType( 1 << (int)fcE_ITEM_TYPE.Artifact );
 		_inven_view.SetClickCallback( UpdateViewCallback, Inven_ClickCallback );
 		_artifact_view.SetClickCallback( UpdateViewCallback, Equip_ClickCallback );
 
@@ -98,7 +98,7 @@ public class fcUIM_HeroInfo_Scene_Artifact : fcUIScene
 
 		// collection
 		if( _collection != null && _collection.gameObject.activeSelf == true )
-			_collection.ResetTween();
+			_collection.ResetTween(false);
 	}
 
 	/// <summary>
@@ -134,7 +134,7 @@ public class fcUIM_HeroInfo_Scene_Artifact : fcUIScene
 
 		// The screen itself is exited only while it is the current UI type, so a back press never
 		// closes this scene from underneath another one.
-		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.HeroInfoArtifactScene )
+		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Artifact )
 		{
 			_base_view.OnClick_Exit();
 			return true;

@@ -44,7 +44,7 @@ public class fcUIM_HeroInfo_Scene_Avatar : fcUIScene
 		_inven_view.SetViewType( fcUIM_HeroInfo_View_Inven.eViewType.Avatar );
 		
 		//
-		_inven_view.SetItemType( (int)fcItem.ITEM_TYPE.AVATAR );
+		_inven_view.SetItemType( 1 << (int)fcE_ITEM_TYPE.Avatar );
 		_inven_view.SetClickCallback( UpdateViewCallback, Inven_ClickCallback );
 		_equip_view.SetClickCallback( UpdateViewCallback, Avatar_ClickCallback );
 		
@@ -104,7 +104,7 @@ public class fcUIM_HeroInfo_Scene_Avatar : fcUIScene
 			return true;
 		}
 
-		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.HeroInfoAvatarScene )
+		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Avatar )
 		{
 			_base_view.OnClick_Exit();
 			return true;

@@ -59,7 +59,7 @@ public class fcUIM_HeroInfo_Scene_Equip : fcUIScene
 
 		//
 
-		_inven_view.SetItemType( (int)fcItem.ITEM_TYPE.EQUIP );
+		_inven_view.SetItemType( 1 << (int)fcE_ITEM_TYPE.Equip );
 		_inven_view.SetClickCallback( UpdateViewCallback, Inven_ClickCallback );
 		_equip_view.SetClickCallback( UpdateViewCallback, Equip_ClickCallback );
 
@@ -157,7 +157,7 @@ public class fcUIM_HeroInfo_Scene_Equip : fcUIScene
 			return true;
 		}
 
-		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.HeroInfoEquipScene )
+		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Equip )
 		{
 			_base_view.OnClick_Exit();
 			return true;

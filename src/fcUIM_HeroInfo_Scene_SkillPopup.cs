@@ -135,6 +135,8 @@ public class fcUIM_HeroInfo_Scene_SkillPopup : fcUIPart
 
 	private UISprite _sprite_battle_power;
 
+	public fcUIM_Skill_Board p_skill_board { get { return base.gameObject.GetComponentInChildren<fcUIM_Skill_Board>(true); } }
+
 	private void Awake()
 	{
 		fcGameObject.FindComponent<UIScrollView2>(base.gameObject, "ScrollView_LocationList", ref _location_scroll_view);

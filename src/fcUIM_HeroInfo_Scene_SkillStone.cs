@@ -56,7 +56,7 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 			fcE_ITEM_SKILLSTONE_TYPE type = (fcE_ITEM_SKILLSTONE_TYPE)i;
 			string btn_name = "Btn_" + type.ToString();
 			string label_name = "Label_" + type.ToString();
-			if (type == fcE_ITEM_SKILLSTONE_TYPE.Normal)
+			if (type == fcE_ITEM_SKILLSTONE_TYPE.None)
 			{
 				label_name = "Label_All";
 				btn_name = "Btn_All";
@@ -249,7 +249,7 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 			fcE_ITEM_SKILLSTONE_TYPE type = (fcE_ITEM_SKILLSTONE_TYPE)i;
 			// Normal is not a real stone type here. It is skipped so that each stone is gathered
 			// once, under its own type.
-			if (type == fcE_ITEM_SKILLSTONE_TYPE.Normal) continue;
+			if (type == fcE_ITEM_SKILLSTONE_TYPE.None) continue;
 
 			List<fcDataInfoSkill> group_exist_skill_list = new List<fcDataInfoSkill>();
 			List<fcSkill> group_find_skill_list = new List<fcSkill>();
@@ -263,13 +263,13 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 				isNotifys[(int)type] = true;
 				_btn_notifys[(int)type].SetActive(true);
 				// 전체 타입 업데이트 표시
-				_btn_notifys[(int)fcE_ITEM_SKILLSTONE_TYPE.Normal].SetActive(true);
+				_btn_notifys[(int)fcE_ITEM_SKILLSTONE_TYPE.None].SetActive(true);
 			}
 			// 등급업 버튼 체크
 			if (group_grade_up_skill_list.Count > 0)
 			{
 				// 전체 타입 업데이트 표시
-				_btn_notifys[(int)fcE_ITEM_SKILLSTONE_TYPE.Normal].SetActive(true);
+				_btn_notifys[(int)fcE_ITEM_SKILLSTONE_TYPE.None].SetActive(true);
 				foreach (var skill_data in group_grade_up_skill_list)
 				{
 					// 개별 타입 없데이트 표시
@@ -278,7 +278,7 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 			}
 
 			// 마지막에 선택한 타입이만 데이터를 가져오기
-			if (select_type == fcE_ITEM_SKILLSTONE_TYPE.Normal || (select_type == type))
+			if (select_type == fcE_ITEM_SKILLSTONE_TYPE.None || (select_type == type))
 			{
 				exist_skill_list.AddRange(group_exist_skill_list);
 				find_skill_list.AddRange(group_find_skill_list);
@@ -634,7 +634,7 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 		for (int i = 0; i < 5; i++)
 		{
 			fcE_ITEM_SKILLSTONE_TYPE type = (fcE_ITEM_SKILLSTONE_TYPE)i;
-			if (type == fcE_ITEM_SKILLSTONE_TYPE.Normal) continue;
+			if (type == fcE_ITEM_SKILLSTONE_TYPE.None) continue;
 
 			List<fcDataInfoSkill> stone_list = fcSingleton<fcDataManager>.Instance._other_data.GetSkillstoneTypeList(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type, type);
 			// The same three lists are shared across all types, so grade-up candidates add up and
@@ -791,7 +791,7 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 		// 스킬 정보창에서 나왔으면.
 		if (fcSingleton<fcUIManager>.Instance.p_history_scene == fcE_UI_TYPE.M_HeroInfo_SkillStone && fcSingleton<fcUIManager>.Instance.p_history_part == (int)fcE_UI_PART.DetailView)
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_SkillStone, (int)fcE_UI_PART.ListView);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_SkillStone, (int)fcE_UI_PART.ScrollView);
 		}
 	}
 

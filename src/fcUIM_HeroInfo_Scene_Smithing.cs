@@ -421,7 +421,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
 
         // The scene is exited only when the UI manager reports this scene as current. Otherwise
         // false is returned so another screen can handle the key.
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_IDENTIFY.FC_UI_SMITHING)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Smithing)
         {
             _base_view.OnClick_Exit();
 
@@ -839,7 +839,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Equip);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Equip);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Reinforce);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Reinforce);
@@ -860,7 +860,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Merterial);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Consumable);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Dismantle);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Dismantle);
@@ -881,7 +881,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Equip);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Equip);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_ReOption);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_ReOption);
@@ -902,7 +902,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Equip);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Equip);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_ReAbnormal);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_ReAbnormal);
@@ -923,7 +923,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Merterial);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Consumable);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Combination);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Combination);
@@ -964,7 +964,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Artifact);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Artifact);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Artifact_Reinforce);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Artifact_Reinforce);
@@ -987,7 +987,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Artifact);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Artifact);
 
             if(show_view == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Combination_Artifact)
             {
@@ -1028,7 +1028,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Artifact);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Artifact);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Artifact_Dismantle);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Artifact_Dismantle);
@@ -1050,7 +1050,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
 
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Avatar);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Avatar);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Avatar_RankUp);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Avatar_RankUp);
@@ -1071,7 +1071,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             }
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Avatar);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Avatar);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Avatar_ReinforceOption);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Avatar_Reinforce_Option);
@@ -1093,7 +1093,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
 
 
             _inven_view.gameObject.SetActive(true);
-            _inven_view.SetItemType((uint)fcItemDefine.ItemType.Avatar);
+            _inven_view.SetItemType(1 << (int)fcE_ITEM_TYPE.Avatar);
             _inven_view.SetViewType(fcUIM_HeroInfo_View_Inven.eViewType.Smithing_Avatar_TransferOption);
 
             _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Smithing_Avatar_Transfer_Option);
@@ -1273,7 +1273,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
         _smithing_view_menu.GetComponent<UIPanel>().alpha = 1.0f;
 
         fcSingleton<fcUIManager>.Instance.UpdateItemSlot();
-        _base_view.UpdateSelect((int)fcE_GODHAND_TYPE.FC_GODHAND_ITEMSMITHING);
+        _base_view.UpdateSelect(2);
 
         _base_view.SceneChange();
         // Opening the view must come after SwitchTab and after the menu is made visible.

@@ -115,7 +115,7 @@ public class fcUIM_HeroInfo_StoneSlot : MonoBehaviour
         _data_skill = data_skill;
 
         fcSkill skill = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.FindSkill(data_skill._key);
-        fcUIM_HeroInfo_Scene_SkillStone.SetSkillMyInfo(_skill_grade, _skill_level, _stone_progress, skill, data_skill);
+        fcUIM_HeroInfo_Scene_SkillStone.SetSkillMyInfo(_skill_grade, _skill_level, _stone_progress, null, null, skill, data_skill);
         fcUIM_HeroInfo_Scene_SkillStone.SetSkillBaseInfo(_skill_icon, _skill_type_icon, _skill_name, skill, data_skill);
 
         UILabel value_label = null;

@@ -606,7 +606,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 				{
 					// Otherwise an artifact is listed only if it is at least VIOLET grade and
 					// reinforced to _max_artifact_reinforce.
-					if (current.p_data.p_item_grade < fcE_ITEM_GRADE.VIOLET || current.p_reinforce_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce)
+					if (current.p_data.p_item_grade < fcE_ITEM_GRADE.SixStar || current.p_reinforce_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce)
 					{
 						continue;
 					}
@@ -707,7 +707,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			{
 				// The avatar option view lists grades RED and up, and rank-up below RED, so the
 				// two lists never share an item.
-				if (current.p_data.p_item_grade >= fcE_ITEM_GRADE.RED)
+				if (current.p_data.p_item_grade >= fcE_ITEM_GRADE.FiveStar)
 				{
 					this._view_items.Add(current);
 				}
@@ -720,7 +720,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			list.AddRange(fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.GetItemArray(fcE_ITEM_TYPE.Avatar));
 			foreach (fcItemInfo current in list)
 			{
-				if (current.p_data.p_item_grade < fcE_ITEM_GRADE.RED)
+				if (current.p_data.p_item_grade < fcE_ITEM_GRADE.FiveStar)
 				{
 					this._view_items.Add(current);
 				}
@@ -914,7 +914,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 				{
 					// With a target, items more than one grade below RED are disabled along with
 					// those the material check rejects.
-					if (this._view_items[i].p_data.p_item_grade < fcE_ITEM_GRADE.RED - 1 || !this._view_items[i].IsCanAvatarMaterial(taget))
+					if (this._view_items[i].p_data.p_item_grade < fcE_ITEM_GRADE.FiveStar - 1 || !this._view_items[i].IsCanAvatarMaterial(taget))
 					{
 						this._lst_disable.Add(this._view_items[i].p_uid);
 					}

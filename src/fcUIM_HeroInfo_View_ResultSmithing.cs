@@ -131,7 +131,7 @@ public class fcUIM_HeroInfo_View_ResultSmithing : MonoBehaviour
         fcGameObject.FindComponent(gameObject, "Label_SmithingInfo_NewLine", ref _label_smithing_info_newline);
         fcGameObject.FindComponent(gameObject, "Label_SmithingInfo_NewLine_ScaleEffect", ref _label_smithing_info_newline_effect);
 
-        fcGameObject.FindComponent<fcUIM_HeroInfo_View_Smithing_ReinforceResultWindow>("AutoReinforceWindowUI", ref _auto_reinforce_result);
+        fcGameObject.FindComponent<fcUIM_HeroInfo_View_Smithing_ReinforceResultWindow>(gameObject, "AutoReinforceWindowUI", ref _auto_reinforce_result);
 
         _go_message_box = fcGameObject.FindChild(gameObject, "MessageUI");
         fcGameObject.FindComponent(_go_message_box, "Label_Title", ref _label_message_box_title);
@@ -498,10 +498,10 @@ public class fcUIM_HeroInfo_View_ResultSmithing : MonoBehaviour
         {
             int consumable_count = 0;
             int gold = 0;
-            fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(item.p_data, false, out consumable_count, out gold, item.p_reinforce_level + 1);
+            fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(item.p_data, false, ref consumable_count, ref gold, item.p_reinforce_level + 1);
 
             int percent = 0;
-            fcSingleton<fcEventManager>.Instance.GetEvent(fcE_EVENT_REWARD_TYPE.ReinforcementDiscount, out percent);
+            fcSingleton<fcEventManager>.Instance.GetEvent(fcE_EVENT_REWARD_TYPE.ReinforcementDiscount, ref percent);
             // The event discount is a whole percentage taken off the gold. For example, 1000 gold
             // with 20 gives 1000 - (int)(0.2 * 1000) = 800.
             if (percent != 0)
@@ -843,7 +843,7 @@ public class fcUIM_HeroInfo_View_ResultSmithing : MonoBehaviour
         // Alchemy always uses the last row and keeps the first two hidden.
         SetMessageItem(0);
         SetMessageItem(1);
-        SetMessageItem(2, fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(key), count);
+        SetMessageItem(2, fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(key, fcE_DATAINFO_TYPE.Item), count);
     }
 
     public void Show_Dismantle()

@@ -124,7 +124,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Dismantle : MonoBehaviour
     /// </summary>
     public void ConfirmImportantItem(fcE_MESSAGE_BOX_CONFIRM_TYPE type)
     {
-        if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+        if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
             _lst_items.Add(_ask_item);
         else
             _ask_item = null;
@@ -264,7 +264,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Dismantle : MonoBehaviour
                                                                                         fcE_MESSAGE_BOX_TYPE.OK_CANCEL,
                                                                                         delegate( fcE_MESSAGE_BOX_CONFIRM_TYPE eType )
                                                                                         {
-                                                                                            if ( eType != fcE_MESSAGE_BOX_CONFIRM_TYPE.YES )
+                                                                                            if ( eType != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
                                                                                                 return;
 
                                                                                             fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.Show_Dismantle();

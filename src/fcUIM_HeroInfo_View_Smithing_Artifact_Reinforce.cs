@@ -714,7 +714,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
             }
             else
             {
-                if (_item_taget.p_data._ability_type != fcE_HERO_ABILITY.None)
+                if (_item_taget.p_data._ability_type != fcE_CHARACTER_STAT_TYPE.None)
                     _label_current_option.text += string.Format("{0}: {1}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_HERO_STATUS_" + _item_taget.p_data._ability_type.ToString()), _item_taget.p_ability_reinforce.ToString());
             }
         }

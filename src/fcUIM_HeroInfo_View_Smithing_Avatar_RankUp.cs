@@ -159,7 +159,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_AVATAR_REINFORCE_TRANSFER_ERROR_EQUIP"), fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (type) =>
                 {
 
-                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                     {
                         // Unequipping needs one free inventory slot, otherwise only the
                         // full-inventory message is shown.
@@ -333,7 +333,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
             string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Avatar_Auto_Rankup_Popup").Replace("{Rank}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_GRADE_Avatar_Common"));
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(msg, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (type) =>
                 {
-                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                     {
                         Process_Auto_RankUp(fcE_ITEM_GRADE.Common);
                     }
@@ -345,7 +345,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
             string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Avatar_Auto_Rankup_Popup").Replace("{Rank}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_GRADE_Avatar_Rare"));
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(msg, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (type) =>
             {
-                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                 {
                     Process_Auto_RankUp(fcE_ITEM_GRADE.Rare);
                 }
@@ -357,7 +357,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
             string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Avatar_Auto_Rankup_Popup").Replace("{Rank}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_GRADE_Avatar_Epic"));
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(msg, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (type) =>
             {
-                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                 {
                     Process_Auto_RankUp(fcE_ITEM_GRADE.Epic);
                 }
@@ -369,7 +369,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
             string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Avatar_Auto_Rankup_Popup").Replace("{Rank}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_GRADE_Avatar_Legend"));
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(msg, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (type) =>
             {
-                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES)
+                if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                 {
                     Process_Auto_RankUp(fcE_ITEM_GRADE.Legend);
                 }
@@ -481,7 +481,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
         {
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Enough_Carat_Go_Gold", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, confirm =>
             {
-                if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.YES) return;
+                if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK) return;
                 fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
                 fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop);
                 fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Gold));

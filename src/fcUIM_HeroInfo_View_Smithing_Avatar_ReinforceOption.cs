@@ -179,7 +179,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_ReinforceOption : MonoBehaviour
 					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage( fcSingleton<fcGameText>.Instance.GetText("GT_AVATAR_REINFORCE_TRANSFER_ERROR_EQUIP"),
 					                                                             fcE_MESSAGE_BOX_TYPE.OK_CANCEL,
 					                                                             delegate ( fcE_MESSAGE_BOX_CONFIRM_TYPE type ) {
-						if( type == fcE_MESSAGE_BOX_CONFIRM_TYPE.ok )
+						if( type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 						{
 							if( fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.CheckInvneSlotSize(1) == false )
 							{
@@ -424,7 +424,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_ReinforceOption : MonoBehaviour
 			// so it can be returned to.
 			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText( "GT_Not_Enough_Carat_Go_Gold", fcE_MESSAGE_BOX_TYPE.OK_CANCEL,
 			                                                                       delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) {
-				if( confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.ok )
+				if( confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 					return;
 
 				fcSingleton<fcUIManager>.Instance.SetReservationScene( (fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart );
@@ -477,7 +477,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_ReinforceOption : MonoBehaviour
 	/// </summary>
 	public void ConfirmSelectOption(fcE_MESSAGE_BOX_CONFIRM_TYPE type)
 	{
-		if( type == fcE_MESSAGE_BOX_CONFIRM_TYPE.ok )
+		if( type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 		{
 			fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_AvatarSelectReOptionInfoReq(_item_taget.p_item_info.p_uid, false);
 		}

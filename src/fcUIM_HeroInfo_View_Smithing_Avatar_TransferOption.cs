@@ -130,7 +130,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferOption : MonoBehaviour
 				{
 					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_AVATAR_REINFORCE_TRANSFER_ERROR_EQUIP"), fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (fcE_MESSAGE_BOX_CONFIRM_TYPE type) =>
 					{
-						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.COMFIRM)
+						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 						{
 							// Unequipping needs one free inventory slot, so the request is not
 							// sent when the inventory is full.
@@ -248,7 +248,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferOption : MonoBehaviour
 		{
 			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Enough_Carat_Go_Gold", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate (fcE_MESSAGE_BOX_CONFIRM_TYPE confirm)
 			{
-				if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.COMFIRM)
+				if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 					return;
 
 				// Reserves the current scene before switching to the gold shop, so the shop can

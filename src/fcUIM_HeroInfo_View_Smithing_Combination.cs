@@ -145,7 +145,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 			if (_item_taget.p_item_info.p_data._is_special_item_upgrade)
 			{
 				// 특수강화
-				fcItemInfo		temp_iteminfo = new fcItemInfo(_item_taget.p_item_info);
+				fcItemInfo		temp_iteminfo = new fcItemInfo(_item_taget.p_item_info, 0);
 				temp_iteminfo.SetSpecialUpgrade();
 				_item_upgrade.SetItem(temp_iteminfo);
 			}
@@ -182,7 +182,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 					_meterial_texture[i].color	= Color.white;
 					_meterial_count[i].color	= Color.white;
 				}
-				fcDataInfoItem	dataInfo	= fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(info._value_key);
+				fcDataInfoItem	dataInfo	= fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(info._value_key, fcE_DATAINFO_TYPE.Item);
 				if (dataInfo != null)
 				{
 					fcSingleton<fcUIManager>.Instance.CreateTexture(_meterial_texture[i], dataInfo._resouce_icon);
@@ -281,7 +281,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 		{
 			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Enough_Carat_Go_Gold", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate (fcE_MESSAGE_BOX_CONFIRM_TYPE confirm)
 			{
-				if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.COMFIRM)
+				if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 					return;
 
 				fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
@@ -312,7 +312,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 		{
 			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_COMBINATION_ERROR_EQUIP"), fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (fcE_MESSAGE_BOX_CONFIRM_TYPE type) =>
 			{
-				if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.COMFIRM)
+				if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 				{
 					if (!fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.CheckInvneSlotSize(1))
 					{

@@ -141,11 +141,11 @@ public class fcUIM_Loading : fcUIScene
 							// A normal mission only returns to its stage dungeon when a stage was
 							// selected. Otherwise it falls through to the other mission checks.
 							if(fcSingleton<fcPlayerInfo>.Instance.p_select_stage > 0 && fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Normal) // 보물상자 일반 일반 던전에서 시작한게 아니라면 그냥 스테이지 던전 진입
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_THIRTEEN);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Normal);
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.BattleZone)
 							{
 								if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._sub_mission_type == fcE_SUB_MISSION_TYPE.NonePVPZone)
-									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_THIRTEEN);
+									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Normal);
 								else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._sub_mission_type == fcE_SUB_MISSION_TYPE.GuildBattleZone)
 								{
 									fcOtherData.fcGuildMatchMapInfo	m_GuildMapInfo = null;
@@ -162,15 +162,15 @@ public class fcUIM_Loading : fcUIScene
 									// mission is applied before both, so the stage screen opens
 									// with that mission.
 									fcSingleton<fcUIManager>.Instance.SetReservationScene();
-									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_TEN);	
+									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.GuildMatch);	
 								}
 								else
-									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_THREE);			
+									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.BattleZone);			
 							}
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Treasure)	
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_ONE);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap);
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.DailyDungeon)	
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_SIX);	
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.DailyDungeon);	
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Tutorial)
 								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, 0);
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Raid)
@@ -187,25 +187,25 @@ public class fcUIM_Loading : fcUIScene
 								// and the default stage screen.
 								int	reference = fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._stage_level % 200;
 								if(fcSingleton<fcPlayerInfo>.Instance.p_worldboss_info._boss_info[reference] != null)
-									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_FOUR);
+									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldBoss);
 								else
-									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_ONE);
+									fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap);
 							}
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.DeathMatch)
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_SEVEN);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.DeathMatch);
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.TrainingZone)
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_EIGHT);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.TrainingZone);
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.GuildMatch)
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_TEN);	
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.GuildMatch);	
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.GuildRaid)
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_ELEVEN);	
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.GuildRaid);	
 							else if(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.EndlessDungeon)
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_NINE);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.EndlessDungeon);
 							else
-								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_ONE);
+								fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap);
 						}
 						else
-							fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_BACK_SCENE_SEQENCE.STAGE_READY_BEGIN_SCENE_ONE ); //default로 보물상자 일반 던전으로
+							fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap ); //default로 보물상자 일반 던전으로
 					}
 					
 				}

@@ -58,7 +58,7 @@ public class fcUIM_MailBox_Item : MonoBehaviour
 			fcE_MESSAGE_BOX_TYPE _type = fcE_MESSAGE_BOX_TYPE.OK_CANCEL; 
 			Callback_1 callback = (_confirmType) =>
 			{
-				if (_confirmType == fcE_MESSAGE_BOX_CONFIRM_TYPE.CONFIRM)
+				if (_confirmType == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 				{
 					GetMail();
 				}
@@ -164,7 +164,7 @@ public class fcUIM_MailBox_Item : MonoBehaviour
 				{
 					// Linear search of the shop data; when nothing matches, the name stays empty
 					// and only the count shows.
-					foreach(fcDataInfoBase db in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ShopSellData].Values)
+					foreach(fcDataInfoBase db in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
 					{
 						fcDataInfoShop data = db as fcDataInfoShop;
 						if(data._key == _parent_data.attach_value)
@@ -216,7 +216,7 @@ public class fcUIM_MailBox_Item : MonoBehaviour
 		string message = string.Empty;
 		// Convert.ToInt32 throws when the substitution is not a number.
 		int		item_key = System.Convert.ToInt32(key);
-		foreach(fcDataInfoBase db in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ShopSellData].Values)
+		foreach(fcDataInfoBase db in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
 		{
 			fcDataInfoShop data = db as fcDataInfoShop;
 			if(data._key == item_key)

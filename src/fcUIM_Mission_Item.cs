@@ -698,7 +698,7 @@ public class fcUIM_Mission_Item : MonoBehaviour
         }
         else
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.PVP);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.BattleZone);
         }        
     }
 

@@ -102,7 +102,7 @@ public class fcUIM_NickName : fcUIScene {
             // Leaving ends the game session, closes the connection as a character-select close,
             // then asks for the world list.
             fcSingleton<fcGameManager>.Instance.GameEnd();
-            fcSingleton<fcNetManager>.Instance.NetClose((int)fcE_NET_CLOSE_TYPE.CharacterSelect);
+            fcSingleton<fcNetManager>.Instance.NetClose(fcE_NET_CLOSE.CharacterSelect);
             fcSingleton<fcNetManager>.Instance.m_WebHandler_WorldManager.GetWorldList();
         }
     }

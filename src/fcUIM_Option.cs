@@ -33,12 +33,12 @@ public class fcUIM_Option : fcUIScene {
 
     void Awake()
     {
-        FindPart<fcUIM_Option_Sound>((int)fcE_UI_PART.Option_Sound, "Option_Sound");
-        FindPart<fcUIM_Option_Gameplay>((int)fcE_UI_PART.Option_GamePlay, "Option_GamePlay");
-        FindPart<fcUIM_Option_Language>((int)fcE_UI_PART.Option_Language, "Option_Language");
-        FindPart<fcUIM_Option_Account>((int)fcE_UI_PART.Option_Account, "Option_Account");
-        FindPart<fcUIM_Option_Help>((int)fcE_UI_PART.Option_Help, "Option_Help");
-		FindPart<fcUIM_Option_GameQuality>((int) fcE_UI_PART.Option_GameQuality, "Option_GameQuality");
+        FindPart<fcUIM_Option_Sound>((int)fcE_UI_PART.Sound, "Option_Sound");
+        FindPart<fcUIM_Option_Gameplay>((int)fcE_UI_PART.GamePlay, "Option_GamePlay");
+        FindPart<fcUIM_Option_Language>((int)fcE_UI_PART.Language, "Option_Language");
+        FindPart<fcUIM_Option_Account>((int)fcE_UI_PART.AccountLinking, "Option_Account");
+        FindPart<fcUIM_Option_Help>((int)fcE_UI_PART.OptionHelp, "Option_Help");
+		FindPart<fcUIM_Option_GameQuality>((int) fcE_UI_PART.GameQuality, "Option_GameQuality");
 
         fcGameObject.FindComponent<fcUIM_Option_Language>(gameObject, "Option_Language", ref _language, false);
 
@@ -103,27 +103,27 @@ public class fcUIM_Option : fcUIScene {
 
         else if (strName == _TabSound)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Option_Sound);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Sound);
         }
         else if (strName == _TabGamePlay)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Option_GamePlay);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.GamePlay);
         }
         else if (strName == _TabLanguage)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Option_Language);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Language);
         }
         else if (strName == _TabAccount)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Option_Account);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.AccountLinking);
         }
         else if (strName == _TabHelp)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Option_Help);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OptionHelp);
         }
         else if (strName == _tab_display)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int) fcE_UI_PART.Option_GameQuality);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int) fcE_UI_PART.GameQuality);
         }
     }
 
@@ -154,7 +154,7 @@ public class fcUIM_Option : fcUIScene {
         }
         fcSingleton<fcUIManager>.Instance.p_loading.Show(false, false, 5f);
 
-        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_UI_PART.Main);
+        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_UI_PART.None);
     }
 
 }

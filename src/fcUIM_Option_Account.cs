@@ -163,14 +163,14 @@ public class fcUIM_Option_Account : fcUIPart
 		}
 		else if(strName == _str_logout)
 		{
-			fcUIG_BoxString str1 = null;
+			fcUIG_BoxBase str1 = null;
 			
 			str1 = fcSingleton<fcUIManager>.Instance.p_message_box;
 			
 			string message = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Account_Logout_Confirm");
 			str1.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type)
                 	{	
-                		if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01)
+                		if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                 		{	
 							fcSingleton<fcGameManager>.Instance.Logout(eLOGIN_TYPE.NONE);
                 		}
@@ -183,7 +183,7 @@ public class fcUIM_Option_Account : fcUIPart
 				string message = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Guest2Platform");
 				message = message.Replace("{name}", GetPlatformName() );
 				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type){
-					if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01)
+					if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 					{
 						fcGooglePlayGames.Auth_GooglePlayGames(delegate(string token) {
 							fcSingleton<fcNetManager>.Instance.m_WebHandler_Auth.Auth_Guest2Login(eLOGIN_TYPE.PLATFORM);	
@@ -201,7 +201,7 @@ public class fcUIM_Option_Account : fcUIPart
 				string message = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Guest2Platform");
 				message = message.Replace("{name}", fcSingleton<fcGameText>.Instance.GetText("GT_Facebook") );
 				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type){
-					if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01)
+					if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 					{
 						fcFacebook.p_facebook.Login_Guest2Facebook();
 					}});		
@@ -216,7 +216,7 @@ public class fcUIM_Option_Account : fcUIPart
 					string message = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Guest2Platform");
 					message = message.Replace("{name}", fcSingleton<fcGameText>.Instance.GetText("GT_Naver") );
 					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type){
-						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01)
+						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 						{
 							fcNaver.p_instance.Login_Guest2Platform();
 						}});		
@@ -232,7 +232,7 @@ public class fcUIM_Option_Account : fcUIPart
 					string message = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Guest2Platform");
 					message = message.Replace("{name}", fcSingleton<fcGameText>.Instance.GetText("GT_Line") );
 					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(message, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type){
-						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01)
+						if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 						{
 							{
 								fcLineGame.p_instance.Login_Guest2Platform();

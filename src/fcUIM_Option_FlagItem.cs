@@ -68,7 +68,7 @@ public class fcUIM_Option_FlagItem : MonoBehaviour {
 
 	void _CheckToLanguage( fcE_MESSAGE_BOX_CONFIRM_TYPE confirm )
 	{
-		if( confirm == fcE_MESSAGE_BOX_CONFIRM_TYPE.YES01 )
+		if( confirm == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK )
 			fcSingleton<fcUIManager>.Instance.p_option_ui.p_language.ChangeLanguage(_item_type);
 	}	
 }

@@ -59,7 +59,7 @@ public class fcUIM_OtherPlayerInfo_SpareSkill_ScrollView : fcUIScrollView
 	{
 		// Every "WorldBoss" variant shares a single restriction level. A type with no sub-mission
 		// is always shown.
-		fcE_SUB_MISSION_TYPE sub_type = ( type.ToString().Contains("WorldBoss") ? fcE_SUB_MISSION_TYPE.WorldBossName : fcDataType.GetSubMissionType(type.ToString()) );
+		fcE_SUB_MISSION_TYPE sub_type = ( type.ToString().Contains("WorldBoss") ? fcE_SUB_MISSION_TYPE.WorldBoss : fcDataType.GetSubMissionType(type.ToString()) );
 		if(sub_type == fcE_SUB_MISSION_TYPE.None)
 			return true;
 

@@ -355,7 +355,7 @@ public class fcUIM_Party_PlayerList : MonoBehaviour
     {
         foreach (fcUIM_Party_PlayerList_Item ui in _member_info.Values)
         {
-            if (ui.p_state != fcE_Party_Player_State.Empty)
+            if (ui.p_state != fcE_Party_Player_State.None)
             {
                 continue;
             }

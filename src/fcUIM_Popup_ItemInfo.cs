@@ -308,7 +308,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour {
 	/// This shows a read-only copy of an item beside the main popup. Every action, lock, sell,
 	/// forge and paging button is hidden.
 	/// </summary>
-	public void ShowSyncPopup(fcItemInfo item, fcItemInfo compare_item, bool show_close=false)
+	public void ShowSyncPopup(fcItemInfo item, fcItemInfo compare_item = null, bool show_close=false)
 	{
 		// ShowPopup always clears _is_sync_popup, so the flag has to be set after it returns.
 		ShowPopup(item, compare_item, null, true);
@@ -1509,7 +1509,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour {
 					{
 						// Artifacts and avatars are equipped from their own hero views, so the
 						// scene is switched first when another view is open.
-						if(fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcUIManager.eVIEWTYPE.HERO_ARTIFACT_info)			// 영웅 :: 유물 뷰로 강제 이동.
+						if(fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_HeroInfo_Artifact)			// 영웅 :: 유물 뷰로 강제 이동.
 						{
 							fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_Artifact, 0);
 						}
@@ -1517,7 +1517,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour {
 					}
 					else if(_item.IsAvatarItem())
 					{
-						if(fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcUIManager.eVIEWTYPE.HERO_AVATAR_info)			// 영웅 :: 아바타 뷰로 강제 이동.
+						if(fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_HeroInfo_Avatar)			// 영웅 :: 아바타 뷰로 강제 이동.
 						{							
 							fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_Avatar, 0);
 						}

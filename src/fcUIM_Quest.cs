@@ -26,7 +26,7 @@ public class fcUIM_Quest : fcUIScene
         fcUIEventButton.EventClick(gameObject, _tab_achievements, fcE_SOUND_TYPE.Button);
 
         fcGameObject.FindComponent(gameObject, "ScrollView", out _scr);
-        fcGameObject.FindChilds(gameObject, "Select", out _select);
+        fcGameObject.FindChilds(gameObject, "Select", ref _select);
 
         ResetUILabel();
         

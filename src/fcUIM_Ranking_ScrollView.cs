@@ -180,7 +180,7 @@ public class fcUIM_Ranking_ScrollView : fcUIScrollView
 			// list; only a repeated entry of the same guild is skipped.
 			foreach( GuildRankingInfo data in _ranking_guild_data )
 			{
-				if( data._guild_no == fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no)
+				if( data._guild_no == (ulong)fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no)
 				{
 					if( bCheck == true)
 					{

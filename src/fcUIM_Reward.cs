@@ -44,7 +44,7 @@ public class fcUIM_Reward : fcUIScene
 		part_firstpurchase_quest = FindPart<fcUIM_Reward_PartFirstPurchaseQuest>((int)fcE_UI_PART.FirstPurchaseQuest, "Part_FirstPurchaseQuest");
         part_stackpurchase_quest = FindPart<fcUIM_Reward_PartStackPurchaseQuest>((int)fcE_UI_PART.StackPurchaseQuest, "Part_StackPurchaseQuest");
         part_dailypurchase_quest = FindPart<fcUIM_Reward_PartDailyPurchaseQuest>((int)fcE_UI_PART.DailyPurchaseQuest, "Part_DailyPurchaseQuest");
-        part_usecarat_quest = FindPart<fcUIM_Reward_PartUseCaratQuest>((int)fcE_UI_PART.UseCaratTypeQuest, "Part_UseCaratQuest");
+        part_usecarat_quest = FindPart<fcUIM_Reward_PartUseCaratQuest>((int)fcE_UI_PART.UseCaratQuest, "Part_UseCaratQuest");
 		part_levelup = FindPart<fcUIM_Reward_PartLevelUpReward>((int)fcE_UI_PART.LevelUpRewardQuest, "Part_LevelUpRewardQuest");
 		
 		fcUIEventButton.EventClick(gameObject, _btn_attendance_monthly, fcE_SOUND_TYPE.Button);
@@ -145,7 +145,7 @@ public class fcUIM_Reward : fcUIScene
 		}
 		else if(strName == _btn_usecarat_quest)
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.UseCaratTypeQuest);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.UseCaratQuest);
 		}
 	}
 
@@ -162,7 +162,7 @@ public class fcUIM_Reward : fcUIScene
 	{
 		// The loop relies on the enum members from AttendanceMonthly to UseCaratTypeQuest being
 		// contiguous; a part declared outside that range is skipped.
-		for(int i = (int)fcE_UI_PART.AttendanceMonthly; i <= (int)fcE_UI_PART.UseCaratTypeQuest; ++i)
+		for(int i = (int)fcE_UI_PART.AttendanceMonthly; i <= (int)fcE_UI_PART.UseCaratQuest; ++i)
 		{
 			fcE_UI_PART part = (fcE_UI_PART)i;
 			
@@ -197,7 +197,7 @@ public class fcUIM_Reward : fcUIScene
 	
 	public void UpdateGetUI(bool pivot = false)
 	{
-		for(int i = (int)fcE_UI_PART.AttendanceMonthly; i <= (int)fcE_UI_PART.UseCaratTypeQuest; ++i)
+		for(int i = (int)fcE_UI_PART.AttendanceMonthly; i <= (int)fcE_UI_PART.UseCaratQuest; ++i)
 		{
 			fcE_UI_PART part = (fcE_UI_PART)i;
 			
@@ -248,7 +248,7 @@ public class fcUIM_Reward : fcUIScene
 			part_dailypurchase_quest.RefleshUI();
 		}
 		
-		if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.UseCaratTypeQuest)
+		if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.UseCaratQuest)
 		{
 			part_usecarat_quest.RefleshUI();
 		}
@@ -288,7 +288,7 @@ public class fcUIM_Reward : fcUIScene
 			part_dailypurchase_quest.p_scr.SetComplete(key);
 		}
 		
-		if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.UseCaratTypeQuest)
+		if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.UseCaratQuest)
 		{
 			part_usecarat_quest.p_scr.SetComplete(key);
 		}

@@ -248,7 +248,7 @@ public class fcUIM_Sector_Selector
 							_cur_sector = info;
 							// Rising tone per step, capped at Btn_Mission_5. It relies on the
 							// Btn_Mission_1..5 values being consecutive in the enum.
-							var sound = (int)fcE_SOUND_TYPE.Btn_Mission_1 + _select_list.Count;
+							var sound = (int)fcE_SOUND_TYPE.Btn_Mission_Start + _select_list.Count;
 							if (sound > (int)fcE_SOUND_TYPE.Btn_Mission_5)
 							{
 								sound = (int)fcE_SOUND_TYPE.Btn_Mission_5;

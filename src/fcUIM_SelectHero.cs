@@ -178,7 +178,7 @@ public class fcUIM_SelectHero : fcUIScene
             {
                 fcGameText.Replace("GT_Change_Character_Sex", "{ChracterSex}", fcSingleton<fcGameText>.Instance.GetText("GT_Character_Sex_Woman"));
             }
-            else if (select_hero._sex == fcE_CHARACTER_SEX.Women)
+            else if (select_hero._sex == fcE_CHARACTER_SEX.Woman)
             {
                 fcGameText.Replace("GT_Change_Character_Sex", "{ChracterSex}", fcSingleton<fcGameText>.Instance.GetText("GT_Character_Sex_Man"));
             }

@@ -150,7 +150,7 @@ public class fcUIM_Shop : fcUIScene
         fcE_SHOP_TYPE type = fcSingleton<fcDataManager>.Instance._other_data.GetShopType(_now_type);
 
         UILabel text = null;
-        fcGameObject.FindComponent<UILabel>("Contents_Label", ref text, false);
+        fcGameObject.FindComponent<UILabel>(gameObject, "Contents_Label", ref text, false);
 
         // 605 is the default label width. Only the mileage tab widens it to 880.
         text.width = 605;
@@ -276,7 +276,7 @@ public class fcUIM_Shop : fcUIScene
                 {
                     if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                     {
-                        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UIM_SETTING_MODE.Accounting);
+                        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.AccountLinking);
                     }
                 });
                 return false;

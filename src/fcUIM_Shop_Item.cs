@@ -43,16 +43,16 @@ public class fcUIM_Shop_Item : MonoBehaviour
 				if (_randome_reward_type == fcE_REWARD_TYPE.Item) 
 				{
 					fcDataInfoItem itemData = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(_randome_data.value, fcE_DATAINFO_TYPE.Item);
-					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(itemData, _random_buy_type, _random_buy_point_type, _random_buy_value);
+					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(itemData, _random_buy_type, _random_buy_value);
 				}
 				else if (_randome_reward_type == fcE_REWARD_TYPE.AngelStone) 
 				{
 					fcDataInfoSkill skillData = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(_randome_data.value, fcE_DATAINFO_TYPE.Skill);
-					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(skillData, _randome_data.count, _random_buy_type, _random_buy_point_type, _random_buy_value);
+					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(skillData, _randome_data.count, _random_buy_type, _random_buy_value);
 				}
 				else if (_randome_reward_type == fcE_REWARD_TYPE.SkipCard) 
 				{
-					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(_randome_data.count, _random_buy_type, _random_buy_point_type, _random_buy_value);
+					fcSingleton<fcUIManager>.Instance.p_shop_popup.SetItemPopup(_randome_data.count, _random_buy_type, _random_buy_value);
 				}
 			}
 			else 
@@ -260,7 +260,7 @@ public class fcUIM_Shop_Item : MonoBehaviour
 
 	private void _GoGoldMessage(fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) 
 	{
-		if(confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.Confirm) {
+		if(confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK) {
 			return;
 		}
 
@@ -270,7 +270,7 @@ public class fcUIM_Shop_Item : MonoBehaviour
 
 	private void _GoCaratMessage(fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) 
 	{
-		if(confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.Confirm) {
+		if(confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK) {
 			return;
 		}
 

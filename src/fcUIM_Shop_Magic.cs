@@ -89,7 +89,7 @@ public class fcUIM_Shop_Magic : fcUIPart
 
     public void SetRandomItemUI()
     {
-        _scrollview.CreateRandomItem(fcE_SHOP_TYPE.Normal); 
+        _scrollview.CreateRandomItem(fcE_SHOP_TYPE.Random); 
     }
 
     public void SetSoldOutRandomItemUI(int index)

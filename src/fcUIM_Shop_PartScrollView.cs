@@ -36,7 +36,7 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
 		_part_list.Clear();
 
 		List<fcDataInfoShopPart> data_list = new List<fcDataInfoShopPart>();
-		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP_PART].Values)
+		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ShopPart].Values)
 		{
 			fcDataInfoShopPart shop_part = (fcDataInfoShopPart)data;
 			if (! shop_part._active)
@@ -78,7 +78,7 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
 
 	bool IsOpenShopPart(fcE_UI_PART part)
 	{
-		if (part == fcE_UI_PART.NONE)
+		if (part == fcE_UI_PART.None)
 			return false;
 
 		if (part == fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Guild)
@@ -141,7 +141,7 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
 		if (0 < _part_data_dic.Count)
 			return;
 
-		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP_PART].Values)
+		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ShopPart].Values)
 		{
 			fcDataInfoShopPart shop_data = (fcDataInfoShopPart)data;
 			if (!shop_data._active)
@@ -160,7 +160,7 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
 	/// </summary>
 	fcDataInfoShopPart _GetShopData(fcE_UI_PART part)
 	{
-		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP_PART].Values)
+		foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.ShopPart].Values)
 		{
 			fcDataInfoShopPart shop_data = (fcDataInfoShopPart)data;
 			if (!shop_data._active)

@@ -165,7 +165,7 @@ public class fcUIM_Shop_Popup : MonoBehaviour {
 		text = fcSingleton<fcGameText>.Instance.GetAngelStoneNameCount(skill_data , true) + "\n";
 
 		string needSlotContent = string.Empty;
-		string eltext = skill_data.ToGameText_Skill(skill , out needSlotContent);
+		string eltext = skill_data.ToGameText_Skill(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level, skill , out needSlotContent);
 		
 		text += eltext;
 		_SetLabel(text , _go_big_popup);
@@ -353,7 +353,7 @@ public class fcUIM_Shop_Popup : MonoBehaviour {
 		
 		fcGameObject.FindComponent<UITexture>(_go_small_popup, "Reward_Texture", ref _popup_tex);
 
-		fcSingleton<fcUIManager>.Instance.CreateTexture(_popup_tex , data._shop_item_tex , true);
+		fcSingleton<fcUIManager>.Instance.CreateTexture(_popup_tex , data._icon , true);
 		_popup_tex.MakePixelPerfect();
 
 		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_small_popup , "Name_Label" , data._shop_name);
@@ -407,7 +407,7 @@ public class fcUIM_Shop_Popup : MonoBehaviour {
 				
 				fcE_STAMINA_TYPE stamina = (fcE_STAMINA_TYPE)itemdata._value_key;
 				// Only stamina types strictly between None and Max have a text key.
-				if(stamina < fcE_STAMINA_TYPE.Max && stamina != fcE_STAMINA_TYPE.None) {
+				if(stamina < fcE_STAMINA_TYPE.ActivityCount && stamina != fcE_STAMINA_TYPE.None) {
 					sb.Append(fcSingleton<fcGameText>.Instance.GetText("GT_" + stamina.ToString() , true) + " " + fcSingleton<fcGameText>.Instance.GetText("GT_Stamina" , true));
 				}
 				break;
@@ -560,7 +560,7 @@ public class fcUIM_Shop_Popup : MonoBehaviour {
 				_samll_buy_type.spriteName = "CashIcon";
 				break;
 				
-			case fcE_SHOP_BUY_TYPE.DeathMatchPoint :
+			case fcE_SHOP_BUY_TYPE.GamePoint :
 				_samll_buy_type.spriteName = "DeathMatchGold";
 				break;
 			}			

@@ -14,7 +14,7 @@ public class fcUIM_SkillItem_ScrollView : fcUIScrollView
         foreach (fcSkill item in fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.p_skill_list.Values)
         {
             // Stones of unknown grade are left out of the list.
-            if (item.p_data_skill._item_skillstone_type == type && item.p_skill_grade != (int)fcE_SKILLSTONE_GRADE.UnKnown)
+            if (item.p_data_skill._item_skillstone_type == type && item.p_skill_grade != (int)fcE_SKILL_GRADE.None)
             {
                 var skill_data = item;
 

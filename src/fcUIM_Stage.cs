@@ -322,7 +322,7 @@ public class fcUIM_Stage : fcUIScene
 		else if (name == _btn_continuity_quest)
 		{
 			fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_ContinueityQuest, (int)fcE_UIM_CONTINUE_QUEST.Contiunelity_Quest_0);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_ContinueityQuest, (int)fcE_UI_PART.None);
 		}
 	}
 

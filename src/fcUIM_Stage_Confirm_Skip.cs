@@ -291,7 +291,7 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
         if (!fcUIManager.Instance.p_stage_ui.p_confirm.CheckStartSingle()) return;
         
         //스킵권 부족 체크
-        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_ITEM_SUB_TYPE.MissionSkip];
+        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP];
         int needskip = fcDataManager.Instance._other_data.GetMissionSkipCount(data._sub_mission_type);
         if (haveskip < needskip)
         {
@@ -337,7 +337,7 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
         }
 
         //스킵권 부족 체크
-        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_ITEM_SUB_TYPE.MissionSkip];
+        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP];
         int needskip = fcDataManager.Instance._other_data.GetMissionSkipCount(data._sub_mission_type);
         if (haveskip < needskip)
         {
@@ -372,7 +372,7 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
         }
 
         //스킵권 부족 체크
-        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_ITEM_SUB_TYPE.MissionSkip];
+        int haveskip = fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP];
         int needskip = fcDataManager.Instance._other_data.GetMissionSkipCount(data._sub_mission_type);
         if (haveskip < needskip)
         {
@@ -439,7 +439,7 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
     private void StartBattleRaid()
     {
         Init();
-        fcSS_Network_System packet_sender = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
+        fcPacketHandler_System packet_sender = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
         // Raids use the party-mission skip packet, while the endless dungeon below uses the plain
         // mission skip packet.
         packet_sender.Packet_SkipPartyMissionReq(fcPlayerInfo.Instance.p_select_mission_data._key,false);
@@ -453,7 +453,7 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
     private void StartBattleEndlessDungeon()
     {
         Init();
-        fcSS_Network_System packet_sender = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
+        fcPacketHandler_System packet_sender = fcSingleton<fcNetManager>.Instance.m_PacketHandler_System;
         packet_sender.Packet_SkipMissionReq(fcPlayerInfo.Instance.p_select_mission_data._key, false);
 
         if (_go_skip_btn != null)

@@ -73,7 +73,7 @@ public class fcUIM_Stage_DailyDungeon : fcUIPart
             return true;
         }
 
-        if (p_scene.p_cur_part == (int)fcE_STAGE_UI_PART.DailyDungeon &&
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.DailyDungeon &&
             gameObject.activeSelf)
         {
             fcUIManager.Instance.p_stage_ui.p_mission.CloseAni();
@@ -116,7 +116,7 @@ public class fcUIM_Stage_DailyDungeon : fcUIPart
         fcUIManager.Instance.p_stage_ui.p_confirm.Show(false);
         _tween.Reverse(() =>
         {
-            if(!close_by_mission) fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_UI_PART.Mission);                        
+            if(!close_by_mission) fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);                        
         });
     }
 

@@ -64,7 +64,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
             return true;
         }
 
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.DEATHMATCH && gameObject.activeSelf)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.DeathMatch && gameObject.activeSelf)
         {
             fcUIManager.Instance.p_stage_ui.p_mission.CloseAni();
             return true;
@@ -117,7 +117,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
 
                 fcUIManager.Instance.p_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate (fcE_MESSAGE_BOX_CONFIRM_TYPE type)
                 {
-                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.Ok)
+                    if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                     {
                         fcNetManager.Instance.m_packetHandler_Party.GetDeathMatchRewardReq();
                     }
@@ -168,7 +168,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
                 return;
             }
 
-            if (fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_SUBMISSION_DAILY_STAMINA_TYPE.DeathMatch] < data_mission.p_stamina_value)//데스매치 Enter
+            if (fcPlayerInfo.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_DEATHMATCH] < data_mission.p_stamina_value)//데스매치 Enter
             {
                 fcUIManager.Instance.p_message_box.ShowMessageFromGameText("GT_Empty_Count_Enter_DeathMatch_Rank", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
@@ -435,7 +435,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
         _tp.Reverse(delegate ()
         {
             if (close_by_mission == false)
-                fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.MISSION);
+                fcUIManager.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
         });
     }
 

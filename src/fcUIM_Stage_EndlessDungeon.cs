@@ -132,7 +132,7 @@ public class fcUIM_Stage_EndlessDungeon : fcUIPart
             return true;
         }
 
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.ENDLESS_DUNGEON && gameObject.activeSelf)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.EndlessDungeon && gameObject.activeSelf)
         {
             fcUIManager.Instance.p_stage_ui.p_mission.CloseAni();
             return true;

@@ -110,7 +110,7 @@ public class fcUIM_Stage_GuildMatch : fcUIPart
 			return true;
 		}
 
-		if (p_scene.p_cur_part == (int)fcE_SP_MISSION_TYPE.GuildMatch && gameObject.activeSelf)
+		if (p_scene.p_cur_part == (int)fcE_UI_PART.GuildMatch && gameObject.activeSelf)
 		{
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -180,7 +180,7 @@ public class fcUIM_Stage_GuildMatch : fcUIPart
 		{
 			if (close_by_mission == false)
 			{
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_MENU_TYPE.Part);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
 			}
 		});
 	}

@@ -46,7 +46,7 @@ public class fcUIM_Stage_Mission : fcUIPart
 
 	public override bool OnBack()
 	{
-		if (p_scene.p_cur_part == (int)fcE_UI_MENU.RaidInfo)
+		if (p_scene.p_cur_part == (int)fcE_UI_PART.Mission)
 		{
 			if (fcSingleton<fcUIManager>.Instance.p_stage_ui.RaidInfoOnBack() == true)
 			{
@@ -275,11 +275,11 @@ public class fcUIM_Stage_Mission : fcUIPart
 			{
 				if (data == null)
 				{
-					fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_MAIN_MENU_TYPE.Part);
+					fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_UI_PART.None);
 				}
 				else
 				{
-					fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_MENU_TYPE.MissionList);
+					fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
 				}
 			});
 		}

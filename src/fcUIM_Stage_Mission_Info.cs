@@ -113,7 +113,7 @@ public class fcUIM_Stage_Mission_Info : MonoBehaviour
 
 				// Only stamina types in this range of the enum get the reset button; the purchase
 				// effect is built once, then reused.
-				if (mi._stamina_type >= fcE_STAMINA_TYPE.EnhanceReinforceStdStone && mi._stamina_type <= fcE_STAMINA_TYPE.InheritPromotCondQian)
+				if (mi._stamina_type >= fcE_STAMINA_TYPE.DailyDungeonReset1 && mi._stamina_type <= fcE_STAMINA_TYPE.DailyDungeonReset7)
 				{
 					_go_init_button.SetActive(true);
 					if (count <= 0)

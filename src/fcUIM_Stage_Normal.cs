@@ -299,7 +299,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 
 		// Back closes this part only while it is the current part and active. First the mission
 		// info gets a chance to handle the back itself.
-		if(p_scene.p_cur_part == (int)fcE_UI_MISSION_DETAIL.Normal && this.gameObject.activeSelf)
+		if(p_scene.p_cur_part == (int)fcE_UI_PART.Normal && this.gameObject.activeSelf)
 		{
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -338,7 +338,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 
 			if(close_by_mission == false)
 			{
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage,(int)fcE_UI_MISSION.List);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage,(int)fcE_UI_PART.Mission);
 			}
 			
 		});

@@ -192,7 +192,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
 
 
         // 戻る
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.M_RankingMatch && gameObject.activeSelf)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.RankingMatch && gameObject.activeSelf)
 		{
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -244,7 +244,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
 			if (!close_by_mission)
 			{
 				// ステージ選択に移動
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.M_Mission_First_Select);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
 			}
 		});
 	}
@@ -391,7 +391,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
             fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
 
             //ショップ画面へ
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_SHOP_PART.HeroSell);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_UI_PART.None);
             fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.DeathMatch));
 
 

@@ -156,7 +156,7 @@ public class fcUIM_Stage_Sector : fcUIPart
 		if( fcUIManager.Instance.p_stage_ui.RaidInfoOnBack() )
 			return true;
 		
-		if(fcUIManager.Instance.p_reservation_scene != fcE_RESERVATION_SCENE.None)
+		if(fcUIManager.Instance.p_reservation_scene != fcE_UI_TYPE.None)
 		{
 			fcUIManager.Instance.MovePrevScene();
 			return true;

@@ -78,7 +78,7 @@ public class fcUIM_Stage_TrainingZone : fcUIPart
 
 
 		// パーティセレクトに戻る
-		if (p_scene.p_cur_part == (int)fcE_STAGE_PART.M_Ability && gameObject.activeSelf)
+		if (p_scene.p_cur_part == (int)fcE_UI_PART.TrainingZone && gameObject.activeSelf)
 		{
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -145,7 +145,7 @@ public class fcUIM_Stage_TrainingZone : fcUIPart
 			if (!close_by_mission)
 			{
 				// ステージ選択に移動
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.M_Mission_First_Select);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
 			}
 		});
 	}

@@ -52,7 +52,7 @@ public class fcUIM_Stage_TreasurePopUp : MonoBehaviour
 			fcUIManager.Instance.SetReservationScene();
 			gameObject.SetActive( false );
 			
-			fcUIManager.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_SUB_UI_TYPE.TreasureMap );
+			fcUIManager.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Treasure );
 		}
 	}
 	//.........................................................................................................

@@ -101,7 +101,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
 
         // The screen only closes itself while the stage is on the mission part and this object is
         // visible.
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.Mission && this.gameObject.activeSelf)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.WorldBoss && this.gameObject.activeSelf)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 
@@ -410,7 +410,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
         {
             if (close_by_mission == false)
             {
-                fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.Main);
+                fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Mission);
             }
         });
     }

@@ -88,7 +88,7 @@ public class fcUIM_Stage_Worldmap : fcUIPart
         {
             // A reserved scene (for example one set by the stronger tip) takes priority over the
             // main menu.
-            if(fcSingleton<fcUIManager>.Instance.p_reservation_scene != fcE_UI_TYPE.NONE)
+            if(fcSingleton<fcUIManager>.Instance.p_reservation_scene != fcE_UI_TYPE.None)
                 fcSingleton<fcUIManager>.Instance.MovePrevScene();
             else
                 fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, 0);

@@ -385,7 +385,7 @@ public class fcUIM_TitleBar : fcUIGlobal
 				{
 					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Raid_Quit_Message", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE confirm)
 					{
-						if (confirm == fcE_MESSAGE_BOX_CONFIRM_TYPE.Confirm)
+						if (confirm == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 						{
 							if (fcSingleton<fcPartyManager>.Instance.p_party_info._mission != null && fcSingleton<fcPartyManager>.Instance.p_party_info._mission._mission_type == fcE_MISSION_TYPE.Raid)
 							{

@@ -208,7 +208,7 @@ public class fcUIS_Logo : MonoBehaviour
                     , fcE_MESSAGE_BOX_TYPE.OK_CANCEL
                     , (fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) =>
                     {
-                        if (fcE_MESSAGE_BOX_CONFIRM_TYPE.E_OK == confirm)
+                        if (fcE_MESSAGE_BOX_CONFIRM_TYPE.OK == confirm)
                         {
                             fcGetPhoneStatus.RequestPermissions((bool is_allowed) =>
                             {

@@ -500,7 +500,7 @@ public class fcUITutorial_Battle : fcUITutorial
             {
                 // Any character of Middle_Boss type or higher counts; show_boss makes the boss
                 // message show only once, even if there are several bosses.
-                if (character.p_data_character._character_type >= fcE_CHARACTER_TYPE.Middle_Boss)
+                if (character.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss)
                 {
                     Invoke("Step5_ShowBoss", 1.0f);
                     show_boss = true;

@@ -49,7 +49,7 @@ public class fcUITutorial_LevelUp_Skill : fcUITutorial {
 		// The skill stone scene is opened only when neither the stage nor the statue UI is
 		// current.
 		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Stage &&
-		   fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Statue) 
+		   fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_HeroInfo_SkillStone) 
 			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_HeroInfo_SkillStone, 0);
 
 		NextStep(Start_Talk, .5f);
@@ -61,8 +61,8 @@ public class fcUITutorial_LevelUp_Skill : fcUITutorial {
 		p_full_bg.SetActive(false);
 		AddMessage("GT_Tutorial_9_1", delegate() {
 			// 동상이라면 바로 이동
-			if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Statue &&
-			   fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.M_Stoneselect) 
+			if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_SkillStone &&
+			   fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.ScrollView) 
 				NextStep(Levelup_Skill, .3f);
 			else 
 				NextStep(Click_Skill_Item, .3f);

@@ -173,7 +173,7 @@ public class fcUITutorial_Mission_AngelStone : fcUITutorial {
 		// Any drift off the adventure part or to another selected mission reselects the second
 		// mission and reopens it.
 		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Stage ||
-		   fcSingleton<fcUIManager>.Instance.m_iCurPart != (int)fcE_UI_PART.M_Adventure ||
+		   fcSingleton<fcUIManager>.Instance.m_iCurPart != (int)fcE_UI_PART.Mission ||
 		   (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data != null 
 		&& fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_index !=2))
 		{

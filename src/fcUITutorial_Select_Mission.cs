@@ -226,7 +226,7 @@ public class fcUITutorial_Select_Mission : fcUITutorial {
     /// </summary>
     void CheckScene() {
         if(fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Stage ||
-            fcSingleton<fcUIManager>.Instance.m_iCurPart != (int)fcE_UI_PART.M_Stage_Commission_Detail ||
+            fcSingleton<fcUIManager>.Instance.m_iCurPart != (int)fcE_UI_PART.Normal ||
             (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data != null && fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_index != 1))
         {
             fcDataInfoMission[] mission_list = fcSingleton<fcDataManager>.Instance.GetMissionList(1, fcE_MISSION_TYPE.Normal);

@@ -206,7 +206,7 @@ public class fcUITutorial_Smithing_Artifact_Reinforce : fcUITutorial
             {
                 if (item_slot.p_item_info != null &&
                     item_slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact &&
-                    item_slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.N)
+                    item_slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Common)
                 {
                     return true;
                 }
@@ -257,7 +257,7 @@ public class fcUITutorial_Smithing_Artifact_Reinforce : fcUITutorial
             {
                 if (item_slot.p_item_info != null &&
                     item_slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact &&
-                    item_slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.N &&
+                    item_slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Common &&
                     fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_view_artifact_reinforce.p_item_taget_uid != item_slot.p_item_info.p_uid)
                 {
                     return true;

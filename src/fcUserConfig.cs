@@ -66,6 +66,9 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         get { return _target_use_skill_run; }
         set { _target_use_skill_run = value; }
     }
+    // Swipe skills (fcSkillFingerControl); off unless set.
+    public bool p_enable_finger_control { get; set; }
+    public bool p_enable_smart_skill_run { get; set; }
     public bool p_hero_target_2
     {
         get { return _hero_target_2; }
@@ -351,7 +354,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         // One entry is added per sub-mission type, so each list has exactly MAX entries and can be
         // indexed by (int)type in the Get and Save methods below. The lists are empty until
         // LoadOption runs.
-        for ( int i = 0; i < (int)fcE_SUB_MISSION_TYPE.MAX; i++ )
+        for ( int i = 0; i < (int)fcE_SUB_MISSION_TYPE.Count; i++ )
         {
             // The return value of Get is ignored. When a key is missing, bTemp still holds
             // whatever was read last, so a missing entry takes the previous value instead of
@@ -702,7 +705,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     public void SavePackageList()
     {
         // 패키지 상품리스트 체크
-        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP].Values)
+        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
         {
             fcDataInfoShop shop_info = (fcDataInfoShop)data;
 
@@ -757,7 +760,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     public void SaveEventShopItem()
     {
         // 상점 상품리스트 체크
-        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP].Values)
+        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
         {
             fcDataInfoShop shop_info = (fcDataInfoShop)data;
 
@@ -778,7 +781,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         Dictionary<int, bool> shop_list = new Dictionary<int, bool>();
 
         // 상점 상품리스트 체크
-        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP].Values)
+        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
         {
             fcDataInfoShop shop_info = (fcDataInfoShop)data;
 
@@ -811,7 +814,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         _package_list.Clear();
 
         // 패키지 상품리스트 체크
-        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.SHOP].Values)
+        foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
         {
             fcDataInfoShop shop_info = (fcDataInfoShop)data;
 
@@ -886,7 +889,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     {
         // Types at MAX or above are ignored. Indexing the list before LoadOption has filled it
         // throws an exception.
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return;
 
         _mission_auto_restart[((int)type)] = val;
@@ -897,7 +900,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 
     public bool GetMissionAutoRestart(fcE_SUB_MISSION_TYPE type)
     {
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return false;
 
         return _mission_auto_restart[((int)type)];
@@ -908,7 +911,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     /// </summary>
     public void SaveAutoSkill(fcE_SUB_MISSION_TYPE type, bool val)
     {
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return;
 
         _auto_skill_battle[((int)type)] = val;
@@ -919,7 +922,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 
     public bool GetAutoSkill(fcE_SUB_MISSION_TYPE type)
     {
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return false;
 
         return _auto_skill_battle[((int)type)];
@@ -930,7 +933,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     /// </summary>
     public void SaveAutoResurrection(fcE_SUB_MISSION_TYPE type, bool val)
     {
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return;
 
         _auto_resurrection_battle[((int)type)] = val;
@@ -941,7 +944,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 
     public bool GetAutoResurrection(fcE_SUB_MISSION_TYPE type)
     {
-        if (type >= fcE_SUB_MISSION_TYPE.MAX)
+        if (type >= fcE_SUB_MISSION_TYPE.Count)
             return false;
 
         return _auto_resurrection_battle[((int)type)];

@@ -9,7 +9,7 @@ namespace WebApiProtocol.WebApiClient
         /// Fixes the protocol to Http so subclasses pass only method, address and path.
         /// </summary>
         protected WebApiHttpPacket(MethodType method, string baseAddress, string path)
-            : base(method, ProtocolType.Http, baseAddress, path)
+            : base(method, "http://" + baseAddress, path)
         {
         }
     }

@@ -9,7 +9,7 @@ namespace WebApiProtocol.WebApiClient
         /// Fixes the protocol to Https so subclasses pass only method, address and path.
         /// </summary>
         protected WebApiHttpsPacket(MethodType method, string baseAddress, string path)
-            : base(method, ProtocolType.Https, baseAddress, path)
+            : base(method, "https://" + baseAddress, path)
         {
         }
     }

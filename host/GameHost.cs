@@ -1,0 +1,223 @@
+// The start: does Unity's part for the game's scripts and nothing more. It creates each scene's root
+// objects from their views, runs the frame loop, turns typed lines into taps and typed text, and prints
+// what the screen shows as text.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class GameHost : IDisposable
+{
+	public const int WebPort = 8080;
+	public const int GamePort = 9100;
+	/// <summary>The root objects each scene holds, by build index (fcE_GAMESCENE_TYPE): their views are data/Scenes/NAME.prefab.</summary>
+	static readonly string[][] _scene_roots =
+	{
+		new[] { "MainCamera", "GlobalObject", "UIRoot_Start" },
+		new[] { "MainCamera" },
+		new[] { "MainCamera" },
+		new[] { "MainCamera" },
+		new[] { "MainCamera" },
+	};
+
+	public const float FrameTime = 1.0f / 30.0f;
+
+	public static string FindRepoRoot()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (dir != null && Directory.Exists(Path.Combine(dir, "data")) == false)
+		{
+			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+		}
+		return dir ?? Directory.GetCurrentDirectory();
+	}
+
+	readonly string _data = Path.Combine(FindRepoRoot(), "data");
+	/// <summary>The web stand-in on 127.0.0.1 (auth, worlds, files), started with the host.</summary>
+	public readonly Servers.WebServer Web;
+
+	public GameHost()
+	{
+		Engine.SceneLoader = LoadSceneRoots;
+		Web = new Servers.WebServer(_data, WebPort, GamePort);
+		Web.Start();
+	}
+
+	public void Dispose()
+	{
+		Web.Stop();
+	}
+
+	void LoadSceneRoots(int index)
+	{
+		foreach (string name in _scene_roots[index])
+		{
+			GameObject view = ViewLoader.Load(name, File.ReadAllText(Path.Combine(_data, "Scenes", name + ".prefab")));
+			UnityEngine.Object.Instantiate(view).name = name;
+		}
+	}
+
+	public void Start()
+	{
+		SceneManager.LoadScene(0);
+		Engine.Tick(FrameTime);
+	}
+
+	public void Wait(float seconds)
+	{
+		for (float t = 0; t < seconds && Application.quitRequested == false; t += FrameTime)
+		{
+			Engine.Tick(FrameTime);
+			Thread.Sleep(1);
+		}
+	}
+
+	/// <summary>Waits until the text print holds the given text, at most the given seconds.</summary>
+	public bool WaitFor(string text, float seconds)
+	{
+		for (float t = 0; t < seconds && Application.quitRequested == false; t += FrameTime)
+		{
+			if (Show().Contains(text))
+			{
+				return true;
+			}
+			Engine.Tick(FrameTime);
+			Thread.Sleep(1);
+		}
+		return Show().Contains(text);
+	}
+
+	/// <summary>The active object of that name, or of that path's end ("Parent/Child").</summary>
+	public GameObject Find(string name)
+	{
+		foreach (GameObject root in new List<GameObject>(Engine.Roots))
+		{
+			GameObject found = _Find(root.transform, name, root.name);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	static GameObject _Find(Transform t, string name, string path)
+	{
+		if (t.gameObject.activeInHierarchy == false)
+		{
+			return null;
+		}
+		if (t.name == name || path.EndsWith("/" + name))
+		{
+			return t.gameObject;
+		}
+		foreach (Transform child in t)
+		{
+			GameObject found = _Find(child, name, path + "/" + child.name);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	public bool Tap(string name)
+	{
+		GameObject go = Find(name);
+		bool done = go != null && UICamera.Tap(go);
+		Engine.Tick(FrameTime);
+		return done;
+	}
+
+	public bool Type(string name, string text)
+	{
+		GameObject go = Find(name);
+		UIInput input = go == null ? null : go.GetComponentInChildren<UIInput>();
+		if (input == null)
+		{
+			return false;
+		}
+		input.value = text;
+		UICamera.Submit(input.gameObject);
+		Engine.Tick(FrameTime);
+		return true;
+	}
+
+	/// <summary>What the screen shows: the active objects, with label texts, toggle, input and bar values.</summary>
+	public string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject root in new List<GameObject>(Engine.Roots))
+		{
+			_Show(sb, root.transform, 0);
+		}
+		return sb.ToString();
+	}
+
+	static void _Show(StringBuilder sb, Transform t, int depth)
+	{
+		GameObject go = t.gameObject;
+		if (go.activeSelf == false)
+		{
+			return;
+		}
+		sb.Append(' ', depth * 2).Append(go.name);
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null && string.IsNullOrEmpty(label.text) == false)
+		{
+			sb.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+		}
+		UIToggle toggle = go.GetComponent<UIToggle>();
+		if (toggle != null)
+		{
+			sb.Append(toggle.value ? " [on]" : " [off]");
+		}
+		UIInput input = go.GetComponent<UIInput>();
+		if (input != null)
+		{
+			sb.Append(" [input \"").Append(input.value).Append("\"]");
+		}
+		UIProgressBar bar = go.GetComponent<UIProgressBar>();
+		if (bar != null)
+		{
+			sb.Append(" [").Append(bar.value.ToString("0.00")).Append(']');
+		}
+		sb.Append('\n');
+		foreach (Transform child in t)
+		{
+			_Show(sb, child, depth + 1);
+		}
+	}
+
+	/// <summary>Runs one typed line; returns what it prints, or null on quit.</summary>
+	public string Run(string line)
+	{
+		string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0)
+		{
+			return string.Empty;
+		}
+		switch (parts[0])
+		{
+			case "tap":
+				return parts.Length > 1 && Tap(line.Trim().Substring(4).Trim()) ? "ok" : "no such active object";
+			case "type":
+				return parts.Length > 2 && Type(parts[1], parts[2]) ? "ok" : "no such input";
+			case "wait":
+				Wait(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1.0f);
+				return "ok";
+			case "show":
+				return Show();
+			case "errors":
+				return string.Join("\n", Engine.Errors);
+			case "quit":
+				return null;
+			default:
+				return "commands: tap NAME | type NAME TEXT | wait SECONDS | show | errors | quit";
+		}
+	}
+}

@@ -1,0 +1,1 @@
+public delegate void DownCallback(fcDownInfo down_info, bool is_error);

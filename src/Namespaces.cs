@@ -1,0 +1,21 @@
+// Placeholders for namespaces the code names only in using lines.
+namespace fcPacket { public static class Namespace { } }
+namespace Fundamental { public static class Namespace { } }
+namespace USN { public static class Namespace { } }
+namespace Packet { public static class Namespace { } }
+namespace BM { public static class Namespace { } }
+namespace TitanBM { public static class Namespace { } }
+namespace ProtocolBuffer { public static class Namespace { } }
+namespace PacketWebApi.CLG { public static class Namespace { } }
+namespace PacketWebApi.Board { public static class Namespace { } }
+namespace PACKET.SYSTEM { public static class Namespace { } }
+namespace VikingInternal.TeltaVel.Transfer { public static class Namespace { } }
+namespace VikingInternal.TeltaVel.Global { public static class Namespace { } }
+namespace VikingInternal.TeltaVel.Error { public static class Namespace { } }
+namespace Global { public static class Namespace { } }
+namespace Framework { public static class Namespace { } }
+namespace Data { public static class Namespace { } }
+namespace DB.GUILD { public static class Namespace { } }
+namespace fcScheduler { public static class Namespace { } }
+namespace RenbeRel.GameServerCommon { public static class Namespace { } }
+namespace SOLRABEX { public static class Namespace { } }

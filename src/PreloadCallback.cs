@@ -1,0 +1,1 @@
+public delegate void PreloadCallback(string file_name, fcE_Preload_Type type, UnityEngine.Object obj);

@@ -1,0 +1,7 @@
+public enum Result_Button_Type
+{
+	One = 0,
+	Two,
+	Tree,
+	count,
+}

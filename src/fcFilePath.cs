@@ -1,0 +1,6 @@
+/// <summary>
+/// Path of an edited map file, passed to fcMapInfoEnemyGroupEdit.SetMapInfoData.
+/// </summary>
+public class fcFilePath
+{
+}

@@ -1,0 +1,5 @@
+// Constants shared with the servers.
+public static class fcGlobal_Define
+{
+	public const int NET_SUCCESS = 0;
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle-zone corner of the battle UI: the time left for rewards, the reward box sprite
+/// (greyed once no reward can come) and the score panel.
+/// </summary>
+public class fcUIB_BattleZone
+{
+	GameObject _root = null;
+	GameObject _score = null;
+	UILabel _remain_time = null;
+	UISprite _box = null;
+	string _backup_box_sprite = string.Empty;
+	bool _is_able_reward = true;
+
+	public string p_backup_box_sprite { set { _backup_box_sprite = value; } }
+
+	public void Init(GameObject parent)
+	{
+		_root = fcGameObject.FindChild(parent, "BattleZone");
+		if (_root == null)
+		{
+			return;
+		}
+		_score = fcGameObject.FindChild(_root, "Score");
+		fcGameObject.FindComponent<UILabel>(_root, "RemainTime", ref _remain_time);
+		fcGameObject.FindComponent<UISprite>(_root, "Box", ref _box);
+	}
+
+	public void Update()
+	{
+		if (_remain_time != null)
+		{
+			_remain_time.text = _is_able_reward ? string.Empty : fcSingleton<fcGameText>.Instance.GetText("GT_BattleZone_Reward_End");
+		}
+	}
+
+	public void UpdateRemainTimeUI(bool is_able_reward)
+	{
+		_is_able_reward = is_able_reward;
+		if (_box != null)
+		{
+			_box.spriteName = is_able_reward && _backup_box_sprite.Length > 0 ? _backup_box_sprite : "BoxDisable";
+		}
+		Update();
+	}
+
+	public void ShowBattleZoneScore(bool show)
+	{
+		if (_score != null)
+		{
+			_score.SetActive(show);
+		}
+	}
+
+	public void CloseAni()
+	{
+		ShowBattleZoneScore(false);
+	}
+}

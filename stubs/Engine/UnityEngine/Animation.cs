@@ -1,0 +1,141 @@
+// Stand-in for UnityEngine's Animator, Animation and AnimationCurve (the engine is not rebuilt): played states are recorded
+// and their time advances with Time.time (one second per state, as there are no clips); curves evaluate for real.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class Animator : Behaviour
+	{
+		const float StateLength = 1f;
+		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+		int state;
+		float start = Time.time;
+
+		public static int StringToHash(string name)
+		{
+			byte[] b = Encoding.UTF8.GetBytes(name);
+			return (int)Crc32.Compute(b, 0, b.Length);
+		}
+
+		public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
+
+		public void Play(int stateNameHash, int layer, float normalizedTime)
+		{
+			state = stateNameHash;
+			start = Time.time - normalizedTime * StateLength;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, (Time.time - start) / StateLength);
+		public bool IsInTransition(int layerIndex) => false;
+		public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+		public void SetBool(int id, bool value) => bools[id] = value;
+		public bool GetBool(int id) => bools.TryGetValue(id, out bool v) && v;
+
+		public void Rebind()
+		{
+			bools.Clear();
+			state = 0;
+			start = Time.time;
+		}
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal AnimatorStateInfo(int hash, float time) { shortNameHash = hash; normalizedTime = time; }
+
+		public int shortNameHash { get; }
+		public float normalizedTime { get; }
+
+		public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
+	}
+
+	public abstract class TrackedReference
+	{
+	}
+
+	public class AnimationState : TrackedReference
+	{
+		float t0, at, _speed = 1f;
+		bool on;
+
+		internal AnimationState(string name) { this.name = name; }
+
+		public string name { get; set; }
+		public float length { get; internal set; } = 1f;
+		public float weight { get; set; }
+		public bool enabled { get => on; set { t0 = time; at = Time.time; on = value; } }
+		public float speed { get => _speed; set { t0 = time; at = Time.time; _speed = value; } }
+		public float time { get => on ? t0 + (Time.time - at) * _speed : t0; set { t0 = value; at = Time.time; } }
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> states = new List<AnimationState>();
+
+		public AnimationState this[string name] => states.Find(s => s.name == name);
+
+		public bool Play(string animation)
+		{
+			AnimationState played = this[animation];
+			if (played == null)
+				states.Add(played = new AnimationState(animation));
+			foreach (AnimationState s in states)
+			{
+				s.enabled = s == played;
+				s.weight = s == played ? 1f : 0f;
+			}
+			played.time = 0f;
+			return true;
+		}
+
+		public void Stop(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null)
+			{
+				s.enabled = false;
+				s.time = 0f;
+			}
+		}
+
+		public IEnumerator GetEnumerator() => states.GetEnumerator();
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public float inTangent;
+		public float outTangent;
+
+		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+	}
+
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+
+		public float Evaluate(float time)
+		{
+			if (keys.Length == 0)
+				return 0f;
+			if (time <= keys[0].time)
+				return keys[0].value;
+			for (int i = 1; i < keys.Length; i++)
+			{
+				Keyframe a = keys[i - 1], b = keys[i];
+				if (time > b.time)
+					continue;
+				float dt = b.time - a.time, t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
+				return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+			}
+			return keys[keys.Length - 1].value;
+		}
+	}
+}
