@@ -25,29 +25,42 @@ public class GameHost : IDisposable
 
 	public const float FrameTime = 1.0f / 30.0f;
 
+	/// <summary>The folder holding data/, found above the program or the working folder.</summary>
 	public static string FindRepoRoot()
 	{
-		string dir = AppContext.BaseDirectory;
-		while (dir != null && Directory.Exists(Path.Combine(dir, "data")) == false)
+		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
 		{
-			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+			for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)))
+			{
+				if (Directory.Exists(Path.Combine(dir, "data", "Scenes")))
+				{
+					return dir;
+				}
+			}
 		}
-		return dir ?? Directory.GetCurrentDirectory();
+		return Directory.GetCurrentDirectory();
 	}
 
 	readonly string _data = Path.Combine(FindRepoRoot(), "data");
-	/// <summary>The web stand-in on 127.0.0.1 (auth, worlds, files), started with the host.</summary>
+	/// <summary>The stand-in servers on 127.0.0.1, started with the host: web (auth, worlds, files) and game.</summary>
 	public readonly Servers.WebServer Web;
+	public readonly Servers.GameServer Game;
 
 	public GameHost()
 	{
+		System.Reflection.Assembly.Load("Game");
 		Engine.SceneLoader = LoadSceneRoots;
 		Web = new Servers.WebServer(_data, WebPort, GamePort);
+		Game = new Servers.GameServer(GamePort);
+		Game.CheckCredentials = Web.State.CheckCredentials;
+		Game.LoggedIn = account_no => Web.State.SetLastConnection(account_no, 1);
 		Web.Start();
+		Game.Start();
 	}
 
 	public void Dispose()
 	{
+		Game.Stop();
 		Web.Stop();
 	}
 

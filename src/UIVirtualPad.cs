@@ -19,6 +19,12 @@ public class UIVirtualPad : MonoBehaviour
 		_last_angle = -1.0f;
 	}
 
+	public void Show(bool show)
+	{
+		gameObject.SetActive(show);
+		Init(Vector3.zero);
+	}
+
 	void OnPress(bool pressed)
 	{
 		if (pressed == false)

@@ -18,6 +18,10 @@ public class fcAIController
 
 	int _attack_index = 0;
 	bool _is_move_end = false;
+	float _state_time = 0.0f;
+
+	// A dead unit that is no hero is removed once its death has played.
+	const float _DEAD_REMOVE_TIME = 3.0f;
 
 	public fcAIController(fcCharacter character)
 	{
@@ -88,10 +92,10 @@ public class fcAIController
 		return true;
 	}
 
-	// Going home is possible only out of combat, while free to move.
+	// Going home (battle zone) needs a free hero that is not already on its way.
 	public bool IsReturnEnable()
 	{
-		if (_state != fcE_AI_STATE.Wait && _state != fcE_AI_STATE.Move)
+		if (_state == fcE_AI_STATE.Return)
 		{
 			return false;
 		}
@@ -110,6 +114,7 @@ public class fcAIController
 			}
 		}
 
+		_state_time += Time.deltaTime;
 		if (_character.m_GameObject == null)
 		{
 			return;
@@ -134,6 +139,12 @@ public class fcAIController
 				break;
 			case fcE_AI_STATE.Return:
 				_param._param1 = Mathf.Max(0.0f, _param._param1 - Time.deltaTime);
+				break;
+			case fcE_AI_STATE.Dead:
+				if (!_character.p_IsPlayerHero && _state_time >= _DEAD_REMOVE_TIME)
+				{
+					_character.p_destroy_object = true;
+				}
 				break;
 		}
 	}
@@ -179,6 +190,7 @@ public class fcAIController
 		_state = state;
 		_param = param;
 		_is_move_end = false;
+		_state_time = 0.0f;
 
 		if (_character.m_GameObject == null || state == fcE_AI_STATE.NONE)
 		{
@@ -206,10 +218,6 @@ public class fcAIController
 			case fcE_AI_STATE.SkillWait:
 				_FaceTarget();
 				_character.Play(param._skill != null && param._skill.p_data_skill._wait_ani_name.Length > 0 ? param._skill.p_data_skill._wait_ani_name : fcCharacter.BASE_ANI_SKILL_WAIT);
-				if (param._skill != null)
-				{
-					_character.StartSkill(param._skill, false);
-				}
 				break;
 			case fcE_AI_STATE.SkillAttack:
 			case fcE_AI_STATE.SkillAttackMove:

@@ -77,6 +77,8 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 		_remain_time = 0.0f;
 		_battle_score_info_list.Clear();
 		_party_user_info_list.Clear();
+		fcSingleton<fcKillNotifyManager>.Instance.Clear();
+		fcSingleton<fcTrainingzoneManager>.Instance.Clear();
 		_is_loading = true;
 		return true;
 	}
@@ -145,7 +147,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 				character.SetAIState(fcE_AI_STATE.NONE, null, false);
 			}
 		}
-		if (player != null)
+		if (player != null && player.p_skill_controller != null)
 		{
 			player.SetAIState(fcE_AI_STATE.NONE, null, false);
 		}
@@ -217,6 +219,18 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 		return character;
 	}
 
+	public fcCharacter GetCharacter(string name)
+	{
+		foreach (fcCharacter character in _character_list.Values)
+		{
+			if (character.p_name == name)
+			{
+				return character;
+			}
+		}
+		return null;
+	}
+
 	// The player's own hero object is reused for every battle.
 	public fcCharacter CreatePlayerHero(CharacterBattleInfo info)
 	{
@@ -280,9 +294,10 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 		_is_loading = false;
 	}
 
+	// A character that came after the load list was built gets its object with its UI.
 	public void CreateCharacterObject(fcCharacter character, bool create_character, bool create_ui)
 	{
-		if (create_character)
+		if (create_character || character.m_GameObject == null)
 		{
 			character.CreateGameObject();
 			if (character.m_GameObject == null)
@@ -563,15 +578,16 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 	}
 
 	/// <summary>
-	/// The furthest stage open to the player: the highest stage with a cleared mission, or the
-	/// next one once its last mission is cleared (not beyond the last normal stage). At least 1.
+	/// The furthest normal stage (below 100) open to the player: the highest stage with a cleared
+	/// mission, or the next one once its last mission is cleared (not beyond the last normal
+	/// stage). At least 1.
 	/// </summary>
 	public int GetEnableStage()
 	{
 		int stage = 1;
 		foreach (int key in _battle_record_info.Keys)
 		{
-			if (key > stage && _GetClearMission(key) > 0)
+			if (key > stage && key < fcDataInfoStage.FIXED_DATA_100 && _GetClearMission(key) > 0)
 			{
 				stage = key;
 			}
@@ -590,7 +606,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 		return Mathf.Min(_GetClearMission(stage) + 1, _MISSION_COUNT_PER_STAGE);
 	}
 
-	// The record of the furthest cleared mission; null when nothing is cleared.
+	// The record of the furthest cleared normal mission; null when nothing is cleared.
 	public BattleRecordInfo GetTopMissionRecordInfo()
 	{
 		BattleRecordInfo top = null;
@@ -598,7 +614,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 		{
 			foreach (BattleRecordInfo info in list)
 			{
-				if (info.grade <= 0)
+				if (info.grade <= 0 || info.stage >= fcDataInfoStage.FIXED_DATA_100)
 				{
 					continue;
 				}

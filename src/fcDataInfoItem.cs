@@ -740,7 +740,7 @@ public class fcDataInfoItem : fcDataInfoBase
                 }
                 foreach (fcDataInfoItemOption set_option_item in set_option._option_list[i])
                 {
-                    s.AppendFormat("{0}{1}\n", fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Lozenge), set_option_item.ToGameText_Artifact());
+                    s.AppendFormat("{0}{1}\n", fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Lozenge), set_option_item.ToGameText_Artifact(0, false));
                 }
                 s.Append("\n");
             }

@@ -21,16 +21,17 @@ public class fcEffectMarker : MonoBehaviour
 	// Null when this marker is at another position or the effect is already shown here.
 	public fcEffectObject ExecuteEffectMarker(int marking_position, string effect)
 	{
-		if ((int)_marking_position != marking_position || _effect_list.ContainsKey(effect))
+		fcEffectObject eo = null;
+		if ((int)_marking_position != marking_position || (_effect_list.TryGetValue(effect, out eo) && eo != null))
 		{
 			return null;
 		}
 
-		fcEffectObject eo = fcSingleton<fcEffectManager>.Instance.CreateEffect(effect, transform.position, transform.rotation, 1.0f, 1.0f, true);
+		eo = fcSingleton<fcEffectManager>.Instance.CreateEffect(effect, transform.position, transform.rotation, 1.0f, 1.0f, true);
 		if (eo != null)
 		{
 			eo.transform.parent = transform;
-			_effect_list.Add(effect, eo);
+			_effect_list[effect] = eo;
 		}
 		return eo;
 	}

@@ -57,6 +57,12 @@ public class fcKillNotifyManager : fcSingleton<fcKillNotifyManager>
 		return _kill_list.TryGetValue(character, out info) ? info.kill_count : 0;
 	}
 
+	// A new battle starts with no units.
+	public void Clear()
+	{
+		_kill_list.Clear();
+	}
+
 	public void ResetKillCount()
 	{
 		foreach (fcKillInfo info in _kill_list.Values)

@@ -5,8 +5,8 @@ using System.Xml;
 
 /// <summary>
 /// One node of a map file (XML): its name, position and child nodes. The element name picks the
-/// class (Sector, Enemy, EnemyGroup, Obstacle, Object, MiniMapSize, CameraBound); attributes are
-/// read by each class, vectors written "x,y,z".
+/// class (Sector, Enemy, EnemyGroup, Obstacle, Object, MiniMapSize, CameraBound; Spawn is a plain
+/// node); attributes are read by each class, vectors written "x,y,z".
 /// </summary>
 public class fcMapInfoBase
 {

@@ -60,7 +60,7 @@ public class fcSkillFingerControl : fcSingleton<fcSkillFingerControl>
         Vector3 dir = fcSingleton<fcUIManager>.Instance.GetScreenMousePos() - _press_pos;
         if( dir.magnitude < _run_distance )
         {
-            return fcSingleton<fcUIManager>.Instance.p_battle_ui.p_valrelio.HideUI();
+            return fcSingleton<fcUIManager>.Instance.p_battle_ui.p_finger_control.HideUI();
         }
 
         if( dir.magnitude > _run_distance )
@@ -81,7 +81,7 @@ public class fcSkillFingerControl : fcSingleton<fcSkillFingerControl>
         {
             // The finger UI plays the cast at the press point before the checks, so it shows even
             // when Checkskill rejects the skill.
-            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_valrelio.RunSkill( select_skill, _press_pos );
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_finger_control.RunSkill( select_skill, _press_pos );
 
             if( false == fcSingleton<fcUIManager>.Instance.p_battle_ui.Checkskill( select_skill ) )
             {
@@ -116,7 +116,7 @@ public class fcSkillFingerControl : fcSingleton<fcSkillFingerControl>
         }
         else
         {
-            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_valrelio.HideUI();
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_finger_control.HideUI();
         }
     }
 
@@ -207,7 +207,7 @@ public class fcSkillFingerControl : fcSingleton<fcSkillFingerControl>
         if( timeSpan.TotalSeconds >= 0.5f && false == _show_ui && _press_pos == current_pos )
         {
             _show_ui = true;
-            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_valrelio.ShowAll( null, _press_pos, true );
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_finger_control.ShowAll( null, _press_pos, true );
         }
 
         Vector3 dir = current_pos - _press_pos;
@@ -222,7 +222,7 @@ public class fcSkillFingerControl : fcSingleton<fcSkillFingerControl>
         fcSkill select_skill = GetSkill( dir );
         if( null != select_skill )
         {
-            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_valrelio.MoveSkill( select_skill, _press_pos );
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_finger_control.MoveSkill( select_skill, _press_pos );
         }
     }
 }

@@ -15,6 +15,12 @@ public class fcTrainingzoneManager : fcSingleton<fcTrainingzoneManager>
 	public int p_host_uid { get { return _host_uid; } set { _host_uid = value; } }
 	public bool p_is_host { get { return _host_uid != 0 && _host_uid == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid; } }
 
+	// A new battle starts with no heroes (the host comes in its own message).
+	public void Clear()
+	{
+		_hero_list.Clear();
+	}
+
 	public void EnterHero(fcCharacter hero)
 	{
 		_hero_list[hero.p_battle_uid] = hero;

@@ -1010,16 +1010,16 @@ public class fcUIB_Battle : fcUIScene
 		ConditionSkillEffect();
 	}
 
-	fcUIB_FingerControl _valrelio;
-	public fcUIB_FingerControl p_valrelio
+	fcUIB_FingerControl _finger_control;
+	public fcUIB_FingerControl p_finger_control
 	{
 		get
 		{
-			if(_valrelio == null)
+			if(_finger_control == null)
 			{
-				fcGameObject.FindComponent<fcUIB_FingerControl>(gameObject, "FingerControl", ref _valrelio);
+				fcGameObject.FindComponent<fcUIB_FingerControl>(gameObject, "FingerControl", ref _finger_control);
 			}
-			return _valrelio;
+			return _finger_control;
 		}
 	}
 

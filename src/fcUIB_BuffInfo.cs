@@ -10,14 +10,15 @@ public class fcUIB_BuffInfo : MonoBehaviour
 
 	public void AddAbnormal(fcAbnormal info)
 	{
-		if (info == null)
+		// Abnormals without an icon type are not listed.
+		if (info == null || info.p_data_abnormal._icon_type == fcE_ABNORMAL_ICON_TYPE.None)
 		{
 			return;
 		}
 		fcUIB_BuffListItem item = _item_list.Find(x => x.p_info.p_abnormal_uid == info.p_abnormal_uid);
 		if (item == null)
 		{
-			item = fcSingleton<fcUIManager>.Instance.CreateUI<fcUIB_BuffListItem>(transform, "BuffListItem", true);
+			item = fcSingleton<fcUIManager>.Instance.CreateUI<fcUIB_BuffListItem>(transform, "buffListItem", true);
 			_item_list.Add(item);
 		}
 		item.SetData(info);

@@ -19,12 +19,16 @@ public class fcUIB_Radar : MonoBehaviour
 	{
 		if (_minimap == null)
 		{
-			_minimap = GetComponentInChildren<fcUIB_Minimap>();
+			_minimap = GetComponentInChildren<fcUIB_Minimap>(true);
 			if (_minimap == null)
 			{
 				_minimap = fcSingleton<fcUIManager>.Instance.CreateUI<fcUIB_Minimap>(transform, "UIB_MiniMap");
 			}
 			_minimap.m_radar = this;
+			foreach (fcCharacter character in _character_list)
+			{
+				_minimap.AddData(character);
+			}
 		}
 		gameObject.SetActive(true);
 	}

@@ -264,7 +264,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 
         if (_mi._mission_type == fcE_MISSION_TYPE.Raid || _mi._sub_mission_type == fcE_SUB_MISSION_TYPE.NonePVPZone)
         {
-            fcSingleton<fcUIManager>.Instance.p_stage_ui.p_confirm.Show();
+            fcSingleton<fcUIManager>.Instance.p_stage_ui.p_confirm.Show(true);
         }
 
 		ResetUILabel();
@@ -278,7 +278,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_confirm.ImmediatelyHide();
 		}
 
-		fcSingleton<fcUIManager>.Instance.p_stage_ui.p_confirm.Show();
+		fcSingleton<fcUIManager>.Instance.p_stage_ui.p_confirm.Show(true);
 	}
 
 	public override void ClosePart()
@@ -411,7 +411,7 @@ public class fcUIM_Stage_Normal : fcUIPart
         fcGameText.Reset();
         fcGameText.Append(fcItemManager.GetItemGradeColorString(data.p_item_grade) + data._name + "[-]\n");
      
-        char current_char = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_character_type;
+        fcE_CHARACTER_TYPE current_char = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_character_type;
         fcGameText.Append(data.GetItemDesc(current_char));
     
         return fcGameText.p_temp_text;

@@ -19,6 +19,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	UICamera _ui_global_camera = null;
 	Camera _global_camera = null;
 
+	int _open_scene_index = -1;
 	fcE_UI_TYPE _reservation_scene = fcE_UI_TYPE.None;
 	int _reservation_part = 0;
 
@@ -85,10 +86,16 @@ public class fcUIManager : fcSingleton<fcUIManager>
 
 	#region Scene switching
 	/// <summary>
-	/// Called by the host after it has created a Unity scene: opens that scene's default screen.
+	/// Called by the host after it has created a Unity scene: opens that scene's default screen when
+	/// the scene type changed (a reloaded battle scene opens B_Loading itself).
 	/// </summary>
 	public void OpenSceneUI(int scene_index)
 	{
+		if (scene_index == _open_scene_index)
+		{
+			return;
+		}
+		_open_scene_index = scene_index;
 		switch ((fcE_GAMESCENE_TYPE)scene_index)
 		{
 			case fcE_GAMESCENE_TYPE.LoginScene:
@@ -249,6 +256,9 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		_reservation_part = 0;
 	}
 
+	/// <summary>
+	/// Quest "go" button: screen and part by enum name, mapkey the mission to select (0: none).
+	/// </summary>
 	public void MoveScene(string scene, string part, int mapkey)
 	{
 		fcE_UI_TYPE type = (fcE_UI_TYPE)Enum.Parse(typeof(fcE_UI_TYPE), scene);
@@ -257,7 +267,10 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		{
 			ipart = (int)(fcE_UI_PART)Enum.Parse(typeof(fcE_UI_PART), part);
 		}
-		SetReservationScene();
+		if (mapkey > 0)
+		{
+			fcSingleton<fcPlayerInfo>.Instance.SetMissionInfo(fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoMission>(mapkey, fcE_DATAINFO_TYPE.Mission));
+		}
 		ChangeScene(type, ipart);
 	}
 

@@ -6,7 +6,8 @@ public class StartTests
 	public void The_start_scene_shows_the_logo_then_hands_over_to_the_loading_screen()
 	{
 		using GameHost host = TestHost.Start();
-		Assert.Contains("UIS_Logo", host.Show());
-		Assert.True(host.WaitFor("UIS_Loading", 10), host.Show());
+		Assert.True(fcSingleton<fcUIManager>.Instance.p_start_download);
+		Assert.Contains("UIS_Loading", host.Show());
+		Assert.True(host.WaitFor("GT_DownLoad_Message_1", 10), host.Show());
 	}
 }

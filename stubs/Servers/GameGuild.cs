@@ -1,0 +1,13 @@
+// Stand-in for the game's servers: one guild, its public info and notice as the client's GuildInfo, and its members.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public class GameGuild
+	{
+		public readonly GuildInfo Info = new GuildInfo();
+		public ulong MasterNo;
+		public readonly List<ulong> Members = new List<ulong>();
+	}
+}

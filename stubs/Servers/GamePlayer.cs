@@ -1,0 +1,37 @@
+// Stand-in for the game's servers: one player (character) of an account, with its hero, items, skill stones and progress.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public class GamePlayer
+	{
+		public long AccountNo;
+		public ulong PlayerNo;
+		public string Name = "";
+		public string Nation = "";
+		public string Message = "";
+		public ushort Level = 1;
+		public uint Exp;
+		public int Gold = 10000;
+		public int Carat = 100;
+		public short Stamina = 100;
+		public ulong GuildNo;
+		public ulong HeroNo;
+		public ushort HeroKey;
+		public ushort HeroLevel = 1;
+		public uint HeroExp;
+		public bool Sex;
+		public byte MaxInvenSlot = 100;
+		public List<ItemProperty> Items = new List<ItemProperty>();
+		public List<SkillInfo> Skills = new List<SkillInfo>();
+		public List<uint> Tutorials = new List<uint>();
+		public List<BattleRecordInfo> Records = new List<BattleRecordInfo>();
+		public Dictionary<ushort, SkillDeckListInfo> Decks = new Dictionary<ushort, SkillDeckListInfo>();
+		public List<QuestInfo> Quests = new List<QuestInfo>();
+		public List<PresentInfo> Presents = new List<PresentInfo>();
+		public List<ulong> Friends = new List<ulong>();
+		// Players who asked this one to be friends.
+		public List<ulong> FriendRequests = new List<ulong>();
+	}
+}

@@ -1,0 +1,100 @@
+// Stand-in for the game's servers: guild handlers (list, search, create, info and members, join, quit, delete).
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public partial class GameServer
+	{
+		void _AddGuildHandlers()
+		{
+			_On(fcPacketType.Packet_GetGuildListReq, (c, r) =>
+			{
+				c.Send(_GuildList(new GameAck(fcPacketType.Packet_GetGuildListAck).W(0UL), ""));
+			});
+			_On(fcPacketType.Packet_SearchGuildReq, (c, r) =>
+			{
+				string word = r.Skip(10).S(19);
+				c.Send(_GuildList(new GameAck(fcPacketType.Packet_SearchGuildAck).W(0UL).S(word, 19), word));
+			});
+			_On(fcPacketType.Packet_CreateGuildReq, (c, r) =>
+			{
+				string name = r.Skip(10).S(19);
+				byte join_type = r.U8();
+				bool taken;
+				lock (State)
+					taken = State.Guilds.Exists(g => new string(g.Info.public_info.name).TrimEnd('\0') == name);
+				byte result = (byte)(name.Trim().Length == 0 || taken || c.Player.GuildNo != 0 ? 1 : 0);
+				GameGuild guild = null;
+				if (result == 0)
+				{
+					guild = State.AddGuild(c.Player, name, join_type);
+					for (int i = 0; i < 4; i++)
+						guild.Info.public_info.symbol.symbol[i] = r.I16();
+				}
+				c.Send(new GameAck(fcPacketType.Packet_CreateGuildAck).W(0UL).W(result).W(guild == null ? 0L : guild.Info.public_info.no).W(0));
+			});
+			_On(fcPacketType.Packet_GetGuildInfoReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild((ulong)r.Skip(10).I64());
+				c.Send(new GameAck(fcPacketType.Packet_GetGuildInfoAck).W(0UL).W((byte)(guild == null ? 1 : 0)).Do((guild == null ? new GuildInfo() : guild.Info).Serialize));
+				if (guild == null)
+					return;
+				List<GamePlayer> members = guild.Members.ConvertAll(State.FindPlayer).FindAll(x => x != null);
+				GameAck ack = new GameAck(fcPacketType.Packet_GetGuildMemberListAck).W(0UL).W(guild.Info.public_info.no).W(true).W(true).W(members.Count);
+				foreach (GamePlayer p in members)
+					new GuildMemberInfo { account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level, name = GameAck.Chars(p.Name, 13),
+						leader_hero_no = p.HeroNo, leader_hero_level = (short)p.HeroLevel, leader_hero_key = (short)p.HeroKey, sex = p.Sex,
+						grade = (byte)(p.PlayerNo == guild.MasterNo ? fcE_GUILD_MEMBER_GRADE.MASTER : fcE_GUILD_MEMBER_GRADE.MEMBER), nation_code = GameAck.Chars(p.Nation, 11) }.Serialize(ack.Body);
+				c.Send(ack);
+			});
+			_On(fcPacketType.Packet_RequestToJoinGuildReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild((ulong)r.Skip(10).I64());
+				bool ok = guild != null && c.Player.GuildNo == 0 && guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.AUTO;
+				if (ok)
+					State.JoinGuild(guild, c.Player);
+				c.Send(new GameAck(fcPacketType.Packet_RequestToJoinGuildAck).W(0UL).W((byte)(ok ? 0 : 1)).W(0));
+			});
+			_On(fcPacketType.Packet_QuitGuildReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				GamePlayer p = State.FindPlayer(no);
+				GameGuild guild = p == null ? null : State.FindGuild(p.GuildNo);
+				if (guild != null)
+					lock (State)
+					{
+						guild.Members.Remove(no);
+						guild.Info.public_info.member_count = (byte)guild.Members.Count;
+						p.GuildNo = 0;
+					}
+				c.Send(new GameAck(fcPacketType.Packet_QuitGuildAck).W(0UL).W((byte)(guild == null ? 1 : 0)).W(no));
+			});
+			_On(fcPacketType.Packet_DeleteGuildReq, (c, r) =>
+			{
+				ulong no = c.Player.GuildNo;
+				GameGuild guild = State.FindGuild(no);
+				bool ok = guild != null && guild.MasterNo == c.Player.PlayerNo;
+				if (ok)
+					lock (State)
+					{
+						State.Guilds.Remove(guild);
+						foreach (ulong member in guild.Members)
+							State.FindPlayer(member).GuildNo = 0;
+					}
+				c.Send(new GameAck(fcPacketType.Packet_DeleteGuildAck).W(0UL).W(no).W((byte)(ok ? 0 : 1)));
+			});
+		}
+
+		GameAck _GuildList(GameAck ack, string word)
+		{
+			List<GameGuild> list;
+			lock (State)
+				list = State.Guilds.FindAll(g => new string(g.Info.public_info.name).Contains(word));
+			ack.W(true).W(true).W(list.Count);
+			foreach (GameGuild guild in list)
+				guild.Info.public_info.Serialize(ack.Body);
+			return ack;
+		}
+	}
+}

@@ -1,0 +1,172 @@
+// Stand-in for the game's servers: load balancer and login handlers, keep-alive, and the player-state pushes that follow GetPlayerBasicInfoReq.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public partial class GameServer
+	{
+		void _AddLoginHandlers()
+		{
+			_On(fcPacketType.Packet_KeepAliveReq, (c, r) => c.Send(new GameAck(fcPacketType.Packet_KeepAliveAck)));
+			_On(fcPacketType.Packet_CheckCredentialsReq, (c, r) =>
+			{
+				c.AccountNo = (long)r.U64();
+				bool ok = CheckCredentials == null || CheckCredentials(c.AccountNo, r.I32());
+				c.Send(new GameAck(fcPacketType.Packet_CheckCredentialsAck).W((byte)(ok ? 0 : 1)).W((ushort)c.ServerType));
+			});
+			_On(fcPacketType.Packet_GetGatewayInfoReq, (c, r) =>
+			{
+				c.Send(new GameAck(fcPacketType.Packet_GetGatewayInfoAck).W((byte)0).S("127.0.0.1", 257).W((ushort)GamePort).W((short)1)
+					.S("127.0.0.1", 257).W((ushort)CommunityPort));
+			});
+			_On(fcPacketType.Packet_GetCommunityGatewayInfoReq, (c, r) =>
+			{
+				c.Send(new GameAck(fcPacketType.Packet_GetCommunityGatewayInfoAck).W(r.U32()).W((byte)0).S("127.0.0.1", 257).W((ushort)ChatPort));
+			});
+			_On(fcPacketType.Packet_PlayerLoginReq, (c, r) =>
+			{
+				byte publisher = r.U8();
+				uint credentials = r.U32();
+				r.Skip(14);
+				c.AccountNo = (long)r.U64();
+				bool ok = CheckCredentials == null || CheckCredentials(c.AccountNo, (int)credentials);
+				if (ok && LoggedIn != null)
+					LoggedIn(c.AccountNo);
+				c.Send(new GameAck(fcPacketType.Packet_PlayerLoginAck).W(0UL).W(publisher).W(0).W(credentials)
+					.W(ok ? 0 : (int)fcE_NAK_TYPE.InternalServerError));
+			});
+			_On(fcPacketType.Packet_GetPlayerListReq, (c, r) =>
+			{
+				List<GamePlayer> players = State.PlayersOf(c.AccountNo);
+				GameAck ack = new GameAck(fcPacketType.Packet_GetPlayerListAck).W(0u).W(players.Count > 0 ? players[players.Count - 1].PlayerNo : 0UL).W((byte)players.Count);
+				foreach (GamePlayer p in players)
+					new PlayerListInfo { player_no = p.PlayerNo, name = GameAck.Chars(p.Name, 13), nation_code = GameAck.Chars(p.Nation, 11) }.Serialize(ack.Body);
+				c.Send(ack);
+			});
+			_On(fcPacketType.Packet_CreatePlayerReq, (c, r) =>
+			{
+				r.Skip(4 + 8 + 8 + 2 + 1 + 4);
+				string name = r.S(13), nation = r.S(11);
+				r.S(21);
+				string recommend = r.S(13);
+				int result = 0;
+				if (name.Trim().Length == 0)
+					result = 40;	// name_filtered
+				else if (State.FindPlayer(name) != null)
+					result = 2;		// gameplay_name_exist_already
+				else if (recommend.Length > 0 && State.FindPlayer(recommend) == null)
+					result = 7;		// gameplay_recommand_not_exist
+				ulong player_no = 0;
+				if (result == 0)
+				{
+					c.Player = State.AddPlayer(c.AccountNo, name, nation);
+					player_no = c.Player.PlayerNo;
+				}
+				c.Send(new GameAck(fcPacketType.Packet_CreatePlayerAck).W(0).W(0L).W((long)player_no).W(result).S(name, 13).S(nation, 11));
+			});
+			_On(fcPacketType.Packet_GetPlayerBasicInfoReq, (c, r) =>
+			{
+				r.Skip(8 + 2 + 4);
+				GamePlayer p = State.FindPlayer(r.U64());
+				if (p == null || p.AccountNo != c.AccountNo)
+				{
+					c.Send(new GameAck(fcPacketType.Packet_GetPlayerBasicInfoAck).W(0UL).W(0u).W(1).Z(2 * 13 + 2 * 33 + 8 + 8 + 4 + 8 + 2 * 11 + 2 + 4));
+					return;
+				}
+				c.Player = p;
+				c.Send(new GameAck(fcPacketType.Packet_GetPlayerBasicInfoAck).W(0UL).W(0u).W(0).S(p.Name, 13).S(p.Message, 33).W(p.HeroNo).W(p.HeroNo)
+					.W((uint)_Today()).W(p.GuildNo).S(p.Nation, 11).W((ushort)0).W(0));
+				_SendPlayerState(c, p);
+			});
+			_On(fcPacketType.Packet_CreateHeroReq, (c, r) =>
+			{
+				r.Skip(8 + 2);
+				uint key = r.U32();
+				bool sex = r.Bool();
+				State.AddHero(c.Player, (ushort)key, sex, false);
+				c.Send(new GameAck(fcPacketType.Packet_CreateHeroAck).W(0UL).W(0u));
+				_SendHero(c, c.Player);
+			});
+			_On(fcPacketType.Packet_ReLoadContentsReq, (c, r) =>
+			{
+				_SendDailyContents(c, c.Player);
+			});
+		}
+
+		// What the client waits for after GetPlayerBasicInfoAck; it asks for none of it.
+		void _SendPlayerState(GameConnection c, GamePlayer p)
+		{
+			_SendMoney(c, p);
+			_SendExpandable(c, p);
+			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
+			if (p.HeroNo != 0)
+				_SendHero(c, p);
+			GameAck tutorials = new GameAck(fcPacketType.Packet_TutorialCompleteListAck).W(0UL).W((byte)p.Tutorials.Count);
+			foreach (uint key in p.Tutorials)
+				tutorials.W(key);
+			c.Send(tutorials);
+			GameAck decks = new GameAck(fcPacketType.Packet_UpdateDeckInfoListAck).W(0UL).W(p.PlayerNo).W((byte)p.Decks.Count);
+			foreach (SkillDeckListInfo deck in p.Decks.Values)
+				deck.Serialize(decks.Body);
+			c.Send(decks);
+			c.Send(new GameAck(fcPacketType.Packet_ConfigContentsDataAck).W(0UL).W(0).Z(2 * 3 + 2 * 3 + 6 * 3));
+			_SendDailyContents(c, p);
+			c.Send(new GameAck(fcPacketType.Packet_BuffListAck).W(0UL).W((byte)0));
+			c.Send(new GameAck(fcPacketType.Packet_PlayerInfoFinishAck).W(0L));
+		}
+
+		void _SendExpandable(GameConnection c, GamePlayer p)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W((byte)1).W(0).W((byte)0).W(0).W(0).W((ushort)0).W(0u).W((byte)0)
+				.W(0).W(0).W(0).W(0).W(0).W(0L).W(0L));
+		}
+
+		void _SendMoney(GameConnection c, GamePlayer p)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_GetPlayerAdditoryInfoAck).W(0UL).W(p.Level).W(p.Exp).W(0).W(p.Gold).W(0).W(p.Carat).W(0UL).W(0).W((byte)0));
+		}
+
+		// AddHeroAck builds the player's hero and moves the client to the main scene; the items and skill stones follow.
+		void _SendHero(GameConnection c, GamePlayer p)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_AddHeroAck).W(0UL).W(p.HeroNo).W(p.HeroKey).W(p.HeroLevel).W(p.HeroExp).S(p.Name, 13).W(p.Sex).W(p.MaxInvenSlot));
+			_SendItems(c, p);
+			GameAck skills = new GameAck(fcPacketType.Packet_AngelStoneListAck).W(0L).W(true).W(true);
+			for (int i = 0; i < 50; i++)
+				(i < p.Skills.Count ? p.Skills[i] : new SkillInfo()).Serialize(skills.Body);
+			c.Send(skills.W((byte)Math.Min(p.Skills.Count, 50)));
+		}
+
+		// ItemListAck carries at most 20 items; start clears the client's lists, end re-inits the hero.
+		void _SendItems(GameConnection c, GamePlayer p)
+		{
+			int i = 0;
+			do
+			{
+				int count = Math.Min(20, p.Items.Count - i);
+				GameAck ack = new GameAck(fcPacketType.Packet_ItemListAck).W(0UL).W(i == 0).W(i + count >= p.Items.Count).W((byte)0).W((byte)count);
+				for (int n = 0; n < count; n++)
+					p.Items[i + n].Serialize(ack.Body);
+				c.Send(ack);
+				i += count;
+			}
+			while (i < p.Items.Count);
+		}
+
+		// The day-stamped lists the client re-asks for (ReLoadContentsReq) when their refresh_day isn't today.
+		void _SendDailyContents(GameConnection c, GamePlayer p)
+		{
+			int today = _Today();
+			c.Send(new GameAck(fcPacketType.Packet_DailyActivityAck).W(0UL).Z(2 * 14).W(today));
+			GameAck records = new GameAck(fcPacketType.Packet_GetPlayerBattleRecordAck).W(0UL).W(today).W((byte)p.Records.Count);
+			foreach (BattleRecordInfo record in p.Records)
+				record.Serialize(records.Body);
+			c.Send(records);
+			GameAck vip = new GameAck(fcPacketType.Packet_VipContentsListAck).W(0UL);
+			for (int i = 0; i < 21; i++)
+				new VipContentsInfo { _refresh_day = today }.Serialize(vip.Body);
+			c.Send(vip.W((byte)1));
+		}
+	}
+}

@@ -1,0 +1,127 @@
+// Stand-in for the game's servers: raid party handlers (create, players, add, remove, ready, find, start battle); members are told on their game connections.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public partial class GameServer
+	{
+		void _AddPartyHandlers()
+		{
+			_On(fcPacketType.Packet_CreateRaidPartyReq, (c, r) =>
+			{
+				RaidPartyPlayerInfo info = new RaidPartyPlayerInfo();
+				r.Skip(10).Do(info.Deserialize);
+				_LeaveParty(c.Player.PlayerNo, 0);
+				GameParty party = new GameParty { No = State.NextNo(), MapKey = r.I32() };
+				info.is_master = true;
+				info.connected = true;
+				party.Members.Add(info);
+				lock (State)
+					State.Parties.Add(party);
+				c.Send(new GameAck(fcPacketType.Packet_CreateRaidPartyAck).W(0UL).W((byte)0).W(party.No));
+			});
+			_On(fcPacketType.Packet_GetRaidPartyPlayersReq, (c, r) =>
+			{
+				GameParty party = _FindParty(r.Skip(10).U64());
+				RaidPartyInfo info = new RaidPartyInfo();
+				if (party != null)
+				{
+					info.party_no = party.No;
+					info.party_player_count = party.Members.Count;
+					party.Members.CopyTo(info.party_players);
+				}
+				c.Send(new GameAck(fcPacketType.Packet_GetRaidPartyPlayersAck).W(0UL).Do(info.Serialize));
+			});
+			_On(fcPacketType.Packet_AddRaidPartyPlayerReq, (c, r) =>
+			{
+				GameParty party = _FindParty(r.Skip(10 + 4).U64());
+				RaidPartyPlayerInfo info = new RaidPartyPlayerInfo();
+				r.Do(info.Deserialize);
+				if (party == null || party.Members.Count >= 3)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				info.is_master = false;
+				info.connected = true;
+				lock (State)
+					party.Members.Add(info);
+				_SendParty(party, new GameAck(fcPacketType.Packet_AddRaidPartyPlayerAck).W(0UL).W(party.No).Do(info.Serialize));
+			});
+			_On(fcPacketType.Packet_RemoveRaidPartyPlayerReq, (c, r) =>
+			{
+				r.Skip(10).U64();
+				_LeaveParty(c.Player.PlayerNo, r.U8());
+			});
+			_On(fcPacketType.Packet_RaidPartyPlayerReadyReq, (c, r) =>
+			{
+				GameParty party = _FindParty(r.Skip(10).U64());
+				bool ready = r.Bool();
+				RaidPartyPlayerInfo me = party == null ? null : party.Members.Find(x => x.player_no == c.Player.PlayerNo);
+				if (me != null)
+					me.ready = ready;
+				c.Send(new GameAck(fcPacketType.Packet_RaidPartyPlayerReadyAck).W(0UL).W(ready));
+			});
+			_On(fcPacketType.Packet_FindRaidPartyPlayersReq, (c, r) =>
+			{
+				c.Send(new GameAck(fcPacketType.Packet_FindRaidPartyPlayersAck).W(0UL).W((byte)0));
+			});
+			_On(fcPacketType.Packet_CancelFindingRaidPartyPlayersReq, (c, r) =>
+			{
+				c.Send(new GameAck(fcPacketType.Packet_CancelFindingRaidPartyPlayersAck).W(0UL));
+			});
+			_On(fcPacketType.Packet_StartRaidBattleReq, (c, r) =>
+			{
+				GameParty party = _FindParty(r.Skip(10).U64());
+				c.Send(new GameAck(fcPacketType.Packet_StartRaidBattleAck).W(0UL).W((byte)(party == null ? 1 : 0)));
+				if (party == null)
+					return;
+				foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
+				{
+					GameConnection mc = _GameConnectionOf(member.player_no);
+					if (mc == null)
+						continue;
+					mc.MissionKey = party.MapKey;
+					mc.MonsterHp = State.MonsterHp;
+					mc.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(party.MapKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(party.No));
+				}
+			});
+		}
+
+		GameParty _FindParty(ulong party_no)
+		{
+			lock (State)
+				return State.Parties.Find(x => x.No == party_no);
+		}
+
+		void _SendParty(GameParty party, GameAck ack)
+		{
+			foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
+			{
+				GameConnection mc = _GameConnectionOf(member.player_no);
+				if (mc != null)
+					mc.Send(ack);
+			}
+		}
+
+		// Takes the player out of its party (telling every member, the player too); an emptied party is dropped, a leaving master is replaced.
+		void _LeaveParty(ulong player_no, byte reason)
+		{
+			GameParty party;
+			lock (State)
+				party = State.Parties.Find(x => x.Members.Exists(m => m.player_no == player_no));
+			if (party == null)
+				return;
+			_SendParty(party, new GameAck(fcPacketType.Packet_RemoveRaidPartyPlayerAck).W(party.No).W(0UL).W(player_no).W(reason));
+			lock (State)
+			{
+				party.Members.RemoveAll(m => m.player_no == player_no);
+				if (party.Members.Count == 0)
+					State.Parties.Remove(party);
+				else if (!party.Members.Exists(m => m.is_master))
+					party.Members[0].is_master = true;
+			}
+		}
+	}
+}

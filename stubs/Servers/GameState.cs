@@ -1,0 +1,135 @@
+// Stand-in for the game's servers: the small state the stand-in answers from (accounts' players, heroes, items, ...); Add* are test hooks.
+using System;
+using System.Collections.Generic;
+
+namespace Servers
+{
+	public class GameState
+	{
+		public readonly List<GamePlayer> Players = new List<GamePlayer>();
+		public readonly List<GameGuild> Guilds = new List<GameGuild>();
+		public readonly List<GameParty> Parties = new List<GameParty>();
+		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage; clearing it gives RewardGold and RewardExp.
+		public int MonsterKey = 1, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10;
+		ulong _next_no = 1000;
+
+		public ulong NextNo()
+		{
+			lock (this)
+				return _next_no++;
+		}
+
+		public GamePlayer AddPlayer(long account_no, string name, string nation = "")
+		{
+			GamePlayer player = new GamePlayer { AccountNo = account_no, PlayerNo = NextNo(), Name = name, Nation = nation };
+			lock (this)
+				Players.Add(player);
+			return player;
+		}
+
+		// tutorial_done adds tutorial key 1, which skips the tutorial and lets the client connect chat.
+		public GamePlayer AddHero(GamePlayer player, ushort hero_key, bool sex = false, bool tutorial_done = true)
+		{
+			player.HeroNo = NextNo();
+			player.HeroKey = hero_key;
+			player.Sex = sex;
+			if (tutorial_done && !player.Tutorials.Contains(1))
+				player.Tutorials.Add(1);
+			return player;
+		}
+
+		public ItemProperty AddItem(GamePlayer player, ushort key, uint count = 1)
+		{
+			ItemProperty item = new ItemProperty { no = NextNo(), key = key, stack_count = count };
+			lock (this)
+				player.Items.Add(item);
+			return item;
+		}
+
+		public SkillInfo AddSkill(GamePlayer player, int skill_key, ushort level = 1)
+		{
+			SkillInfo skill = new SkillInfo { skill_key = skill_key, level = level };
+			lock (this)
+				player.Skills.Add(skill);
+			return skill;
+		}
+
+		public QuestInfo AddQuest(GamePlayer player, int key, int count = 0, int status = 0)
+		{
+			QuestInfo quest = new QuestInfo { key = key, count = count, status = status };
+			lock (this)
+				player.Quests.Add(quest);
+			return quest;
+		}
+
+		// Mail: attach_type is an fcE_REWARD_TYPE (Gold, Carat*, Item with attach_value = item key).
+		public PresentInfo AddPresent(GamePlayer player, fcE_REWARD_TYPE attach_type, int attach_value, int attach_count, string sender = "")
+		{
+			PresentInfo present = new PresentInfo { no = NextNo(), attach_type = (byte)attach_type, attach_value = attach_value, attach_count = attach_count,
+				expire_time = 7 * 24 * 3600, sender_name = GameAck.Chars(sender, 13) };
+			lock (this)
+				player.Presents.Add(present);
+			return present;
+		}
+
+		public void AddFriend(GamePlayer a, GamePlayer b)
+		{
+			lock (this)
+			{
+				a.Friends.Add(b.PlayerNo);
+				b.Friends.Add(a.PlayerNo);
+			}
+		}
+
+		public GameGuild AddGuild(GamePlayer master, string name, byte join_type = 0, string introduction = "")
+		{
+			GameGuild guild = new GameGuild { MasterNo = master.PlayerNo };
+			GuildPublicInfo info = guild.Info.public_info;
+			info.no = (long)NextNo();
+			info.name = GameAck.Chars(name, 19);
+			info.master_name = GameAck.Chars(master.Name, 13);
+			info.join_info.join_type = join_type;
+			info.introduction = GameAck.Chars(introduction, 101);
+			info.nation_code = GameAck.Chars(master.Nation, 11);
+			info.level = 1;
+			lock (this)
+				Guilds.Add(guild);
+			JoinGuild(guild, master);
+			return guild;
+		}
+
+		public void JoinGuild(GameGuild guild, GamePlayer player)
+		{
+			lock (this)
+			{
+				guild.Members.Add(player.PlayerNo);
+				guild.Info.public_info.member_count = (byte)guild.Members.Count;
+				player.GuildNo = (ulong)guild.Info.public_info.no;
+			}
+		}
+
+		public GameGuild FindGuild(ulong guild_no)
+		{
+			lock (this)
+				return Guilds.Find(g => (ulong)g.Info.public_info.no == guild_no);
+		}
+
+		public GamePlayer FindPlayer(ulong player_no)
+		{
+			lock (this)
+				return Players.Find(p => p.PlayerNo == player_no);
+		}
+
+		public GamePlayer FindPlayer(string name)
+		{
+			lock (this)
+				return Players.Find(p => p.Name == name);
+		}
+
+		public List<GamePlayer> PlayersOf(long account_no)
+		{
+			lock (this)
+				return Players.FindAll(p => p.AccountNo == account_no);
+		}
+	}
+}
