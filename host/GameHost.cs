@@ -49,6 +49,7 @@ public class GameHost : IDisposable
 	public GameHost()
 	{
 		System.Reflection.Assembly.Load("Game");
+		_InstallStreamingAssets();
 		Engine.SceneLoader = LoadSceneRoots;
 		Web = new Servers.WebServer(_data, WebPort, GamePort);
 		Game = new Servers.GameServer(GamePort);
@@ -56,6 +57,22 @@ public class GameHost : IDisposable
 		Game.LoggedIn = account_no => Web.State.SetLastConnection(account_no, 1);
 		Web.Start();
 		Game.Start();
+	}
+
+	/// <summary>What the app ships: every bundle and its list in StreamingAssets, as a build packs them.</summary>
+	void _InstallStreamingAssets()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-streaming-" + Environment.ProcessId);
+		Directory.CreateDirectory(dir);
+		Servers.WebFiles files = new Servers.WebFiles(_data, string.Empty);
+		byte[] list = files.Get("Android/Android.txt");
+		File.WriteAllBytes(Path.Combine(dir, "Android.txt"), list);
+		string[] lines = System.Text.Encoding.UTF8.GetString(list).Split('\n');
+		for (int i = 1; i + 2 < lines.Length; i += 3)
+		{
+			File.WriteAllBytes(Path.Combine(dir, lines[i]), files.Get("Android/" + lines[i]));
+		}
+		Environment.SetEnvironmentVariable("ENGINE_STREAMING_ASSETS", dir);
 	}
 
 	public void Dispose()

@@ -25,7 +25,7 @@ public class fcResourceUtil
             }
         }
 
-        fcE_LANGUAGE_TYPE eLanguageType = fcE_LANGUAGE_TYPE.ENG;
+        fcE_LANGUAGE_TYPE eLanguageType = fcE_LANGUAGE_TYPE.NONE;
 
         string strFileNameFull = Path.GetFileName(strFileName);
         int nPos = strFileNameFull.LastIndexOf("_");
@@ -34,7 +34,7 @@ public class fcResourceUtil
         int nCharLen = (nPos2 - nPos) - 1;
 
         // Only a three-letter code between the last "_" and the last "." counts, e.g.
-        // "title_kor.txt" yields "kor"; anything else, or an unknown code, falls back to ENG.
+        // "title_kor.txt" yields "kor"; anything else, or an unknown code, is language-neutral (NONE).
         if (nPos != -1 && nPos2 != -1 && nCharLen == 3)
         {
             string strLanguageType = strFileNameFull.Substring(nPos + 1, 3);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Opens screens (fcUIScene prefabs named after their class without "fc") under the scene UI
@@ -85,8 +86,23 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	#endregion
 
 	#region Scene switching
+	void Awake()
+	{
+		SceneManager.sceneLoaded += _OnSceneLoaded;
+	}
+
+	void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= _OnSceneLoaded;
+	}
+
+	void _OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		OpenSceneUI(scene.buildIndex);
+	}
+
 	/// <summary>
-	/// Called by the host after it has created a Unity scene: opens that scene's default screen when
+	/// Called when a Unity scene has loaded: opens that scene's default screen when
 	/// the scene type changed (a reloaded battle scene opens B_Loading itself).
 	/// </summary>
 	public void OpenSceneUI(int scene_index)

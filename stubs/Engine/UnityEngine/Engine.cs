@@ -99,6 +99,7 @@ namespace UnityEngine
 					DestroyNow(r);
 			LoadedScene = index;
 			SceneLoader?.Invoke(index);
+			SceneManagement.SceneManager.Loaded(index);
 		}
 
 		internal static void Fail(string text)

@@ -24,7 +24,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (Camera c in FindObjectsOfType<Camera>())
-					if (c.enabled && c.gameObject.activeInHierarchy)
+					if (c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera")
 						return c;
 				return null;
 			}
