@@ -11,8 +11,9 @@ using UnityEngine.SceneManagement;
 
 public class GameHost : IDisposable
 {
-	public const int WebPort = 8080;
-	public const int GamePort = 9100;
+	/// <summary>The stand-ins' ports: GAME_WEB_PORT (default 8080) for the web server, 1000 above it for the game server.</summary>
+	public static readonly int WebPort = int.Parse(Environment.GetEnvironmentVariable("GAME_WEB_PORT") ?? "8080");
+	public static readonly int GamePort = WebPort + 1000;
 	/// <summary>The root objects each scene holds, by build index (fcE_GAMESCENE_TYPE): their views are data/Scenes/NAME.prefab.</summary>
 	static readonly string[][] _scene_roots =
 	{
@@ -25,10 +26,10 @@ public class GameHost : IDisposable
 
 	public const float FrameTime = 1.0f / 30.0f;
 
-	/// <summary>The folder holding data/, found above the program or the working folder.</summary>
+	/// <summary>The folder holding data/: the GAME_ROOT setting, else found above the program or the working folder.</summary>
 	public static string FindRepoRoot()
 	{
-		foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+		foreach (string start in new[] { Environment.GetEnvironmentVariable("GAME_ROOT"), AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
 		{
 			for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)))
 			{
@@ -48,6 +49,7 @@ public class GameHost : IDisposable
 
 	public GameHost()
 	{
+		Environment.SetEnvironmentVariable("GAME_WEB_URL", "http://127.0.0.1:" + WebPort + "/");
 		System.Reflection.Assembly.Load("Game");
 		_InstallStreamingAssets();
 		Engine.SceneLoader = LoadSceneRoots;

@@ -19,7 +19,8 @@ public class fcDownloadManager : fcSingleton<fcDownloadManager>
 		COMPLETE,
 	}
 
-	public static string WEB_URL = "http://127.0.0.1:8080/";
+	/// <summary>Where the version file comes from: the GAME_WEB_URL setting, else the web server on this machine.</summary>
+	public static string WEB_URL = Environment.GetEnvironmentVariable("GAME_WEB_URL") ?? "http://127.0.0.1:8080/";
 	public static string SUB_WEB_URL = string.Empty;
 
 	public string _error_key = string.Empty;

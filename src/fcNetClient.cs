@@ -270,6 +270,11 @@ public class fcNetClient
         {
             return;
         }
+        // A read cut by our own Close (e.g. load balancer -> game server) ends as an aborted operation on .NET: the same case as above.
+        catch (System.IO.IOException e) when ((e.InnerException as SocketException)?.SocketErrorCode == SocketError.OperationAborted)
+        {
+            return;
+        }
         catch (System.Exception e)
         {
             NetClose(5, e.Message);

@@ -43,6 +43,7 @@ public sealed class fcResourceManager : fcSingleton<fcResourceManager>
         {
             _dicPreloadRes[i] = new Dictionary<string, fcPreloadInfo>();
         }
+        _CollectResources(string.Empty, (int)fcE_Preload_Type.Global);
 
         GameObject res_obj = new GameObject("ResourceObject");        
         _Resources = res_obj.AddComponent<fcResourcesAssetBundles>();

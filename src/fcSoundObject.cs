@@ -15,6 +15,6 @@ public class fcSoundObject : MonoBehaviour {
 		Invoke ("PlaySound", _start_time);	
 	}
 	void PlaySound(){		
-		fcSingleton<fcSoundManager>.Instance.PlaySound3D(gameObject,_clip,_volume);
+		fcSingleton<fcSoundManager>.Instance.PlaySound3D(gameObject,_clip,_volume,1.0f);
 	}
 }

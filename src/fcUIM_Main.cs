@@ -1489,6 +1489,12 @@ public class fcUIM_Main : fcUIScene
 
     private fcUIM_MainNewAttendancePopup _new_attendance_popup;
 
+    // Invoked by name from _ChangeScene: shows the first queued achievement completion.
+    private void CompleteAchievement()
+    {
+        fcSingleton<fcQuestManager>.Instance.QuestCompleteEvent();
+    }
+
     private void _NewAttendancePopup()
     {
         // The checks run in order: new players only, no running tutorial, and no achievement or

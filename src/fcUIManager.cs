@@ -103,11 +103,11 @@ public class fcUIManager : fcSingleton<fcUIManager>
 
 	/// <summary>
 	/// Called when a Unity scene has loaded: opens that scene's default screen when
-	/// the scene type changed (a reloaded battle scene opens B_Loading itself).
+	/// the scene type changed or no screen is open (a reloaded battle scene opens B_Loading itself).
 	/// </summary>
 	public void OpenSceneUI(int scene_index)
 	{
-		if (scene_index == _open_scene_index)
+		if (scene_index == _open_scene_index && m_iCurUIType != (int)fcE_UI_TYPE.None)
 		{
 			return;
 		}
@@ -133,6 +133,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 				ChangeScene(fcE_UI_TYPE.M_Loading);
 				break;
 			case fcE_GAMESCENE_TYPE.BattleScene:
+				_CreateScene<fcUIB_Battle>(fcE_UI_TYPE.B_Battle).gameObject.SetActive(false);
 				ChangeScene(fcE_UI_TYPE.B_Loading);
 				break;
 		}
@@ -654,6 +655,10 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	public UITexture CreateTexture(UITexture tex, string texture_name, fcE_CREATE_TEXTRUE_OPETION option = fcE_CREATE_TEXTRUE_OPETION.Transparant)
 	{
 		tex.mainTexture = fcSingleton<fcResourceManager>.Instance.Load(texture_name + ".png") as Texture2D;
+		if (option == fcE_CREATE_TEXTRUE_OPETION.Not_Transparant)
+		{
+			tex.material = new Material(Shader.Find("FC_Map/Texture_Alpha"));
+		}
 		return tex;
 	}
 

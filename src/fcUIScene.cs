@@ -35,8 +35,8 @@ public class fcUIScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Hides every part but the new one (closing the old current part), shows the new part and then
-	/// lets the screen refresh in _ChangeScene. A part the screen adds inside _ChangeScene is shown after it.
+	/// Hides every part but the new one (closing the old current part), lets the screen refresh in
+	/// _ChangeScene (which may add the part), then shows the new part.
 	/// </summary>
 	public void ChangeScenePart(int iPartType)
 	{
@@ -55,16 +55,9 @@ public class fcUIScene : MonoBehaviour
 
 		_cur_part = iPartType;
 		fcUIPart part = null;
-		bool had_part = m_UIPartList.TryGetValue(iPartType, out part);
-		if (had_part)
-		{
-			part.Show(true);
-			part.ChangePart();
-		}
-
 		_ChangeScene(iPartType);
 
-		if (!had_part && m_UIPartList.TryGetValue(iPartType, out part))
+		if (m_UIPartList.TryGetValue(iPartType, out part))
 		{
 			part.Show(true);
 			part.ChangePart();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the UITweeners of its GameObject forward or in reverse and calls back once they have run
-/// their longest delay plus duration.
+/// their longest delay plus duration (at the soonest on the next frame, as a tween ends in its update).
 /// </summary>
 public class fcUITween : MonoBehaviour
 {
@@ -73,10 +73,6 @@ public class fcUITween : MonoBehaviour
 		_on_end = onEnd;
 		_time = p_duration;
 		_is_play = true;
-		if (_time <= 0f)
-		{
-			_End();
-		}
 	}
 
 	void Update()

@@ -8,6 +8,6 @@ public class StartTests
 		using GameHost host = TestHost.Start();
 		Assert.True(fcSingleton<fcUIManager>.Instance.p_start_download);
 		Assert.Contains("UIS_Loading", host.Show());
-		Assert.True(host.WaitFor("GT_DownLoad_Message_1", 10), host.Show());
+		Assert.True(host.WaitFor("UIL_PlatformLogin", 20), host.Show());
 	}
 }

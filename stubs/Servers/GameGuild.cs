@@ -9,5 +9,7 @@ namespace Servers
 		public readonly GuildInfo Info = new GuildInfo();
 		public ulong MasterNo;
 		public readonly List<ulong> Members = new List<ulong>();
+		// Players who asked to join (a guild whose join type isn't AUTO), answered by its master.
+		public readonly List<ulong> Requests = new List<ulong>();
 	}
 }

@@ -23,6 +23,12 @@ namespace Servers
 		public uint HeroExp;
 		public bool Sex;
 		public byte MaxInvenSlot = 100;
+		// All heroes of the player (the one in use included, its level kept in HeroLevel), the leader and the hero slots owned.
+		public List<HeroInfo> Heroes = new List<HeroInfo>();
+		public ulong LeaderNo;
+		public byte HeroSlots = 3;
+		public ushort WarehouseSlots = 20;
+		public int FailedPurchases;
 		public List<ItemProperty> Items = new List<ItemProperty>();
 		public List<SkillInfo> Skills = new List<SkillInfo>();
 		public List<uint> Tutorials = new List<uint>();
@@ -33,5 +39,10 @@ namespace Servers
 		public List<ulong> Friends = new List<ulong>();
 		// Players who asked this one to be friends.
 		public List<ulong> FriendRequests = new List<ulong>();
+		// Friend stamina: when this player last sent to each friend, the friends whose sending waits to be received, and the friend points.
+		public Dictionary<ulong, DateTime> HelpSent = new Dictionary<ulong, DateTime>();
+		public List<ulong> HelpFrom = new List<ulong>();
+		public int FriendPoint;
+		public Dictionary<ushort, RandomShopInfo> RandomShops = new Dictionary<ushort, RandomShopInfo>();
 	}
 }

@@ -51,11 +51,33 @@ namespace Servers
 			_On(fcPacketType.Packet_RequestToJoinGuildReq, (c, r) =>
 			{
 				GameGuild guild = State.FindGuild((ulong)r.Skip(10).I64());
-				bool ok = guild != null && c.Player.GuildNo == 0 && guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.AUTO;
-				if (ok)
+				bool ok = guild != null && c.Player.GuildNo == 0;
+				if (ok && guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.AUTO)
 					State.JoinGuild(guild, c.Player);
+				else if (ok)
+					lock (State)
+						guild.Requests.Add(c.Player.PlayerNo);
 				c.Send(new GameAck(fcPacketType.Packet_RequestToJoinGuildAck).W(0UL).W((byte)(ok ? 0 : 1)).W(0));
 			});
+			_On(fcPacketType.Packet_GetRequestsToJoinGuildReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				List<GamePlayer> list = guild == null ? new List<GamePlayer>() : guild.Requests.ConvertAll(State.FindPlayer).FindAll(x => x != null);
+				int i = 0;
+				do
+				{
+					int count = Math.Min(5, list.Count - i);
+					GameAck ack = new GameAck(fcPacketType.Packet_GetRequestsToJoinGuildAck).W(0UL).W(i == 0).W(i + count >= list.Count).W(count);
+					for (int n = i; n < i + count; n++)
+						new GuildRequestsToJoin { player_no = list[n].PlayerNo, level = (short)list[n].HeroLevel, leader_hero_key = (short)list[n].HeroKey, sex = list[n].Sex,
+							name = GameAck.Chars(list[n].Name, 13) }.Serialize(ack.Body);
+					c.Send(ack);
+					i += count;
+				}
+				while (i < list.Count);
+			});
+			_On(fcPacketType.Packet_AcceptRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), true));
+			_On(fcPacketType.Packet_RejectRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), false));
 			_On(fcPacketType.Packet_QuitGuildReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -84,6 +106,20 @@ namespace Servers
 					}
 				c.Send(new GameAck(fcPacketType.Packet_DeleteGuildAck).W(0UL).W(no).W((byte)(ok ? 0 : 1)));
 			});
+		}
+
+		// The master's answer to a join request; an accepted player who joined another guild meanwhile is refused (3: joined_other_guild_already).
+		void _AnswerJoinRequest(GameConnection c, ulong player_no, bool accept)
+		{
+			GameGuild guild = State.FindGuild(c.Player.GuildNo);
+			GamePlayer p = State.FindPlayer(player_no);
+			byte result = (byte)(guild == null || p == null || guild.MasterNo != c.Player.PlayerNo || !guild.Requests.Contains(player_no) ? 1 : accept && p.GuildNo != 0 ? 3 : 0);
+			if (guild != null)
+				lock (State)
+					guild.Requests.Remove(player_no);
+			if (result == 0 && accept)
+				State.JoinGuild(guild, p);
+			c.Send(new GameAck(accept ? fcPacketType.Packet_AcceptRequestToJoinGuildAck : fcPacketType.Packet_RejectRequestToJoinGuildAck).W(0UL).W(result).W(player_no));
 		}
 
 		GameAck _GuildList(GameAck ack, string word)

@@ -81,14 +81,24 @@ namespace Servers
 			{
 				int key = r.Skip(10).I32();
 				QuestInfo quest = c.Player.Quests.Find(q => q.key == key);
-				if (quest != null)
-					quest.status = (int)fcE_QUEST_STATUS.Reward;
+				Dictionary<string, string> row = GameData.Row("Quest", key);
+				fcE_REWARD_TYPE type;
+				if (quest == null || quest.status != (int)fcE_QUEST_STATUS.Complete || row == null || !Enum.TryParse(row["RewardType"], out type))
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				quest.status = (int)fcE_QUEST_STATUS.Reward;
+				_Reward(c, type, int.Parse(row["Value"]), int.Parse(row["Count"]));
 				c.Send(new GameAck(fcPacketType.Packet_RewardCompleteQuestAck).W(0UL).W(key));
+				_SendMoney(c, c.Player);
 			});
 			_On(fcPacketType.Packet_GetPresentListReq, (c, r) =>
 			{
 				ulong last = r.Skip(10).U64();
-				List<PresentInfo> list = c.Player.Presents.FindAll(x => last == 0 || x.no > last);
+				// Newest first; a page is 10 mails plus the 11th, whose number starts the next page.
+				List<PresentInfo> list = c.Player.Presents.FindAll(x => last == 0 || x.no <= last);
+				list.Sort((x, y) => y.no.CompareTo(x.no));
 				int count = Math.Min(11, list.Count);
 				GameAck ack = new GameAck(fcPacketType.Packet_GetPresentListAck).W(0UL);
 				for (int i = 0; i < 11; i++)
@@ -111,7 +121,7 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_BuddyListReq, (c, r) =>
 			{
-				c.Send(_Buddies(new GameAck(fcPacketType.Packet_BuddyListAck).W(0UL).W(true).W(true), c.Player.Friends));
+				c.Send(_Buddies(new GameAck(fcPacketType.Packet_BuddyListAck).W(0UL).W(true).W(true), c.Player.Friends, c.Player));
 			});
 			_On(fcPacketType.Packet_GetBuddyReceiveListReq, (c, r) =>
 			{
@@ -188,6 +198,34 @@ namespace Servers
 				}
 				c.Send(new GameAck(fcPacketType.Packet_DeleteBuddyAck).W(0UL).W((byte)0).W(no));
 			});
+			_On(fcPacketType.Packet_HelpBuddyReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				GamePlayer p = State.FindPlayer(no), me = c.Player;
+				bool ok;
+				lock (State)
+				{
+					ok = p != null && me.Friends.Contains(no) && _HelpRemain(me, no) == 0;
+					if (ok)
+					{
+						me.HelpSent[no] = DateTime.UtcNow;
+						if (!p.HelpFrom.Contains(me.PlayerNo))
+							p.HelpFrom.Add(me.PlayerNo);
+					}
+				}
+				c.Send(new GameAck(fcPacketType.Packet_HelpBuddyAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no));
+			});
+			_On(fcPacketType.Packet_ReceiveBuddyHelpReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				byte is_all = r.U8();
+				GamePlayer me = c.Player;
+				int got;
+				lock (State)
+					got = me.HelpFrom.RemoveAll(x => is_all != 0 || x == no);
+				me.FriendPoint += got * int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpPoint")["Int1"]);
+				c.Send(new GameAck(fcPacketType.Packet_ReceiveBuddyHelpAck).W(0UL).W((byte)(got > 0 ? 0 : 1)).W(no).W(is_all).W((uint)me.FriendPoint));
+			});
 			_On(fcPacketType.Packet_EquipOnReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -207,7 +245,7 @@ namespace Servers
 				ulong no = r.Skip(10).U64();
 				ItemProperty item = c.Player.Items.Find(x => x.no == no);
 				if (item != null)
-					item.hero_no = 0;
+					item.position = 0;
 				c.Send(new GameAck(fcPacketType.Packet_EquipOffAck).W(0UL).W(no));
 			});
 			_On(fcPacketType.Packet_SellItemReq, (c, r) =>
@@ -225,19 +263,23 @@ namespace Servers
 			_On(fcPacketType.Packet_GetHeroListReq, (c, r) =>
 			{
 				GamePlayer p = c.Player;
-				GameAck ack = new GameAck(fcPacketType.Packet_GetHeroListAck).W(0UL).W((byte)(p.HeroNo != 0 ? 1 : 0));
-				if (p.HeroNo != 0)
-					new HeroInfo { hero_no = p.HeroNo, hero_key = p.HeroKey, level = p.HeroLevel, name = GameAck.Chars(p.Name, 13), sex = p.Sex }.Serialize(ack.Body);
+				GameAck ack = new GameAck(fcPacketType.Packet_GetHeroListAck).W(0UL).W((byte)p.Heroes.Count);
+				foreach (HeroInfo hero in p.Heroes)
+					new HeroInfo { hero_no = hero.hero_no, hero_key = hero.hero_key, level = hero.hero_no == p.HeroNo ? p.HeroLevel : hero.level, name = GameAck.Chars(p.Name, 13),
+						sex = hero.sex }.Serialize(ack.Body);
 				c.Send(ack);
 			});
 			_On(fcPacketType.Packet_SetLeaderHeroReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
-				c.Send(new GameAck(fcPacketType.Packet_SetLeaderHeroAck).W(0UL).W((byte)0).W(no).W(r.I16()));
+				bool ok = c.Player.Heroes.Exists(h => h.hero_no == no);
+				if (ok)
+					c.Player.LeaderNo = no;
+				c.Send(new GameAck(fcPacketType.Packet_SetLeaderHeroAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no).W(r.I16()));
 			});
 			_On(fcPacketType.Packet_PurchaseShopItemReq, (c, r) =>
 			{
-				r.Skip(10).I32();
+				int key = r.Skip(10).I32();
 				int carat = r.I32(), gold = r.I32();
 				GamePlayer p = c.Player;
 				if (carat > p.Carat || gold > p.Gold)
@@ -247,8 +289,26 @@ namespace Servers
 				}
 				p.Carat -= carat;
 				p.Gold -= gold;
-				c.Send(new GameAck(fcPacketType.Packet_PurchaseShopItemAck).W(0UL).W((byte)0).W(0).W(0));
+				fcRewardData reward = _ShopReward(key);
+				_Reward(c, reward.type, reward.value, reward.count);
+				c.Send(new GameAck(fcPacketType.Packet_PurchaseShopItemAck).W(0UL).W((byte)reward.type).W(reward.value).W(reward.count));
 				_SendMoney(c, p);
+			});
+			// A cash purchase: the ack carries a new payload for the store; a failed store purchase is reported back and counted.
+			_On(fcPacketType.Packet_PurchaseCashItemReq, (c, r) =>
+			{
+				r.Skip(10).I32();
+				r.U8();
+				r.S(34);
+				byte store_type = r.U8();
+				short product_type = r.I16();
+				c.Send(new GameAck(fcPacketType.Packet_PurchaseCashItemAck).W(0UL).W((byte)0).W(store_type).W(product_type).W((int)State.NextNo()));
+			});
+			_On(fcPacketType.Packet_FailPurchaseCashItemReq, (c, r) =>
+			{
+				lock (State)
+					c.Player.FailedPurchases++;
+				_Nak(c, r.Id, 0);
 			});
 			_On(fcPacketType.Packet_GetPlayerRankingReq, (c, r) =>
 			{
@@ -278,9 +338,43 @@ namespace Servers
 			{
 				c.Send(new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(true).W(true).W(r.Skip(10).U8()).W(0).W((byte)0));
 			});
-			_On(fcPacketType.Packet_RandomShopListReq, (c, r) =>
+			_On(fcPacketType.Packet_RandomShopListReq, (c, r) => _SendRandomShop(c, r.Skip(10).U16(), false));
+			_On(fcPacketType.Packet_RandomShopRefreshReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_RandomShopListAck).W(0UL).W(r.Skip(10).U16()).Do(new RandomShopInfo { random_shop_cnt_refresh_day = _Today() }.Serialize));
+				ushort shop = r.Skip(10).U16();
+				RandomShopInfo info = _RandomShop(c.Player, shop, false);
+				Dictionary<string, string> cost = GameData.Rows("OtherDataList").Find(x => x["Type"] == "ShopInitCost" && x["Param1"] == shop.ToString()
+					&& x["Param2"] == (info.refresh_random_shop_cnt + 1).ToString());
+				if (cost == null || int.Parse(cost["Param3"]) > c.Player.Carat)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				c.Player.Carat -= int.Parse(cost["Param3"]);
+				c.Send(new GameAck(fcPacketType.Packet_RandomShopRefreshAck).W(0UL));
+				_SendMoney(c, c.Player);
+				_SendRandomShop(c, shop, true);
+			});
+			_On(fcPacketType.Packet_RandomShopPurchaseReq, (c, r) =>
+			{
+				ushort shop = r.Skip(10).U16();
+				byte index = r.U8();
+				RandomShopInfoDetail slot = Array.Find(_RandomShop(c.Player, shop, false).random_shop_info_detail, x => x.index == index && x.type != 0);
+				GamePlayer p = c.Player;
+				bool gold = slot != null && slot.buy_type == (ushort)fcE_SHOP_BUY_TYPE.Gold;
+				if (slot == null || !slot.is_sell || slot.buy_value > (gold ? p.Gold : p.Carat))
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				if (gold)
+					p.Gold -= slot.buy_value;
+				else
+					p.Carat -= slot.buy_value;
+				slot.is_sell = false;
+				_Reward(c, (fcE_REWARD_TYPE)slot.type, slot.value, slot.count);
+				c.Send(new GameAck(fcPacketType.Packet_RandomShopPurchaseAck).W(0UL).W(shop).W(index));
+				_SendMoney(c, p);
 			});
 			_On(fcPacketType.Packet_GetHeroInfoReq, (c, r) =>
 			{
@@ -321,6 +415,11 @@ namespace Servers
 				p.Carat += count;
 			else if (type == fcE_REWARD_TYPE.PlayerExp)
 				p.Exp += (uint)count;
+			else if (type == fcE_REWARD_TYPE.Stamina)
+			{
+				p.Stamina += (short)count;
+				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
+			}
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
 				ItemProperty item = State.AddItem(p, (ushort)value, (uint)count);
@@ -330,21 +429,87 @@ namespace Servers
 			return 0;
 		}
 
-		BuddyInfo _Buddy(GamePlayer p)
+		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its type), or an item (one of its random group).
+		static fcRewardData _ShopReward(int key)
+		{
+			Dictionary<string, string> row = GameData.Row("Shop", key);
+			fcE_REWARD_TYPE type;
+			if (row == null || !Enum.TryParse(row["Type"] == "Carat" ? "CaratPurchase" : row["Type"], out type))
+				return new fcRewardData(fcE_REWARD_TYPE.None, key, 0);
+			int value = int.Parse(row["Value"]);
+			if (type == fcE_REWARD_TYPE.Stamina)
+			{
+				Dictionary<string, string> info = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == row["Param1"]);
+				return new fcRewardData(type, 0, info == null ? 0 : int.Parse(info["Param2"]));
+			}
+			List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == row["RandomGroupKey"]);
+			if (group.Count > 0)
+			{
+				Dictionary<string, string> pick = group[new Random().Next(group.Count)];
+				Enum.TryParse(pick["RandomGroupType"], out type);
+				return new fcRewardData(type, int.Parse(pick["ValueKey"]), int.Parse(pick["Count"]));
+			}
+			return type == fcE_REWARD_TYPE.Item ? new fcRewardData(type, value, 1) : new fcRewardData(type, 0, value);
+		}
+
+		// A player's random shop (data #RandomShop: one slot a row, is_sell while it can be bought, its offer drawn from the row's random group; the stand-in's price is 1000 gold or 10 carats).
+		RandomShopInfo _RandomShop(GamePlayer p, ushort shop, bool refresh)
+		{
+			lock (State)
+			{
+				RandomShopInfo info;
+				if (p.RandomShops.TryGetValue(shop, out info) && !refresh)
+					return info;
+				RandomShopInfo old = info;
+				info = new RandomShopInfo { random_shop_cnt_refresh_day = _Today(), refresh_random_shop_cnt = (byte)(old == null ? 0 : old.refresh_random_shop_cnt + 1) };
+				List<Dictionary<string, string>> rows = GameData.Rows("RandomShop").FindAll(x => x["ShopKey"] == shop.ToString());
+				for (int i = 0; i < rows.Count && i < 10; i++)
+				{
+					List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == rows[i]["RandomGroupKey"]);
+					Dictionary<string, string> pick = group[new Random().Next(group.Count)];
+					fcE_REWARD_TYPE type;
+					fcE_SHOP_BUY_TYPE buy;
+					Enum.TryParse(pick["RandomGroupType"], out type);
+					Enum.TryParse(rows[i]["BuyType"], out buy);
+					info.random_shop_info_detail[i] = new RandomShopInfoDetail { type = (ushort)type, value = int.Parse(pick["ValueKey"]), count = int.Parse(pick["Count"]),
+						buy_type = (ushort)buy, buy_value = buy == fcE_SHOP_BUY_TYPE.Gold ? 1000 : 10, index = (ushort)i, is_sell = true };
+				}
+				info.able_random_shop_index = (byte)Math.Min(rows.Count, 10);
+				p.RandomShops[shop] = info;
+				return info;
+			}
+		}
+
+		void _SendRandomShop(GameConnection c, ushort shop, bool refresh)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_RandomShopListAck).W(0UL).W(shop).Do(_RandomShop(c.Player, shop, refresh).Serialize));
+		}
+
+		// Seconds until the player may send stamina to that friend again (data FriendHelpRemainTime, in hours as the client reads it).
+		static int _HelpRemain(GamePlayer p, ulong friend)
+		{
+			DateTime sent;
+			if (!p.HelpSent.TryGetValue(friend, out sent))
+				return 0;
+			int hours = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpRemainTime")["Int1"]);
+			return Math.Max(0, (int)(sent.AddHours(hours) - DateTime.UtcNow).TotalSeconds);
+		}
+
+		BuddyInfo _Buddy(GamePlayer p, GamePlayer viewer = null)
 		{
 			if (p == null)
 				return new BuddyInfo();
-			return new BuddyInfo { name = GameAck.Chars(p.Name, 13), account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level,
+			return new BuddyInfo { help_remain_sec = viewer == null ? 0 : _HelpRemain(viewer, p.PlayerNo), can_get_stamina = (byte)(viewer != null && viewer.HelpFrom.Contains(p.PlayerNo) ? 1 : 0), name = GameAck.Chars(p.Name, 13), account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level,
 				level = p.HeroLevel, image = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0), is_login = (byte)(_GameConnectionOf(p.PlayerNo) != null ? 1 : 0),
 				guild_no = p.GuildNo, nation_code = GameAck.Chars(p.Nation, 11) };
 		}
 
-		GameAck _Buddies(GameAck ack, List<ulong> player_nos)
+		GameAck _Buddies(GameAck ack, List<ulong> player_nos, GamePlayer viewer = null)
 		{
 			List<GamePlayer> list = player_nos.ConvertAll(State.FindPlayer).FindAll(x => x != null);
 			ack.W((byte)list.Count);
 			foreach (GamePlayer p in list)
-				_Buddy(p).Serialize(ack.Body);
+				_Buddy(p, viewer).Serialize(ack.Body);
 			return ack;
 		}
 	}

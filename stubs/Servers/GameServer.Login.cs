@@ -75,8 +75,8 @@ namespace Servers
 					return;
 				}
 				c.Player = p;
-				c.Send(new GameAck(fcPacketType.Packet_GetPlayerBasicInfoAck).W(0UL).W(0u).W(0).S(p.Name, 13).S(p.Message, 33).W(p.HeroNo).W(p.HeroNo)
-					.W((uint)_Today()).W(p.GuildNo).S(p.Nation, 11).W((ushort)0).W(0));
+				c.Send(new GameAck(fcPacketType.Packet_GetPlayerBasicInfoAck).W(0UL).W(0u).W(0).S(p.Name, 13).S(p.Message, 33).W(p.LeaderNo).W(p.HeroNo)
+					.W((uint)_Today()).W(p.GuildNo).S(p.Nation, 11).W(p.WarehouseSlots).W(0));
 				_SendPlayerState(c, p);
 			});
 			_On(fcPacketType.Packet_CreateHeroReq, (c, r) =>
@@ -118,7 +118,7 @@ namespace Servers
 
 		void _SendExpandable(GameConnection c, GamePlayer p)
 		{
-			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W((byte)1).W(0).W((byte)0).W(0).W(0).W((ushort)0).W(0u).W((byte)0)
+			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W(p.HeroSlots).W(0).W((byte)0).W(0).W(0).W((ushort)0).W(0u).W((byte)0)
 				.W(0).W(0).W(0).W(0).W(0).W(0L).W(0L));
 		}
 
@@ -138,20 +138,21 @@ namespace Servers
 			c.Send(skills.W((byte)Math.Min(p.Skills.Count, 50)));
 		}
 
-		// ItemListAck carries at most 20 items; start clears the client's lists, end re-inits the hero.
+		// ItemListAck carries at most 20 items (the hero in use's and the warehouse's); start clears the client's lists, end re-inits the hero.
 		void _SendItems(GameConnection c, GamePlayer p)
 		{
+			List<ItemProperty> items = p.Items.FindAll(x => x.hero_no == p.HeroNo || x.hero_no == 0);
 			int i = 0;
 			do
 			{
-				int count = Math.Min(20, p.Items.Count - i);
-				GameAck ack = new GameAck(fcPacketType.Packet_ItemListAck).W(0UL).W(i == 0).W(i + count >= p.Items.Count).W((byte)0).W((byte)count);
+				int count = Math.Min(20, items.Count - i);
+				GameAck ack = new GameAck(fcPacketType.Packet_ItemListAck).W(0UL).W(i == 0).W(i + count >= items.Count).W((byte)0).W((byte)count);
 				for (int n = 0; n < count; n++)
-					p.Items[i + n].Serialize(ack.Body);
+					items[i + n].Serialize(ack.Body);
 				c.Send(ack);
 				i += count;
 			}
-			while (i < p.Items.Count);
+			while (i < items.Count);
 		}
 
 		// The day-stamped lists the client re-asks for (ReLoadContentsReq) when their refresh_day isn't today.

@@ -30,6 +30,7 @@ namespace Servers
 			Port = port;
 			_AddLoginHandlers();
 			_AddLobbyHandlers();
+			_AddHeroHandlers();
 			_AddGuildHandlers();
 			_AddCommunityHandlers();
 			_AddPartyHandlers();

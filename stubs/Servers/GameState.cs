@@ -10,7 +10,9 @@ namespace Servers
 		public readonly List<GameGuild> Guilds = new List<GameGuild>();
 		public readonly List<GameParty> Parties = new List<GameParty>();
 		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage; clearing it gives RewardGold and RewardExp.
-		public int MonsterKey = 1, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10;
+		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10;
+		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
+		public int HeroSlotCost = 200, ItemSlotCost = 50;
 		ulong _next_no = 1000;
 
 		public ulong NextNo()
@@ -30,17 +32,34 @@ namespace Servers
 		// tutorial_done adds tutorial key 1, which skips the tutorial and lets the client connect chat.
 		public GamePlayer AddHero(GamePlayer player, ushort hero_key, bool sex = false, bool tutorial_done = true)
 		{
-			player.HeroNo = NextNo();
-			player.HeroKey = hero_key;
-			player.Sex = sex;
+			HeroInfo hero = new HeroInfo { hero_no = NextNo(), hero_key = hero_key, level = 1, sex = sex };
+			lock (this)
+				player.Heroes.Add(hero);
+			if (player.LeaderNo == 0)
+				player.LeaderNo = hero.hero_no;
+			UseHero(player, hero);
 			if (tutorial_done && !player.Tutorials.Contains(1))
 				player.Tutorials.Add(1);
 			return player;
 		}
 
+		// Makes the hero the one in use; the level of the one left is kept in its entry.
+		public void UseHero(GamePlayer player, HeroInfo hero)
+		{
+			HeroInfo old = player.Heroes.Find(h => h.hero_no == player.HeroNo);
+			if (old != null)
+				old.level = player.HeroLevel;
+			player.HeroNo = hero.hero_no;
+			player.HeroKey = (ushort)hero.hero_key;
+			player.HeroLevel = hero.level;
+			player.HeroExp = 0;
+			player.Sex = hero.sex;
+		}
+
+		// The item goes to the inventory of the hero in use (hero_no 0 is the shared warehouse).
 		public ItemProperty AddItem(GamePlayer player, ushort key, uint count = 1)
 		{
-			ItemProperty item = new ItemProperty { no = NextNo(), key = key, stack_count = count };
+			ItemProperty item = new ItemProperty { no = NextNo(), key = key, stack_count = count, hero_no = player.HeroNo };
 			lock (this)
 				player.Items.Add(item);
 			return item;

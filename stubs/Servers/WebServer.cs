@@ -80,7 +80,7 @@ namespace Servers
 					if (data != null)
 						body = JsonSerializer.SerializeToUtf8Bytes(new Dictionary<string, object> { ["data"] = data }, Json);
 					else if (request.HttpMethod == "GET")
-						body = _files.Get(path);
+						body = State.Files.TryGetValue(path, out byte[] file) ? file : _files.Get(path);
 					status = body == null ? 404 : 200;
 				}
 				catch (ApiError e)
@@ -178,6 +178,19 @@ namespace Servers
 				return new { guild_logs = s.GuildLogs.Where(g => g.GuildNo == long.Parse(a[1])).TakeLast(int.Parse(request.QueryString["count"])).ToList() };
 			if (Match(route, "GET api/v1/*/evaluations/*/keys/*/articles", out a))
 				return Evaluations(short.Parse(a[1]), int.Parse(a[2]), request);
+			if (Match(route, "GET api/v1/*/evaluations/*/keys/*/articles/after/*", out a))
+			{
+				List<Article> list = Sorted(Articles(short.Parse(a[1]), int.Parse(a[2]), request), request.QueryString["sort"]).ToList();
+				int after = list.FindIndex(e => e.ArticleNo == long.Parse(a[3]));
+				return new { evaluations = list.Skip(after + 1).Take(int.Parse(request.QueryString["count"])).ToList() };
+			}
+			if (Match(route, "POST api/v1/*/evaluations/articles/*/likes", out a))
+				return new { like_count = s.LikeEvaluation(Credentials(request), long.Parse(a[1]), long.Parse(Str(Body(request), "player_no"))) };
+			if (Match(route, "POST api/v1/*/evaluations/articles/*/action/DELETE", out a))
+			{
+				s.RemoveEvaluation(Credentials(request), long.Parse(a[1]), long.Parse(Str(Body(request), "player_no")));
+				return new { };
+			}
 			// Notices, relative to the version file's Web_Url.
 			if (Match(route, "GET Board/Notice/CheckNewNotice/*/*", out a))
 				return new Dictionary<string, object> { ["NewNoticeNo"] = Notices(a).Select(n => n.No).DefaultIfEmpty(0).Max() };
@@ -186,20 +199,29 @@ namespace Servers
 			return null;
 		}
 
-		// my_evaluation: the asking player's article; best: liked at least min_like_count, most liked first; list: sort 1 newest, 2 most liked, else oldest first.
+		// my_evaluation: the asking player's article; best: liked at least min_like_count, most liked first; list (and the page after an article): sort 1 newest, 2 most liked, else oldest first.
 		object Evaluations(short board_type, int key, HttpListenerRequest request)
 		{
 			var q = request.QueryString;
-			string language = Id(q["language"]);
-			List<Article> all = State.Evaluations.Where(e => e.BoardType == board_type && e.Key == key && (language == "" || e.Language == language)).ToList();
+			List<Article> all = Articles(board_type, key, request);
 			Dictionary<string, object> data = new Dictionary<string, object>();
 			Article mine = all.Find(e => e.PlayerNo == long.Parse(q["player_no"]));
 			if (mine != null)
 				data["my_evaluation"] = mine;
 			data["best_evaluations"] = all.Where(e => e.LikeCount >= int.Parse(q["min_like_count"])).OrderByDescending(e => e.LikeCount).Take(int.Parse(q["best_count"])).ToList();
-			IEnumerable<Article> list = q["sort"] == "1" ? all.OrderByDescending(e => e.ArticleNo) : q["sort"] == "2" ? all.OrderByDescending(e => e.LikeCount) : all;
-			data["evaluations"] = list.Take(int.Parse(q["count"])).ToList();
+			data["evaluations"] = Sorted(all, q["sort"]).Take(int.Parse(q["count"])).ToList();
 			return data;
+		}
+
+		List<Article> Articles(short board_type, int key, HttpListenerRequest request)
+		{
+			string language = Id(request.QueryString["language"]);
+			return State.Evaluations.Where(e => e.BoardType == board_type && e.Key == key && (language == "" || e.Language == language)).ToList();
+		}
+
+		static IEnumerable<Article> Sorted(List<Article> all, string sort)
+		{
+			return sort == "1" ? all.OrderByDescending(e => e.ArticleNo) : sort == "2" ? all.OrderByDescending(e => e.LikeCount) : all;
 		}
 
 		IEnumerable<Notice> Notices(string[] a)

@@ -84,6 +84,7 @@ namespace Servers
 		public long ArticleNo, PlayerNo;
 		public string Name, Contents;
 		public short Level, LikeCount;
+		[JsonIgnore] public HashSet<long> Likers = new HashSet<long>();
 	}
 
 	public class Notice
@@ -131,6 +132,8 @@ namespace Servers
 		public readonly List<GuildLogEntry> GuildLogs = new List<GuildLogEntry>();
 		public readonly List<Article> Evaluations = new List<Article>();
 		public readonly List<Notice> Notices = new List<Notice>();
+		// Served in place of the file of that path (e.g. "Version.txt"), as a changed CDN would.
+		public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
 		public bool MaintenanceProgress;
 		public DateTime MaintenanceEndTime;
 		long _next_account = 1;
@@ -298,6 +301,29 @@ namespace Servers
 		{
 			OwnLink(credentials, provider, id);
 			Links.Remove((provider, id));
+		}
+
+		// One like a player: liking again keeps the count.
+		public short LikeEvaluation(int credentials, long article_no, long player_no)
+		{
+			AccountOf(credentials);
+			Article article = ArticleOf(article_no);
+			if (article.Likers.Add(player_no))
+				article.LikeCount++;
+			return article.LikeCount;
+		}
+
+		public void RemoveEvaluation(int credentials, long article_no, long player_no)
+		{
+			AccountOf(credentials);
+			if (ArticleOf(article_no).PlayerNo != player_no)
+				throw new ApiError(UNAUTHORIZED, "not the player's article");
+			Evaluations.RemoveAll(e => e.ArticleNo == article_no);
+		}
+
+		Article ArticleOf(long article_no)
+		{
+			return Evaluations.Find(e => e.ArticleNo == article_no) ?? throw new ApiError(NOT_FOUND, "no such article");
 		}
 
 		public World WorldOf(short world_no)

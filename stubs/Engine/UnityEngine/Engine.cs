@@ -83,6 +83,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			timers.Clear();
 			Errors.Clear();
+			Application.quitRequested = false;
 			pendingScene = LoadedScene = -1;
 			Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = 0f;
 			Time.timeScale = 1f;

@@ -9,6 +9,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> _prefs;
+		static string _prefs_path;
 
 		static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
@@ -16,9 +17,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (_prefs == null)
+				if (_prefs == null || _prefs_path != FilePath)
 				{
 					_prefs = new Dictionary<string, object>();
+					_prefs_path = FilePath;
 					if (File.Exists(FilePath))
 					{
 						foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)))

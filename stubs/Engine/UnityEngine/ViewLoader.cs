@@ -1,6 +1,8 @@
 // Stand-in API (not in Unity): turns a view file, this stand-in's text form of a prefab, into an asset GameObject tree.
 // One node a line, depth by indentation (a tab or two spaces a level): Name[!] [Component ...] [key=value ...]; a trailing ! makes the node inactive.
 // The root takes the file's name, as a Unity prefab root does; key=value sets a public field/property of the first listed component having it.
+// key=@Child/Path refers to another object of the view (a serialized reference): that GameObject, or its component of the member's type.
+// A Material member takes a shader name (material=Shader/Name): a material of that shader, as the prefab's material asset.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,6 +19,7 @@ namespace UnityEngine
 		public static GameObject Load(string name, string text)
 		{
 			var path = new List<GameObject>();
+			var links = new List<Action<GameObject>>();
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.TrimEnd('\r', ' ', '\t');
@@ -47,7 +50,7 @@ namespace UnityEngine
 					}
 					else
 					{
-						Set(components, token.Substring(0, eq), token.Substring(eq + 1));
+						Set(components, token.Substring(0, eq), token.Substring(eq + 1), links);
 					}
 				}
 				if (tokens[0].EndsWith("!"))
@@ -55,7 +58,9 @@ namespace UnityEngine
 					go.SetActive(false);
 				}
 			}
-			return path.Count > 0 ? path[0] : GameObject.CreateAsset(name);
+			GameObject root = path.Count > 0 ? path[0] : GameObject.CreateAsset(name);
+			links.ForEach(link => link(root));
+			return root;
 		}
 
 		static Type FindType(string typeName)
@@ -70,7 +75,7 @@ namespace UnityEngine
 			return type;
 		}
 
-		static void Set(List<Component> components, string key, string value)
+		static void Set(List<Component> components, string key, string value, List<Action<GameObject>> links)
 		{
 			foreach (Component c in components)
 			{
@@ -80,15 +85,27 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				object v = value.StartsWith("\"") ? value.Trim('"') : type.IsEnum ? Enum.Parse(type, value, true) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-				if (m is FieldInfo f)
+				Action<object> assign = v =>
 				{
-					f.SetValue(c, v);
-				}
-				else
+					if (m is FieldInfo f)
+					{
+						f.SetValue(c, v);
+					}
+					else
+					{
+						((PropertyInfo)m).SetValue(c, v);
+					}
+				};
+				if (value.StartsWith("@"))
 				{
-					((PropertyInfo)m).SetValue(c, v);
+					links.Add(root =>
+					{
+						GameObject target = root.transform.Find(value.Substring(1))?.gameObject ?? throw new ArgumentException("View reference not found: " + value);
+						assign(type == typeof(GameObject) ? target : target.GetComponent(type));
+					});
+					return;
 				}
+				assign(type == typeof(Material) ? new Material(Shader.Find(value.Trim('"'))) : value.StartsWith("\"") ? value.Trim('"') : type.IsEnum ? Enum.Parse(type, value, true) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
 				return;
 			}
 			throw new ArgumentException("View member not found: " + key);

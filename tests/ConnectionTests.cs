@@ -1,0 +1,108 @@
+using System;
+using Servers;
+using Xunit;
+
+public class ConnectionTests
+{
+	// The stand-ins and the player info's once-a-second checks run in real time, so waits end on a real-time limit.
+	static bool WaitUntil(GameHost host, Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
+		while (!done() && DateTime.Now < end)
+		{
+			host.Wait(0.1f);
+		}
+		return done();
+	}
+
+	static void See(GameHost host, string text)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
+		while (!host.WaitFor(text, 1) && DateTime.Now < end)
+		{
+		}
+		Assert.True(host.Show().Contains(text), "waiting for " + text + "\n" + host.Show() + string.Join("\n", UnityEngine.Engine.Errors));
+	}
+
+	static void Step(GameHost host, string wait_for, string tap)
+	{
+		See(host, wait_for);
+		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
+	}
+
+	// Guest login (terms), world 1, and the game server's answer for an account with no player: the nickname screen.
+	static void ToNickName(GameHost host)
+	{
+		Step(host, "Btn_TermsOK_Global", "Check_Service");
+		host.Tap("Check_Privacy");
+		host.Tap("Btn_TermsOK_Global");
+		Step(host, "ServerItem", "ServerItem");
+		host.Tap("StartButton");
+		See(host, "InputNickName");
+	}
+
+	/// <summary>A fresh install taken through the host to the lobby (M_Main): guest login, world 1, a new player with this nickname and a Knight.</summary>
+	public static GameHost StartInLobby(string nickname)
+	{
+		GameHost host = TestHost.Start();
+		try
+		{
+			ToNickName(host);
+			host.Type("InputNickName", nickname);
+			host.Tap("CreateButton");
+			Step(host, "Btn_Cancel", "Btn_OK");
+			Step(host, "BTN_Create", "BTN_Create");
+			See(host, "PlayerName_Label \"" + nickname + "\"");
+			return host;
+		}
+		catch
+		{
+			host.Dispose();
+			throw;
+		}
+	}
+
+	[Fact]
+	public void A_new_player_names_itself_creates_a_hero_and_reaches_the_lobby()
+	{
+		using GameHost host = StartInLobby("Newcomer");
+		Assert.Contains("UIM_Main", host.Show());
+		GamePlayer player = host.Game.State.FindPlayer("Newcomer");
+		Assert.Equal(player.PlayerNo, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no);
+		Assert.Equal(player.HeroKey, (ushort)fcSingleton<fcDataManager>.Instance._other_data.GetPlayerCharacterKey(fcE_CHARACTER_TYPE.Knight));
+		host.Wait(10);
+		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected(), host.Show());
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
+	public void A_short_or_taken_nickname_is_refused()
+	{
+		using GameHost host = TestHost.Start();
+		host.Game.State.AddPlayer(-1, "Taken");
+		ToNickName(host);
+		host.Tap("CreateButton");
+		Step(host, "The name needs at least 2 letters.", "Btn_OK");
+		host.Type("InputNickName", "Taken");
+		host.Tap("CreateButton");
+		Step(host, "Btn_Cancel", "Btn_OK");
+		See(host, "That nickname is already taken.");
+		Assert.Contains("UIM_NickName", host.Show());
+		Assert.Single(host.Game.State.Players);
+	}
+
+	[Fact]
+	public void A_dropped_game_connection_is_reconnected_and_the_chat_comes_up()
+	{
+		using GameHost host = StartInLobby("Dropped");
+		Assert.False(fcSingleton<fcNetManager>.Instance.IsConnected_chat());
+		host.Game.State.FindPlayer("Dropped").Tutorials.Add(1);
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		Assert.True(WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0), host.Show());
+		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected_chat());
+		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected());
+		Assert.Contains("PlayerName_Label \"Dropped\"", host.Show());
+	}
+}
