@@ -52,6 +52,7 @@ public class GameHost : IDisposable
 		Environment.SetEnvironmentVariable("GAME_WEB_URL", "http://127.0.0.1:" + WebPort + "/");
 		System.Reflection.Assembly.Load("Game");
 		_InstallStreamingAssets();
+		Environment.SetEnvironmentVariable("ENGINE_RESOURCES", Path.Combine(_data, "bundles", "UI_Global"));
 		Engine.SceneLoader = LoadSceneRoots;
 		Web = new Servers.WebServer(_data, WebPort, GamePort);
 		Game = new Servers.GameServer(GamePort);
@@ -61,7 +62,8 @@ public class GameHost : IDisposable
 		Game.Start();
 	}
 
-	/// <summary>What the app ships: every bundle and its list in StreamingAssets, as a build packs them.</summary>
+	/// <summary>What the app ships: every bundle and its list in StreamingAssets, as a build packs them
+	/// (its Resources folder, set beside it, holds the global UIs).</summary>
 	void _InstallStreamingAssets()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-streaming-" + Environment.ProcessId);

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class fcSkillGuideLine : fcSingleton<fcSkillGuideLine>
 {
-	const string _DEFAULT_SHADER = "FincontLine";
+	const string _DEFAULT_SHADER = fcUIB_FingerControl._valrelio_line_name;
 	const int _CIRCLE_POINT_COUNT = 24;
 
 	Dictionary<fcCharacter, LineRenderer> _guide_list = new Dictionary<fcCharacter, LineRenderer>();

@@ -19,9 +19,10 @@ public class fcUIEventButton : MonoBehaviour
 		return _Set(fcGameObject.FindChild(root, name), root, name, sound, false);
 	}
 
-	public static GameObject EventClick(GameObject button, GameObject receiver, string name, fcE_SOUND_TYPE sound)
+	/// <summary>The child of that name under parent calls the receiver.</summary>
+	public static GameObject EventClick(GameObject parent, GameObject receiver, string name, fcE_SOUND_TYPE sound)
 	{
-		return _Set(button, receiver, name, sound, false);
+		return _Set(fcGameObject.FindChild(parent, name), receiver, name, sound, false);
 	}
 
 	public static GameObject EventPressUp(GameObject root, string name, fcE_SOUND_TYPE sound = fcE_SOUND_TYPE.Button)
@@ -29,9 +30,9 @@ public class fcUIEventButton : MonoBehaviour
 		return _Set(fcGameObject.FindChild(root, name), root, name, sound, true);
 	}
 
-	public static GameObject EventPressUp(GameObject button, GameObject receiver, string name, fcE_SOUND_TYPE sound)
+	public static GameObject EventPressUp(GameObject parent, GameObject receiver, string name, fcE_SOUND_TYPE sound)
 	{
-		return _Set(button, receiver, name, sound, true);
+		return _Set(fcGameObject.FindChild(parent, name), receiver, name, sound, true);
 	}
 
 	static GameObject _Set(GameObject button, GameObject receiver, string name, fcE_SOUND_TYPE sound, bool press_up)
@@ -40,7 +41,6 @@ public class fcUIEventButton : MonoBehaviour
 		{
 			return null;
 		}
-		button.name = name;
 		fcUIEventButton event_button = button.GetComponent<fcUIEventButton>();
 		if (event_button == null)
 		{

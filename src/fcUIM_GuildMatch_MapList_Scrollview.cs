@@ -26,7 +26,8 @@ public class fcUIM_GuildMatch_MapList_Scrollview : fcUIScrollView
 			GameObject button = fcGameObject.FindChild(row, _btn_request);
 			if (button != null)
 			{
-				fcUIEventButton.EventClick(button, gameObject, _map_prefix + key, fcE_SOUND_TYPE.Button);
+				button.name = _map_prefix + key;
+				fcUIEventButton.EventClick(row, gameObject, button.name, fcE_SOUND_TYPE.Button);
 			}
 			_rows[key] = row;
 		}

@@ -68,7 +68,8 @@ public class fcUIM_Guild_GuildSkill : fcUIPart
 			if (button != null)
 			{
 				button.SetActive(can_levelup);
-				fcUIEventButton.EventClick(button, gameObject, _levelup_prefix + data._key, fcE_SOUND_TYPE.Button);
+				button.name = _levelup_prefix + data._key;
+				fcUIEventButton.EventClick(row, gameObject, button.name, fcE_SOUND_TYPE.Button);
 			}
 		}
 		_scroll.AfterDo();

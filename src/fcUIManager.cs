@@ -133,7 +133,6 @@ public class fcUIManager : fcSingleton<fcUIManager>
 				ChangeScene(fcE_UI_TYPE.M_Loading);
 				break;
 			case fcE_GAMESCENE_TYPE.BattleScene:
-				_CreateScene<fcUIB_Battle>(fcE_UI_TYPE.B_Battle).gameObject.SetActive(false);
 				ChangeScene(fcE_UI_TYPE.B_Loading);
 				break;
 		}
@@ -220,7 +219,13 @@ public class fcUIManager : fcSingleton<fcUIManager>
 			case fcE_UI_TYPE.M_Notify: return _CreateScene<fcUIM_Notify>(type);
 			case fcE_UI_TYPE.M_Reward: return _CreateScene<fcUIM_Reward>(type);
 			case fcE_UI_TYPE.M_ContinueityQuest: return _CreateScene<fcUIM_Quest_ContinuityQuest>(type);
-			case fcE_UI_TYPE.B_Loading: return _CreateScene<fcUIB_Loading>(type);
+			case fcE_UI_TYPE.B_Loading:
+				// The battle screen is there (hidden) while loading: the loading preloads its resources.
+				if (_GetScene(fcE_UI_TYPE.B_Battle) == null)
+				{
+					_CreateScene<fcUIB_Battle>(fcE_UI_TYPE.B_Battle).gameObject.SetActive(false);
+				}
+				return _CreateScene<fcUIB_Loading>(type);
 			case fcE_UI_TYPE.B_Battle: return _CreateScene<fcUIB_Battle>(type);
 		}
 		throw new ArgumentException("no screen for " + type);
@@ -293,6 +298,7 @@ public class fcUIManager : fcSingleton<fcUIManager>
 
 	public void ShowInven()
 	{
+		fcUIM_HeroInfo_View_Base.SetTweemAnimation();
 		ChangeScene(fcE_UI_TYPE.M_HeroInfo_Equip);
 	}
 

@@ -94,7 +94,7 @@ public class fcUITutorial : MonoBehaviour
 		_go_skip = fcGameObject.FindChild(gameObject, _btn_skip);
 		if (_go_skip != null)
 		{
-			fcUIEventButton.EventClick(_go_skip, fcSingleton<fcTutorialManager>.Instance.gameObject, _btn_skip, fcE_SOUND_TYPE.Button);
+			fcUIEventButton.EventClick(gameObject, fcSingleton<fcTutorialManager>.Instance.gameObject, _btn_skip, fcE_SOUND_TYPE.Button);
 		}
 		if (_start_func != null || _start_update != null)
 		{
@@ -189,7 +189,7 @@ public class fcUITutorial : MonoBehaviour
 
 		if (is_event)
 		{
-			fcUIEventButton.EventClick(focus, gameObject, button_name, fcE_SOUND_TYPE.Button);
+			fcUIEventButton.EventClick(_go_step, gameObject, button_name, fcE_SOUND_TYPE.Button);
 		}
 		return focus;
 	}

@@ -17,7 +17,7 @@ public class LobbyTests
 	{
 		foreach (GameObject root in new System.Collections.Generic.List<GameObject>(Engine.Roots))
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())
-				if (t.name == row && t.gameObject.activeInHierarchy && Array.Exists(t.GetComponentsInChildren<UILabel>(), l => l.text == text))
+				if (t.name == row && t.gameObject.activeInHierarchy && Array.Exists(t.GetComponentsInChildren<UILabel>(), l => l.text != null && l.text.Contains(text)))
 				{
 					Transform b = Array.Find(t.GetComponentsInChildren<Transform>(), x => x.name == button);
 					Assert.True(b != null && UICamera.Tap(b.gameObject), "tap " + row + "/" + button + "\n" + host.Show());
@@ -78,5 +78,136 @@ public class LobbyTests
 		Tap(host, "Btn_GetReward", "Label_Carat \"130\"");
 		Assert.Equal((int)fcE_QUEST_STATUS.Reward, p.Quests[1].status);
 		Assert.Equal(11000, p.Gold);
+	}
+
+	[Fact]
+	public void Friends_send_and_receive_stamina_and_accept_a_request()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Befriended");
+		GameState state = host.Game.State;
+		GamePlayer me = state.FindPlayer("Befriended");
+		GamePlayer buddy = state.AddHero(state.AddPlayer(-2, "Buddy"), 1);
+		GamePlayer asker = state.AddHero(state.AddPlayer(-3, "Asker"), 1);
+		state.AddFriend(me, buddy);
+		me.HelpFrom.Add(buddy.PlayerNo);
+		me.FriendRequests.Add(asker.PlayerNo);
+		Tap(host, "Btn_FriendInfo", "Buddy");
+		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Send");
+		Assert.True(host.WaitFor("Btn_Receive", 20), string.Join("\n", Engine.Errors) + host.Show());
+		Assert.Contains(me.PlayerNo, buddy.HelpFrom);
+		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Receive");
+		Assert.True(host.WaitFor("+10", 20), host.Show());
+		Assert.Equal(10, me.FriendPoint);
+
+		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
+		Tap(host, "Tab_ReceiveList", "Asker");
+		TapRow(host, "UIM_Friend_Request_Item", "Asker", "Btn_Accept");
+		Assert.True(host.WaitFor("list count 2", 20) || me.Friends.Contains(asker.PlayerNo), host.Show());
+		Assert.Contains(asker.PlayerNo, me.Friends);
+		Assert.Empty(me.FriendRequests);
+	}
+
+	[Fact]
+	public void Options_apply_quality_frame_rate_and_mute_and_save_them_on_back()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Tuner");
+		Tap(host, "UIM_TitleBar/Btn_Option", "Toggle_Low");
+		Tap(host, "Toggle_Low");
+		Tap(host, "Toggle_30");
+		Tap(host, "UIM_Option/Sound", "MuteToggle");
+		Tap(host, "MuteToggle");
+		Assert.Contains("MuteToggle [on]", host.Show());
+		Assert.True(fcSingleton<fcSoundManager>.Instance.p_bMute);
+		Tap(host, "UIM_Option/BlackBG", "UIM_Main");
+		Assert.Equal(100, Shader.globalMaximumLOD);
+		Assert.Equal(30, Application.targetFrameRate);
+		int quality = 0;
+		bool mute = false;
+		Assert.True(fcGameConfig.Get("GameQuality_Base", ref quality) && fcGameConfig.Get("GameSoundMute", ref mute));
+		Assert.Equal((int)fcE_GRAPHIC_QUALITY.Low, quality);
+		Assert.True(mute);
+	}
+
+	[Fact]
+	public void Chat_sends_to_the_channel_and_whispers_another_player()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Talker");
+		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+		DateTime end = DateTime.Now.AddSeconds(15);
+		while (fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length == 0 && DateTime.Now < end)
+			host.Wait(0.1f);
+		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
+		host.Type("InputChat", "hello all");
+		Assert.True(host.WaitFor("Talker[Chat]hello all", 20), host.Show());
+		host.Game.State.AddHero(host.Game.State.AddPlayer(-2, "Away"), 1);
+		Tap(host, "Btn_Whisper", "InputWhisperName");
+		host.Type("InputWhisperName", "Away");
+		System.Threading.Thread.Sleep(1100); // one chat line a real second
+		host.Wait(0.1f);
+		host.Type("InputChat", "psst");
+		Assert.True(host.WaitFor("Not connect player", 20), host.Show());
+		Assert.Contains("Btn_All [off]", host.Show());
+	}
+
+	[Fact]
+	public void Nickname_and_country_change_are_paid_and_a_taken_nickname_is_refused()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Renamer");
+		GamePlayer p = host.Game.State.FindPlayer("Renamer");
+		host.Game.State.AddPlayer(-2, "Taken");
+		Tap(host, "Btn_PlayerFlagChange", "Cost_Label");
+		Tap(host, "FlagChange/Btn_More", "Germany");
+		TapRow(host, "UIM_FlagItem", "Germany", "BG");
+		Tap(host, "FlagChange/Btn_Change");
+		Tap(host, "Btn_Ok", "Label_Money \"9,950\"");
+		Assert.Equal("DE", p.Nation);
+
+		Tap(host, "Btn_PlayerNameChange");
+		Tap(host, "Btn_Ok", "UIG_InputBox");
+		host.Type("UIG_InputBox/Input", "Taken");
+		Tap(host, "UIG_InputBox/Btn_OK", "Change your nickname to");
+		Tap(host, "UIG_BoxBase/Btn_OK", "That nickname is already taken.");
+		Assert.Equal("Renamer", p.Name);
+		Assert.Equal(100, p.Carat);
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		Tap(host, "Btn_PlayerNameChange");
+		Tap(host, "Btn_Ok", "UIG_InputBox");
+		host.Type("UIG_InputBox/Input", "Renamed");
+		Tap(host, "UIG_InputBox/Btn_OK", "Change your nickname to");
+		Tap(host, "UIG_BoxBase/Btn_OK", "PlayerName_Label \"Renamed\"");
+		Assert.Equal("Renamed", p.Name);
+		Assert.Equal(0, p.Carat);
+	}
+
+	[Fact]
+	public void Attendance_gives_the_day_reward_once_a_day()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Attendee");
+		GamePlayer p = host.Game.State.FindPlayer("Attendee");
+		Tap(host, "Btn_Reward", "Check In");
+		Assert.DoesNotContain("Check\n", host.Show());
+		Tap(host, "Part_AttendanceMonthly/Btn_Get", "Quest complete!");
+		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20), host.Show());
+		Assert.Contains("Check\n", host.Show());
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		Tap(host, "Part_AttendanceMonthly/Btn_Get");
+		host.Wait(1);
+		Assert.Equal(11000, p.Gold);
+		Assert.Equal(1, p.AttendanceCount);
+	}
+
+	[Fact]
+	public void World_boss_ranking_lists_players_by_points_page_by_page()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Ranked");
+		for (int i = 1; i <= 55; i++)
+			host.Game.State.AddHero(host.Game.State.AddPlayer(-i - 1, "Boss" + i), 1).WorldBossPoint = 1000 - i;
+		host.Game.State.FindPlayer("Ranked").WorldBossPoint = 990;
+		Tap(host, "Btn_Rank", "Boss49\"");
+		Assert.Contains("Page_Label \"1 / 2\"", host.Show());
+		Assert.DoesNotContain("Boss50\"", host.Show());
+		Tap(host, "UIM_Ranking/Btn_Next", "Boss55\"");
+		Assert.Contains("Page_Label \"2 / 2\"", host.Show());
+		Assert.DoesNotContain("Boss1\"", host.Show());
 	}
 }

@@ -16,6 +16,7 @@ namespace Servers
 		public int Gold = 10000;
 		public int Carat = 100;
 		public short Stamina = 100;
+		public short RaidStamina = 5;
 		public ulong GuildNo;
 		public ulong HeroNo;
 		public ushort HeroKey;
@@ -28,6 +29,8 @@ namespace Servers
 		public ulong LeaderNo;
 		public byte HeroSlots = 3;
 		public ushort WarehouseSlots = 20;
+		// Player skill points: skill key -> points spent.
+		public Dictionary<short, short> PlayerSkills = new Dictionary<short, short>();
 		public int FailedPurchases;
 		public List<ItemProperty> Items = new List<ItemProperty>();
 		public List<SkillInfo> Skills = new List<SkillInfo>();
@@ -43,6 +46,10 @@ namespace Servers
 		public Dictionary<ulong, DateTime> HelpSent = new Dictionary<ulong, DateTime>();
 		public List<ulong> HelpFrom = new List<ulong>();
 		public int FriendPoint;
+		public int WorldBossPoint;
+		// Monthly attendance: days received and the day (yyyyMMdd) of the last one.
+		public byte AttendanceCount;
+		public int AttendanceDay;
 		public Dictionary<ushort, RandomShopInfo> RandomShops = new Dictionary<ushort, RandomShopInfo>();
 	}
 }

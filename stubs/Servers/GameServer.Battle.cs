@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start, character list and run on LoadComplete,
-// a move request moves the hero straight there, every attack or skill hits the monster, its death clears the room with rewards,
-// finish returns to the main scene; the battle's fire-and-forget requests get no answer.
+// AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster), its death clears the room with rewards,
+// a resurrection revives the hero, finish returns to the main scene; the battle's fire-and-forget requests get no answer.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,9 @@ namespace Servers
 			{
 				c.MissionKey = r.Skip(10).I32();
 				c.MonsterHp = State.MonsterHp;
+				c.HeroX = c.HeroZ = 0f;
+				c.HeroMana = 100;
+				c.HeroHp = 1000;
 				c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(0UL));
 			});
 			_On(fcPacketType.Packet_BattleClientStateReq, (c, r) =>
@@ -25,11 +28,12 @@ namespace Servers
 				GameAck list = new GameAck(fcPacketType.Packet_CharacterListAck).W(0L).W((byte)2);
 				new CharacterBattleInfo { player_no = p.PlayerNo, hero_no = p.HeroNo, battle_id = 1, character_key = p.HeroKey, level = p.HeroLevel, name = GameAck.Chars(p.Name, 13),
 					sex = p.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, team_id = 0, dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
-				new CharacterBattleInfo { battle_id = 2, character_key = State.MonsterKey, level = 1, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)fcE_TEAM.Enemy,
+				new CharacterBattleInfo { battle_id = 2, character_key = State.MonsterKey, level = 1, sex = true, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)fcE_TEAM.Enemy,
 					pos_z = 5, dir_z = -1, move_speed = 2, attack_speed = 1 }.Serialize(list.Body);
 				c.Send(list);
 				c.Send(new GameAck(fcPacketType.Packet_BattleRunAck).W(0L));
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.Run);
+				_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1 }, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 2, pos_z = 5 });
 			});
 			_On(fcPacketType.Packet_ChangeTargetReq, (c, r) =>
 			{
@@ -39,8 +43,10 @@ namespace Servers
 			_On(fcPacketType.Packet_UseSkillReq, (c, r) => _Hit(c, r.Skip(10).I32()));
 			_On(fcPacketType.Packet_MovePositionReq, (c, r) =>
 			{
-				MovePosInfo to = new MovePosInfo { x = r.Skip(10).F32(), z = r.F32() };
-				c.Send(new GameAck(fcPacketType.Packet_MovePathAck).W(0L).W((ushort)1).W(true).W((byte)1).Do(to.Serialize));
+				float x = r.Skip(10).F32(), z = r.F32();
+				CharacterAIInfoData move = new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Move, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, target_pos_x = x, target_pos_z = z, pos_count = 2 };
+				move.pos_x_list[0] = c.HeroX; move.pos_z_list[0] = c.HeroZ; move.pos_x_list[1] = c.HeroX = x; move.pos_z_list[1] = c.HeroZ = z;
+				_SendAI(c, move);
 			});
 			_On(fcPacketType.Packet_SetBattleSpeedReq, (c, r) =>
 			{
@@ -50,12 +56,43 @@ namespace Servers
 				fcPacketType.Packet_HeroTargetTypeReq, fcPacketType.Packet_SetNextTargetReq, fcPacketType.Packet_SetBattleLocationPointReq,
 				fcPacketType.Packet_PlayerDisconnectedReq, fcPacketType.Packet_DisconnectReq })
 				_On(id, (c, r) => { });
+			_On(fcPacketType.Packet_ResurrectionReq, (c, r) =>
+			{
+				c.HeroHp = 1000;
+				c.Send(new GameAck(fcPacketType.Packet_ResurrectionAck).W(0L).W((short)1).W(c.HeroX).W(c.HeroZ));
+				_SendRoomState(c, fcE_BATTLEROOM_STATE.Run);
+				_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ });
+			});
 			_On(fcPacketType.Packet_FinishBattleReq, (c, r) =>
 			{
 				bool move_main = r.Skip(10).Bool();
 				c.MissionKey = 0;
 				c.Send(new GameAck(fcPacketType.Packet_FinishBattleAck).W(0L).W((byte)0).W(move_main));
 			});
+		}
+
+		// The server decides every unit's AI state (and a walk's path).
+		void _SendAI(GameConnection c, params CharacterAIInfoData[] infos)
+		{
+			GameAck ack = new GameAck(fcPacketType.Packet_CharacterAIInfoAck).W(0L).W((byte)infos.Length);
+			foreach (CharacterAIInfoData info in infos)
+				info.Serialize(ack.Body);
+			c.Send(ack);
+		}
+
+		// The monster hits back; at 0 hp the hero dies and the room is over.
+		void _HitBack(GameConnection c)
+		{
+			if (State.MonsterDamage <= 0)
+				return;
+			int damage = Math.Min(State.MonsterDamage, c.HeroHp);
+			c.HeroHp -= damage;
+			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W((ushort)2).W((ushort)1).W(c.HeroHp).W(damage).W((byte)0).W(0));
+			c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)1).W(true).W(c.HeroHp).W(-damage).W(1000));
+			if (c.HeroHp > 0)
+				return;
+			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, ai_param1 = 2 });
+			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameOver);
 		}
 
 		void _SendRoomState(GameConnection c, fcE_BATTLEROOM_STATE state)
@@ -68,18 +105,33 @@ namespace Servers
 		{
 			if (c.MonsterHp <= 0)
 				return;
+			_SendAI(c, new CharacterAIInfoData { state = (byte)(skill_key > 0 ? fcE_AI_STATE.SkillAttack : fcE_AI_STATE.Attack), battle_uid = 1, target_uid = 2,
+				skill_key = skill_key, pos_x = c.HeroX, pos_z = c.HeroZ, target_pos_z = 5 });
+			if (skill_key > 0)
+			{
+				c.HeroMana -= State.SkillMana;
+				c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)1).W(false).W(c.HeroMana).W(-State.SkillMana).W(100));
+			}
 			int damage = Math.Min(State.HeroDamage, c.MonsterHp);
 			c.MonsterHp -= damage;
 			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W((ushort)1).W((ushort)2).W(c.MonsterHp).W(damage).W((byte)0).W(skill_key));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)2).W(true).W(c.MonsterHp).W(-damage).W(State.MonsterHp));
+			CharacterAIInfoData wait = new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1, target_uid = 2, pos_x = c.HeroX, pos_z = c.HeroZ, target_pos_z = 5 };
 			if (c.MonsterHp > 0)
+			{
+				_SendAI(c, wait);
+				_HitBack(c);
 				return;
+			}
+			wait.target_uid = 0;
+			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 2, pos_z = 5, ai_param1 = 1 }, wait);
 			GamePlayer p = c.Player;
 			p.Gold += State.RewardGold;
-			p.Exp += (uint)State.RewardExp;
+			p.HeroExp += (uint)State.RewardExp;
 			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);
-			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)BATTLE_REWARD_TYPE.NONE).W(State.RewardGold).W(0).W(State.RewardGold).W(0).W(0).W(0).W(0f)
+			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)BATTLE_REWARD_TYPE.NONE).W(State.RewardGold).W(0).W(0).W(0).W(0).W(0).W(0f)
 				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = State.RewardGold }.Serialize));
+			c.Send(new GameAck(fcPacketType.Packet_UpdateHeroLevelAndExpAck).W(0UL).W(p.HeroNo).W(1).W(p.HeroLevel).W(p.HeroExp).W(1000).W(100));
 			c.Send(new GameAck(fcPacketType.Packet_BattleRewardExpAck).W(0L).W(State.RewardExp).W(0).W(0).W(0).W(0));
 			_SendMoney(c, p);
 		}

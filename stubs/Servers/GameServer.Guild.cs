@@ -45,7 +45,7 @@ namespace Servers
 				foreach (GamePlayer p in members)
 					new GuildMemberInfo { account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level, name = GameAck.Chars(p.Name, 13),
 						leader_hero_no = p.HeroNo, leader_hero_level = (short)p.HeroLevel, leader_hero_key = (short)p.HeroKey, sex = p.Sex,
-						grade = (byte)(p.PlayerNo == guild.MasterNo ? fcE_GUILD_MEMBER_GRADE.MASTER : fcE_GUILD_MEMBER_GRADE.MEMBER), nation_code = GameAck.Chars(p.Nation, 11) }.Serialize(ack.Body);
+						grade = _GradeOf(guild, p.PlayerNo), nation_code = GameAck.Chars(p.Nation, 11) }.Serialize(ack.Body);
 				c.Send(ack);
 			});
 			_On(fcPacketType.Packet_RequestToJoinGuildReq, (c, r) =>
@@ -78,6 +78,86 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_AcceptRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), true));
 			_On(fcPacketType.Packet_RejectRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), false));
+			_On(fcPacketType.Packet_SetGuildNoticeReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				string notice = r.Skip(10).S(101);
+				if (guild != null)
+					guild.Info.notice = GameAck.Chars(notice, 101);
+				c.Send(new GameAck(fcPacketType.Packet_SetGuildNoticeAck).W(0UL).W((byte)(guild == null ? 1 : 0)).S(notice, 101));
+			});
+			_On(fcPacketType.Packet_SetGuildIntroductionReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				string introduction = r.Skip(10).S(101);
+				if (guild != null)
+					guild.Info.public_info.introduction = GameAck.Chars(introduction, 101);
+				c.Send(new GameAck(fcPacketType.Packet_SetGuildIntroductionAck).W(0UL).W((byte)(guild == null ? 1 : 0)).S(introduction, 101));
+			});
+			_On(fcPacketType.Packet_SetGuildMemberGradeReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				ulong no = r.Skip(10).U64();
+				byte grade = r.U8();
+				bool ok = guild != null && guild.Members.Contains(no) && no != c.Player.PlayerNo && grade != (byte)fcE_GUILD_MEMBER_GRADE.MASTER;
+				if (ok)
+					lock (State)
+						guild.Grades[no] = grade;
+				c.Send(new GameAck(fcPacketType.Packet_SetGuildMemberGradeAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no).W(grade));
+			});
+			_On(fcPacketType.Packet_SetGuildInfoReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				r.Skip(10 + 8);
+				if (guild != null)
+					lock (State)
+					{
+						for (int i = 0; i < 4; i++)
+							guild.Info.public_info.symbol.symbol[i] = r.I16();
+						guild.Info.public_info.join_info.join_type = r.U8();
+						guild.Info.public_info.join_info.acceptable_leader_hero_level = r.I16();
+					}
+				c.Send(new GameAck(fcPacketType.Packet_SetGuildInfoAck).W(0UL).W((byte)(guild == null ? 1 : 0)));
+			});
+			// united: the guild is open to every country (no code); otherwise it takes its master's country.
+			_On(fcPacketType.Packet_SetGuildNationCodeReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				string nation = r.Skip(10).Bool() ? "" : c.Player.Nation;
+				if (guild != null)
+					guild.Info.public_info.nation_code = GameAck.Chars(nation, 11);
+				c.Send(new GameAck(fcPacketType.Packet_SetGuildNationCodeAck).W(0UL).W((byte)(guild == null ? 1 : 0)).S(nation, 11));
+			});
+			_On(fcPacketType.Packet_GuildSkillListReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				GameAck ack = new GameAck(fcPacketType.Packet_GuildSkillListAck).W(0UL).W(c.Player.GuildNo).W(true).W(true).W(guild == null ? 0 : guild.Skills.Count);
+				if (guild != null)
+					foreach (KeyValuePair<int, ushort> skill in guild.Skills)
+						new GuildSkillInfo { skill_key = skill.Key, skill_level = skill.Value }.Serialize(ack.Body);
+				c.Send(ack);
+			});
+			// A level costs the guild 500 + 250 * the current level in points (the GuildSkill rows' Point / PlusPoint); short of points the level stays.
+			_On(fcPacketType.Packet_GuildSkillLevelUpReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				int key = r.Skip(10).I32();
+				ushort level = 0;
+				int point = 0;
+				if (guild != null)
+					lock (State)
+					{
+						guild.Skills.TryGetValue(key, out level);
+						int cost = 500 + 250 * level;
+						if (guild.Info.public_info.point >= cost)
+						{
+							guild.Info.public_info.point -= cost;
+							guild.Skills[key] = ++level;
+						}
+						point = guild.Info.public_info.point;
+					}
+				c.Send(new GameAck(fcPacketType.Packet_GuildSkillLevelUpAck).W(0UL).W((uint)key).W(level).W((uint)point));
+			});
 			_On(fcPacketType.Packet_QuitGuildReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -120,6 +200,20 @@ namespace Servers
 			if (result == 0 && accept)
 				State.JoinGuild(guild, p);
 			c.Send(new GameAck(accept ? fcPacketType.Packet_AcceptRequestToJoinGuildAck : fcPacketType.Packet_RejectRequestToJoinGuildAck).W(0UL).W(result).W(player_no));
+		}
+
+		GameGuild _MasteredGuild(GameConnection c)
+		{
+			GameGuild guild = State.FindGuild(c.Player.GuildNo);
+			return guild != null && guild.MasterNo == c.Player.PlayerNo ? guild : null;
+		}
+
+		static byte _GradeOf(GameGuild guild, ulong player_no)
+		{
+			byte grade;
+			if (player_no == guild.MasterNo)
+				return (byte)fcE_GUILD_MEMBER_GRADE.MASTER;
+			return guild.Grades.TryGetValue(player_no, out grade) ? grade : (byte)fcE_GUILD_MEMBER_GRADE.MEMBER;
 		}
 
 		GameAck _GuildList(GameAck ack, string word)

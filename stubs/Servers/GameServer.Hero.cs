@@ -53,6 +53,68 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_ExpandItemSlotAck).W(0UL).W(type).W(size));
 				_SendMoney(c, p);
 			});
+			// The request carries the points added; the ack the skill's new total.
+			_On(fcPacketType.Packet_SetPlayerSkillPointReq, (c, r) =>
+			{
+				PlayerSkillInfo skill = new PlayerSkillInfo();
+				r.Skip(10).Do(skill.Deserialize);
+				GamePlayer p = c.Player;
+				lock (State)
+				{
+					short point;
+					p.PlayerSkills.TryGetValue(skill.skill_key, out point);
+					skill.point = p.PlayerSkills[skill.skill_key] = (short)(point + skill.point);
+				}
+				c.Send(new GameAck(fcPacketType.Packet_SetPlayerSkillPointAck).W(0UL).W((byte)0).Do(skill.Serialize));
+			});
+			_On(fcPacketType.Packet_ClearPlayerSkillPointReq, (c, r) =>
+			{
+				GamePlayer p = c.Player;
+				bool ok = p.Gold >= State.SkillResetGold;
+				if (ok)
+					lock (State)
+					{
+						p.Gold -= State.SkillResetGold;
+						p.PlayerSkills.Clear();
+					}
+				c.Send(new GameAck(fcPacketType.Packet_ClearPlayerSkillPointAck).W(0UL).W((byte)(ok ? 0 : 1)));
+				_SendMoney(c, p);
+			});
+			// Skill stones: learning (grade 0 -> 1) and each grade after; the level goes up by add_level, not past the hero's level.
+			_On(fcPacketType.Packet_AngelStoneGradeUpReq, (c, r) =>
+			{
+				int key = r.Skip(10).I32();
+				GamePlayer p = c.Player;
+				SkillInfo skill = p.Skills.Find(x => x.skill_key == key);
+				if (skill == null || skill.grade >= State.MaxSkillGrade || skill.point < State.SkillGradePoints[skill.grade] || p.Gold < State.SkillGradeGold[skill.grade])
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				lock (State)
+				{
+					skill.point -= State.SkillGradePoints[skill.grade];
+					p.Gold -= State.SkillGradeGold[skill.grade];
+					skill.grade++;
+					if (skill.level == 0)
+						skill.level = 1;
+				}
+				c.Send(new GameAck(fcPacketType.Packet_AngelStoneGradeUpAck).W(0L).Do(skill.Serialize));
+				_SendMoney(c, p);
+			});
+			_On(fcPacketType.Packet_AngelStoneLevelUpReq, (c, r) =>
+			{
+				int key = r.Skip(10).I32(), add_level = r.I32(), auto_count = r.I32();
+				SkillInfo skill = c.Player.Skills.Find(x => x.skill_key == key);
+				if (skill == null || skill.grade == 0 || add_level <= 0 || skill.level + add_level > c.Player.HeroLevel)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				lock (State)
+					skill.level += (ushort)add_level;
+				c.Send(new GameAck(fcPacketType.Packet_AngelStoneLevelUpAck).W(0L).Do(skill.Serialize).W(auto_count));
+			});
 		}
 	}
 }

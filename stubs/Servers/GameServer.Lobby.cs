@@ -56,10 +56,20 @@ namespace Servers
 				bool sex = r.Bool();
 				byte result = 0;
 				GamePlayer p = c.Player;
-				if (change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.NickName)
+				// What a change costs (data NickNameChangeCost, SexChangeCost in carats, ChangeCountryCost in gold); result 2 = nickname taken, 1 = refused.
+				string cost_name = change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.NickName ? "NickNameChangeCost" : change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.Sex ? "SexChangeCost"
+					: change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.Nation ? "ChangeCountryCost" : null;
+				Dictionary<string, string> cost_row = cost_name == null ? null : GameData.Rows("OtherDataOne").Find(x => x["Name"] == cost_name);
+				int cost = cost_row == null ? 0 : int.Parse(cost_row["Int1"]);
+				bool gold = change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.Nation;
+				if (cost > (gold ? p.Gold : p.Carat))
+					result = 1;
+				else if (change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.NickName)
 				{
-					if (nickname.Trim().Length == 0 || State.FindPlayer(nickname) != null)
+					if (nickname.Trim().Length == 0)
 						result = 1;
+					else if (State.FindPlayer(nickname) != null)
+						result = 2;
 					else
 						p.Name = nickname;
 				}
@@ -67,7 +77,13 @@ namespace Servers
 					p.Sex = sex;
 				else if (change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.Nation)
 					p.Nation = nation;
+				if (result == 0 && gold)
+					p.Gold -= cost;
+				else if (result == 0)
+					p.Carat -= cost;
 				c.Send(new GameAck(fcPacketType.Packet_PlayerInfoChangeAck).W(0UL).W(result).W(change_type).S(nickname, 13).S(guildname, 19).S(nation, 11).W(sex));
+				if (result == 0 && cost > 0)
+					_SendMoney(c, p);
 			});
 			_On(fcPacketType.Packet_GetPlayerQuestReq, (c, r) =>
 			{
@@ -226,6 +242,24 @@ namespace Servers
 				me.FriendPoint += got * int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpPoint")["Int1"]);
 				c.Send(new GameAck(fcPacketType.Packet_ReceiveBuddyHelpAck).W(0UL).W((byte)(got > 0 ? 0 : 1)).W(no).W(is_all).W((uint)me.FriendPoint));
 			});
+			// Monthly attendance (data #Attendance, table 1): one day's reward a day, in order.
+			_On(fcPacketType.Packet_AttendanceReceiveReq, (c, r) =>
+			{
+				int type = r.Skip(10).I32();
+				GamePlayer p = c.Player;
+				Dictionary<string, string> row = GameData.Rows("Attendance").Find(x => x["TableNumber"] == "1" && x["Day"] == (p.AttendanceCount + 1).ToString());
+				fcE_REWARD_TYPE reward;
+				if (type != (int)fcE_ATTENDANCE_STATE_TYPE.Nomal || p.AttendanceDay == _Today() || row == null || !Enum.TryParse(row["RewardType"], out reward))
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				p.AttendanceDay = _Today();
+				p.AttendanceCount++;
+				_Reward(c, reward, int.Parse(row["RewardValue"]), int.Parse(row["RewardCount"]));
+				_SendMoney(c, p);
+				_SendAttendance(c, p);
+			});
 			_On(fcPacketType.Packet_EquipOnReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -235,6 +269,12 @@ namespace Servers
 				{
 					_Nak(c, r.Id, 0);
 					return;
+				}
+				ItemProperty worn = c.Player.Items.Find(x => x != item && x.hero_no == c.Player.HeroNo && x.position == slot);
+				if (worn != null)
+				{
+					worn.position = 0;
+					c.Send(new GameAck(fcPacketType.Packet_EquipOffAck).W(0UL).W(worn.no));
 				}
 				item.hero_no = c.Player.HeroNo;
 				item.position = slot;
@@ -334,9 +374,34 @@ namespace Servers
 			{
 				c.Send(new GameAck(fcPacketType.Packet_DeathMatchGuildMemberRankingAck).W(0UL).W(true).W(true).W(0));
 			});
+			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members; pages of 50 sent in chunks of 20.
 			_On(fcPacketType.Packet_RequestWorldBossRankingInfoReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(true).W(true).W(r.Skip(10).U8()).W(0).W((byte)0));
+				byte type = r.Skip(10).U8();
+				int page = Math.Max(1, (int)r.I16());
+				GamePlayer me = c.Player;
+				List<GamePlayer> list;
+				lock (State)
+					list = State.Players.FindAll(x => x.HeroNo != 0 && (type == 0 || (type == 1 && (x == me || me.Friends.Contains(x.PlayerNo)))
+						|| (type == 3 && me.GuildNo != 0 && x.GuildNo == me.GuildNo)));
+				list.Sort((a, b) => b.WorldBossPoint.CompareTo(a.WorldBossPoint));
+				int first = (page - 1) * 50, last = Math.Min(list.Count, first + 50), i = first;
+				do
+				{
+					int count = Math.Max(0, Math.Min(20, last - i));
+					GameAck ack = new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(i == first).W(i + count >= last).W(type).W(list.Count).W((byte)count);
+					for (int n = i; n < i + count; n++)
+					{
+						GamePlayer p = list[n];
+						GameGuild guild = State.FindGuild(p.GuildNo);
+						new WorldBossRankingInfo { player_no = p.PlayerNo, name = GameAck.Chars(p.Name, 13), rank = (uint)(n + 1), leader_key = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0),
+							guild_name = guild == null ? new char[19] : guild.Info.public_info.name, point = (uint)p.WorldBossPoint, nation_code = GameAck.Chars(p.Nation, 11),
+							player_level = (short)p.Level, hero_no = p.HeroNo }.Serialize(ack.Body);
+					}
+					c.Send(ack);
+					i += count;
+				}
+				while (i < last);
 			});
 			_On(fcPacketType.Packet_RandomShopListReq, (c, r) => _SendRandomShop(c, r.Skip(10).U16(), false));
 			_On(fcPacketType.Packet_RandomShopRefreshReq, (c, r) =>
@@ -493,6 +558,13 @@ namespace Servers
 				return 0;
 			int hours = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpRemainTime")["Int1"]);
 			return Math.Max(0, (int)(sent.AddHours(hours) - DateTime.UtcNow).TotalSeconds);
+		}
+
+		// attendance_count is the day the client marks as today: the days received plus one.
+		void _SendAttendance(GameConnection c, GamePlayer p)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_EventDataInfoAck).W(0UL).W((int)fcE_ATTENDANCE_STATE_TYPE.Nomal).W((short)1).W((byte)(p.AttendanceCount + 1))
+				.W((byte)(p.AttendanceDay == _Today() ? 1 : 0)));
 		}
 
 		BuddyInfo _Buddy(GamePlayer p, GamePlayer viewer = null)

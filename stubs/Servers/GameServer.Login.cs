@@ -100,6 +100,7 @@ namespace Servers
 			_SendMoney(c, p);
 			_SendExpandable(c, p);
 			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
+			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Raid).W(p.RaidStamina).W((short)0));
 			if (p.HeroNo != 0)
 				_SendHero(c, p);
 			GameAck tutorials = new GameAck(fcPacketType.Packet_TutorialCompleteListAck).W(0UL).W((byte)p.Tutorials.Count);
@@ -112,6 +113,7 @@ namespace Servers
 			c.Send(decks);
 			c.Send(new GameAck(fcPacketType.Packet_ConfigContentsDataAck).W(0UL).W(0).Z(2 * 3 + 2 * 3 + 6 * 3));
 			_SendDailyContents(c, p);
+			_SendAttendance(c, p);
 			c.Send(new GameAck(fcPacketType.Packet_BuffListAck).W(0UL).W((byte)0));
 			c.Send(new GameAck(fcPacketType.Packet_PlayerInfoFinishAck).W(0L));
 		}
@@ -136,6 +138,16 @@ namespace Servers
 			for (int i = 0; i < 50; i++)
 				(i < p.Skills.Count ? p.Skills[i] : new SkillInfo()).Serialize(skills.Body);
 			c.Send(skills.W((byte)Math.Min(p.Skills.Count, 50)));
+			_SendPlayerSkills(c, p);
+		}
+
+		// The player's skill points (at most 20), after the hero they apply to.
+		void _SendPlayerSkills(GameConnection c, GamePlayer p)
+		{
+			GameAck ack = new GameAck(fcPacketType.Packet_GetPlayerSkillPointAck).W(0UL).W(p.PlayerNo).W(true).W(true).W((byte)0).W(Math.Min(p.PlayerSkills.Count, 20));
+			foreach (KeyValuePair<short, short> skill in p.PlayerSkills)
+				new PlayerSkillInfo { skill_key = skill.Key, point = skill.Value }.Serialize(ack.Body);
+			c.Send(ack);
 		}
 
 		// ItemListAck carries at most 20 items (the hero in use's and the warehouse's); start clears the client's lists, end re-inits the hero.

@@ -90,6 +90,9 @@ namespace Servers
 				catch (ObjectDisposedException)
 				{
 				}
+				catch (InvalidOperationException)
+				{
+				}
 			}) { IsBackground = true }.Start();
 		}
 

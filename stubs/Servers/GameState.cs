@@ -9,10 +9,15 @@ namespace Servers
 		public readonly List<GamePlayer> Players = new List<GamePlayer>();
 		public readonly List<GameGuild> Guilds = new List<GameGuild>();
 		public readonly List<GameParty> Parties = new List<GameParty>();
-		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage; clearing it gives RewardGold and RewardExp.
-		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10;
+		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana) and that hits back for MonsterDamage; clearing it gives RewardGold and RewardExp.
+		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10, SkillMana = 10, MonsterDamage = 0;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
 		public int HeroSlotCost = 200, ItemSlotCost = 50;
+		// Gold a player-skill reset costs.
+		public int SkillResetGold = 100;
+		public byte MaxSkillGrade = 6;
+		// Skill stone points and gold each grade (1..6) takes, as the SkillstoneReinforceAndGradeUpgradeGoldCost data rows.
+		public int[] SkillGradePoints = { 10, 20, 40, 80, 160, 320 }, SkillGradeGold = { 100, 200, 400, 800, 1600, 3200 };
 		ulong _next_no = 1000;
 
 		public ulong NextNo()

@@ -1,0 +1,78 @@
+using System;
+using Servers;
+using Xunit;
+
+public class TutorialTests
+{
+	static void Step(GameHost host, string wait_for, string tap)
+	{
+		Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
+		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
+	}
+
+	// Taps the tutorial's copy of a screen object once its step has put it up.
+	static void TapFocus(GameHost host, string name)
+	{
+		string path = "UITutorial_Select_Mission/Step/" + name;
+		for (int i = 0; i < 200 && host.Find(path) == null; i++)
+			host.Wait(0.1f);
+		Assert.True(host.Tap(path), "tap " + path + "\n" + host.Show());
+	}
+
+	[Fact]
+	public void Tutorials_start_on_their_screens_advance_by_taps_and_are_completed_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Pupil");
+		GamePlayer player = host.Game.State.FindPlayer("Pupil");
+		Assert.Empty(player.Tutorials);
+		host.Wait(2);
+		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
+		// The battle tutorial's end (its mission has no way in from the lobby).
+		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+		host.Tap("Btn_Hero");
+		Step(host, "Btn_Skill", "Btn_Skill");
+		Step(host, "Talk_Label \"Tutorial 2 step1\"", "UIG_TalkBox/BG");
+		Assert.True(host.Tap("UITutorial_Equip_Skill_Stone/Btn_Skip"), host.Show());
+		Assert.True(host.WaitFor("UIM_HeroInfo_Scene_SkillStone", 20), host.Show());
+		host.Tap("Btn_Home");
+		Step(host, "Talk_Label \"Tutorial 3 step1 1\"", "UIG_TalkBox/BG");
+		TapFocus(host, "StartButton");
+		TapFocus(host, "Enter_Stage1");
+		TapFocus(host, "MissionItem");
+		for (int i = 0; i < 200 && host.Find("UITutorial_Select_Mission/Step/OKButton") == null; i++)
+			host.Wait(0.1f);
+		Assert.Contains("UI_Confirm", host.Show());
+		Assert.True(host.Tap("UITutorial_Select_Mission/Btn_Skip"), host.Show());
+		for (int i = 0; i < 200 && !player.Tutorials.Contains(3); i++)
+			host.Wait(0.1f);
+		Assert.Equal(new uint[] { 1, 2, 3 }, player.Tutorials.ToArray());
+		Assert.DoesNotContain("UITutorial_Select_Mission", host.Show());
+		host.Tap("Btn_Home");
+		Assert.True(host.WaitFor("UIM_Main", 20), host.Show());
+		host.Wait(3);
+		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
+	}
+
+	[Fact]
+	public void Completions_the_server_lists_at_login_are_not_shown_again()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Veteran");
+		GamePlayer player = host.Game.State.FindPlayer("Veteran");
+		player.Tutorials.AddRange(new uint[] { 1, 2 });
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		Step(host, "Talk_Label \"Tutorial 3 step1 1\"", "UITutorial_Select_Mission/Btn_Skip");
+		for (int i = 0; i < 200 && !player.Tutorials.Contains(3); i++)
+			host.Wait(0.1f);
+		Assert.Contains(3u, player.Tutorials);
+
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		host.Wait(5);
+		Assert.True(fcSingleton<fcTutorialManager>.Instance.IsComplete(3));
+		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
+		Assert.DoesNotContain("UITutorial_", host.Show());
+	}
+}
