@@ -5,34 +5,41 @@ using Xunit;
 
 public class LobbyHeroTests
 {
+	const string Inven = "UIM_HeroInfo_View_Inven/UIM_Popup_ItemInfo/";
+
 	static void Tap(GameHost host, string name)
 	{
-		Assert.True(host.WaitFor(name, 20), "waiting for " + name + "\n" + host.Show());
+		See(host, name.Substring(name.LastIndexOf('/') + 1));
 		Assert.True(host.Tap(name), "tap " + name + "\n" + host.Show());
 	}
 
+	static void See(GameHost host, string text)
+	{
+		Assert.True(host.WaitFor(text, 20), "waiting for " + text + "\n" + host.Show());
+	}
+
 	// Waits in real time (server replies) until done holds.
-	static bool WaitUntil(GameHost host, Func<bool> done)
+	static void WaitUntil(GameHost host, Func<bool> done)
 	{
-		DateTime end = DateTime.Now.AddSeconds(15);
-		while (!done() && DateTime.Now < end)
+		for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; )
 			host.Wait(0.1f);
-		return done();
+		Assert.True(done(), host.Show());
 	}
 
-	// Taps the index-th item of a list (items of a list share one name).
-	static void TapItem(GameHost host, string list, int index)
+	// Taps the index-th hero slot (slots share one name); a hero's slot selects it.
+	static void TapSlot(GameHost host, int index, ushort key = 0)
 	{
-		GameObject grid = host.Find(list);
-		Assert.True(grid != null && grid.transform.childCount > index, host.Show());
-		Assert.True(UICamera.Tap(grid.transform.GetChild(index).gameObject), host.Show());
-		host.Wait(0.1f);
+		Assert.True(UICamera.Tap(host.Find("Scroll_View/Grid").transform.GetChild(index).gameObject), host.Show());
+		if (key != 0)
+			WaitUntil(host, () => fcSingleton<fcUIManager>.Instance.p_select_hero_ui.select_hero._key == key);
 	}
 
-	static void SelectHero(GameHost host, int index, ushort key)
+	// An item the server gives in the lobby, arriving as its AddItemAck does.
+	static ItemProperty GiveItem(GameHost host, GamePlayer player, ushort key)
 	{
-		TapItem(host, "Scroll_View/Grid", index);
-		Assert.True(WaitUntil(host, () => fcSingleton<fcUIManager>.Instance.p_select_hero_ui.select_hero._key == key), host.Show());
+		ItemProperty item = host.Game.State.AddItem(player, key);
+		new fcGM_Packet_AddItemAck(item, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		return item;
 	}
 
 	[Fact]
@@ -40,51 +47,158 @@ public class LobbyHeroTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Heroes1");
 		GamePlayer player = host.Game.State.FindPlayer("Heroes1");
+		ushort knight = player.HeroKey;
 		Tap(host, "Btn_HeroChange");
-		Assert.True(host.WaitFor("Add Slot", 20), host.Show());
-		TapItem(host, "Scroll_View/Grid", 1);
+		See(host, "Add Slot");
+		TapSlot(host, 1);
 		Tap(host, "Ranger");
 		Tap(host, "BTN_Create");
-		Assert.True(host.WaitFor("CharacterLevel_Label \"Ranger Lv 1\"", 20), host.Show());
+		See(host, "CharacterLevel_Label \"Ranger Lv 1\"");
 		Assert.Equal(2, player.Heroes.Count);
 		ulong ranger = player.HeroNo;
 		ushort ranger_key = player.HeroKey;
 
-		ushort knight = (ushort)(player.Heroes.Find(h => h.hero_no != ranger).hero_key);
 		Tap(host, "Btn_HeroChange");
-		Assert.True(host.WaitFor("Ranger\\nLv.1", 20), host.Show());
-		SelectHero(host, 1, knight);
+		See(host, "Ranger\\nLv.1");
+		TapSlot(host, 1, knight);
 		Tap(host, "BTN_CharacterSelect");
-		Assert.True(host.WaitFor("CharacterLevel_Label \"Knight Lv 1\"", 20), host.Show());
+		See(host, "CharacterLevel_Label \"Knight Lv 1\"");
 		Assert.NotEqual(ranger, player.HeroNo);
 
 		Tap(host, "Btn_HeroChange");
-		Assert.True(host.WaitFor("Ranger\\nLv.1", 20), host.Show());
-		SelectHero(host, 1, ranger_key);
+		See(host, "Ranger\\nLv.1");
+		TapSlot(host, 1, ranger_key);
 		Tap(host, "BTN_LeaderSelect");
-		Assert.True(WaitUntil(host, () => player.LeaderNo == ranger), host.Show());
-		Assert.Equal(ranger, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_leader_hero_no);
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_leader_hero_no == ranger);
+		Assert.Equal(ranger, player.LeaderNo);
 		Assert.Contains("Leader", host.Show());
 	}
 
-	// An item the server gives the player in the lobby, arriving as the server's AddItemAck does.
-	static ItemProperty GiveItem(GameHost host, GamePlayer player, ushort key, uint count = 1)
-	{
-		ItemProperty item = host.Game.State.AddItem(player, key, count);
-		new fcGM_Packet_AddItemAck(item, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
-		return item;
-	}
-
 	[Fact]
-	public void An_item_is_equipped_and_unequipped_from_hero_info_and_the_stats_follow()
+	public void An_item_is_equipped_unequipped_locked_and_sold_and_the_stats_follow()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Equip1");
 		GamePlayer player = host.Game.State.FindPlayer("Equip1");
 		ItemProperty sword = GiveItem(host, player, 101);
 		Tap(host, "Btn_Hero");
-		Assert.True(host.WaitFor("HeroOffensiveLabel \"30\"", 20), host.Show());
+		See(host, "HeroOffensiveLabel \"30\"");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
-		host.Wait(1);
-		Assert.Fail(host.Show());
+		Tap(host, Inven + "Btn_Action");
+		See(host, "HeroOffensiveLabel \"42\"");
+		Assert.Equal((byte)fcE_ITEM_EQUIP_TYPE.Weapon, sword.position);
+
+		Tap(host, "Slot_Weapon/Slot/UIM_ItemSlot");
+		Tap(host, "UIM_HeroInfo_View_Equip/UIM_Popup_ItemInfo/Btn_Action");
+		See(host, "HeroOffensiveLabel \"30\"");
+		Assert.Equal(0, sword.position);
+
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Lock");
+		WaitUntil(host, () => host.Find("UIM_ItemSlot0/Lock") != null);
+		Assert.Equal((byte)fcE_ITEM_STATE.Lock, sword.state);
+		Tap(host, Inven + "Btn_Lock");
+		WaitUntil(host, () => host.Find("UIM_ItemSlot0/Lock") == null);
+		Tap(host, Inven + "Btn_Sell");
+		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Single");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "Label_InventoryCount \"0/100\"");
+		Assert.Empty(player.Items);
+	}
+
+	[Fact]
+	public void Player_skill_points_are_spent_saved_and_reset_for_gold()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Skills1");
+		GamePlayer player = host.Game.State.FindPlayer("Skills1");
+		Tap(host, "Btn_PlayerSkill");
+		Tap(host, "Btn_Plus");
+		See(host, "SkillPoint_Label \"0 / 1\"");
+		Tap(host, "Btn_Save");
+		Tap(host, "Btn_OK");
+		See(host, "Count_Label \"[ffffff]1/10\"");
+		Assert.Equal((short)1, player.PlayerSkills[1]);
+
+		Tap(host, "Btn_Reset");
+		Tap(host, "Btn_OK");
+		See(host, "Count_Label \"[ffffff]0/10\"");
+		See(host, "Label_Money \"9,900\"");
+		Assert.Empty(player.PlayerSkills);
+	}
+
+	[Fact]
+	public void A_found_skill_stone_is_learned_for_its_points_and_gold()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Stones1");
+		GamePlayer player = host.Game.State.FindPlayer("Stones1");
+		host.Game.State.AddSkill(player, 1001, 0).point = 10;
+		GameAck ack = new GameAck(fcPacketType.Packet_AngelStoneListAck).W(0L).W(true).W(true).Do(player.Skills[0].Serialize).Z(49 * 13).W((byte)1);
+		fcGM_Packet_AngelStoneListAck stones = new fcGM_Packet_AngelStoneListAck();
+		stones.SetData(ack.ToBytes());
+		stones.Update();
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_Skill");
+		See(host, "ValueLabel \"10/10\"");
+		Tap(host, "Skill0");
+		Tap(host, "Btn_GradeUP");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "SkillLevel \"Lv.1\"");
+		Assert.Contains("ValueLabel \"0/20\"", host.Show());
+		See(host, "Label_Money \"9,900\"");
+		Assert.Equal(1, player.Skills[0].grade);
+		Assert.Equal(0, player.Skills[0].point);
+	}
+
+	[Fact]
+	public void Smithing_reinforces_an_item_for_stones_and_gold_and_refuses_without_gold()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Smith1");
+		GamePlayer player = host.Game.State.FindPlayer("Smith1");
+		host.Game.State.ReinforceMin = host.Game.State.ReinforceMax = 2;
+		ItemProperty sword = GiveItem(host, player, 101);
+		player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] = 3;
+		new fcGM_Packet_ContentsPointAck(player.ContentsPoints).Update();
+		Tap(host, "Btn_Hero");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Smithing");
+		Tap(host, Inven + "Btn_Smithing/Menu_Smithing/Btn_Reinforce");
+		See(host, "Label_ReinforceValue \"Attack: 12\"");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process");
+		See(host, "Label_ReinforceValue \"Attack: 14\"");
+		Assert.Contains("Label_MeterialCount \"[ffffff]2\"", host.Show());
+		See(host, "Label_Money \"9,900\"");
+		Assert.Equal(1, sword.reinforce);
+		Assert.Equal(2, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce]);
+
+		player.Gold = 0;
+		Tap(host, "UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process");
+		host.Wait(3);
+		Assert.Equal(1, sword.reinforce);
+		Assert.Equal(2, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce]);
+	}
+
+	[Fact]
+	public void An_artifact_moves_to_the_warehouse_and_back_and_is_equipped_beside_the_equipment()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Relic1");
+		GamePlayer player = host.Game.State.FindPlayer("Relic1");
+		ItemProperty helmet = host.Game.State.AddItem(player, 103);
+		helmet.position = (byte)fcE_ITEM_EQUIP_TYPE.Helmet;
+		ItemProperty artifact = GiveItem(host, player, 601);
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_Warehouse");
+		fcUIManager ui = fcSingleton<fcUIManager>.Instance;
+		Assert.True(UICamera.Tap(ui.p_inven_view.transform.Find("ScrollView_Inven/UIM_ItemSlot0").gameObject));
+		See(host, "Label_InventoryCount \"1/20\"");
+		Assert.Equal(0UL, artifact.hero_no);
+		Assert.True(UICamera.Tap(ui.p_warehouse_view.transform.Find("ScrollView_Inven/UIM_ItemSlot0").gameObject));
+		See(host, "Label_InventoryCount \"0/20\"");
+		Assert.Equal(player.HeroNo, artifact.hero_no);
+
+		Tap(host, "Btn_Artifact");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Action");
+		WaitUntil(host, () => host.Find("Slot_Collections/Slot/UIM_ItemSlot/Grade") != null);
+		Assert.Equal((byte)fcE_ITEM_ARTIFACT_TYPE.Collections, artifact.position);
+		Assert.Equal((byte)fcE_ITEM_EQUIP_TYPE.Helmet, helmet.position);
 	}
 }

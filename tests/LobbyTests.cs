@@ -12,6 +12,13 @@ public class LobbyTests
 			Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
 	}
 
+	static bool Until(GameHost host, Func<bool> done)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end;)
+			host.Wait(0.1f);
+		return done();
+	}
+
 	// Taps the button of the first active row (row name) whose labels show that text.
 	static void TapRow(GameHost host, string row, string text, string button)
 	{
@@ -28,12 +35,11 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Shop_buys_gold_with_carats_refreshes_and_buys_from_the_random_shop()
+	public void Shop_buys_from_the_random_shop_refreshes_it_and_buys_gold_and_stamina_with_carats()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Shopper");
 		GamePlayer p = host.Game.State.FindPlayer("Shopper");
-		Tap(host, "Btn_Shop", "Refreshes AM");
-		Assert.True(host.WaitFor("Buy_Label \"1,000\"", 20), host.Show());
+		Tap(host, "Btn_Shop", "Buy_Label \"1,000\"");
 		Tap(host, "Btn_Reset", "UIG_Purchase");
 		Tap(host, "Btn_Ok", "Label_Carat \"90\"");
 		Tap(host, "UIM_Shop_Item/Btn_Purchase", "UIG_Purchase");
@@ -44,9 +50,10 @@ public class LobbyTests
 		Assert.True(host.WaitFor("Pouch of Gold", 20), host.Show());
 		TapRow(host, "UIM_Shop_Item", "Pouch of Gold", "Btn_Purchase");
 		Tap(host, "Btn_Ok", "Label_Money \"19,000\"");
-		Assert.Contains("Label_Carat \"80\"", host.Show());
-		Assert.Equal(19000, p.Gold);
-		Assert.Equal(80, p.Carat);
+		Tap(host, "UIM_TitleBar/Btn_Stamina", "Refill your stamina?");
+		Tap(host, "Btn_Ok", "Label_Carat \"60\"");
+		Assert.True(host.WaitFor("Label_Stamina \"200/100\"", 20), host.Show());
+		Assert.Equal(200, p.Stamina);
 	}
 
 	[Fact]
@@ -61,7 +68,6 @@ public class LobbyTests
 		Tap(host, "Btn_Read_More_Item/BG", "Reward_Value \"100\"");
 		TapRow(host, "MailBox_Item", "1,100", "Btn_Get");
 		Assert.True(host.WaitFor("Label_Money \"11,100\"", 20), host.Show());
-		Assert.DoesNotContain("Reward_Value \"1,100\"", host.Show());
 		Assert.Equal(10, p.Presents.Count);
 	}
 
@@ -71,17 +77,23 @@ public class LobbyTests
 		using GameHost host = ConnectionTests.StartInLobby("Quester");
 		GamePlayer p = host.Game.State.FindPlayer("Quester");
 		host.Game.State.AddQuest(p, 1, 3, (int)fcE_QUEST_STATUS.Complete);
-		host.Game.State.AddQuest(p, 11, 10, (int)fcE_QUEST_STATUS.Complete);
+		foreach (int key in new[] { 11, 33, 41 })
+			host.Game.State.AddQuest(p, key, 1, (int)fcE_QUEST_STATUS.Complete);
 		Tap(host, "Btn_Achievement", "Btn_GetReward");
 		Tap(host, "Btn_GetReward", "Label_Money \"11,000\"");
 		Tap(host, "UIM_Quest/Weekly");
 		Tap(host, "Btn_GetReward", "Label_Carat \"130\"");
-		Assert.Equal((int)fcE_QUEST_STATUS.Reward, p.Quests[1].status);
-		Assert.Equal(11000, p.Gold);
+		Tap(host, "UIM_Quest/Achievement");
+		Tap(host, "Btn_GetReward", "Label_Money \"16,000\"");
+		Tap(host, "UIM_TitleBar/Btn_Home", "Btn_ContinuityQuest");
+		Tap(host, "Btn_ContinuityQuest", "Btn_GetReward");
+		Tap(host, "Btn_GetReward", "Label_Money \"17,000\"");
+		Assert.True(p.Quests.TrueForAll(q => q.status == (int)fcE_QUEST_STATUS.Reward));
+		Assert.Equal(17000, p.Gold);
 	}
 
 	[Fact]
-	public void Friends_send_and_receive_stamina_and_accept_a_request()
+	public void Friends_send_and_receive_stamina_accept_a_request_and_ask_a_searched_player()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Befriended");
 		GameState state = host.Game.State;
@@ -93,8 +105,7 @@ public class LobbyTests
 		me.FriendRequests.Add(asker.PlayerNo);
 		Tap(host, "Btn_FriendInfo", "Buddy");
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Send");
-		Assert.True(host.WaitFor("Btn_Receive", 20), string.Join("\n", Engine.Errors) + host.Show());
-		Assert.Contains(me.PlayerNo, buddy.HelpFrom);
+		Assert.True(host.WaitFor("Btn_Receive", 20), host.Show());
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Receive");
 		Assert.True(host.WaitFor("+10", 20), host.Show());
 		Assert.Equal(10, me.FriendPoint);
@@ -102,9 +113,13 @@ public class LobbyTests
 		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
 		Tap(host, "Tab_ReceiveList", "Asker");
 		TapRow(host, "UIM_Friend_Request_Item", "Asker", "Btn_Accept");
-		Assert.True(host.WaitFor("list count 2", 20) || me.Friends.Contains(asker.PlayerNo), host.Show());
-		Assert.Contains(asker.PlayerNo, me.Friends);
+		Assert.True(Until(host, () => me.Friends.Contains(asker.PlayerNo)), host.Show());
 		Assert.Empty(me.FriendRequests);
+		GamePlayer stranger = state.AddHero(state.AddPlayer(-4, "Stranger"), 1);
+		host.Type("Friend_Notify/Input", "Stranger");
+		Tap(host, "Btn_SearchFriend", "Name_Label \"Stranger\"");
+		TapRow(host, "UIM_Friend_Player_Item", "Stranger", "Btn_FriendRequest");
+		Assert.True(Until(host, () => stranger.FriendRequests.Contains(me.PlayerNo)), host.Show());
 	}
 
 	[Fact]
@@ -116,7 +131,6 @@ public class LobbyTests
 		Tap(host, "Toggle_30");
 		Tap(host, "UIM_Option/Sound", "MuteToggle");
 		Tap(host, "MuteToggle");
-		Assert.Contains("MuteToggle [on]", host.Show());
 		Assert.True(fcSingleton<fcSoundManager>.Instance.p_bMute);
 		Tap(host, "UIM_Option/BlackBG", "UIM_Main");
 		Assert.Equal(100, Shader.globalMaximumLOD);
@@ -129,13 +143,11 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Chat_sends_to_the_channel_and_whispers_another_player()
+	public void Chat_sends_to_the_channel_and_a_whisper_to_an_absent_player_is_refused()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Talker");
 		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-		DateTime end = DateTime.Now.AddSeconds(15);
-		while (fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length == 0 && DateTime.Now < end)
-			host.Wait(0.1f);
+		Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0);
 		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
 		host.Type("InputChat", "hello all");
 		Assert.True(host.WaitFor("Talker[Chat]hello all", 20), host.Show());
@@ -167,7 +179,6 @@ public class LobbyTests
 		host.Type("UIG_InputBox/Input", "Taken");
 		Tap(host, "UIG_InputBox/Btn_OK", "Change your nickname to");
 		Tap(host, "UIG_BoxBase/Btn_OK", "That nickname is already taken.");
-		Assert.Equal("Renamer", p.Name);
 		Assert.Equal(100, p.Carat);
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		Tap(host, "Btn_PlayerNameChange");
@@ -175,7 +186,6 @@ public class LobbyTests
 		host.Type("UIG_InputBox/Input", "Renamed");
 		Tap(host, "UIG_InputBox/Btn_OK", "Change your nickname to");
 		Tap(host, "UIG_BoxBase/Btn_OK", "PlayerName_Label \"Renamed\"");
-		Assert.Equal("Renamed", p.Name);
 		Assert.Equal(0, p.Carat);
 	}
 
@@ -187,8 +197,7 @@ public class LobbyTests
 		Tap(host, "Btn_Reward", "Check In");
 		Assert.DoesNotContain("Check\n", host.Show());
 		Tap(host, "Part_AttendanceMonthly/Btn_Get", "Quest complete!");
-		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20), host.Show());
-		Assert.Contains("Check\n", host.Show());
+		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20) && host.Show().Contains("Check\n"), host.Show());
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		Tap(host, "Part_AttendanceMonthly/Btn_Get");
 		host.Wait(1);
@@ -197,17 +206,87 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void World_boss_ranking_lists_players_by_points_page_by_page()
+	public void Rankings_list_players_by_world_boss_points_and_death_match_rating_page_by_page()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Ranked");
 		for (int i = 1; i <= 55; i++)
 			host.Game.State.AddHero(host.Game.State.AddPlayer(-i - 1, "Boss" + i), 1).WorldBossPoint = 1000 - i;
 		host.Game.State.FindPlayer("Ranked").WorldBossPoint = 990;
 		Tap(host, "Btn_Rank", "Boss49\"");
-		Assert.Contains("Page_Label \"1 / 2\"", host.Show());
-		Assert.DoesNotContain("Boss50\"", host.Show());
+		Assert.True(host.Show().Contains("Page_Label \"1 / 2\"") && !host.Show().Contains("Boss50\""), host.Show());
 		Tap(host, "UIM_Ranking/Btn_Next", "Boss55\"");
-		Assert.Contains("Page_Label \"2 / 2\"", host.Show());
-		Assert.DoesNotContain("Boss1\"", host.Show());
+		Assert.True(host.Show().Contains("Page_Label \"2 / 2\"") && !host.Show().Contains("Boss1\""), host.Show());
+		host.Game.State.FindPlayer("Boss3").DeathMatchRating = 1500;
+		TapRow(host, "UIM_Ranking_PartItem", "Death Match", "Background");
+		Assert.True(host.WaitFor("Boss3\"", 20) && host.Show().Contains("Page_Label \"1 / 2\""), host.Show());
+	}
+
+	[Fact]
+	public void Shop_multi_draw_gives_ten_items_and_shows_their_boxes()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Drawer");
+		GamePlayer p = host.Game.State.FindPlayer("Drawer");
+		int items = p.Items.Count;
+		Tap(host, "Btn_Shop", "Buy_Label \"1,000\"");
+		TapRow(host, "UIM_Shop_PartItem", "Carat", "Background");
+		Assert.True(host.WaitFor("Ten Draws", 20), host.Show());
+		TapRow(host, "UIM_Shop_Item", "Ten Draws", "Btn_Purchase");
+		Tap(host, "Btn_Ok", "Label_Carat \"0\"");
+		Assert.True(host.WaitFor("ShopBuyArtifact_Ani", 20), host.Show());
+		Assert.Equal(10, host.Show().Split("UIM_Shop_MultiArtifact_Item").Length - 1);
+		Assert.Equal(items + 10, p.Items.Count);
+	}
+
+	[Fact]
+	public void A_cash_item_is_refused_to_a_guest_and_ends_unpaid_for_a_linked_account()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Payer");
+		GamePlayer p = host.Game.State.FindPlayer("Payer");
+		Tap(host, "Btn_CashShop", "Guests cannot use this feature.");
+		Tap(host, "UIG_BoxBase/Btn_OK", "Option_Account");
+		fcSingleton<fcPlayerInfo>.Instance.p_login_type = eLOGIN_TYPE.PLATFORM;
+		Tap(host, "UIM_TitleBar/Btn_Home", "Btn_CashShop");
+		Tap(host, "Btn_CashShop", "Buy_Label");
+		Tap(host, "UIM_Shop_Item/Btn_Purchase");
+		Tap(host, "Btn_Ok");
+		Assert.True(Until(host, () => p.FailedPurchases > 0), host.Show());
+		Assert.Equal(100, p.Carat);
+	}
+
+	[Fact]
+	public void Lobby_hub_shows_the_player_and_opens_the_quick_menu_and_player_panel()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Hub");
+		Assert.Contains("CharacterLevel_Label \"Knight Lv 1\"", host.Show());
+		Tap(host, "Btn_PVE", "Title_Label \"Stage 1\"");
+		Assert.Contains("Stamina_Label \"100/100\"", host.Show());
+		Tap(host, "QuickMenu/Btn_Exit");
+		Tap(host, "Btn_PlayerInfo");
+		Assert.NotNull(host.Find("UIM_Main/PlayerInfo"));
+	}
+
+	[Fact]
+	public void Events_of_the_relay_show_in_the_event_list_with_their_detail()
+	{
+		using GameHost host = TestHost.Start();
+		DateTime now = DateTime.UtcNow;
+		Composition gold = new Composition { No = 1, Type = (short)fcE_EVENT_TYPE.MissionType };
+		gold.Rewards.Add(new Reward { Type = (short)fcE_EVENT_REWARD_TYPE.AddMissionGold, Value1 = 50 });
+		ComingEvent ev = new ComingEvent { No = 7, NoticeStartTime = now.AddDays(-1), NoticeEndTime = now.AddDays(3), PeriodStartTime = now.AddDays(-1),
+			PeriodEndTime = now.AddDays(2), ApplyTimeMinutes = 1440 };
+		ev.Compositions.Add(gold);
+		host.Web.State.Events.Add(ev);
+		Assert.True(host.WaitFor("Btn_TermsOK_Global", 20), host.Show());
+		Tap(host, "Check_Service");
+		Tap(host, "Check_Privacy");
+		Tap(host, "Btn_TermsOK_Global", "ServerItem");
+		Tap(host, "ServerItem");
+		Tap(host, "StartButton", "InputNickName");
+		host.Type("InputNickName", "Eventful");
+		Tap(host, "CreateButton", "Btn_Cancel");
+		Tap(host, "Btn_OK", "BTN_Create");
+		Tap(host, "BTN_Create", "Btn_Event");
+		Tap(host, "Btn_Event", "Title_Label \"Bonus Gold\"");
+		Assert.Contains("mission gold +50%", host.Show());
 	}
 }

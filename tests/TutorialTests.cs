@@ -10,6 +10,15 @@ public class TutorialTests
 		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
 	}
 
+	// Waits in real time (the server answers in real time), at most 20 seconds.
+	static bool Until(GameHost host, Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
+		while (!done() && DateTime.Now < end)
+			host.Wait(0.1f);
+		return done();
+	}
+
 	// Taps the tutorial's copy of a screen object once its step has put it up.
 	static void TapFocus(GameHost host, string name)
 	{
@@ -43,8 +52,7 @@ public class TutorialTests
 			host.Wait(0.1f);
 		Assert.Contains("UI_Confirm", host.Show());
 		Assert.True(host.Tap("UITutorial_Select_Mission/Btn_Skip"), host.Show());
-		for (int i = 0; i < 200 && !player.Tutorials.Contains(3); i++)
-			host.Wait(0.1f);
+		Until(host, () => player.Tutorials.Contains(3));
 		Assert.Equal(new uint[] { 1, 2, 3 }, player.Tutorials.ToArray());
 		Assert.DoesNotContain("UITutorial_Select_Mission", host.Show());
 		host.Tap("Btn_Home");
@@ -63,8 +71,7 @@ public class TutorialTests
 		host.Game.Start();
 		Step(host, "Reconnecting to the server", "Btn_OK");
 		Step(host, "Talk_Label \"Tutorial 3 step1 1\"", "UITutorial_Select_Mission/Btn_Skip");
-		for (int i = 0; i < 200 && !player.Tutorials.Contains(3); i++)
-			host.Wait(0.1f);
+		Until(host, () => player.Tutorials.Contains(3));
 		Assert.Contains(3u, player.Tutorials);
 
 		host.Game.Stop();

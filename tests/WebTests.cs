@@ -54,39 +54,31 @@ public class WebTests
 		return host.Game.State.AddHero(host.Game.State.AddPlayer(account_no, name), (ushort)fcSingleton<fcDataManager>.Instance._other_data.GetPlayerCharacterKey(fcE_CHARACTER_TYPE.Knight));
 	}
 
-	// The guest's player exists already: server select, then the lobby.
-	static GameHost StartInLobby(string name, Action<WebState> setup = null)
+	// The guest's player exists already (set up with the host before the world starts): server select, then the lobby.
+	static GameHost StartInLobby(string name, Action<GameHost, GamePlayer> setup = null)
 	{
-		long account_no = 0;
-		GameHost host = StartAtServerSelect(web =>
-		{
-			account_no = web.Login(WebState.ANDROID_DEVICE, SystemInfo.deviceUniqueIdentifier, out _);
-			setup?.Invoke(web);
-		});
-		AddPlayer(host, account_no, name);
+		GameHost host = StartAtServerSelect();
+		GamePlayer player = AddPlayer(host, Player.p_base_info.m_account_no, name);
+		setup?.Invoke(host, player);
 		StartWorld(host);
 		Assert.True(See(host, "PlayerName_Label \"" + name + "\""), host.Show());
 		return host;
 	}
 
 	[Fact]
-	public void A_fresh_install_logs_in_as_guest_and_hands_the_chosen_world_to_the_load_balancer()
+	public void A_fresh_install_logs_in_as_guest_and_hands_the_chosen_world_to_the_load_balancer_unless_under_maintenance()
 	{
 		using GameHost host = StartAtServerSelect();
+		WebState web = host.Web.State;
 		Assert.Equal(eLOGIN_TYPE.GUEST, Player.p_login_type);
-		long[] handed = StartWorld(host);
-		Assert.True(Until(host, () => handed[0] == Player.p_base_info.m_account_no && handed[0] > 0));
-	}
-
-	[Fact]
-	public void A_world_under_maintenance_is_not_handed_over()
-	{
-		using GameHost host = StartAtServerSelect();
-		host.Web.State.SetWorldMaintenance(1, true, host.Web.State.Now.AddHours(2));
+		web.SetWorldMaintenance(1, true, web.Now.AddHours(2));
 		long[] handed = StartWorld(host);
 		Answer(host, "It ends in 1h 59m.");
 		Assert.Equal(0, handed[0]);
 		Assert.False(Application.quitRequested);
+		web.SetWorldMaintenance(1, false, web.Now);
+		host.Tap("StartButton");
+		Assert.True(Until(host, () => handed[0] == Player.p_base_info.m_account_no && handed[0] > 0));
 	}
 
 	[Fact]
@@ -112,8 +104,9 @@ public class WebTests
 	[Fact]
 	public void A_guest_moved_to_Facebook_keeps_its_player_exports_a_link_code_and_unlinks()
 	{
-		using GameHost host = StartInLobby("Mover", web => web.AddPlatformToken(2, "stand-in-token-fay", "fay"));
+		using GameHost host = StartInLobby("Mover");
 		WebState web = host.Web.State;
+		web.AddPlatformToken(2, "stand-in-token-fay", "fay");
 		long guest = Player.p_base_info.m_account_no;
 		host.Tap("Btn_Option");
 		host.Tap("AccountLinking");
@@ -195,17 +188,22 @@ public class WebTests
 	[Fact]
 	public void The_lobby_lights_a_new_notice_opens_the_board_shows_coming_events_and_replays_guild_logs()
 	{
-		using GameHost host = StartInLobby("Noti", web =>
+		using GameHost host = StartInLobby("Noti", (h, player) =>
 		{
+			WebState web = h.Web.State;
 			web.AddNotice(1, 0, "Hello all");
 			web.Events.Add(new ComingEvent { No = 7, NoticeStartTime = web.Now.AddDays(-1), NoticeEndTime = web.Now.AddDays(1), PeriodStartTime = web.Now.AddDays(-1), PeriodEndTime = web.Now.AddDays(1), Compositions = { new Composition { Type = 1, Rewards = { new Reward { Type = (short)fcE_EVENT_REWARD_TYPE.AddMissionGold, Value1 = 50 } } } } });
-			web.AddGuildLog(1, 0, "Gus", (short)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT, "hi guild", 0);
+			web.AddGuildLog(h.Game.State.AddGuild(player, "Guildy").Info.public_info.no, 0, "Gus", (short)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT, "hi guild", 0);
 		});
 		Assert.True(See(host, "NewNotice"), host.Show());
 		host.Tap("Btn_Notice");
 		Assert.EndsWith("Board/Notice/BoardList/1/0", fcSingleton<fcWebViewManager>.Instance.p_url);
 		Assert.DoesNotContain("NewNotice", host.Show());
-		Assert.True(host.Tap("Btn_Event"), host.Show());
+		host.Tap("Btn_Chat");
+		Assert.True(See(host, "Gus[Guild]hi guild"), host.Show());
+		host.Tap("Btn_Close");
+		Assert.True(See(host, "Btn_Event"), host.Show());
+		host.Tap("Btn_Event");
 		Assert.True(See(host, "mission gold +50%"), host.Show());
 	}
 

@@ -31,6 +31,8 @@ namespace Servers
 		public ushort WarehouseSlots = 20;
 		// Player skill points: skill key -> points spent.
 		public Dictionary<short, short> PlayerSkills = new Dictionary<short, short>();
+		// Counted materials by fcE_CONTENTS_POINT_TYPE (reinforce stones: step n takes n).
+		public int[] ContentsPoints = new int[5];
 		public int FailedPurchases;
 		public List<ItemProperty> Items = new List<ItemProperty>();
 		public List<SkillInfo> Skills = new List<SkillInfo>();
@@ -46,7 +48,7 @@ namespace Servers
 		public Dictionary<ulong, DateTime> HelpSent = new Dictionary<ulong, DateTime>();
 		public List<ulong> HelpFrom = new List<ulong>();
 		public int FriendPoint;
-		public int WorldBossPoint;
+		public int WorldBossPoint, DeathMatchRating;
 		// Monthly attendance: days received and the day (yyyyMMdd) of the last one.
 		public byte AttendanceCount;
 		public int AttendanceDay;

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start, character list and run on LoadComplete,
 // AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster), its death clears the room with rewards,
-// a resurrection revives the hero, finish returns to the main scene; the battle's fire-and-forget requests get no answer.
+// a potion heals it full, a resurrection revives the hero, finish returns to the main scene; the battle's fire-and-forget requests get no answer.
 using System;
 using System.Collections.Generic;
 
@@ -13,10 +13,12 @@ namespace Servers
 			_On(fcPacketType.Packet_StartBattleReq, (c, r) =>
 			{
 				c.MissionKey = r.Skip(10).I32();
+				_Consume(c, r.U8());
 				c.MonsterHp = State.MonsterHp;
 				c.HeroX = c.HeroZ = 0f;
 				c.HeroMana = 100;
 				c.HeroHp = 1000;
+				c.Potions = State.Potions;
 				c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(0UL));
 			});
 			_On(fcPacketType.Packet_BattleClientStateReq, (c, r) =>
@@ -34,6 +36,16 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_BattleRunAck).W(0L));
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.Run);
 				_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1 }, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 2, pos_z = 5 });
+				_SendPotions(c, fcE_SET_POTION_TYPE.SET);
+			});
+			_On(fcPacketType.Packet_UsePotionReq, (c, r) =>
+			{
+				if (c.Potions <= 0)
+					return;
+				c.Potions--;
+				c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)1).W(true).W(1000).W(1000 - c.HeroHp).W(1000));
+				c.HeroHp = 1000;
+				_SendPotions(c, fcE_SET_POTION_TYPE.USE);
 			});
 			_On(fcPacketType.Packet_ChangeTargetReq, (c, r) =>
 			{
@@ -56,6 +68,13 @@ namespace Servers
 				fcPacketType.Packet_HeroTargetTypeReq, fcPacketType.Packet_SetNextTargetReq, fcPacketType.Packet_SetBattleLocationPointReq,
 				fcPacketType.Packet_PlayerDisconnectedReq, fcPacketType.Packet_DisconnectReq })
 				_On(id, (c, r) => { });
+			_On(fcPacketType.Packet_SkipMissionReq, (c, r) =>
+			{
+				c.MissionKey = r.Skip(10).I32();
+				_Consume(c, r.I32());
+				c.Player.Carat -= State.SkipCarat;
+				_Reward(c, c.Player, BATTLE_REWARD_TYPE.SKIP);
+			});
 			_On(fcPacketType.Packet_ResurrectionReq, (c, r) =>
 			{
 				c.HeroHp = 1000;
@@ -80,6 +99,26 @@ namespace Servers
 			c.Send(ack);
 		}
 
+		// The stamina a start or skip costs.
+		void _Consume(GameConnection c, int stamina)
+		{
+			c.Player.Stamina -= (short)stamina;
+			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(c.Player.Stamina).W((short)0));
+		}
+
+		// The cleared mission's record (a mission key is stage * 100 + mission index): graded 4, one more play.
+		void _RecordClear(GameConnection c, GamePlayer p)
+		{
+			byte stage = (byte)(c.MissionKey / 100), mission = (byte)(c.MissionKey % 100);
+			BattleRecordInfo record = p.Records.Find(x => x.stage == stage && x.mission == mission);
+			if (record == null)
+				p.Records.Add(record = new BattleRecordInfo { stage = stage, mission = mission });
+			record.grade = 4;
+			record.play_count++;
+			c.Send(new GameAck(fcPacketType.Packet_UpdatePlayerBattleRecordGradeAck).W(0UL).W(stage).W(mission).W(record.grade));
+			c.Send(new GameAck(fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck).W(0UL).W(stage).W(mission).W(record.play_count));
+		}
+
 		// The monster hits back; at 0 hp the hero dies and the room is over.
 		void _HitBack(GameConnection c)
 		{
@@ -93,6 +132,11 @@ namespace Servers
 				return;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, ai_param1 = 2 });
 			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameOver);
+		}
+
+		void _SendPotions(GameConnection c, fcE_SET_POTION_TYPE type)
+		{
+			c.Send(new GameAck(fcPacketType.Packet_SetPotionInfoAck).W(0L).W((ushort)1).W(c.Potions).W(c.HeroX).W(c.HeroZ).W((byte)type));
 		}
 
 		void _SendRoomState(GameConnection c, fcE_BATTLEROOM_STATE state)
@@ -111,6 +155,9 @@ namespace Servers
 			{
 				c.HeroMana -= State.SkillMana;
 				c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)1).W(false).W(c.HeroMana).W(-State.SkillMana).W(100));
+				if (State.SkillAbnormal > 0)
+					c.Send(new GameAck(fcPacketType.Packet_AbnormalInfoAck).W(0L).W((byte)1).Do(new AbnormalInfoData { abnormal_key = State.SkillAbnormal,
+						abnormal_uid = (ulong)++c.AbnormalUid, attacker_uid = 1, target_uid = 2, abnormal_time = State.SkillAbnormalTime, stack_count = 1, skill_level = 1, skill_grade = 1 }.Serialize));
 			}
 			int damage = Math.Min(State.HeroDamage, c.MonsterHp);
 			c.MonsterHp -= damage;
@@ -125,15 +172,21 @@ namespace Servers
 			}
 			wait.target_uid = 0;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 2, pos_z = 5, ai_param1 = 1 }, wait);
-			GamePlayer p = c.Player;
+			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);
+			_Reward(c, c.Player, BATTLE_REWARD_TYPE.NONE);
+		}
+
+		// The clear's gold, exp and record (also for a skip, whose result shows on the play count).
+		void _Reward(GameConnection c, GamePlayer p, BATTLE_REWARD_TYPE type)
+		{
 			p.Gold += State.RewardGold;
 			p.HeroExp += (uint)State.RewardExp;
-			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);
-			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)BATTLE_REWARD_TYPE.NONE).W(State.RewardGold).W(0).W(0).W(0).W(0).W(0).W(0f)
+			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)type).W(State.RewardGold).W(0).W(0).W(0).W(0).W(0).W(0f)
 				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = State.RewardGold }.Serialize));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHeroLevelAndExpAck).W(0UL).W(p.HeroNo).W(1).W(p.HeroLevel).W(p.HeroExp).W(1000).W(100));
 			c.Send(new GameAck(fcPacketType.Packet_BattleRewardExpAck).W(0L).W(State.RewardExp).W(0).W(0).W(0).W(0));
 			_SendMoney(c, p);
+			_RecordClear(c, p);
 		}
 	}
 }

@@ -116,6 +116,35 @@ namespace Servers
 			c.Send(ack((byte)(targets.Count > 0 ? 1 : 2)));
 		}
 
+		// A party cast to a player of State who isn't connected is answered as that player would: an invitation is accepted
+		// at once, and the request to join (after the inviter made the party) adds the player to the party, ready.
+		bool _PartyBotAnswers(GameConnection c, int game_id, int world_no, int group_type, ulong sender_account, string sender, GamePlayer to, byte[] rest)
+		{
+			fcE_COMMUNITY_CAST_TYPE cast = (fcE_COMMUNITY_CAST_TYPE)rest[0];
+			long scalar = BitConverter.ToInt64(rest, 1);
+			bool online;
+			lock (_connections)
+				online = to != null && _connections.Exists(x => x.ServerType == CommunityGateway && x.AccountNo == to.AccountNo);
+			if (to == null || online || (cast != fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_INVITATION && cast != fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_REQUEST_TO_ADD_PLAYER))
+				return false;
+			Func<byte, ulong, string, ulong, string, byte, GameAck> ack = (result, from_account, from, to_account, to_name, type) => new GameAck(fcPacketType.Packet_UnicastScalarAck)
+				.W(result).W(game_id).W(world_no).W(group_type).W(from_account).S(from, 13).W(to_account).S(to_name, 13).W(type).W(0L);
+			c.Send(ack(1, sender_account, sender, (ulong)to.AccountNo, to.Name, (byte)cast));
+			if (cast == fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_INVITATION)
+			{
+				c.Send(ack(0, (ulong)to.AccountNo, to.Name, sender_account, sender, (byte)fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_ACCEPTANCE));
+				return true;
+			}
+			GameParty party = _FindParty((ulong)scalar);
+			if (party == null || party.Members.Count >= 3)
+				return true;
+			RaidPartyPlayerInfo info = new RaidPartyPlayerInfo { account_no = (ulong)to.AccountNo, player_no = to.PlayerNo, hero_key = to.HeroKey, hero_level = to.HeroLevel, connected = true, ready = true };
+			lock (State)
+				party.Members.Add(info);
+			_SendParty(party, new GameAck(fcPacketType.Packet_AddRaidPartyPlayerAck).W(0UL).W(party.No).Do(info.Serialize));
+			return true;
+		}
+
 		// Unicast requests whose ack is the request with result first and receiver_account_no after the receiver name.
 		void _UnicastRaw(GameConnection c, GameRequest r, fcPacketType ack_id)
 		{
@@ -124,6 +153,8 @@ namespace Servers
 			string sender = r.S(13);
 			GamePlayer to = State.FindPlayer(r.S(13));
 			byte[] rest = r.Rest();
+			if (ack_id == fcPacketType.Packet_UnicastScalarAck && _PartyBotAnswers(c, game_id, world_no, group_type, sender_account, sender, to, rest))
+				return;
 			_Unicast(c, to, result => new GameAck(ack_id).W(result).W(game_id).W(world_no).W(group_type).W(sender_account).S(sender, 13)
 				.W(to == null ? 0UL : (ulong)to.AccountNo).S(to == null ? "" : to.Name, 13).Do(s => s.Write(rest)));
 		}

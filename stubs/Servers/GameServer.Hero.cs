@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: hero change and slots, equipment lists and slot expansion.
+// Stand-in for the game's servers: hero change and slots, equipment lists, slot expansion, player skills, skill stones, item lock, warehouse moves and reinforce.
 using System;
 using System.Collections.Generic;
 
@@ -115,6 +115,72 @@ namespace Servers
 					skill.level += (ushort)add_level;
 				c.Send(new GameAck(fcPacketType.Packet_AngelStoneLevelUpAck).W(0L).Do(skill.Serialize).W(auto_count));
 			});
+			// The item popup's lock button always sends is_lock, so it toggles the lock.
+			_On(fcPacketType.Packet_UpdateStateItemReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				bool is_lock = r.Bool();
+				ItemProperty item = c.Player.Items.Find(x => x.no == no);
+				if (item == null)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				lock (State)
+					item.state = (byte)(is_lock ? item.state ^ (byte)fcE_ITEM_STATE.Lock : item.state & ~(byte)fcE_ITEM_STATE.Lock);
+				c.Send(new GameAck(fcPacketType.Packet_UpdateStateItemAck).W(0UL).W(no).W(item.state));
+			});
+			// Between the hero's inventory (hero_no) and the shared warehouse (hero_no 0).
+			_On(fcPacketType.Packet_MoveItemPositionReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64(), hero_no = r.U64();
+				ItemProperty item = c.Player.Items.Find(x => x.no == no && x.position == 0);
+				if (item == null || (hero_no != 0 && hero_no != c.Player.HeroNo))
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				lock (State)
+					item.hero_no = hero_no;
+				c.Send(new GameAck(fcPacketType.Packet_MoveItemPositionAck).W(0UL).W(no).W(hero_no));
+			});
+			// One reinforce step, paid with the gold the client sends; the gain is drawn from State's range.
+			_On(fcPacketType.Packet_ReinforceReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				int gold = r.I32();
+				GamePlayer p = c.Player;
+				ItemProperty item = p.Items.Find(x => x.no == no);
+				int stones = item == null ? 0 : item.reinforce + 1;
+				if (item == null || item.reinforce >= State.MaxReinforce || gold < 0 || gold > p.Gold || p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] < stones)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				ushort gain;
+				lock (State)
+				{
+					gain = (ushort)_random.Next(State.ReinforceMin, State.ReinforceMax + 1);
+					p.Gold -= gold;
+					p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] -= stones;
+					item.item_reinforce[item.reinforce++].reinforce_value = gain;
+					item.reinforce_value += gain;
+				}
+				c.Send(new GameAck(fcPacketType.Packet_ReinforceAck).W(0UL).W(no).W(item.reinforce).W(item.reinforce_value).W(gain));
+				_SendMoney(c, p);
+				_SendContentsPoints(c, p);
+			});
+		}
+
+		readonly Random _random = new Random();
+
+		// The player's counted materials (reinforce stones, option-change stones, points), fcE_CONTENTS_POINT_TYPE order.
+		void _SendContentsPoints(GameConnection c, GamePlayer p)
+		{
+			GameAck ack = new GameAck(fcPacketType.Packet_ContentsPointAck).W(0UL);
+			foreach (int point in p.ContentsPoints)
+				ack.W((uint)point);
+			c.Send(ack);
 		}
 	}
 }

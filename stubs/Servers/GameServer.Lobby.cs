@@ -216,19 +216,19 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_HelpBuddyReq, (c, r) =>
 			{
+				// Player number 0 sends to every friend that may be sent to.
 				ulong no = r.Skip(10).U64();
-				GamePlayer p = State.FindPlayer(no), me = c.Player;
-				bool ok;
+				GamePlayer me = c.Player;
+				bool ok = false;
 				lock (State)
-				{
-					ok = p != null && me.Friends.Contains(no) && _HelpRemain(me, no) == 0;
-					if (ok)
+					foreach (ulong friend in me.Friends.FindAll(x => (no == 0 || x == no) && _HelpRemain(me, x) == 0))
 					{
-						me.HelpSent[no] = DateTime.UtcNow;
-						if (!p.HelpFrom.Contains(me.PlayerNo))
+						GamePlayer p = State.FindPlayer(friend);
+						me.HelpSent[friend] = DateTime.UtcNow;
+						if (p != null && !p.HelpFrom.Contains(me.PlayerNo))
 							p.HelpFrom.Add(me.PlayerNo);
+						ok = true;
 					}
-				}
 				c.Send(new GameAck(fcPacketType.Packet_HelpBuddyAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no));
 			});
 			_On(fcPacketType.Packet_ReceiveBuddyHelpReq, (c, r) =>
@@ -270,7 +270,7 @@ namespace Servers
 					_Nak(c, r.Id, 0);
 					return;
 				}
-				ItemProperty worn = c.Player.Items.Find(x => x != item && x.hero_no == c.Player.HeroNo && x.position == slot);
+				ItemProperty worn = c.Player.Items.Find(x => x != item && x.hero_no == c.Player.HeroNo && x.position == slot && GameState.ItemKind(x.key) == GameState.ItemKind(item.key));
 				if (worn != null)
 				{
 					worn.position = 0;
@@ -329,6 +329,27 @@ namespace Servers
 				}
 				p.Carat -= carat;
 				p.Gold -= gold;
+				// A multi draw (an Item row with a random group and Param1 draws) answers with the drawn item keys and counts.
+				Dictionary<string, string> row = GameData.Row("Shop", key);
+				int draws = row != null && row["Type"] == "Item" && row["RandomGroupKey"] != "0" ? Math.Min(10, int.Parse(row["Param1"])) : 0;
+				if (draws > 0)
+				{
+					ushort[] keys = new ushort[10];
+					uint[] counts = new uint[10];
+					for (int i = 0; i < draws; i++)
+					{
+						fcRewardData drawn = _ShopReward(key);
+						_Reward(c, drawn.type, drawn.value, drawn.count);
+						keys[i] = (ushort)drawn.value;
+						counts[i] = (uint)drawn.count;
+					}
+					GameAck multi = new GameAck(fcPacketType.Packet_ItemPurchaseMultiAck).W(0UL);
+					Array.ForEach(keys, x => multi.W(x));
+					Array.ForEach(counts, x => multi.W(x));
+					c.Send(multi);
+					_SendMoney(c, p);
+					return;
+				}
 				fcRewardData reward = _ShopReward(key);
 				_Reward(c, reward.type, reward.value, reward.count);
 				c.Send(new GameAck(fcPacketType.Packet_PurchaseShopItemAck).W(0UL).W((byte)reward.type).W(reward.value).W(reward.count));
@@ -358,9 +379,12 @@ namespace Servers
 			_On(fcPacketType.Packet_GetPlayerExpandableInfoReq, (c, r) => _SendExpandable(c, c.Player));
 			_On(fcPacketType.Packet_GetPlayerBattleRecordReq, (c, r) => _SendDailyContents(c, c.Player));
 			_On(fcPacketType.Packet_VipContentsListReq, (c, r) => _SendDailyContents(c, c.Player));
+			// Death match rankings by DeathMatchRating: all players (paged) and friends.
 			_On(fcPacketType.Packet_DeathMatchPlayerRankingReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_DeathMatchPlayerRankingAck).W(0UL).W(true).W(true).W(0).W(0));
+				List<GamePlayer> list = _Ranked(c.Player, 0, x => x.DeathMatchRating);
+				_SendRanking(c, list, r.Skip(10).I16(), (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchPlayerRankingAck).W(0UL).W(start).W(end).W(list.Count)
+					.W(count), _DeathMatchRow);
 			});
 			_On(fcPacketType.Packet_DeathMatchGuildRankingReq, (c, r) =>
 			{
@@ -368,40 +392,26 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_DeathMatchBuddyRankingReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_DeathMatchBuddyRankingAck).W(0UL).W(true).W(true).W(0));
+				_SendRanking(c, _Ranked(c.Player, 1, x => x.DeathMatchRating), 1, (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchBuddyRankingAck).W(0UL)
+					.W(start).W(end).W(count), _DeathMatchRow);
 			});
 			_On(fcPacketType.Packet_DeathMatchGuildMemberRankingReq, (c, r) =>
 			{
 				c.Send(new GameAck(fcPacketType.Packet_DeathMatchGuildMemberRankingAck).W(0UL).W(true).W(true).W(0));
 			});
-			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members; pages of 50 sent in chunks of 20.
+			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members.
 			_On(fcPacketType.Packet_RequestWorldBossRankingInfoReq, (c, r) =>
 			{
 				byte type = r.Skip(10).U8();
-				int page = Math.Max(1, (int)r.I16());
-				GamePlayer me = c.Player;
-				List<GamePlayer> list;
-				lock (State)
-					list = State.Players.FindAll(x => x.HeroNo != 0 && (type == 0 || (type == 1 && (x == me || me.Friends.Contains(x.PlayerNo)))
-						|| (type == 3 && me.GuildNo != 0 && x.GuildNo == me.GuildNo)));
-				list.Sort((a, b) => b.WorldBossPoint.CompareTo(a.WorldBossPoint));
-				int first = (page - 1) * 50, last = Math.Min(list.Count, first + 50), i = first;
-				do
+				List<GamePlayer> list = _Ranked(c.Player, type, x => x.WorldBossPoint);
+				_SendRanking(c, list, r.I16(), (start, end, count) => new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(start).W(end).W(type)
+					.W(list.Count).W((byte)count), (ack, rank, p) =>
 				{
-					int count = Math.Max(0, Math.Min(20, last - i));
-					GameAck ack = new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(i == first).W(i + count >= last).W(type).W(list.Count).W((byte)count);
-					for (int n = i; n < i + count; n++)
-					{
-						GamePlayer p = list[n];
-						GameGuild guild = State.FindGuild(p.GuildNo);
-						new WorldBossRankingInfo { player_no = p.PlayerNo, name = GameAck.Chars(p.Name, 13), rank = (uint)(n + 1), leader_key = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0),
-							guild_name = guild == null ? new char[19] : guild.Info.public_info.name, point = (uint)p.WorldBossPoint, nation_code = GameAck.Chars(p.Nation, 11),
-							player_level = (short)p.Level, hero_no = p.HeroNo }.Serialize(ack.Body);
-					}
-					c.Send(ack);
-					i += count;
-				}
-				while (i < last);
+					GameGuild guild = State.FindGuild(p.GuildNo);
+					new WorldBossRankingInfo { player_no = p.PlayerNo, name = GameAck.Chars(p.Name, 13), rank = (uint)rank, leader_key = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0),
+						guild_name = guild == null ? new char[19] : guild.Info.public_info.name, point = (uint)p.WorldBossPoint, nation_code = GameAck.Chars(p.Nation, 11),
+						player_level = (short)p.Level, hero_no = p.HeroNo }.Serialize(ack.Body);
+				});
 			});
 			_On(fcPacketType.Packet_RandomShopListReq, (c, r) => _SendRandomShop(c, r.Skip(10).U16(), false));
 			_On(fcPacketType.Packet_RandomShopRefreshReq, (c, r) =>
@@ -458,6 +468,7 @@ namespace Servers
 				foreach (ItemProperty item in equipped)
 					item.Serialize(items.Body);
 				c.Send(items);
+				_SendPlayerSkills(c, p, r.U8());
 			});
 			_On(fcPacketType.Packet_GetHeroSkillListReq, (c, r) =>
 			{
@@ -494,7 +505,7 @@ namespace Servers
 			return 0;
 		}
 
-		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its type), or an item (one of its random group).
+		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its Param2 type), or an item (one of its random group).
 		static fcRewardData _ShopReward(int key)
 		{
 			Dictionary<string, string> row = GameData.Row("Shop", key);
@@ -504,7 +515,7 @@ namespace Servers
 			int value = int.Parse(row["Value"]);
 			if (type == fcE_REWARD_TYPE.Stamina)
 			{
-				Dictionary<string, string> info = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == row["Param1"]);
+				Dictionary<string, string> info = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == row["Param2"]);
 				return new fcRewardData(type, 0, info == null ? 0 : int.Parse(info["Param2"]));
 			}
 			List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == row["RandomGroupKey"]);
@@ -558,6 +569,41 @@ namespace Servers
 				return 0;
 			int hours = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpRemainTime")["Int1"]);
 			return Math.Max(0, (int)(sent.AddHours(hours) - DateTime.UtcNow).TotalSeconds);
+		}
+
+		// Players with a hero ranked by a score: scope 0 all, 1 friends and self, 3 guild members.
+		List<GamePlayer> _Ranked(GamePlayer me, int scope, Func<GamePlayer, int> score)
+		{
+			List<GamePlayer> list;
+			lock (State)
+				list = State.Players.FindAll(x => x.HeroNo != 0 && (scope == 0 || (scope == 1 && (x == me || me.Friends.Contains(x.PlayerNo)))
+					|| (scope == 3 && me.GuildNo != 0 && x.GuildNo == me.GuildNo)));
+			list.Sort((a, b) => score(b).CompareTo(score(a)));
+			return list;
+		}
+
+		// One page (50, as the client counts pages) of a ranking, in acks of at most 20 rows: head(start, end, rows) and row(ack, rank, player).
+		void _SendRanking(GameConnection c, List<GamePlayer> list, int page, Func<bool, bool, int, GameAck> head, Action<GameAck, int, GamePlayer> row)
+		{
+			int first = (Math.Max(1, page) - 1) * 50, last = Math.Min(list.Count, first + 50), i = first;
+			do
+			{
+				int count = Math.Max(0, Math.Min(20, last - i));
+				GameAck ack = head(i == first, i + count >= last, count);
+				for (int n = i; n < i + count; n++)
+					row(ack, n + 1, list[n]);
+				c.Send(ack);
+				i += count;
+			}
+			while (i < last);
+		}
+
+		void _DeathMatchRow(GameAck ack, int rank, GamePlayer p)
+		{
+			GameGuild guild = State.FindGuild(p.GuildNo);
+			new DeathMatchPlayerRankingInfo { ranking = rank, rating = p.DeathMatchRating, player_no = p.PlayerNo, player_name = GameAck.Chars(p.Name, 13), player_level = (short)p.Level,
+				hero_key = (short)p.HeroKey, sex = p.Sex, player_nation_code = GameAck.Chars(p.Nation, 11), guild_name = guild == null ? new char[19] : guild.Info.public_info.name,
+				hero_no = p.HeroNo }.Serialize(ack.Body);
 		}
 
 		// attendance_count is the day the client marks as today: the days received plus one.

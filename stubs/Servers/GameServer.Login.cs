@@ -114,6 +114,7 @@ namespace Servers
 			c.Send(new GameAck(fcPacketType.Packet_ConfigContentsDataAck).W(0UL).W(0).Z(2 * 3 + 2 * 3 + 6 * 3));
 			_SendDailyContents(c, p);
 			_SendAttendance(c, p);
+			_SendContentsPoints(c, p);
 			c.Send(new GameAck(fcPacketType.Packet_BuffListAck).W(0UL).W((byte)0));
 			c.Send(new GameAck(fcPacketType.Packet_PlayerInfoFinishAck).W(0L));
 		}
@@ -142,9 +143,9 @@ namespace Servers
 		}
 
 		// The player's skill points (at most 20), after the hero they apply to.
-		void _SendPlayerSkills(GameConnection c, GamePlayer p)
+		void _SendPlayerSkills(GameConnection c, GamePlayer p, byte info_case = 0)
 		{
-			GameAck ack = new GameAck(fcPacketType.Packet_GetPlayerSkillPointAck).W(0UL).W(p.PlayerNo).W(true).W(true).W((byte)0).W(Math.Min(p.PlayerSkills.Count, 20));
+			GameAck ack = new GameAck(fcPacketType.Packet_GetPlayerSkillPointAck).W(0UL).W(p.PlayerNo).W(true).W(true).W(info_case).W(Math.Min(p.PlayerSkills.Count, 20));
 			foreach (KeyValuePair<short, short> skill in p.PlayerSkills)
 				new PlayerSkillInfo { skill_key = skill.Key, point = skill.Value }.Serialize(ack.Body);
 			c.Send(ack);

@@ -63,9 +63,13 @@ namespace Servers
 					me.ready = ready;
 				c.Send(new GameAck(fcPacketType.Packet_RaidPartyPlayerReadyAck).W(0UL).W(ready));
 			});
+			// No other players are queued, so the search runs until it is cancelled; the party's members are told it started.
 			_On(fcPacketType.Packet_FindRaidPartyPlayersReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_FindRaidPartyPlayersAck).W(0UL).W((byte)0));
+				GameParty party = _FindParty(r.Skip(10).U64());
+				c.Send(new GameAck(fcPacketType.Packet_FindRaidPartyPlayersAck).W(0UL).W((byte)(party == null ? 1 : 0)));
+				if (party != null)
+					_SendParty(party, new GameAck(fcPacketType.Packet_NotifyFindingRaidPartyPlayersAck).W(0UL));
 			});
 			_On(fcPacketType.Packet_CancelFindingRaidPartyPlayersReq, (c, r) =>
 			{

@@ -128,7 +128,7 @@ namespace Servers
 			c.Client.Close();
 			lock (_connections)
 				_connections.Remove(c);
-			if (c.ServerType == Game && c.Player != null)
+			if (c.ServerType == Game && c.Player != null && _GameConnectionOf(c.Player.PlayerNo) == null)
 				_LeaveParty(c.Player.PlayerNo, 0);
 		}
 

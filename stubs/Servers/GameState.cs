@@ -9,13 +9,17 @@ namespace Servers
 		public readonly List<GamePlayer> Players = new List<GamePlayer>();
 		public readonly List<GameGuild> Guilds = new List<GameGuild>();
 		public readonly List<GameParty> Parties = new List<GameParty>();
-		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana) and that hits back for MonsterDamage; clearing it gives RewardGold and RewardExp.
-		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10, SkillMana = 10, MonsterDamage = 0;
+		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana and puts the abnormal SkillAbnormal on it for SkillAbnormalTime) and that hits back for MonsterDamage (the hero has Potions that heal it full); clearing it gives RewardGold and RewardExp; a mission skip gives them for SkipCarat (no skip tickets are handed out).
+		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10, SkillMana = 10, MonsterDamage = 0, SkillAbnormal = 1, Potions = 3, SkipCarat = 10;
+		public float SkillAbnormalTime = 2f;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
 		public int HeroSlotCost = 200, ItemSlotCost = 50;
 		// Gold a player-skill reset costs.
 		public int SkillResetGold = 100;
 		public byte MaxSkillGrade = 6;
+		// Equipment reinforce: the highest step and the range of points one step adds (the starter items' range).
+		public byte MaxReinforce = 10;
+		public int ReinforceMin = 1, ReinforceMax = 2;
 		// Skill stone points and gold each grade (1..6) takes, as the SkillstoneReinforceAndGradeUpgradeGoldCost data rows.
 		public int[] SkillGradePoints = { 10, 20, 40, 80, 160, 320 }, SkillGradeGold = { 100, 200, 400, 800, 1600, 3200 };
 		ulong _next_no = 1000;
@@ -24,6 +28,12 @@ namespace Servers
 		{
 			lock (this)
 				return _next_no++;
+		}
+
+		// Equipment, artifacts and avatars each have their own slots 1..n; told apart by the data's key ranges (below 600, 600-649, 650-699).
+		public static int ItemKind(ushort key)
+		{
+			return key < 600 ? 0 : key < 650 ? 1 : 2;
 		}
 
 		public GamePlayer AddPlayer(long account_no, string name, string nation = "")
