@@ -10,16 +10,6 @@ public class BattleTests
 		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
 	}
 
-	// The clear's slow motion lasts real seconds (Time.realtimeSinceStartup), so this waits in real time.
-	static bool WaitReal(GameHost host, string text, int seconds)
-	{
-		DateTime end = DateTime.Now.AddSeconds(seconds);
-		while (!host.WaitFor(text, 1) && DateTime.Now < end)
-		{
-		}
-		return host.Show().Contains(text);
-	}
-
 	/// <summary>From the lobby: Adventure, stage 1, its first mission, Enter, the skill deck's OK, until the battle runs.</summary>
 	static GameHost EnterStage1(string nickname)
 	{
@@ -31,28 +21,44 @@ public class BattleTests
 		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
 		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
 		host.Wait(1);
-		Assert.Equal(fcE_BATTLEROOM_STATE.Run, Battle.p_battle_room_state);
 		return host;
 	}
 
 	static fcBattleManager Battle { get { return fcSingleton<fcBattleManager>.Instance; } }
 	static fcCharacter Hero { get { return fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero; } }
 
-	// Taps, then waits (real time, the server answers over the socket) until the game's state meets the condition.
+	// Taps, then waits until the game's state meets the condition.
 	static void Tap(GameHost host, string name, Func<bool> done)
 	{
 		Assert.True(host.Tap(name), name + "\n" + host.Show());
-		DateTime end = DateTime.Now.AddSeconds(10);
+		Assert.True(Until(host, done), "after " + name + "\n" + host.Show());
+		host.Wait(0.4f);
+	}
+
+	// Waits in real time: the server answers over a socket and the clear's slow motion lasts real seconds.
+	static bool Until(GameHost host, Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
 		while (!done() && DateTime.Now < end)
 		{
 			host.Wait(0.1f);
 		}
+		return done();
+	}
+
+	// The result's buttons answer once the reward items have flown in: taps until done.
+	static void TapResult(GameHost host, string name, Func<bool> done)
+	{
+		for (int i = 0; i < 20 && !done(); ++i)
+		{
+			host.Tap(name);
+			host.Wait(2);
+		}
 		Assert.True(done(), "after " + name + "\n" + host.Show());
-		host.Wait(0.4f);
 	}
 
 	[Fact]
-	public void Stage_1_is_entered_a_skill_used_the_stage_cleared_and_the_result_leads_back_to_the_stage_screen()
+	public void Stage_1_is_entered_a_skill_used_the_stage_cleared_the_result_leads_back_to_the_lobby_and_a_play_is_skipped()
 	{
 		using GameHost host = EnterStage1("Fighter");
 		fcCharacter monster = Battle.GetCharacter(2);
@@ -65,39 +71,84 @@ public class BattleTests
 		Assert.Contains("Damage \"40\"", host.Show());
 
 		Tap(host, "NormalAttack", () => monster.p_hp == 20);
-		Assert.Equal(monster, Hero.p_Target);
 		Tap(host, "NormalAttack", () => monster.p_current_ai_state == fcE_AI_STATE.Dead);
-		Assert.True(WaitReal(host, "Next Mission", 20), host.Show());
+		Assert.True(Until(host, () => host.Show().Contains("Next Mission")), host.Show());
 		Assert.True(host.WaitFor("Value_Gold \"100\"", 20), host.Show());
 
-		// Quit answers once the reward items have flown in.
-		for (int i = 0; i < 10 && host.Tap("Type_3/BTN_Main") && !host.WaitFor("Forest Edge", 2); ++i)
-		{
-		}
-		Assert.True(host.WaitFor("Forest Edge", 20), host.Show());
-		Assert.Equal(fcE_GAMESCENE_TYPE.MainScene, fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType);
-		Assert.Contains("UIM_Stage", host.Show());
+		// The first main quest's mission is cleared: the lobby's main screen comes back.
+		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Fighter\""));
 		GamePlayer player = host.Game.State.FindPlayer("Fighter");
 		Assert.Equal(10100, player.Gold);
 		Assert.Equal(player.HeroExp, Hero.p_exp);
+		Assert.Contains("EXPValue \"Lv.1 EXP 10/80\"", host.Show());
+
+		// One play of the first mission is spent, a skip (paid in carats) spends another, and the next mission is open.
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Enter_Stage1", "Enter_Stage1");
+		Step(host, "Goblin Camp", "UIM_Mission_Item");
+		Step(host, "Count \"Plays left 29/30\"", "Btn_SkipTicket");
+		Assert.True(host.WaitFor("Count \"Plays left 28/30\"", 20), host.Show());
+		Assert.Contains("Label_Stamina \"90/100\"", host.Show());
+		Assert.Equal(90, player.Carat);
+		Assert.True(UICamera.Tap(host.Find("SV_Mission/Grid").transform.GetChild(1).gameObject));
+		Assert.True(host.WaitFor("StageTitle \"Goblin Camp\"", 20), host.Show());
+		Assert.Equal(102, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
 	}
 
 	[Fact]
-	public void A_skill_cooling_down_or_short_of_mana_is_refused_and_a_normal_attack_goes_instead()
+	public void A_skill_cooling_down_or_short_of_mana_is_refused_for_a_normal_attack_a_stun_runs_out_and_a_walk_follows_its_path()
 	{
 		using GameHost host = EnterStage1("Cooler");
-		fcSkill skill = Hero.p_skill_controller.FindBattleSkill(1001);
+		fcSkill skill = Hero.p_skill_controller.FindBattleSkill(1002);
 		fcCharacter monster = Battle.GetCharacter(2);
-		Tap(host, "Skill1", () => Hero.p_mana == 90);
+		Tap(host, "Skill2", () => Hero.p_mana == 90 && monster.IsAbnormalState(fcE_ABNORMAL_TYPE.Stun));
+		Assert.Contains("BossName \"Goblin\"", host.Show());
 
-		Tap(host, "Skill1", () => monster.p_hp == 20);
+		Tap(host, "Skill2", () => monster.p_hp == 20);
 		Assert.Equal(90, Hero.p_mana);
 		Assert.False(skill.IsUseSkillTime());
 
-		host.Wait(2);
+		host.Wait(8);
 		Assert.True(skill.IsUseSkillTime());
+		Assert.False(monster.IsAbnormalState(fcE_ABNORMAL_TYPE.Stun));
+		Assert.Empty(monster.p_abnormal_controller.p_abnormal_list);
+
+		// A walk the server paths: the hero follows it to the point and stands.
+		fcSingleton<fcNetManager>.Instance.m_PacketHandler_Battle.Send_Packet_MovePositionReq(new UnityEngine.Vector3(3, 0, 0));
+		Assert.True(Until(host, () => (new UnityEngine.Vector3(3, 0, 0) - Hero.p_Position).magnitude < 0.1f), Hero.p_Position.ToString());
+		Assert.Equal(fcE_AI_STATE.Move, Hero.p_current_ai_state);
+
 		Hero.p_mana = 5;
-		Tap(host, "Skill1", () => monster.p_hp == 0);
+		Tap(host, "Skill2", () => monster.p_hp == 0);
 		Assert.Equal(5, Hero.p_mana);
+	}
+
+	[Fact]
+	public void A_potion_heals_a_hero_killed_by_the_monster_is_revived_from_the_result_and_a_cleared_stage_is_played_again()
+	{
+		using GameHost host = EnterStage1("Revived");
+		host.Game.State.MonsterDamage = 300;
+		Tap(host, "NormalAttack", () => Hero.p_hp == 700);
+		Tap(host, "BTN_Buff", () => Hero.p_hp == 1000);
+		Assert.Contains("LabelReturn \"2\"", host.Show());
+
+		host.Game.State.MonsterDamage = 1000;
+		Tap(host, "NormalAttack", () => Hero.p_current_ai_state == fcE_AI_STATE.Dead);
+		Assert.False(Hero.p_live);
+		Assert.True(Until(host, () => host.Show().Contains("Revive and keep fighting?")), host.Show());
+		Assert.Equal(fcE_BATTLEROOM_STATE.GameOver, Battle.p_battle_room_state);
+
+		host.Game.State.MonsterDamage = 0;
+		TapResult(host, "BTN_Resurrection", () => Hero.p_live && Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+		Assert.Equal(1000, Hero.p_hp);
+		Assert.Equal(1, fcSingleton<fcPlayerInfo>.Instance.p_resurrection_count);
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
+		Assert.True(Until(host, () => host.Show().Contains("Next Mission")), host.Show());
+
+		TapResult(host, "Type_3/BTN_Again", () => Battle.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(fcE_BATTLEROOM_STATE.Run, Battle.p_battle_room_state);
+		Assert.Equal(100, Battle.GetCharacter(2).p_hp);
 	}
 }

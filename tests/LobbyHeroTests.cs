@@ -75,7 +75,7 @@ public class LobbyHeroTests
 	}
 
 	[Fact]
-	public void An_item_is_equipped_unequipped_locked_and_sold_and_the_stats_follow()
+	public void An_item_is_equipped_unequipped_locked_and_sold_and_slots_are_bought()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Equip1");
 		GamePlayer player = host.Game.State.FindPlayer("Equip1");
@@ -103,6 +103,12 @@ public class LobbyHeroTests
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Label_InventoryCount \"0/100\"");
 		Assert.Empty(player.Items);
+
+		Tap(host, "UIM_HeroInfo_View_Inven/Btn_AddInventory");
+		Tap(host, "PurchaseWindow/Btn_Ok");
+		See(host, "Label_InventoryCount \"0/110\"");
+		See(host, "Label_Carat \"50\"");
+		Assert.Equal(110, player.MaxInvenSlot);
 	}
 
 	[Fact]
@@ -177,7 +183,7 @@ public class LobbyHeroTests
 	}
 
 	[Fact]
-	public void An_artifact_moves_to_the_warehouse_and_back_and_is_equipped_beside_the_equipment()
+	public void An_artifact_and_an_avatar_are_stored_and_equipped_beside_the_equipment()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Relic1");
 		GamePlayer player = host.Game.State.FindPlayer("Relic1");
@@ -199,6 +205,16 @@ public class LobbyHeroTests
 		Tap(host, Inven + "Btn_Action");
 		WaitUntil(host, () => host.Find("Slot_Collections/Slot/UIM_ItemSlot/Grade") != null);
 		Assert.Equal((byte)fcE_ITEM_ARTIFACT_TYPE.Collections, artifact.position);
+
+		ItemProperty hat = GiveItem(host, player, 651);
+		Tap(host, "Btn_Costume");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Action");
+		WaitUntil(host, () => host.Find("Slot_Helmet/Slot/UIM_ItemSlot/Avatar_Grade") != null);
+		Assert.Equal((byte)fcE_ITEM_AVATAR_TYPE.Helmet, hat.position);
 		Assert.Equal((byte)fcE_ITEM_EQUIP_TYPE.Helmet, helmet.position);
+		Assert.Equal((byte)fcE_ITEM_ARTIFACT_TYPE.Collections, artifact.position);
+		Tap(host, "Toggle_Helmet");
+		See(host, "Toggle_Helmet [off]");
 	}
 }
