@@ -138,6 +138,7 @@ public class fcUIM_Stage_DailyDungeon : fcUIPart
 
         _reward_window.gameObject.SetActive(true);
         _reward_window.Init(slot.p_mission_data._sub_mission_type, slot.p_mission_data);
+        fcUIManager.Instance.p_stage_ui.p_confirm.Show(true);
 
         // Scrolls only when there are more than 4 entries, and only once per entry. The 0.1 s
         // delay lets the scroll view lay out its slots before their positions are read.

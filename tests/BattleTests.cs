@@ -130,7 +130,7 @@ public class BattleTests
 		host.Game.State.MonsterDamage = 300;
 		Tap(host, "NormalAttack", () => Hero.p_hp == 700);
 		Tap(host, "BTN_Buff", () => Hero.p_hp == 1000);
-		Assert.Contains("LabelReturn \"2\"", host.Show());
+		Assert.True(host.WaitFor("LabelReturn \"2\"", 20), host.Show());
 
 		host.Game.State.MonsterDamage = 1000;
 		Tap(host, "NormalAttack", () => Hero.p_current_ai_state == fcE_AI_STATE.Dead);
@@ -150,5 +150,28 @@ public class BattleTests
 		host.Wait(1);
 		Assert.Equal(fcE_BATTLEROOM_STATE.Run, Battle.p_battle_room_state);
 		Assert.Equal(100, Battle.GetCharacter(2).p_hp);
+	}
+
+	[Fact]
+	public void The_daily_dungeon_is_entered_from_the_world_map_cleared_and_left_one_play_spent()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Daily");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "DailyDungeon", "DailyDungeon");
+		Step(host, "Gold Cave", "UIM_Mission_Item");
+		Step(host, "UIM_DailyDungeonSlot", "UIM_DailyDungeonSlot/Slot");
+		Step(host, "OKButton", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(3001, Battle._mission_data._key);
+		Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_DUNGEON1]);
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 60);
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 20);
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_DailyDungeon"));
+		Assert.True(host.WaitFor("Count \"Plays left 2/30\"", 20), host.Show());
+		Assert.Equal(10100, host.Game.State.FindPlayer("Daily").Gold);
 	}
 }

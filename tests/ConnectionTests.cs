@@ -105,4 +105,20 @@ public class ConnectionTests
 		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected());
 		Assert.Contains("PlayerName_Label \"Dropped\"", host.Show());
 	}
+
+	[Fact]
+	public void A_battle_start_the_server_refuses_shows_its_Nak_and_goes_back_to_the_lobby()
+	{
+		using GameHost host = StartInLobby("NoStamina");
+		host.Game.State.FindPlayer("NoStamina").Stamina = 0;
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Enter_Stage1", "Enter_Stage1");
+		Step(host, "Forest Edge", "UIM_Mission_Item");
+		Step(host, "Enter mission message", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Step(host, "Request failed (start battle error).", "Btn_OK");
+		See(host, "UIM_Main");
+		Assert.DoesNotContain("NormalAttack", host.Show());
+		Assert.Equal(0, host.Game.State.FindPlayer("NoStamina").Stamina);
+	}
 }

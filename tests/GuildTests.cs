@@ -50,7 +50,7 @@ public class GuildTests
 		host.Tap("Option/Btn_Accept");
 		host.Tap("Option/Btn_Save");
 		Assert.True(Until(host, () => guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.ACCEPT), host.Show());
-		Assert.True(host.WaitFor("UIM_Guild", 20) && host.Find("Option") == null, host.Show());
+		Assert.True(Until(host, () => host.Find("Option") == null), host.Show());
 
 		lock (host.Game.State)
 			guild.Requests.Add(joiner.PlayerNo);

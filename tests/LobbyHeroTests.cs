@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -216,5 +217,78 @@ public class LobbyHeroTests
 		Assert.Equal((byte)fcE_ITEM_ARTIFACT_TYPE.Collections, artifact.position);
 		Tap(host, "Toggle_Helmet");
 		See(host, "Toggle_Helmet [off]");
+	}
+
+	[Fact]
+	public void A_friends_profile_shows_their_hero_equipment_and_skill_stones()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Viewer1");
+		GameState state = host.Game.State;
+		GamePlayer buddy = state.AddHero(state.AddPlayer(-2, "Buddy"), 1);
+		state.AddItem(buddy, 101).position = (byte)fcE_ITEM_EQUIP_TYPE.Weapon;
+		state.AddSkill(buddy, 1001).grade = 1;
+		state.AddFriend(state.FindPlayer("Viewer1"), buddy);
+		Tap(host, "Btn_FriendInfo");
+		See(host, "Name_Label \"Buddy\"");
+		Tap(host, "UIM_Friend_Player_Item/BG");
+		Tap(host, "UIM_Friend_Popup/Btn_Info");
+		See(host, "PlayerName_Label \"Buddy\"");
+		Assert.Contains("HeroOffensiveLabel \"42\"", host.Show());
+		Tap(host, "UIM_OtherPlayerInfo/UIM_HeroInfo_View_Equip/Slot_Weapon/Slot/UIM_ItemSlot");
+		See(host, "Label_DetailName \"[FFFFFF]Sword\"");
+		Tap(host, "UIM_OtherPlayerInfo/Back");
+		Tap(host, "UIM_OtherPlayerInfo/OtherPlayerAngelstone");
+		WaitUntil(host, () => host.Find("PlayerAngelstone/ScrollView/Grid/UIM_OtherPlayerInfo_AngelStone_Item") != null);
+		Assert.Contains("SkillNameLabel \"Slash\"", host.Show());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void A_learned_skill_stone_is_put_in_the_deck_before_a_mission()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Deck1");
+		GamePlayer player = host.Game.State.FindPlayer("Deck1");
+		host.Game.State.AddSkill(player, 1001).grade = 1;
+		GameAck ack = new GameAck(fcPacketType.Packet_AngelStoneListAck).W(0L).W(true).W(true).Do(player.Skills[0].Serialize).Z(49 * 13).W((byte)1);
+		fcGM_Packet_AngelStoneListAck stones = new fcGM_Packet_AngelStoneListAck();
+		stones.SetData(ack.ToBytes());
+		stones.Update();
+		Tap(host, "StartButton");
+		Tap(host, "Enter_Stage1");
+		See(host, "Forest Edge");
+		Tap(host, "UIM_Mission_Item");
+		Tap(host, "OKButton");
+		Tap(host, "SV_SkillList/Grid/SkillItem1");
+		Tap(host, "UI_SelectSkill/Skill_2");
+		See(host, "Reinforce \"+1\"");
+		Tap(host, "UI_SelectSkill/Btn_OK");
+		WaitUntil(host, () => player.Decks.Count > 0);
+		SkillStoneDeckInfo[] deck = new List<SkillDeckListInfo>(player.Decks.Values)[0].info;
+		Assert.Equal(1001, deck[2].skill_key);
+		Assert.Equal(0, deck[0].skill_key);
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+	}
+
+	[Fact]
+	public void All_learned_skill_stones_are_levelled_up_to_the_heros_level()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("LevelAll1");
+		GamePlayer player = host.Game.State.FindPlayer("LevelAll1");
+		host.Game.State.AddSkill(player, 1001).grade = 1;
+		GameAck ack = new GameAck(fcPacketType.Packet_AngelStoneListAck).W(0L).W(true).W(true).Do(player.Skills[0].Serialize).Z(49 * 13).W((byte)1);
+		fcGM_Packet_AngelStoneListAck stones = new fcGM_Packet_AngelStoneListAck();
+		stones.SetData(ack.ToBytes());
+		stones.Update();
+		player.HeroLevel = 3;
+		fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level = 3;
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_Skill");
+		Tap(host, "Btn_MaxLevel");
+		See(host, "Count_Label \"500\"");
+		Tap(host, "SkillStoneLevelUPCheckPopup/BTN_Ok");
+		See(host, "Label_Progress \"100.0%\"");
+		See(host, "Label_Money \"9,500\"");
+		Assert.Equal(3, player.Skills[0].level);
+		Assert.Equal(3, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.GetLevelUpAbleList(4).Find(x => x.p_data_skill._key == 1001).p_skill_level);
 	}
 }

@@ -289,4 +289,46 @@ public class LobbyTests
 		Tap(host, "Btn_Event", "Title_Label \"Bonus Gold\"");
 		Assert.Contains("mission gold +50%", host.Show());
 	}
+
+	[Fact]
+	public void Friends_refuse_a_request_and_recommend_players_who_are_not_friends()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Refuser");
+		GameState state = host.Game.State;
+		GamePlayer me = state.FindPlayer("Refuser");
+		GamePlayer pest = state.AddHero(state.AddPlayer(-2, "Pest"), 1);
+		state.AddFriend(me, state.AddHero(state.AddPlayer(-3, "Pal"), 1));
+		me.FriendRequests.Add(pest.PlayerNo);
+		Tap(host, "Btn_FriendInfo", "Pal");
+		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
+		Tap(host, "Tab_ReceiveList", "Pest");
+		TapRow(host, "UIM_Friend_Request_Item", "Pest", "Btn_Rejection");
+		Assert.True(Until(host, () => me.FriendRequests.Count == 0), host.Show());
+		Tap(host, "Tab_RecommendFriend", "Name_Label \"Pest\"");
+		Assert.DoesNotContain("Name_Label \"Pal\"", host.Show());
+	}
+
+	[Fact]
+	public void Chat_popup_of_a_line_blocks_the_sender_who_leaves_the_friends_and_shows_in_the_block_list()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Blocker");
+		GameState state = host.Game.State;
+		GamePlayer me = state.FindPlayer("Blocker");
+		GamePlayer troll = state.AddHero(state.AddPlayer(-2, "Troll"), 1);
+		state.AddFriend(me, troll);
+		Tap(host, "Btn_FriendInfo", "Troll");
+		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
+		fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, "Troll: hi", fcE_CHAT_SUB_TYPE.None, "Troll", troll.PlayerNo);
+		TapRow(host, "UIG_ChatItem", "Troll: hi", "UIG_ChatItem");
+		Tap(host, "UIG_Chat_PlayerSelect_Popup/Popup_Btn_1", "Label_HeroName \"[6EA7E1]Lv.1 [FFFFFF]Troll\"");
+		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
+		TapRow(host, "UIG_ChatItem", "Troll: hi", "UIG_ChatItem");
+		Tap(host, "UIG_Chat_PlayerSelect_Popup/Popup_Btn_4", "The player is blocked.");
+		Assert.True(Until(host, () => !me.Friends.Contains(troll.PlayerNo)), host.Show());
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		Tap(host, "UIG_Chat_PlayerSelect_Popup/TouchCollider");
+		Tap(host, "FriendBlock", "BlockCount_Label \"Block: 1 / ");
+		TapRow(host, "UIM_Friend_Block_Item", "Troll", "Btn_Unblock");
+		Assert.Empty(fcSingleton<fcUserConfig>.Instance.p_block_name_list);
+	}
 }

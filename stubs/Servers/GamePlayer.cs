@@ -17,6 +17,8 @@ namespace Servers
 		public int Carat = 100;
 		public short Stamina = 100;
 		public short RaidStamina = 5;
+		// Plays left today by fcE_DAILY_ACTIVITY_TYPE (each daily dungeon 3).
+		public short[] DailyActivity = { 0, 0, 0, 3, 3, 3, 0, 0, 0, 0, 0, 0, 0, 0 };
 		public ulong GuildNo;
 		public ulong HeroNo;
 		public ushort HeroKey;

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start, character list and run on LoadComplete,
+// Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start (a Nak StartBattleError when the server-side stamina is short), character list and run on LoadComplete,
 // AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster), its death clears the room with rewards,
 // a potion heals it full, a resurrection revives the hero, finish returns to the main scene; the battle's fire-and-forget requests get no answer.
 using System;
@@ -13,7 +13,16 @@ namespace Servers
 			_On(fcPacketType.Packet_StartBattleReq, (c, r) =>
 			{
 				c.MissionKey = r.Skip(10).I32();
-				_Consume(c, r.U8());
+				byte consume = r.U8();
+				if (c.Player.Stamina < consume)
+				{
+					_Nak(c, r.Id, (uint)fcE_NAK_TYPE.StartBattleError);
+					return;
+				}
+				_Consume(c, consume);
+				fcE_DAILY_ACTIVITY_TYPE daily = fcDataInfoMission.GetDailyActivityType((fcE_STAMINA_TYPE)Enum.Parse(typeof(fcE_STAMINA_TYPE), GameData.Row("Mission", c.MissionKey)["StaminaType"]));
+				if (daily != fcE_DAILY_ACTIVITY_TYPE.DAT_MAX)
+					c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)daily).W(--c.Player.DailyActivity[(int)daily]));
 				c.MonsterHp = State.MonsterHp;
 				c.HeroX = c.HeroZ = 0f;
 				c.HeroMana = 100;

@@ -105,15 +105,27 @@ namespace Servers
 			_On(fcPacketType.Packet_AngelStoneLevelUpReq, (c, r) =>
 			{
 				int key = r.Skip(10).I32(), add_level = r.I32(), auto_count = r.I32();
-				SkillInfo skill = c.Player.Skills.Find(x => x.skill_key == key);
-				if (skill == null || skill.grade == 0 || add_level <= 0 || skill.level + add_level > c.Player.HeroLevel)
+				GamePlayer p = c.Player;
+				SkillInfo skill = p.Skills.Find(x => x.skill_key == key);
+				// Each level costs the gold of its CharacterLevel row (SkillUpgradeGold).
+				int gold = 0;
+				for (int level = skill == null ? 0 : skill.level + 1; skill != null && level <= skill.level + add_level; level++)
+				{
+					Dictionary<string, string> row = GameData.Row("CharacterLevel", level);
+					gold += row == null ? 0 : int.Parse(row["SkillUpgradeGold"]);
+				}
+				if (skill == null || skill.grade == 0 || add_level <= 0 || skill.level + add_level > p.HeroLevel || gold > p.Gold)
 				{
 					_Nak(c, r.Id, 0);
 					return;
 				}
 				lock (State)
+				{
+					p.Gold -= gold;
 					skill.level += (ushort)add_level;
+				}
 				c.Send(new GameAck(fcPacketType.Packet_AngelStoneLevelUpAck).W(0L).Do(skill.Serialize).W(auto_count));
+				_SendMoney(c, p);
 			});
 			// The item popup's lock button always sends is_lock, so it toggles the lock.
 			_On(fcPacketType.Packet_UpdateStateItemReq, (c, r) =>

@@ -172,7 +172,10 @@ namespace Servers
 		void _SendDailyContents(GameConnection c, GamePlayer p)
 		{
 			int today = _Today();
-			c.Send(new GameAck(fcPacketType.Packet_DailyActivityAck).W(0UL).Z(2 * 14).W(today));
+			GameAck daily = new GameAck(fcPacketType.Packet_DailyActivityAck).W(0UL);
+			foreach (short left in p.DailyActivity)
+				daily.W(left);
+			c.Send(daily.W(today));
 			GameAck records = new GameAck(fcPacketType.Packet_GetPlayerBattleRecordAck).W(0UL).W(today).W((byte)p.Records.Count);
 			foreach (BattleRecordInfo record in p.Records)
 				record.Serialize(records.Body);
