@@ -109,10 +109,11 @@ public class GameHost : IDisposable
 		}
 	}
 
-	/// <summary>Waits until the text print holds the given text, at most the given seconds.</summary>
+	/// <summary>Waits until the text print holds the given text, at most the given seconds of game time and of real time (the servers answer in real time).</summary>
 	public bool WaitFor(string text, float seconds)
 	{
-		for (float t = 0; t < seconds && Application.quitRequested == false; t += FrameTime)
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		for (float t = 0; (t < seconds || DateTime.Now < end) && Application.quitRequested == false; t += FrameTime)
 		{
 			if (Show().Contains(text))
 			{
