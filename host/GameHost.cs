@@ -25,6 +25,8 @@ public class GameHost : IDisposable
 	};
 
 	public const float FrameTime = 1.0f / 30.0f;
+	/// <summary>Real milliseconds a frame takes at least: game time runs at most four times real time, so the servers' real-time answers keep up with the game's timeouts.</summary>
+	const int _frame_sleep = 8;
 
 	/// <summary>The folder holding data/: the GAME_ROOT setting, else found above the program or the working folder.</summary>
 	public static string FindRepoRoot()
@@ -105,7 +107,7 @@ public class GameHost : IDisposable
 		for (float t = 0; t < seconds && Application.quitRequested == false; t += FrameTime)
 		{
 			Engine.Tick(FrameTime);
-			Thread.Sleep(1);
+			Thread.Sleep(_frame_sleep);
 		}
 	}
 
@@ -120,7 +122,7 @@ public class GameHost : IDisposable
 				return true;
 			}
 			Engine.Tick(FrameTime);
-			Thread.Sleep(1);
+			Thread.Sleep(_frame_sleep);
 		}
 		return Show().Contains(text);
 	}
