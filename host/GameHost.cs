@@ -60,6 +60,7 @@ public class GameHost : IDisposable
 		Game = new Servers.GameServer(GamePort);
 		Game.CheckCredentials = Web.State.CheckCredentials;
 		Game.LoggedIn = account_no => Web.State.SetLastConnection(account_no, 1);
+		Game.GuildLogged = Web.State.AddGuildLog;
 		Web.Start();
 		Game.Start();
 	}
@@ -127,12 +128,19 @@ public class GameHost : IDisposable
 		return Show().Contains(text);
 	}
 
-	/// <summary>The active object of that name, or of that path's end ("Parent/Child").</summary>
+	/// <summary>The active object of that name, or of that path's end ("Parent/Child"); "Name#3" is the third of them.</summary>
 	public GameObject Find(string name)
 	{
+		int mark = name.LastIndexOf('#');
+		int skip = 0;
+		if (mark > 0 && int.TryParse(name.Substring(mark + 1), out skip))
+		{
+			name = name.Substring(0, mark);
+			skip--;
+		}
 		foreach (GameObject root in new List<GameObject>(Engine.Roots))
 		{
-			GameObject found = _Find(root.transform, name, root.name);
+			GameObject found = _Find(root.transform, name, root.name, ref skip);
 			if (found != null)
 			{
 				return found;
@@ -141,19 +149,19 @@ public class GameHost : IDisposable
 		return null;
 	}
 
-	static GameObject _Find(Transform t, string name, string path)
+	static GameObject _Find(Transform t, string name, string path, ref int skip)
 	{
 		if (t.gameObject.activeInHierarchy == false)
 		{
 			return null;
 		}
-		if (t.name == name || path.EndsWith("/" + name))
+		if ((t.name == name || path.EndsWith("/" + name)) && skip-- <= 0)
 		{
 			return t.gameObject;
 		}
 		foreach (Transform child in t)
 		{
-			GameObject found = _Find(child, name, path + "/" + child.name);
+			GameObject found = _Find(child, name, path + "/" + child.name, ref skip);
 			if (found != null)
 			{
 				return found;

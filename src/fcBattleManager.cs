@@ -48,6 +48,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 	public int p_worldboss_step { get { return _worldboss_step; } set { _worldboss_step = value; } }
 	public int p_worldboss_old_point { get { return _worldboss_old_point; } set { _worldboss_old_point = value; } }
 	public bool p_is_able_reward_battle_zone { get { return _remain_time > 0.0f; } }
+	public float p_remain_time { get { return _remain_time; } }
 	public Dictionary<int, fcCharacter> p_character_list { get { return _character_list; } }
 	public List<fcCharacter> p_load_character_list { get { return _load_character_list; } }
 	public List<fcBattleZoneScoreInfo> p_battle_score_info_list { get { return _battle_score_info_list; } }
@@ -334,19 +335,22 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 
 	#region input
 	/// <summary>
-	/// Casts a ray from the screen point. ch is the character hit, if any; pos is the point hit.
+	/// Casts a ray from the screen point through the camera that takes taps on the battle field (the
+	/// stage camera's fcMouseEvent; else the main camera). ch is the character hit, if any; pos is the point hit.
 	/// </summary>
 	public bool GetPickingPosition(Vector3 screen_pos, out Vector3 pos, out fcCharacter ch, int layer_mask)
 	{
 		pos = Vector3.zero;
 		ch = null;
-		if (Camera.main == null)
+		fcMouseEvent mouse_event = Object.FindObjectOfType<fcMouseEvent>();
+		Camera camera = mouse_event != null ? mouse_event.p_camera : Camera.main;
+		if (camera == null)
 		{
 			return false;
 		}
 
 		RaycastHit hit;
-		if (!Physics.Raycast(Camera.main.ScreenPointToRay(screen_pos), out hit, Mathf.Infinity, layer_mask))
+		if (!Physics.Raycast(camera.ScreenPointToRay(screen_pos), out hit, Mathf.Infinity, layer_mask))
 		{
 			return false;
 		}

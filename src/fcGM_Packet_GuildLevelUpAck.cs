@@ -20,16 +20,11 @@ public class fcGM_Packet_GuildLevelUpAck : fcGameMessage
 
 	public override bool Update()
 	{
-		fcPlayerGuildInfo guild = fcSingleton<fcPlayerInfo>.Instance.p_guild_info;
-		if (guild._guild_info == null)
-			return false;
-
-		guild._guild_info.public_info.level = _level;
-		guild._guild_info.public_info.point = _point;
-
-		fcUIM_Guild guild_ui = fcSingleton<fcUIManager>.Instance.p_guild_ui;
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && guild_ui != null && guild_ui.p_guild_no == guild._guild_no)
-			guild_ui.p_guild_info.AddGuildInfo(guild._guild_info);
+		fcUIM_Guild_GuildInfo.ChangeMyGuild(fcGlobal_Define.NET_SUCCESS, info =>
+		{
+			info.public_info.level = _level;
+			info.public_info.point = _point;
+		});
 		return false;
 	}
 }

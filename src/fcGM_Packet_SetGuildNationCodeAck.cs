@@ -20,21 +20,7 @@ public class fcGM_Packet_SetGuildNationCodeAck : fcGameMessage
 
 	public override bool Update()
 	{
-		if (_result != fcGlobal_Define.NET_SUCCESS)
-		{
-			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Guild_Request_Error_" + _result, fcE_MESSAGE_BOX_TYPE.OK);
-			return false;
-		}
-
-		fcPlayerGuildInfo guild = fcSingleton<fcPlayerInfo>.Instance.p_guild_info;
-		if (guild._guild_info == null)
-			return false;
-
-		guild._guild_info.public_info.nation_code = _nation_code;
-
-		fcUIM_Guild guild_ui = fcSingleton<fcUIManager>.Instance.p_guild_ui;
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && guild_ui != null && guild_ui.p_guild_no == guild._guild_no)
-			guild_ui.p_guild_info.AddGuildInfo(guild._guild_info);
+		fcUIM_Guild_GuildInfo.ChangeMyGuild(_result, info => info.public_info.nation_code = _nation_code);
 		return false;
 	}
 }

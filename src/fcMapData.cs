@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 
 /// <summary>
-/// The play data of a mission map (XML text): the map-info file name, the background music, the
+/// The play data of a mission map (XML text, the asset "<name>.xml"): the map-info file name, the background music, the
 /// sectors with their spawns and enemies, and the event groups.
 /// Root attributes: map_info, bgm, bgm2; children Sector and EventGroup.
 /// </summary>
@@ -20,7 +20,7 @@ public class fcMapData
 		_sector_list.Clear();
 		_event_group_list.Clear();
 
-		XmlDocument doc = fcMapInfoBase.LoadXml(file_name);
+		XmlDocument doc = fcMapInfoBase.LoadXml(System.IO.Path.GetFileNameWithoutExtension(file_name) + ".xml");
 		if (doc == null || doc.DocumentElement == null)
 		{
 			return false;

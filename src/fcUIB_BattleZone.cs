@@ -22,16 +22,26 @@ public class fcUIB_BattleZone
 		{
 			return;
 		}
+		// Shown in a battle zone only.
+		fcDataInfoMission mission = fcSingleton<fcBattleManager>.Instance._mission_data;
+		_root.SetActive(mission != null && mission._mission_type == fcE_MISSION_TYPE.BattleZone);
 		_score = fcGameObject.FindChild(_root, "Score");
 		fcGameObject.FindComponent<UILabel>(_root, "RemainTime", ref _remain_time);
 		fcGameObject.FindComponent<UISprite>(_root, "Box", ref _box);
 	}
 
+	// Each frame: the reward time the battle manager counts down; when it runs out the box greys.
 	public void Update()
 	{
+		float remain_time = fcSingleton<fcBattleManager>.Instance.p_remain_time;
+		if (_is_able_reward && remain_time <= 0.0f)
+		{
+			UpdateRemainTimeUI(false);
+			return;
+		}
 		if (_remain_time != null)
 		{
-			_remain_time.text = _is_able_reward ? string.Empty : fcSingleton<fcGameText>.Instance.GetText("GT_BattleZone_Reward_End");
+			_remain_time.text = _is_able_reward ? fcSingleton<fcGameText>.Instance.GetTimeShortString(remain_time) : fcSingleton<fcGameText>.Instance.GetText("GT_BattleZone_Reward_End");
 		}
 	}
 

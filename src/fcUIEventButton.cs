@@ -14,9 +14,10 @@ public class fcUIEventButton : MonoBehaviour
 	public float m_delayTime = 0.0f;
 	float _next_click_time = 0.0f;
 
+	/// <summary>The child of that name (or root itself, for a row that registers its own name) calls root.</summary>
 	public static GameObject EventClick(GameObject root, string name, fcE_SOUND_TYPE sound = fcE_SOUND_TYPE.Button)
 	{
-		return _Set(fcGameObject.FindChild(root, name), root, name, sound, false);
+		return _Set(root != null && root.name == name ? root : fcGameObject.FindChild(root, name), root, name, sound, false);
 	}
 
 	/// <summary>The child of that name under parent calls the receiver.</summary>

@@ -22,6 +22,7 @@ public class fcUIG_Chat_types : MonoBehaviour
 	protected GameObject _go_chat_ui = null;
 
 	List<Line> _lines = new List<Line>();
+	bool _pending = false;
 
 	/// <summary>
 	/// Called by each tab's Awake once _view, _table and _go_chat_ui are found.
@@ -72,6 +73,7 @@ public class fcUIG_Chat_types : MonoBehaviour
 		line.sub = sub;
 		line.msg = SetMsg(msg);
 		_lines.Add(line);
+		_pending = true;
 		SetContentPivot();
 		return line.item;
 	}
@@ -106,6 +108,7 @@ public class fcUIG_Chat_types : MonoBehaviour
 		{
 			return;
 		}
+		_pending = false;
 		foreach (Line line in _lines)
 		{
 			if (!line.shown)
@@ -116,6 +119,15 @@ public class fcUIG_Chat_types : MonoBehaviour
 		}
 		_table.Reposition();
 		_view.ResetPosition();
+	}
+
+	// Lines added while hidden get their text once the table shows (the notices tab is shown by the chat, not by Show).
+	void LateUpdate()
+	{
+		if (_pending && _table.gameObject.activeInHierarchy)
+		{
+			SetContentPivot();
+		}
 	}
 
 	void _Remove(Line line)

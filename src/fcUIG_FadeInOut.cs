@@ -23,6 +23,15 @@ public class fcUIG_FadeInOut : fcUIGlobal
 		_Run(1f, 0f, time, call);
 	}
 
+	// A fade that no callback waits on doesn't stay over the next screen (a tutorial battle's close fades out, with none).
+	public override void ChangeScene(fcE_UI_TYPE type, int part)
+	{
+		if (_call == null)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
 	void _Run(float from, float to, float time, Callback call)
 	{
 		if (_bg == null)

@@ -219,6 +219,29 @@ public class fcUIM_Guild_GuildInfo : fcUIPart
 		AddGuildInfo(info);
 	}
 
+	/// <summary>
+	/// A guild answer's common end: the error box when it failed; else the change made to the
+	/// player's guild data, shown when this page shows the player's guild.
+	/// </summary>
+	public static void ChangeMyGuild(int result, Action<GuildInfo> change)
+	{
+		if (result != fcGlobal_Define.NET_SUCCESS)
+		{
+			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Guild_Request_Error_" + result, fcE_MESSAGE_BOX_TYPE.OK);
+			return;
+		}
+
+		fcPlayerGuildInfo guild = fcSingleton<fcPlayerInfo>.Instance.p_guild_info;
+		if (guild._guild_info == null)
+			return;
+
+		change(guild._guild_info);
+
+		fcUIM_Guild guild_ui = fcSingleton<fcUIManager>.Instance.p_guild_ui;
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && guild_ui != null && guild_ui.p_guild_no == guild._guild_no)
+			guild_ui.p_guild_info.AddGuildInfo(guild._guild_info);
+	}
+
 	void Event_Click(string strName)
 	{
 		fcPlayerGuildInfo guild = fcSingleton<fcPlayerInfo>.Instance.p_guild_info;

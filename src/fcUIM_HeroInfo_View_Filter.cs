@@ -20,6 +20,8 @@ public class fcUIM_HeroInfo_View_Filter : UnityEngine.MonoBehaviour {
 
 	void Awake()
 	{
+		// The dropdown's tween sits on this object (nothing else assigns it).
+		_play_tween = GetComponent<UIPlayTween>();
 		ResetUILabel();
 	}
 

@@ -604,9 +604,9 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 				}
 				if (!flag)
 				{
-					// Otherwise an artifact is listed only if it is at least VIOLET grade and
-					// reinforced to _max_artifact_reinforce.
-					if (current.p_data.p_item_grade < fcE_ITEM_GRADE.SixStar || current.p_reinforce_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce)
+					// Otherwise an artifact is listed only if it is at least VIOLET grade (Epic, the
+					// grade fcItemInfo.IsCanArtifactDismantle asks) and reinforced to _max_artifact_reinforce.
+					if (current.p_data.p_item_grade < fcE_ITEM_GRADE.Epic || current.p_reinforce_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce)
 					{
 						continue;
 					}

@@ -385,6 +385,10 @@ public class fcUIM_Main : fcUIScene
         fcSingleton<fcNetManager>.Instance.m_packetHandler_WorldBoss.Packet_GetWorldBossInfoReq();
         fcSingleton<fcNetManager>.Instance.m_packetHandler_Party.DeathMatchInfoReq();
         fcSingleton<fcEventManager>.Instance.RequestList();
+        // The chat's top notices: each answer asks again 180 seconds later (fcUIG_Chat.SetNotices).
+        fcSingleton<fcNetManager>.Instance.m_WebHandler_Board.GetTopNotice(fcSingleton<fcPlayerInfo>.Instance.p_world_no, (int)fcGameServiceType.LANGUAGE_TYPE);
+        // A fresh install's macros are the default texts, loaded by now.
+        fcSingleton<fcUserConfig>.Instance.FirstLoadMacro();
 
         TestSetEventData();
     }

@@ -208,7 +208,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
                 return;
 
             // With no world boss stamina left, the purchase popup opens instead of the battle.
-            if(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_STAMINA_TYPE.WorldBoss] <= 0)
+            if(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_WORLD_BOSS] <= 0)
             {
                 fcSingleton<fcUIManager>.Instance.p_purchase.SetData(fcE_STAMINA_TYPE.WorldBoss,false);
                 return;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The reward lists of the world boss and death match windows: one row per world boss step
-/// (gold, carat) of the selected boss or of all bosses, or per death match rank (point, carat).
+/// (gold, carat) of the selected boss, or per world boss or death match rank (point, carat).
 /// </summary>
 public class fcUIM_WorldBoss_RewardWindow_ScrollView : fcUIScrollView
 {
@@ -22,9 +22,10 @@ public class fcUIM_WorldBoss_RewardWindow_ScrollView : fcUIScrollView
 
 	public void CreateItem_WorldBoss()
 	{
-		foreach (Dictionary<int, fcOtherData.fcWorldbossRewardInfo> step_list in fcSingleton<fcDataManager>.Instance._other_data.p_worldboss_reward_info.Values)
+		int rank = 0, point = 0, carat = 0;
+		for (int i = 0; fcSingleton<fcDataManager>.Instance._other_data.GetWorldBossRankingReward(i, ref rank, ref point, ref carat); ++i)
 		{
-			_AddStepItems(step_list);
+			_AddItem(rank.ToString(), point, carat);
 		}
 		AfterDo();
 	}

@@ -546,14 +546,15 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	}
 
 	/// <summary>
-	/// Puts an instance of the prefab in place of the child named placeholder (default: the prefab
-	/// name), with the same parent, position and name.
+	/// Puts an instance of the prefab (default: the name) in place of the child named placeholder,
+	/// with the same parent, position and name (the callers' form: a second popup or view under its
+	/// own name made from a shared prefab).
 	/// </summary>
-	public GameObject ReplaceFiletoOBJ(GameObject root, string prefab, string placeholder = null)
+	public GameObject ReplaceFiletoOBJ(GameObject root, string placeholder, string prefab = null)
 	{
-		if (placeholder == null)
+		if (prefab == null)
 		{
-			placeholder = prefab;
+			prefab = placeholder;
 		}
 		GameObject old = fcGameObject.FindChild(root, placeholder);
 		Transform parent = old != null ? old.transform.parent : root.transform;

@@ -174,4 +174,249 @@ public class BattleTests
 		Assert.True(host.WaitFor("Count \"Plays left 2/30\"", 20), host.Show());
 		Assert.Equal(10100, host.Game.State.FindPlayer("Daily").Gold);
 	}
+
+	[Fact]
+	public void Battle_exp_past_the_levels_max_exp_raises_the_hero_a_level_shown_in_the_lobby()
+	{
+		using GameHost host = EnterStage1("Leveler");
+		host.Game.State.RewardExp = 90;
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => Hero.p_level == 2), host.Show());
+		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Leveler\""));
+		Assert.Contains("EXPValue \"Lv.2 EXP 10/320\"", host.Show());
+		Assert.Equal(2, host.Game.State.FindPlayer("Leveler").HeroLevel);
+	}
+
+	[Fact]
+	public void A_tap_on_the_ground_walks_the_hero_to_the_point_under_it()
+	{
+		using GameHost host = EnterStage1("Walker");
+		UnityEngine.Camera camera = UnityEngine.Object.FindObjectOfType<fcMouseEvent>().p_camera;
+		UnityEngine.Vector3 point = new UnityEngine.Vector3(3, 0, 4);
+		Battle.ProcessPickingLeft(camera.WorldToScreenPoint(point));
+		Assert.True(Until(host, () => (point - Hero.p_Position).magnitude < 0.1f), Hero.p_Position.ToString());
+	}
+
+	[Fact]
+	public void The_battle_zone_spends_its_own_stamina_its_reward_time_runs_out_the_hero_returns_home_the_kill_and_gold_are_scored_and_it_leads_back()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Zoner");
+		host.Game.State.BattleZoneRewardTime = 3;
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		Step(host, "Border Field", "UIM_Mission_Item");
+		Step(host, "UIM_Stage_BattleZone", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("RemainTime \"0:00:0", 20), host.Show());
+		GamePlayer player = host.Game.State.FindPlayer("Zoner");
+		Assert.Equal(4, player.ModeStamina[(int)fcE_STAMINA_TYPE.BattleZone]);
+		Assert.Equal(100, player.Stamina);
+		Assert.True(Until(host, () => host.Show().Contains("RemainTime \"Battle zone reward end\"")), host.Show());
+		Assert.False(Battle.p_is_able_reward_battle_zone);
+
+		// The return home: the hero is on its way, then back at its start point.
+		fcSingleton<fcNetManager>.Instance.m_PacketHandler_Battle.Send_Packet_MovePositionReq(new UnityEngine.Vector3(3, 0, 0));
+		Assert.True(Until(host, () => Hero.p_Position.x > 2.9f), Hero.p_Position.ToString());
+		Tap(host, "BTN_Return", () => Hero.p_current_ai_state == fcE_AI_STATE.Return);
+		Assert.True(Until(host, () => Hero.p_current_ai_state == fcE_AI_STATE.Wait && Hero.p_Position.magnitude < 0.1f), Hero.p_Position.ToString());
+
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Value_HeroKill \"1\"")), host.Show());
+		Assert.Equal(100u, Battle.GetFindScore(Hero.p_battle_uid)._gold);
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_BattleZone"));
+		Assert.True(host.WaitFor("Label_Stamina \"4/5\"", 20), host.Show());
+	}
+
+	[Fact]
+	public void The_world_boss_lists_its_rank_rewards_spends_a_daily_play_a_step_clears_for_its_reward_and_point_the_next_step_follows_and_the_rank_reward_is_paid()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Slayer");
+		GamePlayer player = host.Game.State.FindPlayer("Slayer");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "WorldBoss", "WorldBoss");
+		Step(host, "Dragon's Lair", "UIM_Mission_Item");
+		Step(host, "Btn_RewardInfo", "Btn_RewardInfo");
+		Assert.True(host.WaitFor("Carat \"100\"", 20), host.Show());
+		Assert.Contains("Value \"500\"", host.Show());
+		Step(host, "Btn_Exit", "Btn_Exit");
+		Step(host, "Btn_Enter", "Btn_Enter");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.True(Battle.GetCharacter(2).p_IsWorldBoss);
+		Assert.Equal(1, Battle.p_worldboss_step);
+		Assert.Equal(2, player.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_WORLD_BOSS]);
+
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 60);
+		Assert.Contains("Point_Label \"Point 40\"", host.Show());
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Worldboss_Clear_Reward_Label \"X 500\"")), host.Show());
+		Assert.Contains("NewPoint_Value_Label \"Point 100\"", host.Show());
+
+		// The next step: another daily play, the boss a level up.
+		TapResult(host, "Btn_Next", () => Battle.p_worldboss_step == 2);
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(1, player.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_WORLD_BOSS]);
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		TapResult(host, "Btn_Finish", () => host.Show().Contains("UIM_Stage_WorldBoss"));
+		Assert.True(host.WaitFor("WorldBossPoint_Label \"Point 200\"", 20), host.Show());
+		Assert.Equal(10700, player.Gold);
+
+		Step(host, "Btn_GetReward", "Btn_GetReward");
+		Assert.True(host.WaitFor("ConquestPoint_Label \"1,000\"", 20), host.Show());
+		Assert.Equal(200, player.Carat);
+		Assert.True(fcSingleton<fcPlayerInfo>.Instance.p_worldboss_info._is_get_rank_reward);
+	}
+
+	[Fact]
+	public void An_endless_floor_lists_its_first_clear_reward_spends_endless_stamina_and_its_first_clear_records_the_step_and_pays_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Delver");
+		GamePlayer player = host.Game.State.FindPlayer("Delver");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "SingleDungeon", "SingleDungeon");
+		Step(host, "Endless Floor 1", "UIM_Mission_Item");
+		Step(host, "Btn_RewardInfo", "Btn_RewardInfo");
+		Step(host, "Value \"300\"", "RewardListWindow/Close");
+		Step(host, "Label_Stamina \"3/3\"", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(2, player.ModeStamina[(int)fcE_STAMINA_TYPE.EndlessDungeon]);
+
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_endless_dungeon_step == 1), host.Show());
+		Assert.True(fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result.p_ui.p_is_endlessdungeon_first_clear);
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
+		Assert.True(host.WaitFor("High step: 1", 20), host.Show());
+		Assert.Equal(10400, player.Gold);
+
+		// The floor again: no first-clear reward.
+		Step(host, "OKButton", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
+		Assert.Equal(10500, player.Gold);
+		Assert.Equal(1, player.EndlessStep);
+	}
+
+	// Taps the mission list's item of that name.
+	static void TapMission(GameHost host, string name)
+	{
+		Assert.True(host.WaitFor(name, 20), host.Show());
+		foreach (UnityEngine.Transform item in host.Find("SV_Mission/Grid").transform)
+			if (Array.Exists(item.GetComponentsInChildren<UILabel>(), x => x.text.StartsWith(name)))
+				Assert.True(UICamera.Tap(item.gameObject));
+	}
+
+	[Fact]
+	public void A_ranking_match_against_the_rank_above_is_won_the_ranks_swap_and_the_history_shows_it()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Duelist");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		TapMission(host, "Honor Duel");
+		Step(host, "Slot1", "Slot1/Btn_Battle");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
+		Assert.True(host.WaitFor("Result \"Victory\"", 20), host.Show());
+		Assert.Contains("Rank \"98\"", host.Show());
+		Assert.Equal(98, host.Game.State.FindPlayer("Duelist").RankingRank);
+
+		// Back on the world map: the duel's screen lists the player at the new rank, and its history the battle won.
+		TapResult(host, "UIB_DeathMatch_Result/OK", () => host.Show().Contains("SV_WorldMap"));
+		Step(host, "PVP", "PVP");
+		TapMission(host, "Honor Duel");
+		Step(host, "Slot1", "Btn_BattleHistory");
+		Assert.True(host.WaitFor("UIM_RankingMatch_HistoryItem", 20), host.Show());
+		Assert.Contains("MyRanking_Label \"Th 98\"", host.Show());
+		Assert.Contains("Rank_Label \"3\"", host.Show());
+	}
+
+	[Fact]
+	public void The_training_zone_makes_its_opener_host_whose_setting_panel_counts_the_heroes_and_its_cleared_room_leads_back()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Trainer");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		Assert.True(host.WaitFor("Training Grounds", 20), host.Show());
+		foreach (UnityEngine.Transform item in host.Find("SV_Mission/Grid").transform)
+			if (item.GetComponentInChildren<UILabel>().text == "Training Grounds")
+				Assert.True(UICamera.Tap(item.gameObject));
+		Step(host, "UIM_Stage_TrainingZone", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		Assert.True(Until(host, () => fcSingleton<fcTrainingzoneManager>.Instance.p_is_host), host.Show());
+		Assert.Equal(fcE_MISSION_TYPE.TrainingZone, Battle._mission_data._mission_type);
+		Step(host, "BTN_Invite", "BTN_Invite");
+		Assert.True(host.WaitFor("HeroCount \"1\"", 20), host.Show());
+		Assert.True(host.Tap("UIB_PracticeModeSetting/Close"), host.Show());
+
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Type_2")), host.Show());
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_TrainingZone"));
+		Assert.Equal(100, host.Game.State.FindPlayer("Trainer").Stamina);
+	}
+
+	[Fact]
+	public void A_death_match_is_matched_at_once_its_opponent_killed_ends_it_and_the_rating_rises()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Gladiator");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		TapMission(host, "Arena");
+		Step(host, "UIM_Stage_DeathMatch", "Btn_Enter");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(fcE_MISSION_TYPE.DeathMatch, Battle._mission_data._mission_type);
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.TimeOver);
+		Assert.True(host.WaitFor("AddRating \"+30\"", 20), host.Show());
+		Assert.Contains("Rating \"30\"", host.Show());
+		TapResult(host, "UIB_DeathMatch_Result/OK", () => host.Show().Contains("UIM_Stage_DeathMatch"));
+		Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_DEATHMATCH]);
+	}
+
+	[Fact]
+	public void A_raid_party_alone_plays_its_battle_to_the_clear_and_the_result_returns_to_the_raid_screen()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Raider");
+		// The raid opens with a cleared stage 3; a reconnect loads the record (a finished tutorial lets the chat connect).
+		GamePlayer raider = host.Game.State.FindPlayer("Raider");
+		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
+		raider.Tutorials.Add(1);
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Raid world map", "Raid");
+		Step(host, "Label \"Dragon Lair\"", "UIM_Mission_Item");
+		Step(host, "OKButton", "OKButton");
+		host.Tap("AutoToggle_Off");
+		Step(host, "Btn_Start", "Btn_Start");
+		Step(host, "UIG_SelectSkill", "UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Assert.Equal(fcE_MISSION_TYPE.Raid, Battle._mission_data._mission_type);
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
+		TapResult(host, "BTN_Main", () => host.Show().Contains("UIM_Raid"));
+		Assert.Equal(10100, raider.Gold);
+	}
 }

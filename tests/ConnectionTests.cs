@@ -31,7 +31,7 @@ public class ConnectionTests
 	}
 
 	// Guest login (terms), world 1, and the game server's answer for an account with no player: the nickname screen.
-	static void ToNickName(GameHost host)
+	public static void ToNickName(GameHost host)
 	{
 		Step(host, "Btn_TermsOK_Global", "Check_Service");
 		host.Tap("Check_Privacy");
@@ -51,7 +51,10 @@ public class ConnectionTests
 			host.Type("InputNickName", nickname);
 			host.Tap("CreateButton");
 			Step(host, "Btn_Cancel", "Btn_OK");
-			Step(host, "BTN_Create", "BTN_Create");
+			See(host, "BTN_Create");
+			// Past the battle tutorial, as a returning player is (a new player's first hero is sent into it: TutorialTests).
+			host.Game.State.FindPlayer(nickname).Tutorials.Add(1);
+			host.Tap("BTN_Create");
 			See(host, "PlayerName_Label \"" + nickname + "\"");
 			return host;
 		}

@@ -80,24 +80,37 @@ public class GuildTests
 		Assert.DoesNotContain(guild, host.Game.State.Guilds);
 		Assert.Equal(0UL, joiner.GuildNo);
 	}
-	[Fact]
-	public void A_raid_party_is_made_by_invitation_searches_and_cancels_then_starts_its_battle()
+	// The lobby's player gets the raid opened (a cleared stage 3) and reconnects, so that the client loads it.
+	static GamePlayer OpenRaid(GameHost host, string name)
 	{
-		using GameHost host = ConnectionTests.StartInLobby("Raider");
-		GamePlayer raider = host.Game.State.FindPlayer("Raider");
+		GamePlayer raider = host.Game.State.FindPlayer(name);
 		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
 		raider.Tutorials.Add(1);
-		GamePlayer buddy = AddPlayerWithHero(host, "Buddy");
 		host.Game.Stop();
 		host.Game.Start();
 		Step(host, "Reconnecting to the server", "Btn_OK");
 		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
+		return raider;
+	}
+
+	// From the lobby: a raid party is made and its invite window opens.
+	static void OpenRaidInvite(GameHost host)
+	{
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Raid world map", "Raid");
 		Step(host, "Label \"Dragon Lair\"", "UIM_Mission_Item");
 		Step(host, "OKButton", "OKButton");
 		Step(host, "Btn_PartyInvite", "Btn_PartyInvite");
 		Assert.True(host.WaitFor("UIM_Raid_FriendWindow", 20), host.Show());
+	}
+
+	[Fact]
+	public void A_raid_party_is_made_by_invitation_searches_and_cancels_then_starts_its_battle()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Raider");
+		GamePlayer buddy = AddPlayerWithHero(host, "Buddy");
+		GamePlayer raider = OpenRaid(host, "Raider");
+		OpenRaidInvite(host);
 		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
 		// The invite button takes one tap per 2 real seconds, counted from the start.
 		Assert.True(Until(host, () => UnityEngine.Time.realtimeSinceStartup > 2f));
@@ -118,5 +131,158 @@ public class GuildTests
 		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(10001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
+	}
+
+	// A new guild of the lobby's player, made through the guild list screen; its info page shows.
+	static GameGuild CreateGuild(GameHost host, string name)
+	{
+		host.Tap("Btn_Guild");
+		Step(host, "Btn_Create", "Btn_Create");
+		host.Type("Name_Input", name);
+		Step(host, "Btn_CreateOK", "Btn_CreateOK");
+		Step(host, "PurchaseWindow", "UIG_Purchase/PurchaseWindow/Btn_Ok");
+		Assert.True(host.WaitFor("GuildName_Label \"" + name + "\"", 20), host.Show());
+		return host.Game.State.Guilds.Find(g => new string(g.Info.public_info.name).TrimEnd('\0') == name);
+	}
+
+	[Fact]
+	public void A_master_promotes_a_member_hands_the_guild_over_and_quits_with_each_step_on_the_log_board()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Chief");
+		GamePlayer second = AddPlayerWithHero(host, "Second");
+		GameGuild guild = CreateGuild(host, "Heirs");
+		host.Game.State.JoinGuild(guild, second);
+		Step(host, "GuildRank", "GuildRank");
+		Step(host, "Grade_Label", "GuildInfo");
+		Assert.True(host.WaitFor("Player_Label \"Second\"", 20), host.Show());
+		foreach (string grade in new[] { "Btn_PartMaster", "Btn_Master" })
+		{
+			Assert.True(UICamera.Tap(host.Find("MemberScrollView/Grid").transform.GetChild(1).Find("ClickBG").gameObject), host.Show());
+			Step(host, "Btn_Grade", "Btn_Grade");
+			Step(host, grade, grade);
+			host.Tap("Btn_Confirm");
+			Step(host, "Btn_Cancel", "Btn_OK");
+		}
+		Assert.True(Until(host, () => guild.MasterNo == second.PlayerNo), host.Show());
+		host.Tap("Btn_OK");
+		Assert.True(host.WaitFor("Master_Label \"Second\"", 20), host.Show());
+		Assert.DoesNotContain("Btn_Option", host.Show());
+
+		host.Tap("Btn_Home");
+		Step(host, "Btn_Chat", "Btn_Chat");
+		Assert.True(host.WaitFor("Chief made Second Officer.", 20), host.Show());
+		Assert.Contains("Chief made Second Guild master.", host.Show());
+		host.Tap("Btn_Close");
+		Step(host, "Btn_Guild", "Btn_Guild");
+		Step(host, "Btn_Quit", "Btn_Quit");
+		Step(host, "Btn_Cancel", "Btn_OK");
+		Assert.True(Until(host, () => host.Game.State.FindPlayer("Chief").GuildNo == 0), host.Show());
+		Assert.Equal(new[] { second.PlayerNo }, guild.Members);
+		Assert.Contains(host.Web.State.GuildLogs, x => x.PlayerName == "Chief" && x.LogType == (short)fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER);
+	}
+
+	[Fact]
+	public void A_leader_levels_the_guild_up_with_its_points_and_draws_a_new_crest()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Crafter");
+		GameGuild guild = CreateGuild(host, "Smiths");
+		guild.Info.public_info.point = 1500;
+		Step(host, "Btn_LevelUp", "Btn_LevelUp");
+		Assert.True(host.WaitFor("Level_Label \"2\"", 20), host.Show());
+		Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info.public_info.point);
+
+		guild.Info.public_info.symbol.symbol = new short[4];
+		host.Tap("Btn_Option");
+		Step(host, "Btn_More", "Btn_More");
+		for (int layer = 0; layer < 3; layer++)
+		{
+			Assert.True(host.Tap("UIM_Guild_Icon_Item/Icon"), host.Show());
+			host.Tap("UIM_Guild_Icon/Btn_Save");
+		}
+		Step(host, "Option", "Option/Btn_Save");
+		Assert.True(Until(host, () => guild.Info.public_info.symbol.symbol[2] == 1), host.Show());
+		Assert.Equal(new short[] { 1, 1, 1, 0 }, guild.Info.public_info.symbol.symbol);
+	}
+
+	[Fact]
+	public void A_guild_asks_for_a_match_map_is_matched_with_a_queued_guild_and_enters_its_battle()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Captain");
+		GameGuild guild = CreateGuild(host, "Lions");
+		GameGuild rival = host.Game.State.AddGuild(AddPlayerWithHero(host, "Foe"), "Tigers");
+		rival.WarContinent = rival.WarTime = 1;
+		host.Tap("Btn_Home");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "GuildDungeon", "GuildDungeon");
+		Step(host, "Label \"Guild Tower\"", "UIM_Mission_Item");
+		Step(host, "Map_1", "Map_1");
+		Step(host, "Btn_Time_1", "Btn_Time_1");
+		host.Tap("EnterWindow/Btn_Request");
+		Assert.True(host.WaitFor("WaitGame", 20), host.Show());
+		Assert.Same(rival, guild.WarOpponent);
+		host.Tap("MemberList_Btn");
+		Assert.True(host.WaitFor("Name_Label \"Captain\"", 20), host.Show());
+
+		guild.WarBattle = rival.WarBattle = true;
+		host.Tap("Btn_Home");
+		Step(host, "Btn_GuildMatch", "Btn_GuildMatch");
+		Assert.True(host.WaitFor("EnterGame", 20), host.Show());
+		host.Tap("Reward_Btn");
+		Assert.True(host.WaitFor("Coin_Count_Label \"300\"", 20), host.Show());
+		host.Tap("RewardWindow/Btn_back");
+		Step(host, "EnterMission_Btn", "EnterMission_Btn");
+		Step(host, "Btn_PopupOK", "Btn_PopupOK");
+		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
+		Assert.Equal(6001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
+		Assert.Equal(new[] { host.Game.State.FindPlayer("Captain").PlayerNo }, guild.WarMembers);
+	}
+
+	[Fact]
+	public void A_raid_leader_invites_a_friend_and_a_guild_member_picked_from_the_invite_tabs()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Leader");
+		GamePlayer pal = AddPlayerWithHero(host, "Pal"), mate = AddPlayerWithHero(host, "Mate");
+		pal.Online = true;
+		GamePlayer leader = host.Game.State.FindPlayer("Leader");
+		host.Game.State.AddFriend(leader, pal);
+		host.Game.State.JoinGuild(host.Game.State.AddGuild(leader, "Band"), mate);
+		OpenRaid(host, "Leader");
+		// The friend and guild member lists load as their screens show.
+		Step(host, "Btn_FriendInfo", "Btn_FriendInfo");
+		Step(host, "Pal", "Btn_Home");
+		Step(host, "Btn_Guild", "Btn_Guild");
+		Step(host, "Player_Label \"Mate\"", "Btn_Home");
+		OpenRaidInvite(host);
+		foreach (GamePlayer guest in new[] { pal, mate })
+		{
+			if (guest == mate)
+			{
+				Step(host, "Btn_PartyInvite", "Btn_PartyInvite");
+				Step(host, "UIM_Raid_FriendWindow", "UIM_Raid_FriendWindow/Btn_Guild");
+			}
+			Step(host, "Name_Label \"" + guest.Name + "\"", "UIM_Raid_FriendWindow/FriendWindow_ScrollView/Grid/UIM_Raid_FriendItem");
+			// The invite button takes one tap per 2 real seconds.
+			DateTime next = DateTime.Now.AddSeconds(2.1);
+			Assert.True(Until(host, () => DateTime.Now > next));
+			host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+			Assert.True(Until(host, () => host.Game.State.Parties.Exists(x => x.Members.Exists(m => m.player_no == leader.PlayerNo) && x.Members.Exists(m => m.player_no == guest.PlayerNo))), host.Show());
+		}
+		Assert.True(host.WaitFor("Name_Label \"Lv.1 Mate\"", 20), host.Show());
+	}
+
+	[Fact]
+	public void The_raid_map_lists_the_raids_of_the_coming_days()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Planner");
+		OpenRaid(host, "Planner");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Raid world map", "Raid");
+		Step(host, "BTN_RaidInfo", "BTN_RaidInfo");
+		Assert.True(host.WaitFor("Step1", 20), host.Show());
+		UnityEngine.Transform days = host.Find("UIM_RaidInfo/ScrollView/Grid").transform;
+		Assert.True(days.childCount >= 2, host.Show());
+		Assert.Contains("Label \"Dragon Lair\"", host.Show());
+		Assert.True(days.GetChild(0).Find("NextIcon").gameObject.activeSelf);
+		Assert.False(days.GetChild(days.childCount - 1).Find("NextIcon").gameObject.activeSelf);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -49,6 +50,7 @@ public class LobbyHeroTests
 		using GameHost host = ConnectionTests.StartInLobby("Heroes1");
 		GamePlayer player = host.Game.State.FindPlayer("Heroes1");
 		ushort knight = player.HeroKey;
+		player.HeroExp = 7;
 		Tap(host, "Btn_HeroChange");
 		See(host, "Add Slot");
 		TapSlot(host, 1);
@@ -65,6 +67,7 @@ public class LobbyHeroTests
 		Tap(host, "BTN_CharacterSelect");
 		See(host, "CharacterLevel_Label \"Knight Lv 1\"");
 		Assert.NotEqual(ranger, player.HeroNo);
+		Assert.Equal(7u, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_exp);
 
 		Tap(host, "Btn_HeroChange");
 		See(host, "Ranger\\nLv.1");
@@ -103,6 +106,7 @@ public class LobbyHeroTests
 		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Single");
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Label_InventoryCount \"0/100\"");
+		See(host, "Label_Money \"10,100\"");
 		Assert.Empty(player.Items);
 
 		Tap(host, "UIM_HeroInfo_View_Inven/Btn_AddInventory");
@@ -290,5 +294,304 @@ public class LobbyHeroTests
 		See(host, "Label_Money \"9,500\"");
 		Assert.Equal(3, player.Skills[0].level);
 		Assert.Equal(3, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.GetLevelUpAbleList(4).Find(x => x.p_data_skill._key == 1001).p_skill_level);
+	}
+
+	// Opens a smithing task from the lobby for a hero of that level holding those materials.
+	static void OpenSmithing(GameHost host, GamePlayer player, ushort level, string task, int reinforce_stones = 0, int option_stones = 0)
+	{
+		player.HeroLevel = level;
+		fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level = level;
+		player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] = reinforce_stones;
+		player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.OptionChange] = option_stones;
+		new fcGM_Packet_ContentsPointAck(player.ContentsPoints).Update();
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_Smithing");
+		Tap(host, task);
+	}
+
+	[Fact]
+	public void Re_option_draws_a_new_option_for_a_stone_and_gold_and_it_is_taken()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("ReOption1");
+		GamePlayer player = host.Game.State.FindPlayer("ReOption1");
+		ItemProperty sword = host.Game.State.AddItem(player, 105);
+		sword.option_count = 1;
+		sword.item_options[0] = new ItemOption { item_option_no = 3, item_option_value = 10 };
+		new fcGM_Packet_AddItemAck(sword, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 5, "Btn_ReOption", option_stones: 1);
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "Btn_Option01");
+		Tap(host, "UIM_HeroInfo_View_Smithing_ReOption/Btn_Process");
+		See(host, "Talk_Label \"Result smithing reoption 1\"");
+		Tap(host, "Btn_New_Option");
+		WaitUntil(host, () => sword.reoption_no == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(sword.no).p_reoption_no == 1);
+		Assert.Equal(1, sword.reoption_value);
+		See(host, "Label_Money \"9,900\"");
+		Assert.Equal(0, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.OptionChange]);
+		Assert.Equal(sword.item_options[0].item_option_no, fcSingleton<fcPlayerInfo>.Instance.FindItem(sword.no).p_options[0].p_data_itemoption._key);
+		Assert.Empty(Engine.Errors);
+	}
+
+	// The item key the index-th inventory slot shows (0: none).
+	static int SlotKey(GameHost host, int index)
+	{
+		GameObject slot = host.Find("ScrollView_Inven/UIM_ItemSlot" + index);
+		fcItemInfo item = slot == null || !slot.activeInHierarchy ? null : slot.GetComponent<fcUIM_ItemSlot>().p_item_info;
+		return item == null ? 0 : item.p_key;
+	}
+
+	[Fact]
+	public void Combination_turns_an_item_and_its_materials_into_the_groups_result()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Combine1");
+		GamePlayer player = host.Game.State.FindPlayer("Combine1");
+		ItemProperty sword = GiveItem(host, player, 101);
+		ItemProperty stones = host.Game.State.AddItem(player, 506, 3);
+		stones.hero_no = 0;
+		new fcGM_Packet_AddItemAck(stones, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 5, "Btn_Combination");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Combination/Btn_Process");
+		See(host, "Label_Money \"9,000\"");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(sword.no).p_key == 105);
+		Assert.Equal(new[] { 105, 506 }, player.Items.ConvertAll(x => (int)x.key).ToArray().OrderBy(x => x));
+		Assert.Equal(1u, fcSingleton<fcPlayerInfo>.Instance.FindItem(stones.no)._stack_count);
+	}
+
+	[Fact]
+	public void Dismantling_an_item_gives_the_stones_its_grade_is_worth()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Dismantle1");
+		GamePlayer player = host.Game.State.FindPlayer("Dismantle1");
+		GiveItem(host, player, 105);
+		OpenSmithing(host, player, 1, "Btn_Dismantle");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Dismantle/Btn_Process");
+		See(host, "x4");
+		Assert.Contains("x2", host.Show());
+		Assert.Empty(player.Items);
+		Assert.Equal(4, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce]);
+		Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.GetContentsPoint(fcE_CONTENTS_POINT_TYPE.OptionChange));
+	}
+
+	[Fact]
+	public void A_random_box_is_used_from_the_item_popup_and_gives_one_of_its_items()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("UseBox1");
+		GamePlayer player = host.Game.State.FindPlayer("UseBox1");
+		GiveItem(host, player, 702);
+		Tap(host, "Btn_Hero");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Action_Long");
+		WaitUntil(host, () => player.Items.Count == 1 && player.Items[0].key != 702);
+		Assert.InRange(player.Items[0].key, 141, 144);
+		WaitUntil(host, () => SlotKey(host, 0) == player.Items[0].key);
+		Assert.Contains("UIG_RewardPopup", host.Show());
+	}
+
+	[Fact]
+	public void The_inventory_puts_boxes_first_and_filters_to_weapons()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Filter1");
+		GamePlayer player = host.Game.State.FindPlayer("Filter1");
+		GiveItem(host, player, 101);
+		GiveItem(host, player, 103);
+		GiveItem(host, player, 702);
+		Tap(host, "Btn_Hero");
+		WaitUntil(host, () => SlotKey(host, 0) == 702 && SlotKey(host, 2) != 0);
+		Tap(host, "UIM_HeroInfo_View_Filter");
+		Tap(host, "Btn_Show_Weapon");
+		WaitUntil(host, () => SlotKey(host, 0) == 101 && SlotKey(host, 1) == 0);
+		Assert.Contains("Label_Filter \"Item type weapon\"", host.Show());
+		Assert.Null(host.Find("List_Filter"));
+	}
+
+	[Fact]
+	public void The_equipment_book_lists_the_equipment_of_the_data()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Book1");
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_EquipBook");
+		WaitUntil(host, () => host.Find("UIM_Equip_Collection_Item") != null);
+		Assert.Contains("Sword", host.Show());
+	}
+
+	[Fact]
+	public void Alchemy_makes_its_product_from_materials_and_gold()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Alchemy1");
+		GamePlayer player = host.Game.State.FindPlayer("Alchemy1");
+		new fcGM_Packet_AddItemAck(host.Game.State.AddItem(player, 506, 3), fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 10, "Btn_Alchemy");
+		Tap(host, "UIM_AlchemySlot0/Taget_Slot");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Alchemy/Btn_Process");
+		See(host, "Necklace x1");
+		Assert.Equal(143, player.Items.Single().key);
+		See(host, "Label_Money \"9,500\"");
+	}
+
+	[Fact]
+	public void Option_change_gives_an_item_the_chosen_skill_effect_of_its_group()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("OptChange1");
+		GamePlayer player = host.Game.State.FindPlayer("OptChange1");
+		ItemProperty helmet = GiveItem(host, player, 107);
+		OpenSmithing(host, player, 5, "Btn_ReAbnormal", option_stones: 1);
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "ScrollView_OptionInfo/Btn_Abnormal1");
+		Tap(host, "UIM_HeroInfo_View_Smithing_ReAbnormal/Btn_Process");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(helmet.no).p_abnormal_key == 3);
+		Assert.Equal(3u, helmet.abnormal_key);
+		See(host, "Label_Money \"9,800\"");
+	}
+
+	// Taps the inventory slot showing that item key.
+	static void TapSlotOf(GameHost host, int key)
+	{
+		WaitUntil(host, () => Enumerable.Range(0, 10).Any(i => SlotKey(host, i) == key));
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot" + Enumerable.Range(0, 10).First(i => SlotKey(host, i) == key));
+	}
+
+	[Fact]
+	public void An_artifact_levels_up_on_the_exp_of_another_artifact()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicUp1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicUp1");
+		ItemProperty relic = GiveItem(host, player, 601);
+		ItemProperty material = host.Game.State.AddItem(player, 602);
+		material.reinforce = 2;
+		new fcGM_Packet_AddItemAck(material, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 1, "Btn_Reinforce_Artifact");
+		TapSlotOf(host, 601);
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		TapSlotOf(host, 602);
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce/Btn_Process");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(relic.no).p_reinforce_level == 1);
+		Assert.Equal(10u, relic.exp);
+		Assert.Null(fcSingleton<fcPlayerInfo>.Instance.FindItem(material.no));
+		See(host, "Label_Money \"9,900\"");
+	}
+
+	[Fact]
+	public void Dismantling_an_artifact_gives_relic_dust()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicDust1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicDust1");
+		ItemProperty chalice = host.Game.State.AddItem(player, 603);
+		chalice.reinforce = 10;
+		new fcGM_Packet_AddItemAck(chalice, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 1, "Btn_Dismantle_Artifact");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_Dismantle/Btn_Process");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "Relic Dust x5");
+		Assert.Equal(508, player.Items.Single().key);
+		Assert.Equal(5u, fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no)._stack_count);
+	}
+
+	[Fact]
+	public void The_artifact_collection_book_lists_the_artifacts_of_the_data()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicBook1");
+		Tap(host, "Btn_Hero");
+		Tap(host, "Btn_Artifact");
+		Tap(host, "Btn_Collection");
+		WaitUntil(host, () => host.Find("UIM_Artifact_Collection") != null);
+		See(host, "Ancient Coin");
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Auto_rank_up_merges_six_avatars_of_a_grade_into_one_of_the_next()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("AvatarUp1");
+		GamePlayer player = host.Game.State.FindPlayer("AvatarUp1");
+		for (int i = 0; i < 6; i++)
+			GiveItem(host, player, 652);
+		OpenSmithing(host, player, 1, "Btn_RankUp_Avatar");
+		Tap(host, "Btn_Auto_B");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		WaitUntil(host, () => player.Items.Count == 1 && player.Items[0].key == 653);
+		See(host, "Label_Money \"9,000\"");
+		Assert.NotNull(fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no));
+		Assert.Single(fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.GetItemArray(fcE_ITEM_TYPE.Avatar));
+	}
+
+	[Fact]
+	public void A_full_level_artifact_ranks_up_into_its_next_item_taking_one_of_the_next_grade()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicRank1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicRank1");
+		ItemProperty coin = host.Game.State.AddItem(player, 601);
+		coin.reinforce = 10;
+		new fcGM_Packet_AddItemAck(coin, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		GiveItem(host, player, 603);
+		OpenSmithing(host, player, 1, "Btn_Rankup_Artifact");
+		TapSlotOf(host, 601);
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		TapSlotOf(host, 603);
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(coin.no).p_key == 603);
+		Assert.Equal(603, player.Items.Single().key);
+		Assert.Equal(0, coin.reinforce);
+		See(host, "Label_Money \"9,500\"");
+	}
+
+	[Fact]
+	public void An_avatar_takes_in_another_for_a_level_and_new_options()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("AvatarOpt1");
+		GamePlayer player = host.Game.State.FindPlayer("AvatarOpt1");
+		ItemProperty coat = null;
+		for (int i = 0; i < 2; i++)
+		{
+			coat = host.Game.State.AddItem(player, 654);
+			coat.option_count = 3;
+			coat.item_options = new[] { new ItemOption { item_option_no = 7, item_option_value = 10 }, new ItemOption { item_option_no = 8, item_option_value = 1 },
+				new ItemOption { item_option_no = 9, item_option_value = 1 }, new ItemOption(), new ItemOption() };
+			new fcGM_Packet_AddItemAck(coat, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		}
+		OpenSmithing(host, player, 1, "Btn_Reinforce_Option_Avatar");
+		TapSlotOf(host, 654);
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Avatar_ReinforceOption/Btn_Process");
+		See(host, "Talk_Label \"Result smithing reoption 1\"");
+		Tap(host, "Btn_New_Option");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(coat.no).p_reinforce_level == 1);
+		Assert.Equal(coat.item_options[0].item_option_no, fcSingleton<fcPlayerInfo>.Instance.FindItem(coat.no).p_options[0].p_key);
+		Assert.Single(player.Items);
+		See(host, "Label_Money \"9,500\"");
+	}
+
+	[Fact]
+	public void Two_avatars_of_a_kind_trade_their_options_in_a_transfer()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("AvatarMove1");
+		GamePlayer player = host.Game.State.FindPlayer("AvatarMove1");
+		ItemProperty[] crowns = new ItemProperty[2];
+		for (int i = 0; i < 2; i++)
+		{
+			crowns[i] = host.Game.State.AddItem(player, 654);
+			crowns[i].option_count = 3;
+			crowns[i].reinforce = (byte)i;
+			crowns[i].item_options = new[] { new ItemOption { item_option_no = 7, item_option_value = (ushort)(10 + i) }, new ItemOption { item_option_no = 8, item_option_value = 1 },
+				new ItemOption { item_option_no = 9, item_option_value = 1 }, new ItemOption(), new ItemOption() };
+			new fcGM_Packet_AddItemAck(crowns[i], fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		}
+		OpenSmithing(host, player, 1, "Btn_Transfer_Option_Avatar");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Avatar_TransferOption/Btn_Process");
+		See(host, "Label_Money \"8,000\"");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(crowns[0].no).p_options[0].p_value == crowns[0].item_options[0].item_option_value);
+		Assert.Equal(new[] { 11, 10 }, crowns.Select(x => (int)x.item_options[0].item_option_value));
+		Assert.Equal(new[] { 1, 0 }, crowns.Select(x => (int)fcSingleton<fcPlayerInfo>.Instance.FindItem(x.no).p_reinforce_level));
 	}
 }

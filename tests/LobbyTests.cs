@@ -285,6 +285,7 @@ public class LobbyTests
 		host.Type("InputNickName", "Eventful");
 		Tap(host, "CreateButton", "Btn_Cancel");
 		Tap(host, "Btn_OK", "BTN_Create");
+		host.Game.State.FindPlayer("Eventful").Tutorials.Add(1);
 		Tap(host, "BTN_Create", "Btn_Event");
 		Tap(host, "Btn_Event", "Title_Label \"Bonus Gold\"");
 		Assert.Contains("mission gold +50%", host.Show());
@@ -330,5 +331,131 @@ public class LobbyTests
 		Tap(host, "FriendBlock", "BlockCount_Label \"Block: 1 / ");
 		TapRow(host, "UIM_Friend_Block_Item", "Troll", "Btn_Unblock");
 		Assert.Empty(fcSingleton<fcUserConfig>.Instance.p_block_name_list);
+	}
+
+	[Fact]
+	public void Chat_guild_and_party_tabs_and_the_party_room_macros_reach_their_groups()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Member");
+		GameState state = host.Game.State;
+		GamePlayer me = state.FindPlayer("Member");
+		state.AddGuild(me, "Knights");
+		me.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
+		me.Tutorials.Add(1);
+		state.AddHero(state.AddPlayer(-2, "Buddy"), 1);
+		Relogin(host);
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0), host.Show());
+		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
+		Tap(host, "Tabs/Btn_Guild", "Btn_Guild [on]");
+		host.Type("InputChat", "hi guild");
+		Assert.True(host.WaitFor("Member[Guild]hi guild", 20), host.Show());
+		Tap(host, "ChatUI/Btn_Close");
+		Tap(host, "StartButton", "Raid world map");
+		Tap(host, "Raid", "Label \"Dragon Lair\"");
+		Tap(host, "UIM_Mission_Item", "OKButton");
+		Tap(host, "OKButton", "Btn_PartyInvite");
+		Tap(host, "Btn_PartyInvite", "UIM_Raid_FriendWindow");
+		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
+		Assert.True(Until(host, () => Time.realtimeSinceStartup > 2f));
+		Tap(host, "UIM_Raid_FriendWindow/Btn_Invite", "Name_Label \"Lv.1 Buddy\"");
+		Tap(host, "UIM_TitleBar/Btn_Chat", "InputChat");
+		Tap(host, "Tabs/Btn_Party", "Btn_Party [on]");
+		System.Threading.Thread.Sleep(1100); // one chat line a real second
+		host.Wait(0.1f);
+		host.Type("InputPartyChat", "ready?");
+		Assert.True(host.WaitFor("Member[Party]ready?", 20), host.Show());
+		Tap(host, "MacroChat2/ShowMacroChatList", "Btn_MacroSet");
+		Tap(host, "Btn_MacroSet", "Input_1");
+		host.Type("MacroSet/Input_1", "Go team");
+		Tap(host, "MacroSet/Btn_Save");
+		Tap(host, "MacroChat2/ShowMacroChatList", "Go team");
+		System.Threading.Thread.Sleep(1100);
+		host.Wait(0.1f);
+		Tap(host, "Drop-down List/Go team"); // the list's first change is taken for its initial value and not sent
+		Tap(host, "MacroChat2/ShowMacroChatList", "Go team");
+		Tap(host, "Drop-down List/Go team", "Member[Party]Go team");
+	}
+
+	// A dropped connection logs in again; the new login runs the lobby's first-open requests (_Init) once more.
+	static void Relogin(GameHost host)
+	{
+		fcSingleton<fcPlayerInfo>.Instance.p_init_main = false;
+		host.Game.Stop();
+		host.Game.Start();
+		Assert.True(host.WaitFor("Reconnecting to the server", 20), host.Show());
+		Tap(host, "Btn_OK");
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_init_main), host.Show());
+	}
+
+	[Fact]
+	public void Top_notices_show_in_the_chat_after_login_and_the_board_page_lists_them()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Reader");
+		host.Web.State.AddNotice(1, (int)fcGameServiceType.LANGUAGE_TYPE, "Maintenance at six");
+		Relogin(host);
+		Tap(host, "UIM_TitleBar/Btn_Chat", "Maintenance at six");
+		Tap(host, "Btn_Notice");
+		string page = new System.Net.Http.HttpClient().GetStringAsync(fcSingleton<fcWebViewManager>.Instance.p_url).Result;
+		Assert.Contains("<li>Maintenance at six</li>", page);
+	}
+
+	[Fact]
+	public void A_new_player_takes_the_welcome_reward_of_the_day_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Newbie");
+		GamePlayer p = host.Game.State.FindPlayer("Newbie");
+		p.NewAttendanceTable = 2;
+		Relogin(host);
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._is_new_player), host.Show());
+		Tap(host, "Btn_Reward", "Welcome Rewards");
+		Tap(host, "Btn_Part_AttendanceNew", "UIM_Attendance_Item2");
+		Assert.Null(host.Find("Part_AttendanceNew/Slot1/Check"));
+		Tap(host, "UIM_Attendance_Item2/BTN_Get", "Quest complete!");
+		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20), host.Show());
+		Assert.NotNull(host.Find("Part_AttendanceNew/Slot1/Check"));
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		Tap(host, "UIM_Attendance_Item2/BTN_Get");
+		host.Wait(1);
+		Assert.Equal(1, p.NewAttendanceCount);
+		Assert.Equal(11000, p.Gold);
+	}
+
+	[Fact]
+	public void Level_rewards_list_the_package_quests_and_give_a_complete_level_quest()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Leveler");
+		GamePlayer p = host.Game.State.FindPlayer("Leveler");
+		host.Game.State.AddQuest(p, 51, 5, (int)fcE_QUEST_STATUS.Complete);
+		Tap(host, "Btn_Reward", "Check In");
+		Assert.True(Until(host, () => fcSingleton<fcQuestManager>.Instance.GetStatusQuest(fcE_SUB_QUEST_TYPE.LevelUpReward, fcE_QUEST_STATUS.Complete)));
+		Tap(host, "Btn_Part_LevelUpRewardQuest", "Level 5 Package Reward");
+		TapRow(host, "UIM_LevelUpQuest_Item", "Level 5 Reward", "Btn_GetReward");
+		Assert.True(host.WaitFor("Label_Money \"12,000\"", 20), host.Show());
+		Assert.Equal((int)fcE_QUEST_STATUS.Reward, p.Quests[0].status);
+	}
+
+	[Fact]
+	public void Friendship_points_buy_a_reward_and_too_few_are_refused()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Gambler");
+		GameState state = host.Game.State;
+		GamePlayer me = state.FindPlayer("Gambler");
+		GamePlayer pal = state.AddHero(state.AddPlayer(-2, "Pal"), 1);
+		state.AddFriend(me, pal);
+		me.HelpFrom.Add(pal.PlayerNo);
+		me.FriendPoint = 90;
+		Tap(host, "Btn_FriendInfo", "Pal");
+		TapRow(host, "UIM_Friend_Player_Item", "Pal", "Btn_Send");
+		Assert.True(host.WaitFor("Btn_Receive", 20), host.Show());
+		TapRow(host, "UIM_Friend_Player_Item", "Pal", "Btn_Receive");
+		Assert.True(host.WaitFor("100 / 1,000", 20), host.Show());
+		Tap(host, "Friend_GameFriend/Btn_Reward", "Btn_UsePoint");
+		Tap(host, "Btn_UsePoint", "Label_Money \"10,100\"");
+		Assert.True(host.WaitFor("Point_Label \"0\"", 20), host.Show());
+		System.Threading.Thread.Sleep(2100); // one draw each 2 real seconds
+		Tap(host, "Btn_UsePoint");
+		host.Wait(1);
+		Assert.Equal(10100, me.Gold);
+		Assert.Equal(0, me.FriendPoint);
 	}
 }

@@ -20,9 +20,9 @@ public class TutorialTests
 	}
 
 	// Taps the tutorial's copy of a screen object once its step has put it up.
-	static void TapFocus(GameHost host, string name)
+	static void TapFocus(GameHost host, string name, string tutorial = "UITutorial_Select_Mission")
 	{
-		string path = "UITutorial_Select_Mission/Step/" + name;
+		string path = tutorial + "/Step/" + name;
 		for (int i = 0; i < 200 && host.Find(path) == null; i++)
 			host.Wait(0.1f);
 		Assert.True(host.Tap(path), "tap " + path + "\n" + host.Show());
@@ -33,10 +33,9 @@ public class TutorialTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Pupil");
 		GamePlayer player = host.Game.State.FindPlayer("Pupil");
-		Assert.Empty(player.Tutorials);
 		host.Wait(2);
 		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
-		// The battle tutorial's end (its mission has no way in from the lobby).
+		// The battle tutorial's end, which the client learns from the server's answer (StartInLobby passed it in the stand-in's state only).
 		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
 		host.Tap("Btn_Hero");
 		Step(host, "Btn_Skill", "Btn_Skill");
@@ -81,5 +80,46 @@ public class TutorialTests
 		Assert.True(fcSingleton<fcTutorialManager>.Instance.IsComplete(3));
 		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
 		Assert.DoesNotContain("UITutorial_", host.Show());
+	}
+
+	[Fact]
+	public void A_new_hero_is_sent_into_the_battle_tutorial_and_a_returning_player_is_not()
+	{
+		using GameHost host = TestHost.Start();
+		ConnectionTests.ToNickName(host);
+		host.Type("InputNickName", "Recruit");
+		host.Tap("CreateButton");
+		Step(host, "Btn_Cancel", "Btn_OK");
+		Step(host, "BTN_Create", "BTN_Create");
+		Step(host, "Talk_Label \"Tutorial 1 1 m\"", "UIG_TalkBox/BG");
+		Step(host, "GuideDesc \"Select move type\"", "Btn_Touch");
+		Assert.True(host.Tap("UITutorial_Battle/Step1_Target"), host.Show());
+		Step(host, "Talk_Label \"Tutorial 1 step2 1\"", "UIG_TalkBox/BG");
+		TapFocus(host, "Skill1", "UITutorial_Battle");
+		Step(host, "Talk_Label \"Tutorial 1 step3 1\"", "UIG_TalkBox/BG");
+		TapFocus(host, "Skill2", "UITutorial_Battle");
+		Assert.True(host.Tap("UITutorial_Battle/Step3_Target"), host.Show());
+		Step(host, "Talk_Label \"Tutorial 1 step4 1\"", "UIG_TalkBox/BG");
+		TapFocus(host, "Skill3", "UITutorial_Battle");
+		Step(host, "Talk_Label \"Tutorial 1 step4 2\"", "UIG_TalkBox/BG");
+		TapFocus(host, "BTN_Auto", "UITutorial_Battle");
+		// On auto the map's boss enters, and the hero falls to it once its talk is read; the tutorial finishes the battle.
+		GamePlayer player = host.Game.State.FindPlayer("Recruit");
+		Step(host, "Talk_Label \"Tutorial 1 step4 3\"", "UIG_TalkBox/BG");
+		Assert.Empty(player.Tutorials);
+		Assert.True(host.WaitFor("UIM_Main", 30), host.Show());
+		Assert.Equal(new uint[] { 1 }, player.Tutorials.ToArray());
+		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
+
+		Assert.DoesNotContain("UIG_FadeInOut", host.Show());
+
+		// A login after it (the game server restarted) goes to the lobby, not into the tutorial battle again.
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		host.Wait(3);
+		Assert.Contains("UIM_Main", host.Show());
+		Assert.DoesNotContain("UITutorial_", host.Show());
+		Assert.Equal(new uint[] { 1 }, player.Tutorials.ToArray());
 	}
 }

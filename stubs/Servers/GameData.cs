@@ -8,6 +8,8 @@ namespace Servers
 	public static class GameData
 	{
 		static Dictionary<string, List<Dictionary<string, string>>> _sheets;
+		// The data/ folder the sheets are read from (set once they are).
+		public static string Dir;
 
 		// The rows of that sheet (none if it is missing).
 		public static List<Dictionary<string, string>> Rows(string sheet)
@@ -38,6 +40,7 @@ namespace Servers
 					string file = Path.Combine(dir, "data", "web", "GameData.txt");
 					if (!File.Exists(file))
 						continue;
+					Dir = Path.Combine(dir, "data");
 					string[] lines = File.ReadAllLines(file);
 					for (int i = 0; i < lines.Length; i++)
 					{

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: one guild, its public info and notice as the client's GuildInfo, and its members.
+// Stand-in for the game's servers: one guild, its public info and notice as the client's GuildInfo, its members and its guild match.
 using System;
 using System.Collections.Generic;
 
@@ -14,5 +14,11 @@ namespace Servers
 		// Guild skill key to its level, and the members' grades other than MEMBER (the master's is MASTER).
 		public readonly Dictionary<int, ushort> Skills = new Dictionary<int, ushort>();
 		public readonly Dictionary<ulong, byte> Grades = new Dictionary<ulong, byte>();
+		// Its guild match: the map (continent, 0: none asked) and time key it asked for, queued until another guild asks
+		// for the same and both are matched; then the battle (WarBattle) with its points and kills and the members who entered.
+		public int WarContinent, WarTime, WarPoint, WarKills;
+		public GameGuild WarOpponent;
+		public bool WarBattle;
+		public readonly List<ulong> WarMembers = new List<ulong>();
 	}
 }

@@ -17,8 +17,10 @@ namespace Servers
 		public int Carat = 100;
 		public short Stamina = 100;
 		public short RaidStamina = 5;
-		// Plays left today by fcE_DAILY_ACTIVITY_TYPE (each daily dungeon 3).
-		public short[] DailyActivity = { 0, 0, 0, 3, 3, 3, 0, 0, 0, 0, 0, 0, 0, 0 };
+		// The other modes' stamina by fcE_STAMINA_TYPE (Normal and Raid are the fields above): battle zone 5, endless dungeon 3, ranking match 5, as the MissionInfo rows.
+		public short[] ModeStamina = { 0, 0, 5, 0, 3, 0, 0, 5 };
+		// Plays left today by fcE_DAILY_ACTIVITY_TYPE (the world boss, each daily dungeon and the death match 3).
+		public short[] DailyActivity = { 3, 0, 0, 3, 3, 3, 3, 0, 0, 0, 0, 0, 0, 0 };
 		public ulong GuildNo;
 		public ulong HeroNo;
 		public ushort HeroKey;
@@ -28,6 +30,8 @@ namespace Servers
 		public byte MaxInvenSlot = 100;
 		// All heroes of the player (the one in use included, its level kept in HeroLevel), the leader and the hero slots owned.
 		public List<HeroInfo> Heroes = new List<HeroInfo>();
+		// The exp of the heroes not in use (HeroInfo has no exp field), by hero no.
+		public Dictionary<ulong, uint> HeroExps = new Dictionary<ulong, uint>();
 		public ulong LeaderNo;
 		public byte HeroSlots = 3;
 		public ushort WarehouseSlots = 20;
@@ -44,16 +48,30 @@ namespace Servers
 		public List<QuestInfo> Quests = new List<QuestInfo>();
 		public List<PresentInfo> Presents = new List<PresentInfo>();
 		public List<ulong> Friends = new List<ulong>();
+		// Listed as logged in without a client of its own: a second player the stand-in plays (its party bot answers for it).
+		public bool Online;
 		// Players who asked this one to be friends.
 		public List<ulong> FriendRequests = new List<ulong>();
 		// Friend stamina: when this player last sent to each friend, the friends whose sending waits to be received, and the friend points.
 		public Dictionary<ulong, DateTime> HelpSent = new Dictionary<ulong, DateTime>();
 		public List<ulong> HelpFrom = new List<ulong>();
-		public int FriendPoint;
+		// The friend points are the BuddyPoint contents point (the one the client shows).
+		public int FriendPoint { get { return ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.BuddyPoint]; } set { ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.BuddyPoint] = value; } }
 		public int WorldBossPoint, DeathMatchRating;
+		// The ranking-match rank (0: not ranked yet) and its battles, the latest first.
+		public int RankingRank;
+		public List<RankingMatchHistoryInfo> RankingHistory = new List<RankingMatchHistoryInfo>();
+		// The highest world boss step cleared (the next battle fights the step after it) and whether its rank reward was taken.
+		public ushort WorldBossStep;
+		public bool WorldBossRewarded;
+		// The highest endless dungeon floor cleared (a mission index) and the seconds its clear took.
+		public ushort EndlessStep;
+		public uint EndlessClearTime;
 		// Monthly attendance: days received and the day (yyyyMMdd) of the last one.
 		public byte AttendanceCount;
 		public int AttendanceDay;
+		// New-player attendance: its #Attendance table (0: not a new player; set by a test, e.g. the data's AttendanceNewUserKey), days paid and the day of the last one.
+		public int NewAttendanceTable, NewAttendanceCount, NewAttendanceDay;
 		public Dictionary<ushort, RandomShopInfo> RandomShops = new Dictionary<ushort, RandomShopInfo>();
 	}
 }

@@ -14,21 +14,17 @@ namespace Servers
 			{
 				c.MissionKey = r.Skip(10).I32();
 				byte consume = r.U8();
-				if (c.Player.Stamina < consume)
+				fcE_STAMINA_TYPE stamina = (fcE_STAMINA_TYPE)Enum.Parse(typeof(fcE_STAMINA_TYPE), GameData.Row("Mission", c.MissionKey)["StaminaType"]);
+				if (_StaminaOf(c.Player, stamina) < consume)
 				{
 					_Nak(c, r.Id, (uint)fcE_NAK_TYPE.StartBattleError);
 					return;
 				}
-				_Consume(c, consume);
-				fcE_DAILY_ACTIVITY_TYPE daily = fcDataInfoMission.GetDailyActivityType((fcE_STAMINA_TYPE)Enum.Parse(typeof(fcE_STAMINA_TYPE), GameData.Row("Mission", c.MissionKey)["StaminaType"]));
+				_Consume(c, consume, stamina);
+				fcE_DAILY_ACTIVITY_TYPE daily = fcDataInfoMission.GetDailyActivityType(stamina);
 				if (daily != fcE_DAILY_ACTIVITY_TYPE.DAT_MAX)
 					c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)daily).W(--c.Player.DailyActivity[(int)daily]));
-				c.MonsterHp = State.MonsterHp;
-				c.HeroX = c.HeroZ = 0f;
-				c.HeroMana = 100;
-				c.HeroHp = 1000;
-				c.Potions = State.Potions;
-				c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(0UL));
+				_StartBattle(c);
 			});
 			_On(fcPacketType.Packet_BattleClientStateReq, (c, r) =>
 			{
@@ -39,13 +35,14 @@ namespace Servers
 				GameAck list = new GameAck(fcPacketType.Packet_CharacterListAck).W(0L).W((byte)2);
 				new CharacterBattleInfo { player_no = p.PlayerNo, hero_no = p.HeroNo, battle_id = 1, character_key = p.HeroKey, level = p.HeroLevel, name = GameAck.Chars(p.Name, 13),
 					sex = p.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, team_id = 0, dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
-				new CharacterBattleInfo { battle_id = 2, character_key = State.MonsterKey, level = 1, sex = true, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)fcE_TEAM.Enemy,
+				new CharacterBattleInfo { battle_id = 2, character_key = c.OpponentKey > 0 ? c.OpponentKey : _MonsterKey(c), level = _MonsterLevel(c), sex = true, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)fcE_TEAM.Enemy,
 					pos_z = 5, dir_z = -1, move_speed = 2, attack_speed = 1 }.Serialize(list.Body);
 				c.Send(list);
 				c.Send(new GameAck(fcPacketType.Packet_BattleRunAck).W(0L));
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.Run);
 				_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1 }, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 2, pos_z = 5 });
 				_SendPotions(c, fcE_SET_POTION_TYPE.SET);
+				_StartMode(c);
 			});
 			_On(fcPacketType.Packet_UsePotionReq, (c, r) =>
 			{
@@ -71,9 +68,11 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_SetBattleSpeedReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_BattleSpeedAck).W(0L).W((byte)r.Skip(10).I16()));
+				short speed = r.Skip(10).I16();
+				c.Stopped = speed == (short)fcE_BATTLE_SPEED_TYPE.Stop;
+				c.Send(new GameAck(fcPacketType.Packet_BattleSpeedAck).W(0L).W((byte)speed));
 			});
-			foreach (fcPacketType id in new[] { fcPacketType.Packet_MoveDirectionReq, fcPacketType.Packet_AutoTargetReq, fcPacketType.Packet_AutoSkillReq,
+			foreach (fcPacketType id in new[] { fcPacketType.Packet_MoveDirectionReq, fcPacketType.Packet_AutoSkillReq,
 				fcPacketType.Packet_HeroTargetTypeReq, fcPacketType.Packet_SetNextTargetReq, fcPacketType.Packet_SetBattleLocationPointReq,
 				fcPacketType.Packet_PlayerDisconnectedReq, fcPacketType.Packet_DisconnectReq })
 				_On(id, (c, r) => { });
@@ -94,9 +93,22 @@ namespace Servers
 			_On(fcPacketType.Packet_FinishBattleReq, (c, r) =>
 			{
 				bool move_main = r.Skip(10).Bool();
-				c.MissionKey = 0;
+				c.MissionKey = c.OpponentKey = 0;
 				c.Send(new GameAck(fcPacketType.Packet_FinishBattleAck).W(0L).W((byte)0).W(move_main));
 			});
+			_AddPvPHandlers();
+		}
+
+		// The battle of c.MissionKey starts afresh (for a raid party's member: of that party).
+		void _StartBattle(GameConnection c, ulong party_no = 0)
+		{
+			c.MonsterHp = State.MonsterHp;
+			c.HeroX = c.HeroZ = 0f;
+			c.HeroMana = 100;
+			c.HeroHp = 1000;
+			c.Potions = State.Potions;
+			c.BossKey = 0;
+			c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(party_no));
 		}
 
 		// The server decides every unit's AI state (and a walk's path).
@@ -108,11 +120,11 @@ namespace Servers
 			c.Send(ack);
 		}
 
-		// The stamina a start or skip costs.
-		void _Consume(GameConnection c, int stamina)
+		// The stamina a start or skip costs (of the mission's stamina type, see _StaminaOf).
+		void _Consume(GameConnection c, int stamina, fcE_STAMINA_TYPE type = fcE_STAMINA_TYPE.Normal)
 		{
-			c.Player.Stamina -= (short)stamina;
-			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(c.Player.Stamina).W((short)0));
+			type = _StaminaTypeOf(type);
+			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)type).W(_StaminaOf(c.Player, type) -= (short)stamina).W(_NextStaminaSeconds(c.Player, type)));
 		}
 
 		// The cleared mission's record (a mission key is stage * 100 + mission index): graded 4, one more play.
@@ -128,19 +140,21 @@ namespace Servers
 			c.Send(new GameAck(fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck).W(0UL).W(stage).W(mission).W(record.play_count));
 		}
 
-		// The monster hits back; at 0 hp the hero dies and the room is over.
-		void _HitBack(GameConnection c)
+		// The monster (or another attacker for hit) hits back; at 0 hp the hero dies and the room is over (the tutorial's ends with its own finish request).
+		void _HitBack(GameConnection c, ushort attacker = 2, int hit = -1)
 		{
-			if (State.MonsterDamage <= 0)
+			hit = hit < 0 ? State.MonsterDamage : hit;
+			if (hit <= 0)
 				return;
-			int damage = Math.Min(State.MonsterDamage, c.HeroHp);
+			int damage = Math.Min(hit, c.HeroHp);
 			c.HeroHp -= damage;
-			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W((ushort)2).W((ushort)1).W(c.HeroHp).W(damage).W((byte)0).W(0));
+			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W(attacker).W((ushort)1).W(c.HeroHp).W(damage).W((byte)0).W(0));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)1).W(true).W(c.HeroHp).W(-damage).W(1000));
 			if (c.HeroHp > 0)
 				return;
-			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, ai_param1 = 2 });
-			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameOver);
+			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, ai_param1 = attacker });
+			if (_MissionType(c) != fcE_MISSION_TYPE.Tutorial)
+				_SendRoomState(c, fcE_BATTLEROOM_STATE.GameOver);
 		}
 
 		void _SendPotions(GameConnection c, fcE_SET_POTION_TYPE type)
@@ -168,7 +182,8 @@ namespace Servers
 					c.Send(new GameAck(fcPacketType.Packet_AbnormalInfoAck).W(0L).W((byte)1).Do(new AbnormalInfoData { abnormal_key = State.SkillAbnormal,
 						abnormal_uid = (ulong)++c.AbnormalUid, attacker_uid = 1, target_uid = 2, abnormal_time = State.SkillAbnormalTime, stack_count = 1, skill_level = 1, skill_grade = 1 }.Serialize));
 			}
-			int damage = Math.Min(State.HeroDamage, c.MonsterHp);
+			// The tutorial's monster falls to the one skill its step lets the hero use.
+			int damage = _MissionType(c) == fcE_MISSION_TYPE.Tutorial ? c.MonsterHp : Math.Min(State.HeroDamage, c.MonsterHp);
 			c.MonsterHp -= damage;
 			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W((ushort)1).W((ushort)2).W(c.MonsterHp).W(damage).W((byte)0).W(skill_key));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)2).W(true).W(c.MonsterHp).W(-damage).W(State.MonsterHp));
@@ -181,6 +196,9 @@ namespace Servers
 			}
 			wait.target_uid = 0;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 2, pos_z = 5, ai_param1 = 1 }, wait);
+			if (_PvPCleared(c) || _MissionType(c) == fcE_MISSION_TYPE.Tutorial)
+				return;
+			_ModeCleared(c);
 			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);
 			_Reward(c, c.Player, BATTLE_REWARD_TYPE.NONE);
 		}
@@ -190,6 +208,13 @@ namespace Servers
 		{
 			p.Gold += State.RewardGold;
 			p.HeroExp += (uint)State.RewardExp;
+			// The hero levels up as the CharacterLevel rows say: a level's HeroMaxExp is spent to reach the next level (the last row's level is the highest).
+			Dictionary<string, string> level;
+			while ((level = GameData.Row("CharacterLevel", p.HeroLevel)) != null && GameData.Row("CharacterLevel", p.HeroLevel + 1) != null && p.HeroExp >= uint.Parse(level["HeroMaxExp"]))
+			{
+				p.HeroExp -= uint.Parse(level["HeroMaxExp"]);
+				p.HeroLevel++;
+			}
 			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)type).W(State.RewardGold).W(0).W(0).W(0).W(0).W(0).W(0f)
 				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = State.RewardGold }.Serialize));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHeroLevelAndExpAck).W(0UL).W(p.HeroNo).W(1).W(p.HeroLevel).W(p.HeroExp).W(1000).W(100));

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: guild handlers (list, search, create, info and members, join, quit, delete).
+// Stand-in for the game's servers: guild handlers (list, search, create, info and members, join, grades and master, level, quit, delete).
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +8,7 @@ namespace Servers
 	{
 		void _AddGuildHandlers()
 		{
+			_AddGuildMatchHandlers();
 			_On(fcPacketType.Packet_GetGuildListReq, (c, r) =>
 			{
 				c.Send(_GuildList(new GameAck(fcPacketType.Packet_GetGuildListAck).W(0UL), ""));
@@ -53,7 +54,10 @@ namespace Servers
 				GameGuild guild = State.FindGuild((ulong)r.Skip(10).I64());
 				bool ok = guild != null && c.Player.GuildNo == 0;
 				if (ok && guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.AUTO)
+				{
 					State.JoinGuild(guild, c.Player);
+					_GuildLog(guild, c.Player, fcE_COMMUNITY_CAST_TYPE.CAST_ADD_GUILD_MEMBER, c.Player.Name, 0);
+				}
 				else if (ok)
 					lock (State)
 						guild.Requests.Add(c.Player.PlayerNo);
@@ -63,18 +67,8 @@ namespace Servers
 			{
 				GameGuild guild = State.FindGuild(c.Player.GuildNo);
 				List<GamePlayer> list = guild == null ? new List<GamePlayer>() : guild.Requests.ConvertAll(State.FindPlayer).FindAll(x => x != null);
-				int i = 0;
-				do
-				{
-					int count = Math.Min(5, list.Count - i);
-					GameAck ack = new GameAck(fcPacketType.Packet_GetRequestsToJoinGuildAck).W(0UL).W(i == 0).W(i + count >= list.Count).W(count);
-					for (int n = i; n < i + count; n++)
-						new GuildRequestsToJoin { player_no = list[n].PlayerNo, level = (short)list[n].HeroLevel, leader_hero_key = (short)list[n].HeroKey, sex = list[n].Sex,
-							name = GameAck.Chars(list[n].Name, 13) }.Serialize(ack.Body);
-					c.Send(ack);
-					i += count;
-				}
-				while (i < list.Count);
+				_SendPages(c, fcPacketType.Packet_GetRequestsToJoinGuildAck, list, 5, (p, ack) => new GuildRequestsToJoin { player_no = p.PlayerNo, level = (short)p.HeroLevel,
+					leader_hero_key = (short)p.HeroKey, sex = p.Sex, name = GameAck.Chars(p.Name, 13) }.Serialize(ack.Body));
 			});
 			_On(fcPacketType.Packet_AcceptRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), true));
 			_On(fcPacketType.Packet_RejectRequestToJoinGuildReq, (c, r) => _AnswerJoinRequest(c, r.Skip(10).U64(), false));
@@ -101,8 +95,11 @@ namespace Servers
 				byte grade = r.U8();
 				bool ok = guild != null && guild.Members.Contains(no) && no != c.Player.PlayerNo && grade != (byte)fcE_GUILD_MEMBER_GRADE.MASTER;
 				if (ok)
+				{
 					lock (State)
 						guild.Grades[no] = grade;
+					_GuildLog(guild, State.FindPlayer(no), fcE_COMMUNITY_CAST_TYPE.CAST_SET_GUILD_MEMBER_GRADE, c.Player.Name, grade);
+				}
 				c.Send(new GameAck(fcPacketType.Packet_SetGuildMemberGradeAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no).W(grade));
 			});
 			_On(fcPacketType.Packet_SetGuildInfoReq, (c, r) =>
@@ -158,19 +155,62 @@ namespace Servers
 					}
 				c.Send(new GameAck(fcPacketType.Packet_GuildSkillLevelUpAck).W(0UL).W((uint)key).W(level).W((uint)point));
 			});
+			// A member leaves by itself (the master deletes instead); a master or staff expels a lower grade.
 			_On(fcPacketType.Packet_QuitGuildReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
 				GamePlayer p = State.FindPlayer(no);
 				GameGuild guild = p == null ? null : State.FindGuild(p.GuildNo);
+				bool self = no == c.Player.PlayerNo;
+				if (guild != null && (self ? no == guild.MasterNo : p.GuildNo != c.Player.GuildNo || _GradeOf(guild, c.Player.PlayerNo) <= _GradeOf(guild, no)))
+					guild = null;
 				if (guild != null)
+				{
 					lock (State)
 					{
 						guild.Members.Remove(no);
+						guild.Grades.Remove(no);
 						guild.Info.public_info.member_count = (byte)guild.Members.Count;
 						p.GuildNo = 0;
 					}
+					_GuildLog(guild, p, self ? fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER : fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER_BY_STAFF, c.Player.Name, 0);
+				}
 				c.Send(new GameAck(fcPacketType.Packet_QuitGuildAck).W(0UL).W((byte)(guild == null ? 1 : 0)).W(no));
+			});
+			// A leader (master or staff, as the info page shows the button) raises the level for the next GuildLevel row's Point;
+			// short of points, or at the last level, it stays.
+			_On(fcPacketType.Packet_GuildLevelUpReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				GuildPublicInfo info = guild == null ? new GuildPublicInfo() : guild.Info.public_info;
+				lock (State)
+				{
+					Dictionary<string, string> next = GameData.Row("GuildLevel", info.level + 1);
+					if (guild != null && _GradeOf(guild, c.Player.PlayerNo) != (byte)fcE_GUILD_MEMBER_GRADE.MEMBER && next != null && info.point >= int.Parse(next["Point"]))
+					{
+						info.point -= int.Parse(next["Point"]);
+						info.level++;
+					}
+				}
+				c.Send(new GameAck(fcPacketType.Packet_GuildLevelUpAck).W(0UL).W((ushort)info.level).W((uint)info.point));
+			});
+			_On(fcPacketType.Packet_HandOverGuildMasterReq, (c, r) =>
+			{
+				GameGuild guild = _MasteredGuild(c);
+				ulong no = r.Skip(10).U64();
+				GamePlayer p = State.FindPlayer(no);
+				bool ok = guild != null && p != null && guild.Members.Contains(no) && no != c.Player.PlayerNo;
+				if (ok)
+				{
+					lock (State)
+					{
+						guild.MasterNo = no;
+						guild.Grades.Remove(no);
+						guild.Info.public_info.master_name = GameAck.Chars(p.Name, 13);
+					}
+					_GuildLog(guild, p, fcE_COMMUNITY_CAST_TYPE.CAST_SET_GUILD_MEMBER_GRADE, c.Player.Name, (long)fcE_GUILD_MEMBER_GRADE.MASTER);
+				}
+				c.Send(new GameAck(fcPacketType.Packet_HandOverGuildMasterAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no));
 			});
 			_On(fcPacketType.Packet_DeleteGuildReq, (c, r) =>
 			{
@@ -188,6 +228,132 @@ namespace Servers
 			});
 		}
 
+		// The guild match: a guild (its leader) asks for a map and time and is queued until another guild asks for the same;
+		// both are then matched, and their members enter the battle (the map's GuildMatchMap mission) once WarBattle is set.
+		void _AddGuildMatchHandlers()
+		{
+			_On(fcPacketType.Packet_GetGuildWarInfoReq, (c, r) => _SendGuildWarInfo(c, State.FindGuild(c.Player.GuildNo)));
+			_On(fcPacketType.Packet_RequestGuildWarReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				int continent = r.Skip(10 + 8).I32(), time = r.I32();
+				bool ok = guild != null && _GradeOf(guild, c.Player.PlayerNo) != (byte)fcE_GUILD_MEMBER_GRADE.MEMBER && guild.WarContinent == 0
+					&& GameData.Rows("OtherDataList").Exists(x => x["Type"] == "GuildMatchMap" && x["Param1"] == continent.ToString());
+				if (ok)
+					lock (State)
+					{
+						guild.WarContinent = continent;
+						guild.WarTime = time;
+						GameGuild rival = State.Guilds.Find(g => g != guild && g.WarContinent == continent && g.WarTime == time && g.WarOpponent == null);
+						if (rival != null)
+						{
+							rival.WarOpponent = guild;
+							guild.WarOpponent = rival;
+						}
+					}
+				c.Send(new GameAck(fcPacketType.Packet_RequestGuildWarAck).W(0UL).W((byte)(ok ? 0 : 1)).W(guild == null ? 0L : guild.Info.public_info.no)
+					.W(continent).W(time).W(guild == null ? 0 : guild.Info.public_info.point));
+				if (ok && guild.WarOpponent != null)
+					_SendGuildWarInfo(c, guild);
+			});
+			// Only a queued request is cancelled; a matched one stands.
+			_On(fcPacketType.Packet_CancelGuildWarReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				bool ok = guild != null && _GradeOf(guild, c.Player.PlayerNo) != (byte)fcE_GUILD_MEMBER_GRADE.MEMBER && guild.WarContinent != 0 && guild.WarOpponent == null;
+				if (ok)
+					guild.WarContinent = guild.WarTime = 0;
+				c.Send(new GameAck(fcPacketType.Packet_CancelGuildWarAck).W(0UL).W((byte)(ok ? 0 : 1)).W(guild == null ? 0L : guild.Info.public_info.no)
+					.W(guild == null ? 0 : guild.Info.public_info.point));
+			});
+			_On(fcPacketType.Packet_GetGuildWarMembersReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				List<GamePlayer> list = guild == null ? new List<GamePlayer>() : guild.Members.ConvertAll(State.FindPlayer).FindAll(x => x != null);
+				_SendPages(c, fcPacketType.Packet_GetGuildWarMembersAck, list, 10, (p, ack) => _GuildWarMember(p).Serialize(ack.Body));
+			});
+			// A member of a guild whose battle is on enters it: the battle of the map's mission starts (else result 3, as for one not in the match).
+			_On(fcPacketType.Packet_EnterGuildWarReq, (c, r) =>
+			{
+				GameGuild guild = State.FindGuild(c.Player.GuildNo);
+				Dictionary<string, string> map = guild == null || !guild.WarBattle ? null
+					: GameData.Rows("OtherDataList").Find(x => x["Type"] == "GuildMatchMap" && x["Param1"] == guild.WarContinent.ToString());
+				if (map == null)
+				{
+					c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)3).W(0).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(0UL));
+					return;
+				}
+				lock (State)
+					if (!guild.WarMembers.Contains(c.Player.PlayerNo))
+						guild.WarMembers.Add(c.Player.PlayerNo);
+				c.MissionKey = int.Parse(map["Param2"]);
+				_StartBattle(c);
+			});
+		}
+
+		// none / queued / matched (the time left to the asked hour) / battle (with both guilds' points and the members in it).
+		void _SendGuildWarInfo(GameConnection c, GameGuild guild)
+		{
+			GameGuild rival = guild == null ? null : guild.WarOpponent;
+			if (guild == null || guild.WarContinent == 0)
+				c.Send(new GameAck(fcPacketType.Packet_GetGuildWarInfoNoneAck).W(0UL));
+			else if (rival == null)
+				c.Send(new GameAck(fcPacketType.Packet_GetGuildWarInfoQueuedAck).W(0UL).W(guild.WarContinent).W(guild.WarTime));
+			else if (!guild.WarBattle)
+			{
+				Dictionary<string, string> hour = GameData.Rows("OtherDataList").Find(x => x["Type"] == "GuildMatchTime" && x["Param2"] == guild.WarTime.ToString());
+				DateTime now = DateTime.UtcNow, start = now.Date.AddHours(hour == null ? now.Hour + 1 : int.Parse(hour["Param3"]));
+				long remain = (long)(start > now ? start - now : start.AddDays(1) - now).TotalSeconds;
+				GameAck ack = new GameAck(fcPacketType.Packet_GetGuildWarInfoMatchedAck).W(0UL).W(guild.WarContinent).W(guild.WarTime).W(remain).W((ulong)Math.Min(guild.Info.public_info.no, rival.Info.public_info.no));
+				_GuildWarOpponent(rival).Serialize(ack.Body);
+				foreach (GameGuild g in new[] { guild, rival })
+					new GuildWarBuffInfo { guild_no = g.Info.public_info.no }.Serialize(ack.Body);
+				c.Send(ack);
+			}
+			else
+			{
+				GameAck ack = new GameAck(fcPacketType.Packet_GetGuildWarInfoBattleAck).W(0UL).W(guild.WarContinent).W(guild.WarTime).W(0L);
+				_GuildWarOpponent(rival).Serialize(ack.Body);
+				foreach (GameGuild g in new[] { guild, rival })
+					new GuildWarBattleInfo { guild_no = g.Info.public_info.no, point = g.WarPoint, kills = g.WarKills, player_count = (byte)g.WarMembers.Count }.Serialize(ack.Body);
+				c.Send(ack);
+				List<GamePlayer> members = guild.WarMembers.ConvertAll(State.FindPlayer).FindAll(x => x != null);
+				GameAck list = new GameAck(fcPacketType.Packet_GetGuildWarInfoBattleMembersAck).W(0UL).W(guild.Info.public_info.no).W(Math.Min(10, members.Count));
+				foreach (GamePlayer p in members.GetRange(0, Math.Min(10, members.Count)))
+					_GuildWarMember(p).Serialize(list.Body);
+				c.Send(list);
+			}
+		}
+
+		static GuildWarOpponent _GuildWarOpponent(GameGuild guild)
+		{
+			GuildPublicInfo info = guild.Info.public_info;
+			return new GuildWarOpponent { guild_no = info.no, guild_name = info.name, guild_nation_code = info.nation_code, guild_symbol = info.symbol,
+				guild_war_win_count = (short)info.guild_war_win_count, guild_war_lose_count = (short)info.guild_war_lose_count };
+		}
+
+		static GuildWarMember _GuildWarMember(GamePlayer p)
+		{
+			return new GuildWarMember { player_no = p.PlayerNo, player_name = GameAck.Chars(p.Name, 13), player_level = (short)p.Level, player_nation_code = GameAck.Chars(p.Nation, 11),
+				player_leader_hero_no = p.HeroNo, player_leader_hero_key = (short)p.HeroKey, player_leader_hero_sex = p.Sex, player_leader_hero_level = (short)p.HeroLevel };
+		}
+
+		// A list in acks of at most `page` rows (one ack when it is empty), each with its start and end flags and its count.
+		static void _SendPages<T>(GameConnection c, fcPacketType id, List<T> list, int page, Action<T, GameAck> write)
+		{
+			int i = 0;
+			do
+			{
+				int count = Math.Min(page, list.Count - i);
+				GameAck ack = new GameAck(id).W(0UL).W(i == 0).W(i + count >= list.Count).W(count);
+				for (int n = i; n < i + count; n++)
+					write(list[n], ack);
+				c.Send(ack);
+				i += count;
+			}
+			while (i < list.Count);
+		}
+
 		// The master's answer to a join request; an accepted player who joined another guild meanwhile is refused (3: joined_other_guild_already).
 		void _AnswerJoinRequest(GameConnection c, ulong player_no, bool accept)
 		{
@@ -198,8 +364,21 @@ namespace Servers
 				lock (State)
 					guild.Requests.Remove(player_no);
 			if (result == 0 && accept)
+			{
 				State.JoinGuild(guild, p);
+				_GuildLog(guild, p, fcE_COMMUNITY_CAST_TYPE.CAST_ADD_GUILD_MEMBER, c.Player.Name, 0);
+			}
 			c.Send(new GameAck(accept ? fcPacketType.Packet_AcceptRequestToJoinGuildAck : fcPacketType.Packet_RejectRequestToJoinGuildAck).W(0UL).W(result).W(player_no));
+		}
+
+		// Writes an entry of the guild's log board (the web stand-in's guild logs), when it is joined: the player it is about,
+		// the member who did it (the {Staff} of its text) and a grade for grade changes.
+		public Action<long, long, string, short, string, long> GuildLogged;
+
+		void _GuildLog(GameGuild guild, GamePlayer about, fcE_COMMUNITY_CAST_TYPE type, string by, long value)
+		{
+			if (GuildLogged != null && about != null)
+				GuildLogged(guild.Info.public_info.no, about.AccountNo, about.Name, (short)type, by, value);
 		}
 
 		GameGuild _MasteredGuild(GameConnection c)

@@ -10,22 +10,27 @@ namespace Servers
 		{
 			_On(fcPacketType.Packet_GetWorldBossInfoReq, (c, r) =>
 			{
+				// Boss i is the WorldBoss mission of stage 200 + i.
 				GameAck ack = new GameAck(fcPacketType.Packet_GetWorldBossInfoAck).W(0UL);
+				List<Dictionary<string, string>> bosses = GameData.Rows("Mission").FindAll(x => x["MissionType"] == "WorldBoss");
+				uint participants, rank = _WorldBossRank(c.Player, out participants);
+				byte count = 0;
 				for (int i = 0; i < 5; i++)
-					new WorldBossInfo().Serialize(ack.Body);
-				c.Send(ack.W((byte)0).W(0u).W(0u).W(0u).W(0u));
+				{
+					Dictionary<string, string> boss = bosses.Find(x => x["StageLevel"] == (200 + i).ToString());
+					new WorldBossInfo { boss_no = (ushort)(boss == null ? 0 : i + 1), boss_map_key = (ushort)(boss == null ? 0 : int.Parse(boss["Key"])), total_participant = participants, player_rank = rank }.Serialize(ack.Body);
+					count += (byte)(boss == null ? 0 : 1);
+				}
+				c.Send(ack.W(count).W(rank).W(participants).W(0u).W(0u));
 			});
 			_On(fcPacketType.Packet_DeathMatchInfoReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_DeathMatchInfoAck).W(0UL).W(0).W(1000).W(1000).W(0).W(0).W(0).W(0).W((byte)0).W(0).W(0));
+				// The rating, nothing to claim (rewarded 1) and the data's first DeathMatchOpenTime row.
+				c.Send(new GameAck(fcPacketType.Packet_DeathMatchInfoAck).W(0UL).W(0).W(c.Player.DeathMatchRating).W(c.Player.DeathMatchRating).W(0).W(0).W(0).W(0).W((byte)1).W(1).W(0));
 			});
 			_On(fcPacketType.Packet_GetActiveEventsReq, (c, r) =>
 			{
 				c.Send(new GameAck(fcPacketType.Packet_GetActiveEventsAck).W(0UL).W(true).W(true).W(0));
-			});
-			_On(fcPacketType.Packet_GetGuildWarInfoReq, (c, r) =>
-			{
-				c.Send(new GameAck(fcPacketType.Packet_GetGuildWarInfoNoneAck).W(0UL));
 			});
 			_On(fcPacketType.Packet_TutorialCompleteReq, (c, r) =>
 			{
@@ -240,25 +245,62 @@ namespace Servers
 				lock (State)
 					got = me.HelpFrom.RemoveAll(x => is_all != 0 || x == no);
 				me.FriendPoint += got * int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpPoint")["Int1"]);
+				_SendContentsPoints(c, me);
 				c.Send(new GameAck(fcPacketType.Packet_ReceiveBuddyHelpAck).W(0UL).W((byte)(got > 0 ? 0 : 1)).W(no).W(is_all).W((uint)me.FriendPoint));
+			});
+			// Friendship reward: FriendGamblePoint points (none in the tutorial) for one reward. No sheet says what the box holds
+			// (VIP BuddyRandomBoxGrade only picks its look), so the stand-in gives that many gold.
+			_On(fcPacketType.Packet_BuddyRewardReq, (c, r) =>
+			{
+				bool tutorial = r.Skip(10).Bool();
+				GamePlayer me = c.Player;
+				int price = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendGamblePoint")["Int1"]), cost = tutorial ? 0 : price;
+				bool ok = me.FriendPoint >= cost;
+				if (ok)
+				{
+					me.FriendPoint -= cost;
+					me.Gold += price;
+					_SendMoney(c, me);
+					_SendContentsPoints(c, me);
+				}
+				c.Send(new GameAck(fcPacketType.Packet_BuddyRewardAck).W(0UL).W((byte)(ok ? 0 : 1)).W((byte)fcE_REWARD_TYPE.Gold).W(0u).W((uint)(ok ? price : 0))
+					.W((uint)me.FriendPoint));
 			});
 			// Monthly attendance (data #Attendance, table 1): one day's reward a day, in order.
 			_On(fcPacketType.Packet_AttendanceReceiveReq, (c, r) =>
 			{
 				int type = r.Skip(10).I32();
 				GamePlayer p = c.Player;
-				Dictionary<string, string> row = GameData.Rows("Attendance").Find(x => x["TableNumber"] == "1" && x["Day"] == (p.AttendanceCount + 1).ToString());
+				// The new player's attendance (its own table) works as the monthly one.
+				bool is_new = type == (int)fcE_ATTENDANCE_STATE_TYPE.New;
+				int table = is_new ? p.NewAttendanceTable : 1, count = is_new ? p.NewAttendanceCount : p.AttendanceCount;
+				Dictionary<string, string> row = GameData.Rows("Attendance").Find(x => x["TableNumber"] == table.ToString() && x["Day"] == (count + 1).ToString());
 				fcE_REWARD_TYPE reward;
-				if (type != (int)fcE_ATTENDANCE_STATE_TYPE.Nomal || p.AttendanceDay == _Today() || row == null || !Enum.TryParse(row["RewardType"], out reward))
+				if ((type != (int)fcE_ATTENDANCE_STATE_TYPE.Nomal && !is_new) || (is_new ? p.NewAttendanceDay : p.AttendanceDay) == _Today() || row == null
+					|| !Enum.TryParse(row["RewardType"], out reward))
 				{
 					_Nak(c, r.Id, 0);
 					return;
 				}
-				p.AttendanceDay = _Today();
-				p.AttendanceCount++;
+				if (is_new)
+				{
+					p.NewAttendanceDay = _Today();
+					p.NewAttendanceCount++;
+				}
+				else
+				{
+					p.AttendanceDay = _Today();
+					p.AttendanceCount++;
+				}
 				_Reward(c, reward, int.Parse(row["RewardValue"]), int.Parse(row["RewardCount"]));
 				_SendMoney(c, p);
-				_SendAttendance(c, p);
+				if (is_new)
+				{
+					_SendExpandable(c, p);
+					c.Send(new GameAck(fcPacketType.Packet_EventDataInfoAck).W(0UL).W(type).W((short)table).W((byte)p.NewAttendanceCount).W((byte)1));
+				}
+				else
+					_SendAttendance(c, p);
 			});
 			_On(fcPacketType.Packet_EquipOnReq, (c, r) =>
 			{
@@ -293,12 +335,16 @@ namespace Servers
 				ulong no = r.Skip(10).U64();
 				uint count = r.U32();
 				ItemProperty item = c.Player.Items.Find(x => x.no == no);
+				if (item != null)
+					lock (State)
+						c.Player.Gold += _SalePrice(item.key, count == 0 ? item.stack_count : Math.Min(count, item.stack_count));
 				if (item != null && (count == 0 || count >= item.stack_count))
 					lock (State)
 						c.Player.Items.Remove(item);
 				else if (item != null)
 					item.stack_count -= count;
 				c.Send(new GameAck(fcPacketType.Packet_SellItemAck).W(0UL).W(no).W((uint)(item == null ? 1 : 0)));
+				_SendMoney(c, c.Player);
 			});
 			_On(fcPacketType.Packet_GetHeroListReq, (c, r) =>
 			{
@@ -618,7 +664,7 @@ namespace Servers
 			if (p == null)
 				return new BuddyInfo();
 			return new BuddyInfo { help_remain_sec = viewer == null ? 0 : _HelpRemain(viewer, p.PlayerNo), can_get_stamina = (byte)(viewer != null && viewer.HelpFrom.Contains(p.PlayerNo) ? 1 : 0), name = GameAck.Chars(p.Name, 13), account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level,
-				level = p.HeroLevel, image = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0), is_login = (byte)(_GameConnectionOf(p.PlayerNo) != null ? 1 : 0),
+				level = p.HeroLevel, image = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0), is_login = (byte)(p.Online || _GameConnectionOf(p.PlayerNo) != null ? 1 : 0),
 				guild_no = p.GuildNo, nation_code = GameAck.Chars(p.Nation, 11) };
 		}
 

@@ -87,6 +87,11 @@ namespace Servers
 				State.AddHero(c.Player, (ushort)key, sex, false);
 				c.Send(new GameAck(fcPacketType.Packet_CreateHeroAck).W(0UL).W(0u));
 				_SendHero(c, c.Player);
+				if (c.Player.Heroes.Count == 1 && !c.Player.Tutorials.Contains(1))
+				{
+					c.MissionKey = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "TutorialMapKey")["Int1"]);
+					_StartBattle(c);
+				}
 			});
 			_On(fcPacketType.Packet_ReLoadContentsReq, (c, r) =>
 			{
@@ -100,7 +105,8 @@ namespace Servers
 			_SendMoney(c, p);
 			_SendExpandable(c, p);
 			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
-			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Raid).W(p.RaidStamina).W((short)0));
+			for (fcE_STAMINA_TYPE type = fcE_STAMINA_TYPE.BattleZone; type < fcE_STAMINA_TYPE.ActivityCount; type++)
+				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)type).W(_StaminaOf(p, type)).W((short)0));
 			if (p.HeroNo != 0)
 				_SendHero(c, p);
 			GameAck tutorials = new GameAck(fcPacketType.Packet_TutorialCompleteListAck).W(0UL).W((byte)p.Tutorials.Count);
@@ -121,8 +127,8 @@ namespace Servers
 
 		void _SendExpandable(GameConnection c, GamePlayer p)
 		{
-			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W(p.HeroSlots).W(0).W((byte)0).W(0).W(0).W((ushort)0).W(0u).W((byte)0)
-				.W(0).W(0).W(0).W(0).W(0).W(0L).W(0L));
+			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W(p.HeroSlots).W(0).W((byte)0).W(0).W(0).W(p.EndlessStep).W(p.EndlessClearTime).W((byte)0)
+				.W(p.NewAttendanceDay).W(p.NewAttendanceCount).W(p.NewAttendanceTable).W(0).W(0).W(0L).W(0L));
 		}
 
 		void _SendMoney(GameConnection c, GamePlayer p)

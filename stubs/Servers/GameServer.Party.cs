@@ -87,8 +87,7 @@ namespace Servers
 					if (mc == null)
 						continue;
 					mc.MissionKey = party.MapKey;
-					mc.MonsterHp = State.MonsterHp;
-					mc.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(party.MapKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(party.No));
+					_StartBattle(mc, party.No);
 				}
 			});
 		}

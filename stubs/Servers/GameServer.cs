@@ -35,6 +35,8 @@ namespace Servers
 			_AddCommunityHandlers();
 			_AddPartyHandlers();
 			_AddBattleHandlers();
+			_AddBattleModeHandlers();
+			_AddTutorialHandlers();
 		}
 
 		public int GamePort { get { return Port + 1; } }

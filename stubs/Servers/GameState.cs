@@ -12,6 +12,10 @@ namespace Servers
 		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana and puts the abnormal SkillAbnormal on it for SkillAbnormalTime) and that hits back for MonsterDamage (the hero has Potions that heal it full); clearing it gives RewardGold and RewardExp; a mission skip gives them for SkipCarat (no skip tickets are handed out).
 		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, RewardGold = 100, RewardExp = 10, SkillMana = 10, MonsterDamage = 0, SkillAbnormal = 1, Potions = 3, SkipCarat = 10;
 		public float SkillAbnormalTime = 2f;
+		// Seconds of a battle zone that still give rewards.
+		public float BattleZoneRewardTime = 600f;
+		// What the battle tutorial's boss takes off the hero's hp each second it swings.
+		public int BossDamage = 250;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
 		public int HeroSlotCost = 200, ItemSlotCost = 50;
 		// Gold a player-skill reset costs.
@@ -58,16 +62,20 @@ namespace Servers
 			return player;
 		}
 
-		// Makes the hero the one in use; the level of the one left is kept in its entry.
+		// Makes the hero the one in use; the level of the one left is kept in its entry, its exp in HeroExps.
 		public void UseHero(GamePlayer player, HeroInfo hero)
 		{
 			HeroInfo old = player.Heroes.Find(h => h.hero_no == player.HeroNo);
+			uint exp;
 			if (old != null)
+			{
 				old.level = player.HeroLevel;
+				player.HeroExps[old.hero_no] = player.HeroExp;
+			}
 			player.HeroNo = hero.hero_no;
 			player.HeroKey = (ushort)hero.hero_key;
 			player.HeroLevel = hero.level;
-			player.HeroExp = 0;
+			player.HeroExp = player.HeroExps.TryGetValue(hero.hero_no, out exp) ? exp : 0;
 			player.Sex = hero.sex;
 		}
 

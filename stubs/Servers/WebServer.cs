@@ -80,7 +80,7 @@ namespace Servers
 					if (data != null)
 						body = JsonSerializer.SerializeToUtf8Bytes(new Dictionary<string, object> { ["data"] = data }, Json);
 					else if (request.HttpMethod == "GET")
-						body = State.Files.TryGetValue(path, out byte[] file) ? file : _files.Get(path);
+						body = State.Files.TryGetValue(path, out byte[] file) ? file : _files.Get(path) ?? Page(path);
 					status = body == null ? 404 : 200;
 				}
 				catch (ApiError e)
@@ -222,6 +222,15 @@ namespace Servers
 		static IEnumerable<Article> Sorted(List<Article> all, string sort)
 		{
 			return sort == "1" ? all.OrderByDescending(e => e.ArticleNo) : sort == "2" ? all.OrderByDescending(e => e.LikeCount) : all;
+		}
+
+		// The notice board page the lobby's web view opens (Board/Notice/BoardList/world/language): the notices, newest first.
+		byte[] Page(string path)
+		{
+			string[] a;
+			if (!Match("GET " + path, "GET Board/Notice/BoardList/*/*", out a))
+				return null;
+			return Encoding.UTF8.GetBytes("<html><body><ul>" + string.Concat(Notices(a).Reverse().Select(n => "<li>" + WebUtility.HtmlEncode(n.Message) + "</li>")) + "</ul></body></html>");
 		}
 
 		IEnumerable<Notice> Notices(string[] a)

@@ -28,10 +28,36 @@ namespace UnityEngine
 			start = Time.time - normalizedTime * StateLength;
 		}
 
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, (Time.time - start) / StateLength);
+		// The controller's states (a view key, states=A,B,C) that a bool set true plays in order, one StateLength each, the last held; set false, it returns to Idle.
+		public string states;
+		float chain_start = -1f;
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			if (chain_start >= 0f)
+			{
+				string[] chain = states.Split(',');
+				int now = StringToHash(chain[Math.Min((int)((Time.time - chain_start) / StateLength), chain.Length - 1)]);
+				if (now != state)
+					Play(now, -1, 0f);
+			}
+			return new AnimatorStateInfo(state, (Time.time - start) / StateLength);
+		}
+
 		public bool IsInTransition(int layerIndex) => false;
-		public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
-		public void SetBool(int id, bool value) => bools[id] = value;
+		public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
+
+		public void SetBool(int id, bool value)
+		{
+			if (states != null && value && chain_start < 0f)
+				chain_start = Time.time;
+			else if (states != null && !value && chain_start >= 0f)
+			{
+				chain_start = -1f;
+				Play("Idle");
+			}
+			bools[id] = value;
+		}
 		public bool GetBool(int id) => bools.TryGetValue(id, out bool v) && v;
 
 		public void Rebind()

@@ -1,6 +1,7 @@
 // Stand-in API (not in Unity): turns a view file, this stand-in's text form of a prefab, into an asset GameObject tree.
 // One node a line, depth by indentation (a tab or two spaces a level): Name[!] [Component ...] [key=value ...]; a trailing ! makes the node inactive.
-// The root takes the file's name, as a Unity prefab root does; key=value sets a public field/property of the first listed component having it.
+// The root takes the file's name, as a Unity prefab root does; key=value sets a public field/property of the first listed component having it
+// (a Vector3 member takes x,y,z); layer=N sets the node's layer.
 // key=@Child/Path refers to another object of the view (a serialized reference): that GameObject, or its component of the member's type.
 // A Material member takes a shader name (material=Shader/Name): a material of that shader, as the prefab's material asset.
 using System;
@@ -43,7 +44,11 @@ namespace UnityEngine
 				foreach (string token in tokens.Skip(1))
 				{
 					int eq = token.IndexOf('=');
-					if (eq < 0)
+					if (token.StartsWith("layer="))
+					{
+						go.layer = int.Parse(token.Substring(6), CultureInfo.InvariantCulture);
+					}
+					else if (eq < 0)
 					{
 						Type type = FindType(token);
 						components.Add(go.GetComponent(type) ?? go.AddComponent(type));
@@ -105,7 +110,8 @@ namespace UnityEngine
 					});
 					return;
 				}
-				assign(type == typeof(Material) ? new Material(Shader.Find(value.Trim('"'))) : value.StartsWith("\"") ? value.Trim('"') : type.IsEnum ? Enum.Parse(type, value, true) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
+				float[] xyz = type == typeof(Vector3) ? value.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray() : null;
+				assign(xyz != null ? new Vector3(xyz[0], xyz[1], xyz[2]) : type == typeof(Material) ? new Material(Shader.Find(value.Trim('"'))) : value.StartsWith("\"") ? value.Trim('"') : type.IsEnum ? Enum.Parse(type, value, true) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
 				return;
 			}
 			throw new ArgumentException("View member not found: " + key);
