@@ -2,6 +2,7 @@
 // objects from their views, runs the frame loop, turns typed lines into taps and typed text, and prints
 // what the screen shows as text.
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -250,6 +251,16 @@ public class GameHost : IDisposable
 		{
 			case "tap":
 				return parts.Length > 1 && Tap(line.Trim().Substring(4).Trim()) ? "ok" : "no such active object";
+			case "touch":
+				// A tap on the field at a screen point, off every interface widget.
+				if (parts.Length < 3)
+				{
+					return "touch X Y";
+				}
+				UICamera.hoveredObject = null;
+				Input.Tap(new Vector3(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture), 0f));
+				Engine.Tick(FrameTime);
+				return "ok";
 			case "type":
 				return parts.Length > 2 && Type(parts[1], parts[2]) ? "ok" : "no such input";
 			case "wait":
@@ -262,7 +273,7 @@ public class GameHost : IDisposable
 			case "quit":
 				return null;
 			default:
-				return "commands: tap NAME | type NAME TEXT | wait SECONDS | show | errors | quit";
+				return "commands: tap NAME | touch X Y | type NAME TEXT | wait SECONDS | show | errors | quit";
 		}
 	}
 }

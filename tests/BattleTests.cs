@@ -194,7 +194,8 @@ public class BattleTests
 		using GameHost host = EnterStage1("Walker");
 		UnityEngine.Camera camera = UnityEngine.Object.FindObjectOfType<fcMouseEvent>().p_camera;
 		UnityEngine.Vector3 point = new UnityEngine.Vector3(3, 0, 4);
-		Battle.ProcessPickingLeft(camera.WorldToScreenPoint(point));
+		UnityEngine.Vector3 screen = camera.WorldToScreenPoint(point);
+		host.Run(FormattableString.Invariant($"touch {screen.x} {screen.y}"));
 		Assert.True(Until(host, () => (point - Hero.p_Position).magnitude < 0.1f), Hero.p_Position.ToString());
 	}
 
@@ -393,9 +394,21 @@ public class BattleTests
 	[Fact]
 	public void A_raid_party_alone_plays_its_battle_to_the_clear_and_the_result_returns_to_the_raid_screen()
 	{
-		using GameHost host = ConnectionTests.StartInLobby("Raider");
-		// The raid opens with a cleared stage 3; a reconnect loads the record (a finished tutorial lets the chat connect).
+		using GameHost host = EnterRaidBattle("Raider");
 		GamePlayer raider = host.Game.State.FindPlayer("Raider");
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
+		TapResult(host, "BTN_Main", () => host.Show().Contains("UIM_Raid"));
+		Assert.Equal(10100, raider.Gold);
+	}
+
+	/// <summary>From the lobby: a raid party of one (the raid opened by a cleared stage 3) starts its battle, until it runs.</summary>
+	static GameHost EnterRaidBattle(string nickname)
+	{
+		GameHost host = ConnectionTests.StartInLobby(nickname);
+		// The raid opens with a cleared stage 3; a reconnect loads the record (a finished tutorial lets the chat connect).
+		GamePlayer raider = host.Game.State.FindPlayer(nickname);
 		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
 		raider.Tutorials.Add(1);
 		host.Game.Stop();
@@ -413,10 +426,49 @@ public class BattleTests
 		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
 		host.Wait(1);
 		Assert.Equal(fcE_MISSION_TYPE.Raid, Battle._mission_data._mission_type);
-		host.Game.State.HeroDamage = 100;
-		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
-		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
-		TapResult(host, "BTN_Main", () => host.Show().Contains("UIM_Raid"));
-		Assert.Equal(10100, raider.Gold);
+		return host;
+	}
+
+	[Fact]
+	public void A_guild_match_kill_counts_on_the_kill_board_and_its_time_over_shows_the_finish_and_leads_to_the_lobby()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Knightly");
+		GameState state = host.Game.State;
+		GameGuild guild = state.AddGuild(state.FindPlayer("Knightly"), "Lions"), rival = state.AddGuild(state.AddHero(state.AddPlayer(-1, "Foe"), 1), "Tigers");
+		guild.WarOpponent = rival;
+		rival.WarOpponent = guild;
+		guild.WarContinent = guild.WarTime = rival.WarContinent = rival.WarTime = 1;
+		guild.WarBattle = rival.WarBattle = true;
+		state.GuildMatchPlayTime = 8;
+		// A reconnect loads the guild.
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+		Step(host, "Btn_GuildMatch", "Btn_GuildMatch");
+		Step(host, "EnterMission_Btn", "EnterMission_Btn");
+		Step(host, "Btn_PopupOK", "Btn_PopupOK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		state.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
+		Assert.True(host.WaitFor("RedGuildKill_Label \"1\"", 20), host.Show());
+		Assert.True(host.WaitFor("Continent \"1\"", 20), host.Show());
+		Assert.Equal(1, guild.Info.public_info.guild_war_win_count);
+		TapResult(host, "UIB_DeathMatch_Result/OK", () => host.Show().Contains("SV_WorldMap"));
+	}
+
+	[Fact]
+	public void A_macro_picked_in_a_raid_battle_shows_a_speech_bubble_over_the_hero()
+	{
+		using GameHost host = EnterRaidBattle("Talker");
+		// The list's first change is taken for its initial value and not sent; one chat line a real second.
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.True(host.Tap("MacroChat/ShowMacroChatList"), host.Show());
+			System.Threading.Thread.Sleep(1100);
+			Assert.True(host.Tap("Drop-down List/Hello!"), host.Show());
+		}
+		Assert.True(host.WaitFor("Msg \"Hello!\"", 20), host.Show());
+		Assert.True(Until(host, () => host.Find("SpeechBubble").transform.position == fcSingleton<fcUIManager>.Instance.GetWP2SP(Hero.p_Position + new UnityEngine.Vector3(0, Hero.p_fHeightSize + 0.5f, 0))));
 	}
 }

@@ -594,4 +594,25 @@ public class LobbyHeroTests
 		Assert.Equal(new[] { 11, 10 }, crowns.Select(x => (int)x.item_options[0].item_option_value));
 		Assert.Equal(new[] { 1, 0 }, crowns.Select(x => (int)fcSingleton<fcPlayerInfo>.Instance.FindItem(x.no).p_reinforce_level));
 	}
+
+	[Fact]
+	public void Two_full_level_artifacts_combine_into_one_of_the_next_grade()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicMix1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicMix1");
+		for (int i = 0; i < 2; i++)
+		{
+			ItemProperty coin = host.Game.State.AddItem(player, 601);
+			coin.reinforce = 10;
+			new fcGM_Packet_AddItemAck(coin, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		}
+		OpenSmithing(host, player, 1, "Btn_Combination_Artifact");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
+		WaitUntil(host, () => player.Items.Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no) != null);
+		Assert.Equal(603, player.Items[0].key);
+		See(host, "Label_Money \"9,500\"");
+	}
 }

@@ -31,11 +31,13 @@ namespace Servers
 				if (r.Skip(10).U8() != (byte)fcE_BATTLE_CLIENT_STATE.LoadComplete)
 					return;
 				GamePlayer p = c.Player;
+				// A guild match's sides are the guild teams (the client's kill board counts from GUILD_TEAM1).
+				bool guilds = _MissionType(c) == fcE_MISSION_TYPE.GuildMatch;
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.GameStart);
 				GameAck list = new GameAck(fcPacketType.Packet_CharacterListAck).W(0L).W((byte)2);
 				new CharacterBattleInfo { player_no = p.PlayerNo, hero_no = p.HeroNo, battle_id = 1, character_key = p.HeroKey, level = p.HeroLevel, name = GameAck.Chars(p.Name, 13),
-					sex = p.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, team_id = 0, dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
-				new CharacterBattleInfo { battle_id = 2, character_key = c.OpponentKey > 0 ? c.OpponentKey : _MonsterKey(c), level = _MonsterLevel(c), sex = true, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)fcE_TEAM.Enemy,
+					sex = p.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, team_id = (byte)(guilds ? fcE_TEAM.GUILD_TEAM1 : 0), dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
+				new CharacterBattleInfo { battle_id = 2, character_key = c.OpponentKey > 0 ? c.OpponentKey : _MonsterKey(c), level = _MonsterLevel(c), sex = true, hp = c.MonsterHp, max_hp = State.MonsterHp, team_id = (byte)(guilds ? fcE_TEAM.GUILD_TEAM1 + 1 : fcE_TEAM.Enemy),
 					pos_z = 5, dir_z = -1, move_speed = 2, attack_speed = 1 }.Serialize(list.Body);
 				c.Send(list);
 				c.Send(new GameAck(fcPacketType.Packet_BattleRunAck).W(0L));
@@ -196,7 +198,7 @@ namespace Servers
 			}
 			wait.target_uid = 0;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 2, pos_z = 5, ai_param1 = 1 }, wait);
-			if (_PvPCleared(c) || _MissionType(c) == fcE_MISSION_TYPE.Tutorial)
+			if (_PvPCleared(c) || _GuildWarKill(c) || _MissionType(c) == fcE_MISSION_TYPE.Tutorial)
 				return;
 			_ModeCleared(c);
 			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);

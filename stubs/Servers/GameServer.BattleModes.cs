@@ -122,6 +122,8 @@ namespace Servers
 			}
 			if (_MissionType(c) == fcE_MISSION_TYPE.TrainingZone)
 				c.Send(new GameAck(fcPacketType.Packet_SetTrainingzoneHostUidAck).W(0UL).W(1));
+			if (_MissionType(c) == fcE_MISSION_TYPE.GuildMatch)
+				_EndGuildWarLater(c);
 		}
 
 		// The monster died, before the room is cleared: the battle zone's final score, an endless floor's first clear, a world boss step's clear.

@@ -287,7 +287,59 @@ namespace Servers
 					if (!guild.WarMembers.Contains(c.Player.PlayerNo))
 						guild.WarMembers.Add(c.Player.PlayerNo);
 				c.MissionKey = int.Parse(map["Param2"]);
+				c.OpponentKey = State.FindPlayer(guild.WarOpponent.MasterNo).HeroKey;
 				_StartBattle(c);
+			});
+		}
+
+		// A hero's kill in a guild match counts for its guild (the kill points go to the hero's client; the room is not cleared).
+		bool _GuildWarKill(GameConnection c)
+		{
+			GameGuild guild = _MissionType(c) == fcE_MISSION_TYPE.GuildMatch ? State.FindGuild(c.Player.GuildNo) : null;
+			if (guild == null)
+				return false;
+			lock (State)
+				guild.WarKills++;
+			c.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarKillPointAck).W(0UL).W(guild.Info.public_info.no).W(guild.WarKills));
+			return true;
+		}
+
+		// The match lasts State.GuildMatchPlayTime seconds from the run: the room's time is over, the finish notice follows,
+		// and both guilds' match is over (the one with more kills wins).
+		void _EndGuildWarLater(GameConnection c)
+		{
+			GameGuild guild = State.FindGuild(c.Player.GuildNo);
+			if (guild == null || guild.WarOpponent == null)
+				return;
+			System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(State.GuildMatchPlayTime)).ContinueWith(t =>
+			{
+				int continent = guild.WarContinent;
+				lock (State)
+				{
+					GameGuild rival = guild.WarOpponent;
+					if (rival == null)
+						return;
+					if (guild.WarKills != rival.WarKills)
+					{
+						(guild.WarKills > rival.WarKills ? guild : rival).Info.public_info.guild_war_win_count++;
+						(guild.WarKills > rival.WarKills ? rival : guild).Info.public_info.guild_war_lose_count++;
+					}
+					foreach (GameGuild g in new[] { guild, rival })
+					{
+						g.WarContinent = g.WarTime = g.WarPoint = g.WarKills = 0;
+						g.WarOpponent = null;
+						g.WarBattle = false;
+						g.WarMembers.Clear();
+					}
+				}
+				try
+				{
+					_SendRoomState(c, fcE_BATTLEROOM_STATE.TimeOver);
+					c.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarFinishedAck).W(0UL).W(continent));
+				}
+				catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+				{
+				}
 			});
 		}
 

@@ -14,6 +14,8 @@ namespace Servers
 		public float SkillAbnormalTime = 2f;
 		// Seconds of a battle zone that still give rewards.
 		public float BattleZoneRewardTime = 600f;
+		// Seconds a guild match's battle lasts from its run (the data's GuildMatchPlayTime minutes, the client's clock).
+		public float GuildMatchPlayTime = 30 * 60f;
 		// What the battle tutorial's boss takes off the hero's hp each second it swings.
 		public int BossDamage = 250;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.

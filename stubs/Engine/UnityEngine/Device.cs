@@ -74,6 +74,17 @@ namespace UnityEngine
 	{
 		public static int touchCount => 0;
 		public static Vector3 mousePosition { get; internal set; }
+		static int up_frame = -1;
+
+		// The button is released in the frame after Tap (the host's `touch X Y`).
+		public static bool GetMouseButtonUp(int button) => button == 0 && up_frame == Time.frameCount;
+
+		// Stand-in API (not Unity): a finger lifted at the screen point in the next frame.
+		public static void Tap(Vector3 screen_pos)
+		{
+			mousePosition = screen_pos;
+			up_frame = Time.frameCount + 1;
+		}
 
 		public static bool GetKeyDown(KeyCode key) => false;
 		public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
