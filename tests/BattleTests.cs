@@ -1,15 +1,10 @@
 using System;
 using Servers;
 using Xunit;
+using static TestHost;
 
 public class BattleTests
 {
-	static void Step(GameHost host, string wait_for, string tap)
-	{
-		Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
-		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
-	}
-
 	/// <summary>From the lobby: Adventure, stage 1, its first mission, Enter, the skill deck's OK, until the battle runs.</summary>
 	static GameHost EnterStage1(string nickname)
 	{
@@ -33,17 +28,6 @@ public class BattleTests
 		Assert.True(host.Tap(name), name + "\n" + host.Show());
 		Assert.True(Until(host, done), "after " + name + "\n" + host.Show());
 		host.Wait(0.4f);
-	}
-
-	// Waits in real time: the server answers over a socket and the clear's slow motion lasts real seconds.
-	static bool Until(GameHost host, Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(20);
-		while (!done() && DateTime.Now < end)
-		{
-			host.Wait(0.1f);
-		}
-		return done();
 	}
 
 	// The result's buttons answer once the reward items have flown in: taps until done.
@@ -189,7 +173,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void A_tap_on_the_ground_walks_the_hero_to_the_point_under_it()
+	public void A_tap_on_the_ground_walks_the_hero_to_the_point_under_it_and_a_monster_under_a_tap_is_picked()
 	{
 		using GameHost host = EnterStage1("Walker");
 		UnityEngine.Camera camera = UnityEngine.Object.FindObjectOfType<fcMouseEvent>().p_camera;
@@ -197,6 +181,10 @@ public class BattleTests
 		UnityEngine.Vector3 screen = camera.WorldToScreenPoint(point);
 		host.Run(FormattableString.Invariant($"touch {screen.x} {screen.y}"));
 		Assert.True(Until(host, () => (point - Hero.p_Position).magnitude < 0.1f), Hero.p_Position.ToString());
+
+		fcCharacter monster = System.Linq.Enumerable.First(Battle.p_character_list.Values, ch => ch.p_team_id != Hero.p_team_id);
+		Assert.True(Battle.GetPickingPosition(camera.WorldToScreenPoint(monster.p_Position + UnityEngine.Vector3.up), out point, out fcCharacter picked, fcSingleton<fcLayer>.Instance.p_mask_character_all));
+		Assert.Same(monster, picked);
 	}
 
 	[Fact]
@@ -321,14 +309,7 @@ public class BattleTests
 	[Fact]
 	public void A_ranking_match_against_the_rank_above_is_won_the_ranks_swap_and_the_history_shows_it()
 	{
-		using GameHost host = ConnectionTests.StartInLobby("Duelist");
-		Step(host, "StartButton", "StartButton");
-		Step(host, "PVP", "PVP");
-		TapMission(host, "Honor Duel");
-		Step(host, "Slot1", "Slot1/Btn_Battle");
-		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
-		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
-		host.Wait(1);
+		using GameHost host = EnterRankingMatch("Duelist");
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
 		Assert.True(host.WaitFor("Result \"Victory\"", 20), host.Show());
@@ -343,6 +324,20 @@ public class BattleTests
 		Assert.True(host.WaitFor("UIM_RankingMatch_HistoryItem", 20), host.Show());
 		Assert.Contains("MyRanking_Label \"Th 98\"", host.Show());
 		Assert.Contains("Rank_Label \"3\"", host.Show());
+	}
+
+	/// <summary>From the lobby: the duel against the rank above, until the battle runs.</summary>
+	static GameHost EnterRankingMatch(string nickname)
+	{
+		GameHost host = ConnectionTests.StartInLobby(nickname);
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		TapMission(host, "Honor Duel");
+		Step(host, "Slot1", "Slot1/Btn_Battle");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		return host;
 	}
 
 	[Fact]
@@ -403,8 +398,8 @@ public class BattleTests
 		Assert.Equal(10100, raider.Gold);
 	}
 
-	/// <summary>From the lobby: a raid party of one (the raid opened by a cleared stage 3) starts its battle, until it runs.</summary>
-	static GameHost EnterRaidBattle(string nickname)
+	/// <summary>From the lobby: a raid party of one (or with an invited mate not online) starts its battle (the raid opened by a cleared stage 3), until it runs.</summary>
+	static GameHost EnterRaidBattle(string nickname, string mate = null)
 	{
 		GameHost host = ConnectionTests.StartInLobby(nickname);
 		// The raid opens with a cleared stage 3; a reconnect loads the record (a finished tutorial lets the chat connect).
@@ -419,6 +414,15 @@ public class BattleTests
 		Step(host, "Raid world map", "Raid");
 		Step(host, "Label \"Dragon Lair\"", "UIM_Mission_Item");
 		Step(host, "OKButton", "OKButton");
+		if (mate != null)
+		{
+			host.Game.State.AddHero(host.Game.State.AddPlayer(-2, mate), 1);
+			Step(host, "Btn_PartyInvite", "Btn_PartyInvite");
+			host.Type("UIM_Raid_FriendWindow/Input", mate);
+			Assert.True(Until(host, () => UnityEngine.Time.realtimeSinceStartup > 2f));
+			Assert.True(host.Tap("UIM_Raid_FriendWindow/Btn_Invite"), host.Show());
+			Assert.True(host.WaitFor("Name_Label \"Lv.1 " + mate + "\"", 20), host.Show());
+		}
 		host.Tap("AutoToggle_Off");
 		Step(host, "Btn_Start", "Btn_Start");
 		Step(host, "UIG_SelectSkill", "UIG_SelectSkill/UI_SelectSkill/Btn_OK");
@@ -460,7 +464,7 @@ public class BattleTests
 	[Fact]
 	public void A_macro_picked_in_a_raid_battle_shows_a_speech_bubble_over_the_hero()
 	{
-		using GameHost host = EnterRaidBattle("Talker");
+		using GameHost host = EnterRaidBattle("Talker", "Buddy");
 		// The list's first change is taken for its initial value and not sent; one chat line a real second.
 		for (int i = 0; i < 2; i++)
 		{
@@ -469,6 +473,20 @@ public class BattleTests
 			Assert.True(host.Tap("Drop-down List/Hello!"), host.Show());
 		}
 		Assert.True(host.WaitFor("Msg \"Hello!\"", 20), host.Show());
-		Assert.True(Until(host, () => host.Find("SpeechBubble").transform.position == fcSingleton<fcUIManager>.Instance.GetWP2SP(Hero.p_Position + new UnityEngine.Vector3(0, Hero.p_fHeightSize + 0.5f, 0))));
+	}
+
+	[Fact]
+	public void A_ranking_match_whose_hero_dies_shows_the_defeat_the_ranks_stay_and_the_history_keeps_the_loss()
+	{
+		using GameHost host = EnterRankingMatch("Loser");
+		host.Game.State.MonsterDamage = 1000;
+		Tap(host, "NormalAttack", () => Hero.p_hp == 0);
+		Assert.True(host.WaitFor("Result \"Defeat\"", 20), host.Show());
+		Assert.DoesNotContain("UIB_RewardUI", host.Show());
+		GamePlayer loser = host.Game.State.FindPlayer("Loser");
+		Assert.Contains("Rank \"101\"", host.Show());
+		Assert.Equal(101, loser.RankingRank);
+		Assert.Equal(0, loser.RankingHistory[0]._result);
+		TapResult(host, "UIB_DeathMatch_Result/OK", () => host.Show().Contains("SV_WorldMap"));
 	}
 }

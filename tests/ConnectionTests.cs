@@ -1,20 +1,10 @@
 using System;
 using Servers;
 using Xunit;
+using static TestHost;
 
 public class ConnectionTests
 {
-	// The stand-ins and the player info's once-a-second checks run in real time, so waits end on a real-time limit.
-	static bool WaitUntil(GameHost host, Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(20);
-		while (!done() && DateTime.Now < end)
-		{
-			host.Wait(0.1f);
-		}
-		return done();
-	}
-
 	static void See(GameHost host, string text)
 	{
 		DateTime end = DateTime.Now.AddSeconds(20);
@@ -103,7 +93,7 @@ public class ConnectionTests
 		host.Game.Stop();
 		host.Game.Start();
 		Step(host, "Reconnecting to the server", "Btn_OK");
-		Assert.True(WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0), host.Show());
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0), host.Show());
 		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected_chat());
 		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected());
 		Assert.Contains("PlayerName_Label \"Dropped\"", host.Show());

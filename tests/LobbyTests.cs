@@ -2,6 +2,7 @@ using System;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class LobbyTests
 {
@@ -10,13 +11,6 @@ public class LobbyTests
 		Assert.True(host.Tap(name), "tap " + name + "\n" + host.Show());
 		if (wait_for != null)
 			Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
-	}
-
-	static bool Until(GameHost host, Func<bool> done)
-	{
-		for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end;)
-			host.Wait(0.1f);
-		return done();
 	}
 
 	// Taps the button of the first active row (row name) whose labels show that text.

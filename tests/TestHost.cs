@@ -17,4 +17,22 @@ public static class TestHost
 		host.Start();
 		return host;
 	}
+
+	/// <summary>Waits for the text on the screen, then taps the object.</summary>
+	public static void Step(GameHost host, string wait_for, string tap)
+	{
+		Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
+		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
+	}
+
+	/// <summary>Runs frames until done holds, at most 20 seconds of real time (the servers answer in real time).</summary>
+	public static bool Until(GameHost host, Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(20);
+		while (!done() && DateTime.Now < end)
+		{
+			host.Wait(0.1f);
+		}
+		return done();
+	}
 }

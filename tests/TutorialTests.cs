@@ -1,24 +1,10 @@
 using System;
 using Servers;
 using Xunit;
+using static TestHost;
 
 public class TutorialTests
 {
-	static void Step(GameHost host, string wait_for, string tap)
-	{
-		Assert.True(host.WaitFor(wait_for, 20), "waiting for " + wait_for + "\n" + host.Show());
-		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
-	}
-
-	// Waits in real time (the server answers in real time), at most 20 seconds.
-	static bool Until(GameHost host, Func<bool> done)
-	{
-		DateTime end = DateTime.Now.AddSeconds(20);
-		while (!done() && DateTime.Now < end)
-			host.Wait(0.1f);
-		return done();
-	}
-
 	// Taps the tutorial's copy of a screen object once its step has put it up.
 	static void TapFocus(GameHost host, string name, string tutorial = "UITutorial_Select_Mission")
 	{

@@ -1,20 +1,12 @@
 using System;
-using System.Diagnostics;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class WebTests
 {
 	static fcPlayerInfo Player => fcSingleton<fcPlayerInfo>.Instance;
-
-	static bool Until(GameHost host, Func<bool> done)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!done() && watch.Elapsed.TotalSeconds < 20)
-			host.Wait(0.1f);
-		return done();
-	}
 
 	// At most 20 s of real time: downloads and servers run in real time.
 	static bool See(GameHost host, string text) => Until(host, () => host.Show().Contains(text));

@@ -155,7 +155,7 @@ namespace Servers
 			if (c.HeroHp > 0)
 				return;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 1, pos_x = c.HeroX, pos_z = c.HeroZ, ai_param1 = attacker });
-			if (_MissionType(c) != fcE_MISSION_TYPE.Tutorial)
+			if (_MissionType(c) != fcE_MISSION_TYPE.Tutorial && !_RankingMatchResult(c, false))
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.GameOver);
 		}
 

@@ -304,27 +304,25 @@ namespace Servers
 			return true;
 		}
 
-		// The match lasts State.GuildMatchPlayTime seconds from the run: the room's time is over, the finish notice follows,
-		// and both guilds' match is over (the one with more kills wins).
+		// The match lasts State.GuildMatchPlayTime seconds from the member's run: the room's time is over, the finish notice follows,
+		// and both guilds' match is over (the one with more kills wins; a member who entered later only gets its notices).
 		void _EndGuildWarLater(GameConnection c)
 		{
 			GameGuild guild = State.FindGuild(c.Player.GuildNo);
 			if (guild == null || guild.WarOpponent == null)
 				return;
+			int continent = guild.WarContinent;
 			System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(State.GuildMatchPlayTime)).ContinueWith(t =>
 			{
-				int continent = guild.WarContinent;
 				lock (State)
 				{
 					GameGuild rival = guild.WarOpponent;
-					if (rival == null)
-						return;
-					if (guild.WarKills != rival.WarKills)
+					if (rival != null && guild.WarKills != rival.WarKills)
 					{
 						(guild.WarKills > rival.WarKills ? guild : rival).Info.public_info.guild_war_win_count++;
 						(guild.WarKills > rival.WarKills ? rival : guild).Info.public_info.guild_war_lose_count++;
 					}
-					foreach (GameGuild g in new[] { guild, rival })
+					foreach (GameGuild g in rival == null ? new GameGuild[0] : new[] { guild, rival })
 					{
 						g.WarContinent = g.WarTime = g.WarPoint = g.WarKills = 0;
 						g.WarOpponent = null;

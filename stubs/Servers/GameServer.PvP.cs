@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the player-versus-player modes on the simple battle of GameServer.Battle (the opponent is its monster).
 // Ranking match: a rank no player holds is the data's RankingMatchDummy opponent of that rank range; a new player enters below every rank;
 // the info lists the player and the three ranks above; a start fights that rank's hero (a dummy's character key) and its death is won:
-// a higher opponent swaps ranks with the player, the history keeps the battle, and the result is sent instead of the room's clear.
+// a higher opponent swaps ranks with the player, the history keeps the battle, and the result is sent instead of the room's clear;
+// the hero's death loses it (the ranks stay), its result sent instead of the room's game over.
 // Death match: no other party is queued, so a search is matched at once against a team of one hero of the player's kind; its death
 // wins the match (team score, the room's time over, the rating up by the data's DeathMatchApplyPoint).
 using System;
@@ -137,23 +138,30 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_NotifyFinishedDeathMatchAck).W(0L).W(old_rating).W(c.Player.DeathMatchRating).W(c.HeroHp / 10).W(0).W((byte)0));
 				return true;
 			}
+			return _RankingMatchResult(c, true);
+		}
+
+		// A ranking match is over (the hero died: lost, the ranks stay): its result is sent instead of the room's clear or game over.
+		bool _RankingMatchResult(GameConnection c, bool win)
+		{
 			if (_MissionType(c) != fcE_MISSION_TYPE.RankingMatch)
 				return false;
 			GamePlayer p = c.Player, opponent = _RankedPlayer(c.OpponentRank);
 			int before = _RankOf(p), opponent_before = c.OpponentRank;
+			bool swap = win && opponent_before < before;
 			lock (State)
 			{
-				if (opponent_before < before)
+				if (swap)
 				{
 					p.RankingRank = opponent_before;
 					if (opponent != null)
 						opponent.RankingRank = before;
 				}
-				p.RankingHistory.Insert(0, new RankingMatchHistoryInfo { _opponent_player_no = opponent == null ? 0 : opponent.PlayerNo, _result = 1, _before_rank = before,
+				p.RankingHistory.Insert(0, new RankingMatchHistoryInfo { _opponent_player_no = opponent == null ? 0 : opponent.PlayerNo, _result = (byte)(win ? 1 : 0), _before_rank = before,
 					_after_rank = p.RankingRank, _opponent_player_name = GameAck.Chars(opponent == null ? "" : opponent.Name, 13), _opponent_hero_no = opponent == null ? 0 : opponent.HeroNo,
 					_opponent_hero_key = (short)c.OpponentKey });
 			}
-			c.Send(new GameAck(fcPacketType.Packet_RankingMatchResultAck).W(0UL).W(true).W(before).W(p.RankingRank).W(opponent_before).W(opponent_before < before ? before : opponent_before));
+			c.Send(new GameAck(fcPacketType.Packet_RankingMatchResultAck).W(0UL).W(win).W(before).W(p.RankingRank).W(opponent_before).W(swap ? before : opponent_before));
 			return true;
 		}
 	}

@@ -20,6 +20,10 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider
 	{
 		public float height { get; set; } = 2f;
+		public float radius { get; set; } = 0.5f;
+		public Vector3 center { get; set; }
+		// The capsule's enclosing box, upright.
+		public override Bounds bounds => new Bounds(transform.position + center, new Vector3(radius * 2f, height, radius * 2f));
 	}
 
 	public static class Physics
