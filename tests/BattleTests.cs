@@ -402,14 +402,7 @@ public class BattleTests
 	static GameHost EnterRaidBattle(string nickname, string mate = null)
 	{
 		GameHost host = ConnectionTests.StartInLobby(nickname);
-		// The raid opens with a cleared stage 3; a reconnect loads the record (a finished tutorial lets the chat connect).
-		GamePlayer raider = host.Game.State.FindPlayer(nickname);
-		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
-		raider.Tutorials.Add(1);
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
-		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
+		GuildTests.OpenRaid(host, nickname);
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Raid world map", "Raid");
 		Step(host, "Label \"Dragon Lair\"", "UIM_Mission_Item");

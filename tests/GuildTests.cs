@@ -67,7 +67,7 @@ public class GuildTests
 		Assert.Equal(0UL, joiner.GuildNo);
 	}
 	// The lobby's player gets the raid opened (a cleared stage 3) and reconnects, so that the client loads it.
-	static GamePlayer OpenRaid(GameHost host, string name)
+	internal static GamePlayer OpenRaid(GameHost host, string name)
 	{
 		GamePlayer raider = host.Game.State.FindPlayer(name);
 		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
