@@ -74,6 +74,13 @@ public class BattleTests
 		Assert.True(host.WaitFor("Count \"Plays left 28/30\"", 20), host.Show());
 		Assert.Contains("Label_Stamina \"90/100\"", host.Show());
 		Assert.Equal(90, player.Carat);
+
+		// Two skip slots bought past the base 10, for 1 + 2 gold.
+		Step(host, "CountLabel \"0/10\"", "SkipInfo");
+		Step(host, "UIM_BuySkipPopup", "Btn_Up");
+		host.Tap("BTN_Ok");
+		Assert.True(host.WaitFor("CountLabel \"0/12\"", 20), host.Show());
+		Assert.Equal(10197, player.Gold);
 		Assert.True(UICamera.Tap(host.Find("SV_Mission/Grid").transform.GetChild(1).gameObject));
 		Assert.True(host.WaitFor("StageTitle \"Goblin Camp\"", 20), host.Show());
 		Assert.Equal(102, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
@@ -340,10 +347,12 @@ public class BattleTests
 		return host;
 	}
 
-	[Fact]
-	public void The_training_zone_makes_its_opener_host_whose_setting_panel_counts_the_heroes_and_its_cleared_room_leads_back()
+	/// <summary>From the lobby (with chat: reconnected past the battle tutorial, chat up): PVP, the training grounds, OK, the skill deck's OK, until the battle runs with its opener as host.</summary>
+	static GameHost EnterTrainingZone(string nickname, bool chat = false)
 	{
-		using GameHost host = ConnectionTests.StartInLobby("Trainer");
+		GameHost host = ConnectionTests.StartInLobby(nickname);
+		if (chat)
+			GuildTests.OpenRaid(host, nickname);
 		Step(host, "StartButton", "StartButton");
 		Step(host, "PVP", "PVP");
 		Assert.True(host.WaitFor("Training Grounds", 20), host.Show());
@@ -355,6 +364,13 @@ public class BattleTests
 		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
 		Assert.True(Until(host, () => fcSingleton<fcTrainingzoneManager>.Instance.p_is_host), host.Show());
 		Assert.Equal(fcE_MISSION_TYPE.TrainingZone, Battle._mission_data._mission_type);
+		return host;
+	}
+
+	[Fact]
+	public void The_training_zone_makes_its_opener_host_whose_setting_panel_counts_the_heroes_and_its_cleared_room_leads_back()
+	{
+		using GameHost host = EnterTrainingZone("Trainer");
 		Step(host, "BTN_Invite", "BTN_Invite");
 		Assert.True(host.WaitFor("HeroCount \"1\"", 20), host.Show());
 		Assert.True(host.Tap("UIB_PracticeModeSetting/Close"), host.Show());
@@ -481,5 +497,20 @@ public class BattleTests
 		Assert.Equal(101, loser.RankingRank);
 		Assert.Equal(0, loser.RankingHistory[0]._result);
 		TapResult(host, "UIB_DeathMatch_Result/OK", () => host.Show().Contains("SV_WorldMap"));
+	}
+
+	[Fact]
+	public void The_training_zone_host_invites_an_online_player_from_a_chat_line_whose_hero_joins_and_the_setting_panel_counts_two()
+	{
+		using GameHost host = EnterTrainingZone("Coach", true);
+		GamePlayer pupil = host.Game.State.AddHero(host.Game.State.AddPlayer(-2, "Pupil"), 1);
+		pupil.Online = true;
+		Step(host, "BTN_Chat", "BTN_Chat");
+		fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, "Pupil: hi", fcE_CHAT_SUB_TYPE.None, "Pupil", pupil.PlayerNo);
+		Step(host, "Pupil: hi", "UIG_ChatItem#2");
+		Step(host, "UIG_Chat_PlayerSelect_Popup", "UIG_Chat_PlayerSelect_Popup/Popup_Btn_4");
+		Assert.True(Until(host, () => fcSingleton<fcTrainingzoneManager>.Instance.p_hero_list.Count == 2), host.Show());
+		Step(host, "BTN_Invite", "BTN_Invite");
+		Assert.True(host.WaitFor("HeroCount \"2\"", 20), host.Show());
 	}
 }

@@ -615,4 +615,54 @@ public class LobbyHeroTests
 		Assert.Equal(603, player.Items[0].key);
 		See(host, "Label_Money \"9,500\"");
 	}
+
+	[Fact]
+	public void An_epic_artifact_transcends_by_taking_in_a_copy_of_itself()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicTrans1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicTrans1");
+		for (int i = 0; i < 2; i++)
+			GiveItem(host, player, 603);
+		OpenSmithing(host, player, 1, "Btn_Trans_Artifact");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
+		WaitUntil(host, () => player.Items.Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no)?.p_reinforce_value == 1);
+		See(host, "Label_Money \"9,500\"");
+	}
+
+	[Fact]
+	public void Selling_all_sells_every_stack_of_sell_items_at_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("SellAll1");
+		GamePlayer player = host.Game.State.FindPlayer("SellAll1");
+		for (uint count = 2; count <= 3; count++)
+			new fcGM_Packet_AddItemAck(host.Game.State.AddItem(player, 507, count), fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		Tap(host, "Btn_Hero");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Sell");
+		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Multi");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "Label_InventoryCount \"0/100\"");
+		See(host, "Label_Money \"10,025\"");
+		Assert.Empty(player.Items);
+	}
+
+	[Fact]
+	public void Selling_several_sells_the_equipment_of_the_items_grade_at_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("SellMany1");
+		GamePlayer player = host.Game.State.FindPlayer("SellMany1");
+		for (int i = 0; i < 2; i++)
+			GiveItem(host, player, 101);
+		Tap(host, "Btn_Hero");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Sell");
+		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Multi");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "Label_InventoryCount \"0/100\"");
+		See(host, "Label_Money \"10,200\"");
+		Assert.Empty(player.Items);
+	}
 }

@@ -452,4 +452,17 @@ public class LobbyTests
 		Assert.Equal(10100, me.Gold);
 		Assert.Equal(0, me.FriendPoint);
 	}
+
+	[Fact]
+	public void Purchase_reward_tabs_list_their_quests_incomplete_and_the_first_sends_to_the_shop()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Buyer");
+		Tap(host, "Btn_Reward", "Check In");
+		Tap(host, "Btn_Part_StackPurchaseQuest", "Purchase Reward");
+		Assert.True(host.WaitFor("ProgressLabel \"0/1\"", 20), host.Show());
+		Tap(host, "Btn_Part_FirstPurchaseQuest", "UIM_Reward_FirstQuest_Item");
+		Assert.Contains("Go to the shop?", host.Show());
+		// Not complete: the button sends to the shop's cash tab, which a guest is refused.
+		Tap(host, "Part_FirstPurchaseQuest/Btn_GetReward", "Guests cannot use this feature.");
+	}
 }

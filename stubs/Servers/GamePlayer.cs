@@ -16,6 +16,7 @@ namespace Servers
 		public int Gold = 10000;
 		public int Carat = 100;
 		public short Stamina = 100;
+		public int SkipSlots;
 		public short RaidStamina = 5;
 		// The other modes' stamina by fcE_STAMINA_TYPE (Normal and Raid are the fields above): battle zone 5, endless dungeon 3, ranking match 5, as the MissionInfo rows.
 		public short[] ModeStamina = { 0, 0, 5, 0, 3, 0, 0, 5 };

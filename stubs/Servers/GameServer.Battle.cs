@@ -85,6 +85,17 @@ namespace Servers
 				c.Player.Carat -= State.SkipCarat;
 				_Reward(c, c.Player, BATTLE_REWARD_TYPE.SKIP);
 			});
+			// Skip slots bought in gold, each as the client's GetMissionSkipCost counts it: MissionSkipCostDefault times its number past the base, at most SkipMaxGoldCost.
+			_On(fcPacketType.Packet_ExpandSkipCntReq, (c, r) =>
+			{
+				int expand = r.Skip(10).U16();
+				GamePlayer p = c.Player;
+				for (int i = 1; i <= expand; i++)
+					p.Gold -= Math.Min(_DataInt("MissionSkipCostDefault") * (p.SkipSlots + i), _DataInt("SkipMaxGoldCost"));
+				p.SkipSlots += expand;
+				c.Send(new GameAck(fcPacketType.Packet_ExpandSkipCntAck).W(0UL).W((ushort)p.SkipSlots).W((ushort)p.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP]));
+				_SendMoney(c, p);
+			});
 			_On(fcPacketType.Packet_ResurrectionReq, (c, r) =>
 			{
 				c.HeroHp = 1000;

@@ -2,7 +2,7 @@
 // the battle zone (a reward time, a kill/gold score board, the return home, its monster's death ends the zone with the final score),
 // the world boss (the mission's BossInfo boss at the step after the player's best; a clear records the step and its point, the damage of the steps
 // fought (each the simple battle's monster hp), and gives the step's WorldBossStepClearReward gold; the rank reward once),
-// the training zone (the player who opened it is its host),
+// the training zone (the player who opened it is its host; an invited stand-in player's hero joins it),
 // the endless dungeon (a floor cleared the first time records the step and its time and gives the floor's DefenceMissionStepReward gold),
 // each mode's stamina (fcE_STAMINA_TYPE 2..7 count apart, the others spend normal stamina).
 using System;
@@ -124,6 +124,27 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_SetTrainingzoneHostUidAck).W(0UL).W(1));
 			if (_MissionType(c) == fcE_MISSION_TYPE.GuildMatch)
 				_EndGuildWarLater(c);
+		}
+
+		// A training-zone invitation (scalar: the host's player no) to a player listed online without a client of its own is accepted at once:
+		// the inviter hears it was delivered, and the player's hero enters the host's running zone (its character, its battle info, its wait).
+		bool _TrainingBotAnswers(GameConnection c, int game_id, int world_no, int group_type, ulong sender_account, string sender, GamePlayer to, byte[] rest)
+		{
+			GameConnection host = _GameConnectionOf((ulong)BitConverter.ToInt64(rest, 1));
+			if ((fcE_COMMUNITY_CAST_TYPE)rest[0] != fcE_COMMUNITY_CAST_TYPE.CAST_TRAINING_INVITATION || to == null || !to.Online || host == null || _MissionType(host) != fcE_MISSION_TYPE.TrainingZone)
+				return false;
+			c.Send(new GameAck(fcPacketType.Packet_UnicastScalarAck).W((byte)1).W(game_id).W(world_no).W(group_type).W(sender_account).S(sender, 13)
+				.W((ulong)to.AccountNo).S(to.Name, 13).Do(s => s.Write(rest)));
+			int battle_id;
+			lock (State)
+				battle_id = 3 + State.Players.IndexOf(to);
+			GameAck list = new GameAck(fcPacketType.Packet_CharacterListAck).W(0L).W((byte)1);
+			new CharacterBattleInfo { player_no = to.PlayerNo, hero_no = to.HeroNo, battle_id = battle_id, character_key = to.HeroKey, level = to.HeroLevel, name = GameAck.Chars(to.Name, 13),
+				sex = to.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, pos_x = 1, dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
+			host.Send(list);
+			host.Send(new GameAck(fcPacketType.Packet_PlayerHeroBattleInfoListAck).W(0L).W((byte)1).Do(new PlayerHeroBattleInfo { battle_id = battle_id, player_level = to.HeroLevel }.Serialize));
+			_SendAI(host, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = (short)battle_id, pos_x = 1 });
+			return true;
 		}
 
 		// The monster died, before the room is cleared: the battle zone's final score, an endless floor's first clear, a world boss step's clear.

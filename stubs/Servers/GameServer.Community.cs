@@ -155,6 +155,8 @@ namespace Servers
 			byte[] rest = r.Rest();
 			if (ack_id == fcPacketType.Packet_UnicastScalarAck && _PartyBotAnswers(c, game_id, world_no, group_type, sender_account, sender, to, rest))
 				return;
+			if (ack_id == fcPacketType.Packet_UnicastScalarAck && _TrainingBotAnswers(c, game_id, world_no, group_type, sender_account, sender, to, rest))
+				return;
 			_Unicast(c, to, result => new GameAck(ack_id).W(result).W(game_id).W(world_no).W(group_type).W(sender_account).S(sender, 13)
 				.W(to == null ? 0UL : (ulong)to.AccountNo).S(to == null ? "" : to.Name, 13).Do(s => s.Write(rest)));
 		}

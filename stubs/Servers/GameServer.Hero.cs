@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: hero change and slots, equipment lists, slot expansion, player skills, skill stones, item lock, warehouse moves, reinforce, re-option, option change, combination, alchemy, dismantle, artifact level-up, rank-up, combination and transcendence, avatar rank-up, reinforce option and transfer option, item use and sale prices.
+// Stand-in for the game's servers: hero change and slots, equipment lists, slot expansion, player skills, skill stones, item lock, warehouse moves, reinforce, re-option, option change, combination, alchemy, dismantle, artifact level-up, rank-up, combination and transcendence, avatar rank-up, reinforce option and transfer option, item use, sale prices, selling all sell items and selling several equipment items.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -418,6 +418,48 @@ namespace Servers
 				}
 				_RemoveItem(c, p, material, 1);
 				c.Send(new GameAck(fcPacketType.Packet_ArtifactTransAck).W(0UL).W(no).W(item.reinforce_value));
+				_SendMoney(c, p);
+			});
+			// Selling all: every unlocked sell item (Consumable, SpecialItemType Sell) in the hero's inventory goes for its sale price; the ack names them ten a page.
+			_On(fcPacketType.Packet_SellItemMultiReq, (c, r) =>
+			{
+				GamePlayer p = c.Player;
+				List<ItemProperty> sold;
+				lock (State)
+				{
+					sold = p.Items.FindAll(x => x.hero_no == p.HeroNo && x.position == 0 && (x.state & (byte)fcE_ITEM_STATE.Lock) == 0
+						&& GameData.Row("Item", x.key) is { } row && row["ItemType"] == "Consumable" && row["SpecialItemType"] == "Sell");
+					foreach (ItemProperty item in sold)
+					{
+						p.Gold += _SalePrice(item.key, item.stack_count);
+						p.Items.Remove(item);
+					}
+				}
+				for (int i = 0; i == 0 || i < sold.Count; i += 10)
+				{
+					GameAck ack = new GameAck(fcPacketType.Packet_SellItemMultiAck).W(0UL).W(i == 0).W(i + 10 >= sold.Count).W((byte)Math.Min(10, sold.Count - i));
+					foreach (ItemProperty item in sold.Skip(i).Take(10))
+						ack.W(item.no);
+					c.Send(ack);
+				}
+				_SendMoney(c, p);
+			});
+			// Selling several equipment items or artifacts (up to ten numbers, 0 for none): each unworn, unlocked one goes for its sale price.
+			_On(fcPacketType.Packet_SellEquipItemMultiReq, (c, r) =>
+			{
+				GamePlayer p = c.Player;
+				r.Skip(10);
+				for (int i = 0; i < 10; i++)
+				{
+					ulong no = r.U64();
+					ItemProperty item = p.Items.Find(x => x.no == no && x.position == 0 && (x.state & (byte)fcE_ITEM_STATE.Lock) == 0);
+					if (no == 0 || item == null)
+						continue;
+					lock (State)
+						p.Gold += _SalePrice(item.key, item.stack_count);
+					_RemoveItem(c, p, item, item.stack_count);
+				}
+				c.Send(new GameAck(fcPacketType.Packet_SellEquipItemMultiAck).W(0UL));
 				_SendMoney(c, p);
 			});
 			// Avatar rank-up (also the auto one): the avatar and five unworn, unlocked avatars of its grade become one avatar of the next grade (of the first's

@@ -127,7 +127,7 @@ namespace Servers
 
 		void _SendExpandable(GameConnection c, GamePlayer p)
 		{
-			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W(p.HeroSlots).W(0).W((byte)0).W(0).W(0).W(p.EndlessStep).W(p.EndlessClearTime).W((byte)0)
+			c.Send(new GameAck(fcPacketType.Packet_GetPlayerExpandableInfoAck).W(0UL).W(p.HeroSlots).W(0).W((byte)0).W(p.SkipSlots).W(0).W(p.EndlessStep).W(p.EndlessClearTime).W((byte)0)
 				.W(p.NewAttendanceDay).W(p.NewAttendanceCount).W(p.NewAttendanceTable).W(0).W(0).W(0L).W(0L));
 		}
 
