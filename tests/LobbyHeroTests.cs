@@ -665,4 +665,28 @@ public class LobbyHeroTests
 		See(host, "Label_Money \"10,200\"");
 		Assert.Empty(player.Items);
 	}
+
+	[Fact]
+	public void Re_option_count_is_reset_for_carats_once_all_tries_are_used()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("ReOptReset1");
+		GamePlayer player = host.Game.State.FindPlayer("ReOptReset1");
+		ItemProperty sword = host.Game.State.AddItem(player, 105);
+		sword.option_count = 1;
+		sword.item_options[0] = new ItemOption { item_option_no = 3, item_option_value = 10 };
+		sword.reoption_no = 1;
+		sword.reoption_value = 5;
+		new fcGM_Packet_AddItemAck(sword, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		OpenSmithing(host, player, 5, "Btn_ReOption");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		See(host, "Label_Reset_Price \"30\"");
+		Tap(host, "Btn_Reset_Option0");
+		Tap(host, "UIM_HeroInfo_View_Smithing_ReOption/Btn_Reset");
+		Tap(host, "PurchaseWindow/Btn_Ok");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(sword.no).p_reoption_count == 0);
+		See(host, "Label_Carat \"70\"");
+		Assert.Equal(0, sword.reoption_value);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -239,6 +239,31 @@ namespace Servers
 				else
 					c.Send(new GameAck(fcPacketType.Packet_ReOptionAck).W(0UL).W(no).W(item.reoption_no).Do(item.item_options[item.reoption_no - 1].Serialize));
 			});
+			// Re-option count reset of an equipment item that used all MaxItemReOption tries on its re-option slot, for its grade's OptionChangeResetCaratCost
+			// row (Param1 1) in carats. The chosen option key is read but the ack carries no option, so the slot keeps its option.
+			_On(fcPacketType.Packet_InitOptionCountReq, (c, r) =>
+			{
+				ulong no = r.Skip(10).U64();
+				byte slot = r.U8();
+				GamePlayer p = c.Player;
+				ItemProperty item = p.Items.Find(x => x.no == no);
+				Dictionary<string, string> row = item == null ? null : GameData.Row("Item", item.key);
+				Dictionary<string, string> cost = row == null || row["ItemType"] != "Equip" ? null
+					: GameData.Rows("OtherDataList").Find(x => x["Type"] == "OptionChangeResetCaratCost" && x["Param1"] == "1" && x["Param2"] == row["ItemGrade"]);
+				int carats = cost == null ? 0 : int.Parse(cost["Param3"]);
+				if (row == null || row["ItemType"] != "Equip" || slot == 0 || slot != item.reoption_no || item.reoption_value < _DataInt("MaxItemReOption") || p.Carat < carats)
+				{
+					_Nak(c, r.Id, 0);
+					return;
+				}
+				lock (State)
+				{
+					p.Carat -= carats;
+					item.reoption_value = 0;
+				}
+				c.Send(new GameAck(fcPacketType.Packet_InitOptionCountAck).W(0UL).W(no).W(slot));
+				_SendMoney(c, p);
+			});
 			// Combination: the item (its ItemCombineGroupKey, a #CombineGroup row that isn't alchemy) and the group's materials and gold make one of the group's
 			// results for the hero's class (or for any class); the new item takes the old one's place and number (the client replaces the item of that number).
 			_On(fcPacketType.Packet_CombinationItemReq, (c, r) =>
