@@ -454,9 +454,7 @@ public class BattleTests
 		guild.WarBattle = rival.WarBattle = true;
 		state.GuildMatchPlayTime = 8;
 		// A reconnect loads the guild.
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		Step(host, "Btn_GuildMatch", "Btn_GuildMatch");
 		Step(host, "EnterMission_Btn", "EnterMission_Btn");
 		Step(host, "Btn_PopupOK", "Btn_PopupOK");

@@ -90,9 +90,7 @@ public class ConnectionTests
 		using GameHost host = StartInLobby("Dropped");
 		Assert.False(fcSingleton<fcNetManager>.Instance.IsConnected_chat());
 		host.Game.State.FindPlayer("Dropped").Tutorials.Add(1);
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel.Length > 0), host.Show());
 		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected_chat());
 		Assert.True(fcSingleton<fcNetManager>.Instance.IsConnected());

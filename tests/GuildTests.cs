@@ -72,9 +72,7 @@ public class GuildTests
 		GamePlayer raider = host.Game.State.FindPlayer(name);
 		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
 		raider.Tutorials.Add(1);
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
 		return raider;
 	}

@@ -632,6 +632,19 @@ public class LobbyHeroTests
 		See(host, "Label_Money \"9,500\"");
 	}
 
+	// The first slot's sell menu, its multi-sell and OK: the inventory is empty and the money shows.
+	static void SellMultiFromTheFirstSlot(GameHost host, GamePlayer player, string money)
+	{
+		Tap(host, "Btn_Hero");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
+		Tap(host, Inven + "Btn_Sell");
+		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Multi");
+		Tap(host, "UIG_BoxBase/Btn_OK");
+		See(host, "Label_InventoryCount \"0/100\"");
+		See(host, "Label_Money \"" + money + "\"");
+		Assert.Empty(player.Items);
+	}
+
 	[Fact]
 	public void Selling_all_sells_every_stack_of_sell_items_at_once()
 	{
@@ -639,14 +652,7 @@ public class LobbyHeroTests
 		GamePlayer player = host.Game.State.FindPlayer("SellAll1");
 		for (uint count = 2; count <= 3; count++)
 			new fcGM_Packet_AddItemAck(host.Game.State.AddItem(player, 507, count), fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
-		Tap(host, "Btn_Hero");
-		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
-		Tap(host, Inven + "Btn_Sell");
-		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Multi");
-		Tap(host, "UIG_BoxBase/Btn_OK");
-		See(host, "Label_InventoryCount \"0/100\"");
-		See(host, "Label_Money \"10,025\"");
-		Assert.Empty(player.Items);
+		SellMultiFromTheFirstSlot(host, player, "10,025");
 	}
 
 	[Fact]
@@ -656,14 +662,7 @@ public class LobbyHeroTests
 		GamePlayer player = host.Game.State.FindPlayer("SellMany1");
 		for (int i = 0; i < 2; i++)
 			GiveItem(host, player, 101);
-		Tap(host, "Btn_Hero");
-		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
-		Tap(host, Inven + "Btn_Sell");
-		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Multi");
-		Tap(host, "UIG_BoxBase/Btn_OK");
-		See(host, "Label_InventoryCount \"0/100\"");
-		See(host, "Label_Money \"10,200\"");
-		Assert.Empty(player.Items);
+		SellMultiFromTheFirstSlot(host, player, "10,200");
 	}
 
 	[Fact]

@@ -374,10 +374,7 @@ public class LobbyTests
 	static void Relogin(GameHost host)
 	{
 		fcSingleton<fcPlayerInfo>.Instance.p_init_main = false;
-		host.Game.Stop();
-		host.Game.Start();
-		Assert.True(host.WaitFor("Reconnecting to the server", 20), host.Show());
-		Tap(host, "Btn_OK");
+		Reconnect(host);
 		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_init_main), host.Show());
 	}
 

@@ -25,6 +25,14 @@ public static class TestHost
 		Assert.True(host.Tap(tap), "tap " + tap + "\n" + host.Show());
 	}
 
+	/// <summary>The game server restarts; the client's reconnect box is answered and the login runs again.</summary>
+	public static void Reconnect(GameHost host)
+	{
+		host.Game.Stop();
+		host.Game.Start();
+		Step(host, "Reconnecting to the server", "Btn_OK");
+	}
+
 	/// <summary>Runs frames until done holds, at most 20 seconds of real time (the servers answer in real time).</summary>
 	public static bool Until(GameHost host, Func<bool> done)
 	{

@@ -52,16 +52,12 @@ public class TutorialTests
 		using GameHost host = ConnectionTests.StartInLobby("Veteran");
 		GamePlayer player = host.Game.State.FindPlayer("Veteran");
 		player.Tutorials.AddRange(new uint[] { 1, 2 });
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		Step(host, "Talk_Label \"Tutorial 3 step1 1\"", "UITutorial_Select_Mission/Btn_Skip");
 		Until(host, () => player.Tutorials.Contains(3));
 		Assert.Contains(3u, player.Tutorials);
 
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		host.Wait(5);
 		Assert.True(fcSingleton<fcTutorialManager>.Instance.IsComplete(3));
 		Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running, host.Show());
@@ -100,9 +96,7 @@ public class TutorialTests
 		Assert.DoesNotContain("UIG_FadeInOut", host.Show());
 
 		// A login after it (the game server restarted) goes to the lobby, not into the tutorial battle again.
-		host.Game.Stop();
-		host.Game.Start();
-		Step(host, "Reconnecting to the server", "Btn_OK");
+		Reconnect(host);
 		host.Wait(3);
 		Assert.Contains("UIM_Main", host.Show());
 		Assert.DoesNotContain("UITutorial_", host.Show());
