@@ -236,6 +236,13 @@ public class fcNetClient
         try
         {
             _ClientSocket.EndConnect(result);
+
+            _ClientSocket.ReceiveBufferSize = buffSize;
+            _NetworkStream = _ClientSocket.GetStream();
+
+            Byte[] receiveBytes = new Byte[_ClientSocket.ReceiveBufferSize];
+
+            _NetworkStream.BeginRead(receiveBytes, 0, receiveBytes.Length, new AsyncCallback(ReadCallback), receiveBytes);
         }
         catch (System.ObjectDisposedException)
         {
@@ -246,13 +253,6 @@ public class fcNetClient
             NetClose(4, e.Message);
             return;
         }
-
-        _ClientSocket.ReceiveBufferSize = buffSize;
-        _NetworkStream = _ClientSocket.GetStream();
-
-        Byte[] receiveBytes = new Byte[_ClientSocket.ReceiveBufferSize];
-
-        _NetworkStream.BeginRead(receiveBytes, 0, receiveBytes.Length, new AsyncCallback(ReadCallback), receiveBytes);
 
         _bIsConnected = true;
     }
