@@ -449,7 +449,7 @@ public enum fcE_UI_PART
 
     Count,
 
-	// shop and ranking tabs of other versions, never opened here
+	// shop tabs: the ShopPart sheet's PartType names and the shop tab screens
 	Gold,
 	Magic,
 	Carat,
@@ -458,14 +458,7 @@ public enum fcE_UI_PART
 	Mileage,
 	Cash_Gold,
 	Cash_Glow,
-	Cash_Limit,
-	Cash_Material,
-	Cash_Artifact,
 	Shop_DeathMatch,
-	Shop_Guild,
-	Shop_Treasure,
-	Rnk_DeathMatch,
-	Rnk_Worldboss,
 }
 
 public enum fcE_SUB_MISSION_TYPE
@@ -872,8 +865,7 @@ public enum fcE_SECTOR_REWARD_TYPE
 	AngelStone,
 	CombineMaterial,
 
-	Count,
-	Gem
+	Count
 }
 
 public enum fcE_REWARD_TYPE

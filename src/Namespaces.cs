@@ -5,7 +5,6 @@ namespace USN { public static class Namespace { } }
 namespace Packet { public static class Namespace { } }
 namespace BM { public static class Namespace { } }
 namespace TitanBM { public static class Namespace { } }
-namespace ProtocolBuffer { public static class Namespace { } }
 namespace PacketWebApi.CLG { public static class Namespace { } }
 namespace PacketWebApi.Board { public static class Namespace { } }
 namespace PACKET.SYSTEM { public static class Namespace { } }

@@ -1,13 +1,12 @@
 /// <summary>
 /// One status effect active on a battle unit: the server's uid, its data, level and grade, the
-/// attacker, the duration (p_time) with the time left, and the stack count.
+/// duration (p_time) with the time left, and the stack count.
 /// </summary>
 public class fcAbnormal
 {
 	ulong _abnormal_uid;
 	fcDataInfoAbnormal _data_abnormal;
 	fcCharacter _target;
-	fcCharacter _attacker;
 	int _skill_level;
 	int _skill_grade;
 	int _stack_count;
@@ -19,18 +18,15 @@ public class fcAbnormal
 		_data_abnormal = data_abnormal;
 		_abnormal_uid = abnormal_uid;
 		_target = target;
-		_attacker = attacker;
 	}
 
 	public ulong p_abnormal_uid { get { return _abnormal_uid; } }
 	public fcDataInfoAbnormal p_data_abnormal { get { return _data_abnormal; } }
 	public fcCharacter p_target { get { return _target; } }
-	public fcCharacter p_attacker { get { return _attacker; } }
 	public int p_skill_level { get { return _skill_level; } }
 	public int p_skill_grade { get { return _skill_grade; } }
 	public int p_stack_count { get { return _stack_count; } }
 	public float p_time { get { return _time; } }
-	public float p_remain_time { get { return _remain_time; } }
 
 	// Harmful kinds (decreases, crowd control, damage over time) are debuffs; the rest are buffs.
 	public bool p_is_buff

@@ -13,7 +13,6 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 
 	int _current_sector_index = 0;
 	int _prev_sector_index = 0;
-	List<int> _sector_list = new List<int>();
 	fcE_BATTLEROOM_STATE _battle_room_state = fcE_BATTLEROOM_STATE.None;
 	bool _is_mission_dead = false;
 	int _potion_count = 0;
@@ -40,7 +39,6 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 	#region property
 	public int p_current_sector_index { get { return _current_sector_index; } }
 	public int p_prev_sector_index { get { return _prev_sector_index; } }
-	public List<int> p_sector_list { get { return _sector_list; } }
 	public fcE_BATTLEROOM_STATE p_battle_room_state { get { return _battle_room_state; } set { _battle_room_state = value; } }
 	public bool p_is_mission_dead { get { return _is_mission_dead; } set { _is_mission_dead = value; } }
 	public int p_potion_count { get { return _potion_count; } set { _potion_count = value; } }
@@ -88,11 +86,6 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 	{
 		_current_sector_index = sector;
 		_prev_sector_index = prev_sector;
-	}
-
-	public void SetSectorList(List<int> sector_list)
-	{
-		_sector_list = new List<int>(sector_list);
 	}
 
 	// The observer only watches; everyone else steers their hero.

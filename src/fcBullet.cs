@@ -9,8 +9,6 @@ public class fcBullet : MonoBehaviour
 	fcAttackInfo _attack_info;
 	float _speed = 10.0f;
 
-	public fcAttackInfo p_attack_info { get { return _attack_info; } }
-
 	public void Init(fcAttackInfo attack_info, float speed)
 	{
 		_attack_info = attack_info;

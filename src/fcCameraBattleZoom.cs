@@ -15,8 +15,6 @@ public class fcCameraBattleZoom : MonoBehaviour
 	float _default_fov = 40.0f;
 	fcE_CAM_ZOOM_TYPE _zoom_type = fcE_CAM_ZOOM_TYPE.Auto;
 
-	public fcE_CAM_ZOOM_TYPE p_zoom_type { get { return _zoom_type; } }
-
 	public static void Init_CameraZoom(Camera camera)
 	{
 		_instant = camera.gameObject.GetComponent<fcCameraBattleZoom>();

@@ -114,12 +114,6 @@ public class fcDataManager : fcSingleton<fcDataManager>
         return null;
     }
 
-    // No sheet holds the potion buff gold cost (see fcOtherData.GetCharacterBuffValue); the server prices the buy.
-    public int GetCharacterBuffCost(int level)
-    {
-        return 0;
-    }
-
     public fcDataInfoAbnormal GetDataInfoPVPAbnormal(int iKey)
     {
         fcDataInfoAbnormal dataInfo;

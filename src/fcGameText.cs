@@ -46,11 +46,6 @@ public class fcGameText : fcSingleton<fcGameText>
 		_temp_text.Length = 0;
 	}
 
-	public static int Length()
-	{
-		return _temp_text.Length;
-	}
-
 	public static string GetDeckName(fcE_DECK_TYPE deck_type)
 	{
 		return "GT_DECK_TYPE_" + deck_type.ToString();

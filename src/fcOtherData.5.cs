@@ -836,18 +836,6 @@ public partial class fcOtherData
 		return _skill_transcendence_material.TryGetValue( skillstone_type, out material_key );
 	}
 
-	// No sheet category fills essential skill lists, so every deck uses its recommended skills.
-	public bool IsEssentialSkillList( fcE_DECK_TYPE deck_type )
-	{
-		return false;
-	}
-
-	public bool GetEssentialSkillList( fcE_DECK_TYPE deck_type, fcE_CHARACTER_TYPE character_type, out List<fcDataInfoSkill> skill_list )
-	{
-		skill_list = new List<fcDataInfoSkill>();
-		return false;
-	}
-
 	/// ====================================== character / hero view ======================================
 
 	// Param1 character type, Param2 attack, Param3 defense, Param4 difficulty.
@@ -875,12 +863,6 @@ public partial class fcOtherData
 		defense = info._defense;
 		difficulty = info._difficulty;
 		return true;
-	}
-
-	// No sheet category holds potion buff values.
-	public float GetCharacterBuffValue( fcE_CHARACTER_STAT_TYPE stat_type )
-	{
-		return 0f;
 	}
 
 	// Param1 character type, Param2 sex, Param3 item keys "k1,k2,...".
@@ -1052,11 +1034,6 @@ public partial class fcOtherData
 			case fcE_MISSION_TYPE.WorldBoss:		return _world_boss_clear_time;
 		}
 		return _secter_clear_time;
-	}
-
-	public fcDataInfoMission GetTreasureMap( int hero_level )
-	{
-		return GetMapKeyByHeroLevelOne( fcE_MISSION_TYPE.Treasure, hero_level );
 	}
 
 	// Param1 stamina type, Param2 week days "0,..,6" (0 = Sunday), Param3 mission keys.
@@ -1489,27 +1466,6 @@ public partial class fcOtherData
 		foreach ( KeyValuePair<int, int> point in _buy_carat_reward_point_list )
 			max = Mathf.Max( max, point.Key );
 		return max;
-	}
-
-	// The first threshold above the monthly carat, or the highest one.
-	public int GetBuyCaratRewardNextMileage( int month_carat )
-	{
-		foreach ( KeyValuePair<int, int> point in _buy_carat_reward_point_list )
-		{
-			if ( point.Key > month_carat )
-				return point.Key;
-		}
-		return GetBuyCaratRewardMaxPoint();
-	}
-
-	public int GetBuyCaratRewardPoint( int month_carat, int next_mileage )
-	{
-		foreach ( KeyValuePair<int, int> point in _buy_carat_reward_point_list )
-		{
-			if ( point.Key == next_mileage )
-				return point.Value;
-		}
-		return 0;
 	}
 
 	// No reader uses the recommended products, so the rows are only accepted.

@@ -236,12 +236,6 @@ public class fcPacketHandler_Battle : fcPacketHandler
 		// in-battle requests pass false.
 		fcSingleton<fcNetManager>.Instance.Send( tPacketStartBattleReq.PacketToByte() );
 	}
-
-	// The start request carries no sector list; the server picks the sectors.
-	public void Packet_StartBattleReq( int mission_key, System.Collections.Generic.List<int> sector_list, bool is_restart=false )
-	{
-		Packet_StartBattleReq( mission_key, is_restart );
-	}
 	
 	// 전투 결과를 요청한다.
 	public void Packet_FinishBattleReq( bool move_main=true )

@@ -1,16 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Renders a character's shadow texture; Initialize sets it up for the model it sits on.
+/// A character's shadow texture renderer; no shadow art is shipped, so Initialize has nothing to set up.
 /// </summary>
 public class fcShadowTextureRenderer : MonoBehaviour
 {
-	bool _is_initialized = false;
-
-	public bool p_is_initialized { get { return _is_initialized; } }
-
 	public void Initialize()
 	{
-		_is_initialized = true;
 	}
 }

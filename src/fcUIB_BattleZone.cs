@@ -2,12 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// The battle-zone corner of the battle UI: the time left for rewards, the reward box sprite
-/// (greyed once no reward can come) and the score panel.
+/// (greyed once no reward can come).
 /// </summary>
 public class fcUIB_BattleZone
 {
 	GameObject _root = null;
-	GameObject _score = null;
 	UILabel _remain_time = null;
 	UISprite _box = null;
 	string _backup_box_sprite = string.Empty;
@@ -25,7 +24,6 @@ public class fcUIB_BattleZone
 		// Shown in a battle zone only.
 		fcDataInfoMission mission = fcSingleton<fcBattleManager>.Instance._mission_data;
 		_root.SetActive(mission != null && mission._mission_type == fcE_MISSION_TYPE.BattleZone);
-		_score = fcGameObject.FindChild(_root, "Score");
 		fcGameObject.FindComponent<UILabel>(_root, "RemainTime", ref _remain_time);
 		fcGameObject.FindComponent<UISprite>(_root, "Box", ref _box);
 	}
@@ -53,18 +51,5 @@ public class fcUIB_BattleZone
 			_box.spriteName = is_able_reward && _backup_box_sprite.Length > 0 ? _backup_box_sprite : "BoxDisable";
 		}
 		Update();
-	}
-
-	public void ShowBattleZoneScore(bool show)
-	{
-		if (_score != null)
-		{
-			_score.SetActive(show);
-		}
-	}
-
-	public void CloseAni()
-	{
-		ShowBattleZoneScore(false);
 	}
 }

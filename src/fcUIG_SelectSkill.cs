@@ -43,17 +43,6 @@ public class fcUIG_SelectSkill : fcUIGlobal
 		}
 	}
 
-	public void Show(bool show, Callback call_back)
-	{
-		Show(show, _deck, call_back);
-	}
-
-	public void SetSkillInfo(fcE_DECK_TYPE deck)
-	{
-		_deck = deck;
-		p_equip_ui.SetDeck(deck);
-	}
-
 	/// <summary>
 	/// True when the deck holds a skill; otherwise, with show set, opens the choice for that deck.
 	/// </summary>

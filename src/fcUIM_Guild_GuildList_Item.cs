@@ -13,8 +13,6 @@ public class fcUIM_Guild_GuildList_Item : MonoBehaviour
 	UITexture _flag;
 	UITexture[] _icon = new UITexture[4];
 
-	public GuildPublicInfo p_info { get { return _info; } }
-
 	void Awake()
 	{
 		fcUIEventButton.EventClick(gameObject, _btn_join);

@@ -343,14 +343,6 @@ public class fcUIM_Raid : fcUIScene
 	}
 
 	/// <summary>
-	/// Failed party matching (FindPartyPlayersAck): the matching loader closes.
-	/// </summary>
-	public void CancelMathcing()
-	{
-		fcSingleton<fcUIManager>.Instance.p_party_loading.Close();
-	}
-
-	/// <summary>
 	/// The two toggles are kept mutually exclusive by hand: each handler sets both values.
 	/// </summary>
 	private void _AutoMachingOff()

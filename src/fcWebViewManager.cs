@@ -24,11 +24,6 @@ public class fcWebViewManager : fcSingleton<fcWebViewManager>
 		get { return _url; }
 	}
 
-	public bool p_is_show
-	{
-		get { return _is_show; }
-	}
-
 	public void ShowFullWebView(string url, Callback close_callback = null, bool one_day = false)
 	{
 		if (IsCreate() == false)

@@ -163,11 +163,6 @@ namespace Servers
 			Blocks.Add(new Block { AccountNo = account_no, Type = type, BlockReason = reason, StartTime = start_time, EndTime = end_time });
 		}
 
-		public void UnblockAccount(long account_no)
-		{
-			Blocks.RemoveAll(b => b.AccountNo == account_no);
-		}
-
 		// A platform sign-in the stand-in SDKs hand out: its token (string1 of a login) stands for that provider's user id.
 		public void AddPlatformToken(byte provider, string token, string user_id)
 		{

@@ -87,12 +87,11 @@ public class EventDelegate
 
 public class UICamera : MonoBehaviour
 {
-	public enum ClickNotification { None, Always, BasedOnDelta }
+	public enum ClickNotification { Always, BasedOnDelta }
 
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
 		public GameObject current;
 		public GameObject pressed;
 		public ClickNotification clickNotification = ClickNotification.Always;
@@ -105,7 +104,6 @@ public class UICamera : MonoBehaviour
 	public static MouseOrTouch currentTouch;
 	public static Vector3 lastWorldPosition;
 	public static GameObject hoveredObject;
-	public static bool isDragging;
 
 	static GameObject mSelected;
 
@@ -151,26 +149,6 @@ public class UICamera : MonoBehaviour
 	{
 		if (!Begin(go)) return false;
 		if (go.activeInHierarchy) go.SendMessage("OnSubmit", SendMessageOptions.DontRequireReceiver);
-		End();
-		return true;
-	}
-
-	// Stand-in API (not NGUI): a press, one drag of delta pixels and a release on go (no click);
-	// the scroll view above go follows, as NGUI's UIDragScrollView on list items makes it.
-	public static bool Drag(GameObject go, Vector2 delta)
-	{
-		if (!Begin(go)) return false;
-		UIScrollView sv = go.GetComponentInParent<UIScrollView>();
-		Notify(go, "OnPress", true);
-		isDragging = true;
-		currentTouch.delta = delta;
-		currentTouch.pos += delta;
-		currentTouch.clickNotification = ClickNotification.None;
-		Notify(go, "OnDrag", delta);
-		if (sv != null) sv.Drag();
-		isDragging = false;
-		Notify(go, "OnPress", false);
-		if (sv != null) sv.Press(false);
 		End();
 		return true;
 	}

@@ -119,8 +119,6 @@ public class UIScrollView : MonoBehaviour
 	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
 
-	bool mDragStarted;
-
 	bool canMoveHorizontally { get { return movement != Movement.Vertical; } }
 
 	bool canMoveVertically { get { return movement != Movement.Horizontal; } }
@@ -183,26 +181,6 @@ public class UIScrollView : MonoBehaviour
 		return true;
 	}
 
-	public void Press(bool pressed)
-	{
-		if (pressed || !mDragStarted) return;
-		mDragStarted = false;
-		RestrictWithinBounds(false);
-		if (onDragFinished != null) onDragFinished();
-	}
-
-	// Follows UICamera.currentTouch.delta (screen pixels taken as UI units).
-	public void Drag()
-	{
-		if (!mDragStarted)
-		{
-			mDragStarted = true;
-			if (onDragStarted != null) onDragStarted();
-		}
-		Vector2 d = UICamera.currentTouch.delta;
-		MoveRelative(new Vector3(canMoveHorizontally ? d.x : 0f, canMoveVertically ? d.y : 0f, 0f));
-	}
-
 	// The position follows linked scroll bars in NGUI; none are linked here, so it stays.
 	public void UpdatePosition()
 	{
@@ -230,7 +208,6 @@ public class UIPanel : UIRect
 
 	public Vector2 clipSoftness { get { return mClipSoftness; } set { mClipSoftness = value; } }
 
-	public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
 
 	public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
 

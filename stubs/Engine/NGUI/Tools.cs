@@ -170,7 +170,6 @@ public class BetterList<T> : IEnumerable<T>
 		return true;
 	}
 
-	public void Clear() { size = 0; Array.Clear(buffer, 0, buffer.Length); }
 
 	public IEnumerator<T> GetEnumerator()
 	{

@@ -135,13 +135,6 @@ public abstract class UITweener : MonoBehaviour
 		Sample(mFactor, false);
 	}
 
-	public void Toggle()
-	{
-		if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-		else mAmountPerDelta = MathF.Abs(amountPerDelta);
-		enabled = true;
-	}
-
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener

@@ -2,7 +2,6 @@
 namespace BestHTTP { public static class Namespace { } }
 namespace JsonFx.Json { public static class Namespace { } }
 namespace MiniJSON { public static class Namespace { } }
-namespace CodeStage.AntiCheat.ObscuredTypes { public static class Namespace { } }
 namespace P31RestKit { public static class Namespace { } }
 namespace P31.NetData { public static class Namespace { } }
 namespace Toast { public static class Namespace { } }

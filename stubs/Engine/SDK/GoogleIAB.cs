@@ -37,7 +37,7 @@ public class GoogleIABManager : MonoBehaviour
 
 public class GooglePurchase
 {
-	public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+	public enum GooglePurchaseState { Purchased }
 
 	public string productId { get; set; }
 	public string orderId { get; set; }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Animator, Animation and AnimationCurve (the engine is not rebuilt): played states are recorded
-// and their time advances with Time.time (one second per state, as there are no clips); curves evaluate for real.
+// and their time advances with Time.time (one second per state, as there are no clips).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,38 +130,8 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => states.GetEnumerator();
 	}
 
-	public struct Keyframe
-	{
-		public float time;
-		public float value;
-		public float inTangent;
-		public float outTangent;
-
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
-	}
-
+	// Only held (a tween's shape): nothing here evaluates a curve.
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-		public float Evaluate(float time)
-		{
-			if (keys.Length == 0)
-				return 0f;
-			if (time <= keys[0].time)
-				return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-			{
-				Keyframe a = keys[i - 1], b = keys[i];
-				if (time > b.time)
-					continue;
-				float dt = b.time - a.time, t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
-				return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
-			}
-			return keys[keys.Length - 1].value;
-		}
 	}
 }

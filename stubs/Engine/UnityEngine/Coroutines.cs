@@ -53,6 +53,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public virtual bool isDone => true;
-		public virtual float progress => isDone ? 1f : 0f;
 	}
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled => _enabled && go.Live;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -6,14 +6,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int _ids;
 		internal bool destroyed;
-		int _id = ++_ids;
 		string _name = "";
 
 		public virtual string name { get => _name; set => _name = value; }
-
-		public int GetInstanceID() => _id;
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -59,7 +55,6 @@ namespace UnityEngine
 		{
 			var o = (Object)MemberwiseClone();
 			o.destroyed = false;
-			o._id = ++_ids;
 			return o;
 		}
 

@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
 	public enum LoadSceneMode
 	{
 		Single,
-		Additive,
 	}
 
 	public static class SceneManager

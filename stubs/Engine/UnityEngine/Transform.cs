@@ -58,7 +58,6 @@ namespace UnityEngine
 
 		public Transform Find(string name) => Find(this, name.Split('/'), 0);
 
-		public Transform FindChild(string name) => Find(name);
 
 		static Transform Find(Transform t, string[] path, int i)
 		{

@@ -43,8 +43,6 @@ namespace UnityEngine.Networking
 		public UnityWebRequest webRequest { get; }
 
 		public override bool isDone => webRequest.isDone;
-
-		public override float progress => webRequest.downloadProgress;
 	}
 
 	public class DownloadHandler
