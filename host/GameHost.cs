@@ -46,7 +46,8 @@ public class GameHost : IDisposable
 	}
 
 	readonly string _data = Path.Combine(FindRepoRoot(), "data");
-	/// <summary>The stand-in servers on 127.0.0.1, started with the host: web (auth, worlds, files) and game.</summary>
+	/// <summary>The stand-in servers on 127.0.0.1, started with the host: web (auth, worlds, files) and game; none with
+	/// GAME_SHARED_SERVERS=1, where the host is a second device on the servers another host runs on GAME_WEB_PORT.</summary>
 	public readonly Servers.WebServer Web;
 	public readonly Servers.GameServer Game;
 
@@ -57,6 +58,10 @@ public class GameHost : IDisposable
 		_InstallStreamingAssets();
 		Environment.SetEnvironmentVariable("ENGINE_RESOURCES", Path.Combine(_data, "bundles", "UI_Global"));
 		Engine.SceneLoader = LoadSceneRoots;
+		if (Environment.GetEnvironmentVariable("GAME_SHARED_SERVERS") == "1")
+		{
+			return;
+		}
 		Web = new Servers.WebServer(_data, WebPort, GamePort);
 		Game = new Servers.GameServer(GamePort);
 		Game.CheckCredentials = Web.State.CheckCredentials;
@@ -85,8 +90,8 @@ public class GameHost : IDisposable
 
 	public void Dispose()
 	{
-		Game.Stop();
-		Web.Stop();
+		Game?.Stop();
+		Web?.Stop();
 	}
 
 	void LoadSceneRoots(int index)

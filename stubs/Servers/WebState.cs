@@ -229,11 +229,14 @@ namespace Servers
 			return t;
 		}
 
-		// The provider's user id behind a login's string1: the device id itself, or the user of a valid token.
+		// The provider's user id behind a login's string1: the device id itself, the user of a token the stand-in sign-in SDKs
+		// hand out ("stand-in-token-" + user id, as their platform would confirm it), or the user of a valid token.
 		public string IdOf(byte provider, string string1)
 		{
 			if (provider == ANDROID_DEVICE || provider == IPHONEOS_DEVICE)
 				return string1;
+			if (provider != ID_PASSWORD && string1.StartsWith("stand-in-token-"))
+				return string1.Substring("stand-in-token-".Length);
 			if (!Tokens.TryGetValue((provider, string1), out Token t) || t.ExpiresAt <= Now)
 				throw new ApiError(UNAUTHORIZED, "invalid token");
 			return t.UserId;

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook Unity SDK (Facebook.Unity; the SDK is not shipped): there is no Facebook, so logins are cancelled
-// and Graph/AppRequest/Pay calls answer with an error, unless a test sets FB.StandInLoginUser before a login.
+// unless a test sets FB.StandInLoginUser before a login or the ENGINE_SIGNIN_USER setting names the signed-in user;
+// Graph/AppRequest/Pay calls answer with an error.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -73,7 +74,7 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
 		{
-			string user = StandInLoginUser;
+			string user = StandInLoginUser ?? System.Environment.GetEnvironmentVariable("ENGINE_SIGNIN_USER");
 			StandInLoginUser = null;
 			AccessToken.LogIn(user);
 			StandInResult result = user == null

@@ -1,5 +1,6 @@
 // Stand-in for the Google Play Games plugin's PlayGamesPlatform (the plugin is not shipped): there is no Play Games,
-// so sign-in is cancelled unless a test sets PlayGamesPlatform.StandInLoginUser before it; the UIs do nothing.
+// so sign-in is cancelled unless a test sets PlayGamesPlatform.StandInLoginUser before it or the ENGINE_SIGNIN_USER
+// setting names the signed-in user; the UIs do nothing.
 using System;
 
 namespace GooglePlayGames
@@ -14,7 +15,7 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool, string> callback)
 		{
-			_user = StandInLoginUser;
+			_user = StandInLoginUser ?? System.Environment.GetEnvironmentVariable("ENGINE_SIGNIN_USER");
 			StandInLoginUser = null;
 			callback?.Invoke(_user != null, _user != null ? string.Empty : "Play Games stand-in: sign-in cancelled");
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the LINE game SDK login (the SDK is not shipped): there is no LINE, so a login is cancelled
-// unless a test sets LineLogin.StandInLoginUser before it.
+// unless a test sets LineLogin.StandInLoginUser before it or the ENGINE_SIGNIN_USER setting names the signed-in user.
 using System;
 
 public static class LineLogin
@@ -11,7 +11,7 @@ public static class LineLogin
 
 	public static void Login(Action<bool> callback)
 	{
-		string user = StandInLoginUser;
+		string user = StandInLoginUser ?? System.Environment.GetEnvironmentVariable("ENGINE_SIGNIN_USER");
 		StandInLoginUser = null;
 		UserId = user ?? string.Empty;
 		AccessToken = user == null ? string.Empty : "stand-in-token-" + user;

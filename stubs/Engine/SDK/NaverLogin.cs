@@ -1,5 +1,5 @@
 // Stand-in for the Naver ID login SDK (the SDK is not shipped): there is no Naver, so a login is cancelled
-// unless a test sets NaverLogin.StandInLoginUser before it.
+// unless a test sets NaverLogin.StandInLoginUser before it or the ENGINE_SIGNIN_USER setting names the signed-in user.
 using System;
 
 public static class NaverLogin
@@ -11,7 +11,7 @@ public static class NaverLogin
 
 	public static void Login(Action<bool> callback)
 	{
-		string user = StandInLoginUser;
+		string user = StandInLoginUser ?? System.Environment.GetEnvironmentVariable("ENGINE_SIGNIN_USER");
 		StandInLoginUser = null;
 		UserId = user ?? string.Empty;
 		AccessToken = user == null ? string.Empty : "stand-in-token-" + user;

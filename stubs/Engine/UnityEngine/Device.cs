@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's device classes (the engine is not rebuilt): a 1280x720 screen, no touches or keys,
-// machine facts from the host, a real ping, and Android/Social/movie calls that do nothing.
+// machine facts from the host (the device id: the machine's and the data folder's, so each data folder is a device), a real ping, and Android/Social/movie calls that do nothing.
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
@@ -57,7 +57,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				string id = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
+				string id = (File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName) + Application.persistentDataPath;
 				return Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(id))).ToLowerInvariant();
 			}
 		}
