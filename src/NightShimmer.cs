@@ -288,10 +288,10 @@ public class fcGM_Packet_EnterTrainingzoneAck : fcGameMessage
             case fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer:
                 // The message key is built from the enum member name, so renaming a member changes
                 // which text is looked up.
-                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer.ToString(), fcE_MESSAGE_BOX_TYPE.OK, null);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer.ToString(), fcE_MESSAGE_BOX_TYPE.OK, null);
                 break;
             case fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount:
-                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount.ToString(), fcE_MESSAGE_BOX_TYPE.OK, null);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount.ToString(), fcE_MESSAGE_BOX_TYPE.OK, null);
                 break;
         }
         return false;

@@ -694,7 +694,8 @@ public class fcUIB_Result_UI : MonoBehaviour
 					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.EndlessDungeon
 					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Treasure
 					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.BattleZone
-					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Raid )
+					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Raid
+					|| fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.TrainingZone )
 				{
 
 					if( IsNextMission() == true )

@@ -378,6 +378,7 @@ public class BattleTests
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		Assert.True(Until(host, () => host.Show().Contains("Type_2")), host.Show());
+		Assert.True(!host.Show().Contains("FailedButton") && !host.Show().Contains("BTN_Next"), host.Show());
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_TrainingZone"));
 		Assert.Equal(100, host.Game.State.FindPlayer("Trainer").Stamina);
 	}

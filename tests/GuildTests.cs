@@ -206,6 +206,7 @@ public class GuildTests
 		Assert.Same(rival, guild.WarOpponent);
 		host.Tap("MemberList_Btn");
 		Assert.True(host.WaitFor("Name_Label \"Captain\"", 20), host.Show());
+		Assert.True(host.WaitFor("Fame_Label \"1\"", 5), host.Show());
 
 		guild.WarBattle = rival.WarBattle = true;
 		host.Tap("Btn_Home");

@@ -190,7 +190,7 @@ public class LobbyTests
 		GamePlayer p = host.Game.State.FindPlayer("Attendee");
 		Tap(host, "Btn_Reward", "Check In");
 		Assert.DoesNotContain("Check\n", host.Show());
-		Tap(host, "Part_AttendanceMonthly/Btn_Get", "Quest complete!");
+		Tap(host, "Part_AttendanceMonthly/Btn_Get", "Reward received.");
 		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20) && host.Show().Contains("Check\n"), host.Show());
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		Tap(host, "Part_AttendanceMonthly/Btn_Get");
@@ -401,7 +401,7 @@ public class LobbyTests
 		Tap(host, "Btn_Reward", "Welcome Rewards");
 		Tap(host, "Btn_Part_AttendanceNew", "UIM_Attendance_Item2");
 		Assert.Null(host.Find("Part_AttendanceNew/Slot1/Check"));
-		Tap(host, "UIM_Attendance_Item2/BTN_Get", "Quest complete!");
+		Tap(host, "UIM_Attendance_Item2/BTN_Get", "Reward received.");
 		Assert.True(host.WaitFor("Label_Money \"11,000\"", 20), host.Show());
 		Assert.NotNull(host.Find("Part_AttendanceNew/Slot1/Check"));
 		Tap(host, "UIG_BoxBase/Btn_OK");

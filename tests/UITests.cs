@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -71,5 +75,49 @@ public class UITests
 		host.Tap("UIM_TitleBar/Btn_Exit");
 		Assert.Equal((int)fcE_UI_TYPE.M_Main, UI.m_iCurUIType);
 		Assert.Contains("UIM_Main", host.Show());
+	}
+
+	[Fact]
+	public void A_ranking_part_opens_its_sub_rankings_and_the_friend_ranking_leaves_out_a_stranger()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Ranker");
+		host.Game.State.AddHero(host.Game.State.AddPlayer(-2, "Stranger"), 1).DeathMatchRating = 1500;
+		host.Tap("Btn_Rank");
+		TestHost.Step(host, "Part_Label \"Death Match\"", "UIM_Ranking_PartItem/Background#2");
+		Assert.True(host.WaitFor("Stranger\"", 20) && host.Show().Contains("SubPart_Label \"Death Match Friend\""), host.Show());
+		Assert.True(host.Tap("UIM_Ranking_SubPartItem/Background#2"), host.Show());
+		Assert.True(TestHost.Until(host, () => !host.Show().Contains("Stranger\"")), host.Show());
+	}
+
+	[Fact]
+	public void The_account_page_shows_a_guest_the_platform_links_and_a_linked_account_the_export_and_unlink()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Linker");
+		host.Tap("UIM_TitleBar/Btn_Option");
+		host.Tap("UIM_Option/AccountLinking");
+		string shown = host.Show();
+		Assert.True(shown.Contains("Btn_FacebookLogin") && !shown.Contains("Btn_ExportAccount") && !shown.Contains("Btn_CutOutLink"), shown);
+		Assert.Contains("Link to Facebook", shown);
+
+		fcSingleton<fcPlayerInfo>.Instance.p_login_type = eLOGIN_TYPE.FACEBOOK;
+		host.Tap("UIM_Option/Sound");
+		host.Tap("UIM_Option/AccountLinking");
+		shown = host.Show();
+		Assert.True(!shown.Contains("Btn_FacebookLogin") && shown.Contains("Btn_ExportAccount") && shown.Contains("Btn_CutOutLink"), shown);
+	}
+
+	[Fact]
+	public void Every_text_key_the_built_code_names_has_an_English_text()
+	{
+		string root = GameHost.FindRepoRoot();
+		var texts = File.ReadAllLines(Path.Combine(root, "data", "web", "GameText_ENG.txt")).Where(l => l.IndexOf('\t') > 0).Select(l => l.Substring(0, l.IndexOf('\t'))).ToHashSet();
+		var removed = Regex.Matches(File.ReadAllText(Path.Combine(root, "src", "Game.csproj")), "<Compile Remove=\"([^\"]+)\"").Select(m => m.Groups[1].Value).ToHashSet();
+		var keys = Enum.GetNames(typeof(fcE_Localize)).ToList();
+		foreach (string file in Directory.GetFiles(Path.Combine(root, "src"), "*.cs").Where(f => !removed.Contains(Path.GetFileName(f))))
+		{
+			string code = Regex.Replace(Regex.Replace(File.ReadAllText(file), "/\\*.*?\\*/", "", RegexOptions.Singleline), "//.*", "");
+			keys.AddRange(Regex.Matches(code, "\"(GT_\\w*[^_\\W])\"(?!\\s*\\+)").Select(m => m.Groups[1].Value));
+		}
+		Assert.Empty(keys.Distinct().Where(k => !texts.Contains(k)));
 	}
 }
