@@ -33,6 +33,7 @@ namespace Servers
 		{
 			Port = port;
 			_files = new WebFiles(data_dir, "http://127.0.0.1:" + port);
+			State.Load(Path.Combine(data_dir, "web", "WebState.json"));
 			_listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			if (world_port > 0)
 				State.AddWorld(1, world_port);

@@ -1,7 +1,9 @@
 // Stand-in for the game's web servers (auth, server manager, relay, board, CDN): the state they answer from (accounts, links, tokens, credentials, link codes, worlds, maintenance, blocks, events, guild logs, evaluations, notices); tests and the game-server stand-in read and change it here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.Json.Serialization;
 
 namespace Servers
@@ -195,6 +197,20 @@ namespace Servers
 			long no = Evaluations.Count == 0 ? 1 : Evaluations.Max(e => e.ArticleNo) + 1;
 			Evaluations.Add(new Article { BoardType = board_type, Key = key, Language = language, ArticleNo = no, PlayerNo = player_no, Name = name, Level = level, Contents = contents });
 			return no;
+		}
+
+		// The events and notices shipped as data (data/web/WebState.json: {"events": [...], "notices": [...]}, fields in snake case as the relay answers them).
+		public void Load(string file)
+		{
+			Shipped shipped = JsonSerializer.Deserialize<Shipped>(File.ReadAllText(file), new JsonSerializerOptions { IncludeFields = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower });
+			Events.AddRange(shipped.Events);
+			Notices.AddRange(shipped.Notices);
+		}
+
+		class Shipped
+		{
+			public List<ComingEvent> Events;
+			public List<Notice> Notices;
 		}
 
 		public int AddNotice(int world_no, int language, string message)
