@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
 using System.Text;
+using Servers;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class DataTests
 {
@@ -124,6 +126,148 @@ public class DataTests
 		host.Wait(0.2f);
 		Assert.True(host.Tap("Btn_OK"), host.Show());
 		host.Wait(3);
+	}
+
+	// The game server restarts and the lobby is loaded again, with what the test put in its state.
+	static void Relogin(GameHost host)
+	{
+		fcSingleton<fcPlayerInfo>.Instance.p_init_main = false;
+		Reconnect(host);
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_init_main), host.Show());
+	}
+
+	static float Bar(GameHost host, string name) => host.Find(name).GetComponent<UIProgressBar>().value;
+
+	[Fact]
+	public void Hero_creation_previews_each_class_its_bars_stop_at_the_class_values_and_a_Ranger_plays_the_tutorial_battle()
+	{
+		using GameHost host = TestHost.Start();
+		ConnectionTests.ToNickName(host);
+		host.Type("InputNickName", "Archer");
+		host.Tap("CreateButton");
+		Step(host, "Btn_Cancel", "Btn_OK");
+		Step(host, "BTN_Create", "Wizard");
+		host.Tap("BTN_Woman");
+		Assert.True(host.WaitFor("    Wizard_F", 5), host.Show());
+		host.Tap("BTN_Man");
+		host.Tap("Ranger");
+		host.Wait(2);
+		Assert.Contains("    Ranger_M", host.Show());
+		Assert.Equal(new[] { 0.8f, 0.6f, 0.4f }, new[] { Bar(host, "AttackGauge"), Bar(host, "DefenseGauge"), Bar(host, "DifficultyGauge") }, new FloatNear());
+
+		host.Tap("BTN_Create");
+		Step(host, "Talk_Label \"Tutorial 1 1 m\"", "UIG_TalkBox/BG");
+		Step(host, "GuideDesc \"Select move type\"", "Btn_Touch");
+		Assert.True(host.Tap("UITutorial_Battle/Step1_Target"), host.Show());
+		Assert.True(host.WaitFor("Talk_Label \"Tutorial 1 step2 1\"", 20), host.Show());
+		Assert.Equal("Ranger_M", fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.m_GameObject.name);
+	}
+
+	class FloatNear : System.Collections.Generic.IEqualityComparer<float>
+	{
+		public bool Equals(float a, float b) => System.Math.Abs(a - b) <= 0.01f;
+		public int GetHashCode(float f) => 0;
+	}
+
+	[Fact]
+	public void Stage_1s_second_mission_is_played_by_touch_on_its_ground_and_every_mission_has_the_map_it_names()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Toucher");
+		host.Game.State.FindPlayer("Toucher").Records.Add(new BattleRecordInfo { stage = 1, mission = 1, grade = 4, play_count = 1 });
+		Relogin(host);
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Enter_Stage1", "Enter_Stage1");
+		Step(host, "Goblin Camp", "UIM_Mission_Item#2");
+		Step(host, "StageTitle \"Goblin Camp\"", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		fcCharacter hero = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero;
+		Camera camera = Object.FindObjectOfType<fcMouseEvent>().p_camera;
+		Vector3 point = new Vector3(2, 0, 3);
+		Vector3 screen = camera.WorldToScreenPoint(point);
+		host.Run(System.FormattableString.Invariant($"touch {screen.x} {screen.y}"));
+		Assert.True(Until(host, () => (point - hero.p_Position).magnitude < 0.1f), hero.p_Position.ToString());
+
+		fcStageManager stage = fcSingleton<fcStageManager>.Instance;
+		foreach (fcDataInfoMission mission in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Mission].Values.Cast<fcDataInfoMission>())
+		{
+			Assert.True(stage.LoadMapInfo(mission._mession_res), mission._mession_res);
+			Assert.Equal("BattleCamera", stage.p_map_info._camera_name);
+		}
+	}
+
+	[Fact]
+	public void A_clear_of_the_last_stages_tenth_mission_opens_the_raid()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Raider");
+		GamePlayer player = host.Game.State.FindPlayer("Raider");
+		player.HeroLevel = 11;
+		player.Records.Add(new BattleRecordInfo { stage = 3, mission = 9, grade = 4, play_count = 1 });
+		Relogin(host);
+		Step(host, "StartButton", "StartButton");
+		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find("Raid/StageLock") != null, host.Show());
+		Step(host, "Enter_Stage3", "Enter_Stage3");
+		Step(host, "Shadow Keep", "UIM_Mission_Item#3");
+		Step(host, "StageTitle \"Shadow Keep\"", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		host.Game.State.HeroDamage = 100;
+		Step(host, "NormalAttack", "NormalAttack");
+		Assert.True(Until(host, () => fcSingleton<fcBattleManager>.Instance.IsMissionClear(310)), host.Show());
+		Assert.Equal(3, fcSingleton<fcDataManager>.Instance._other_data._last_normal_stage_index);
+		fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Normal);
+		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find("Raid/StageLock") == null, host.Show());
+	}
+
+	[Fact]
+	public void The_lobbys_battle_menu_lists_the_battle_modes()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Fighter2");
+		Step(host, "Btn_PVP", "Btn_PVP");
+		Assert.True(host.WaitFor("Title_Label \"Guild Match\"", 20), host.Show());
+		foreach (string mode in new[] { "Battle Zone", "Ranking Match", "Death Match" })
+			Assert.Contains("Title_Label \"" + mode + "\"", host.Show());
+		Assert.True(host.Tap("Slot#1"), host.Show());
+		Assert.True(host.WaitFor("UI_Confirm", 20), host.Show());
+		Assert.Equal(4001, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
+	}
+
+	[Fact]
+	public void The_dismantle_forecast_counts_the_reinforce_stones_of_an_unreinforced_item()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Forecaster");
+		GamePlayer player = host.Game.State.FindPlayer("Forecaster");
+		ItemProperty item = host.Game.State.AddItem(player, 105);
+		new fcGM_Packet_AddItemAck(item, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		Step(host, "Btn_Hero", "Btn_Hero");
+		Step(host, "Btn_Smithing", "Btn_Smithing");
+		Step(host, "Btn_Dismantle", "Btn_Dismantle");
+		Step(host, "UIM_ItemSlot0", "ScrollView_Inven/UIM_ItemSlot0");
+		Assert.True(host.WaitFor("Label_MeterialCount_0 \"4\"", 20), host.Show());
+		Assert.Contains("Label_MeterialCount_1 \"2\"", host.Show());
+	}
+
+	[Fact]
+	public void The_endless_dungeon_offers_its_stamina_for_gems()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Climber");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "SingleDungeon", "SingleDungeon");
+		Assert.True(host.WaitFor("Label_Stamina \"3/3\"", 20), host.Show());
+		Assert.True(host.Tap("UIM_TitleBar/Btn_Stamina"), host.Show());
+		Assert.True(host.WaitFor("Count_Label \"Gems 20\"", 20), host.Show());
+	}
+
+	[Fact]
+	public void The_shipped_event_and_notice_show_in_the_lobby()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Reader2");
+		Step(host, "Btn_Event", "Btn_Event");
+		Assert.True(host.WaitFor("mission gold +50%", 20), host.Show());
+		fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main);
+		Step(host, "Btn_Notice", "Btn_Notice");
+		string page = new System.Net.Http.HttpClient().GetStringAsync(fcSingleton<fcWebViewManager>.Instance.p_url).Result;
+		Assert.Contains("<li>Welcome! Notices from the game team appear here.</li>", page);
 	}
 
 	[Fact]
