@@ -208,7 +208,12 @@ public class DataTests
 		Step(host, "StartButton", "StartButton");
 		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find("Raid/StageLock") != null, host.Show());
 		Step(host, "Enter_Stage3", "Enter_Stage3");
-		Step(host, "Shadow Keep", "UIM_Mission_Item#3");
+		Assert.True(host.WaitFor("Shadow Keep", 20), host.Show());
+		string list = host.Show();
+		string[] names = { "Dark Valley", "Deep Cave", "Bone Pit", "Sunken Hall", "Ember Mine", "Black Marsh", "Ruined Chapel", "Crypt Gate", "Shadow Wall", "Shadow Keep" };
+		int[] at = names.Select(x => list.IndexOf("\"" + x + "\"")).ToArray();
+		Assert.True(at[0] >= 0 && at.Zip(at.Skip(1), (a, b) => a < b).All(x => x), list);
+		Assert.True(host.Tap("UIM_Mission_Item#10"), list);
 		Step(host, "StageTitle \"Shadow Keep\"", "OKButton");
 		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
 		host.Game.State.HeroDamage = 100;
@@ -256,6 +261,8 @@ public class DataTests
 		Assert.True(host.WaitFor("Label_Stamina \"3/3\"", 20), host.Show());
 		Assert.True(host.Tap("UIM_TitleBar/Btn_Stamina"), host.Show());
 		Assert.True(host.WaitFor("Count_Label \"Gems 20\"", 20), host.Show());
+		Assert.True(host.Tap("Btn_Ok"), host.Show());
+		Assert.True(host.WaitFor("Label_Stamina \"6/3\"", 20), host.Show());
 	}
 
 	[Fact]

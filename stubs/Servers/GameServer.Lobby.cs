@@ -527,7 +527,7 @@ namespace Servers
 			});
 		}
 
-		// Gives a reward to the connection's player; an item is pushed with AddItemAck and its key returned.
+		// Gives a reward to the connection's player (stamina to the stamina type its value names, as the client reads it); an item is pushed with AddItemAck and its key returned.
 		ushort _Reward(GameConnection c, fcE_REWARD_TYPE type, int value, int count)
 		{
 			GamePlayer p = c.Player;
@@ -539,8 +539,9 @@ namespace Servers
 				p.Exp += (uint)count;
 			else if (type == fcE_REWARD_TYPE.Stamina)
 			{
-				p.Stamina += (short)count;
-				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
+				fcE_STAMINA_TYPE stamina = _StaminaTypeOf((fcE_STAMINA_TYPE)value);
+				_StaminaOf(p, stamina) += (short)count;
+				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W((short)0));
 			}
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
@@ -562,7 +563,7 @@ namespace Servers
 			if (type == fcE_REWARD_TYPE.Stamina)
 			{
 				Dictionary<string, string> info = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == row["Param2"]);
-				return new fcRewardData(type, 0, info == null ? 0 : int.Parse(info["Param2"]));
+				return new fcRewardData(type, (int)fcDataType.GetStaminaType(row["Param2"]), info == null ? 0 : int.Parse(info["Param2"]));
 			}
 			List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == row["RandomGroupKey"]);
 			if (group.Count > 0)
