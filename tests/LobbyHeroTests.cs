@@ -164,17 +164,17 @@ public class LobbyHeroTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Smith1");
 		GamePlayer player = host.Game.State.FindPlayer("Smith1");
-		host.Game.State.ReinforceMin = host.Game.State.ReinforceMax = 2;
-		ItemProperty sword = GiveItem(host, player, 101);
+		ItemProperty sword = GiveItem(host, player, 102);
 		player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] = 3;
 		new fcGM_Packet_ContentsPointAck(player.ContentsPoints).Update();
 		Tap(host, "Btn_Hero");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, Inven + "Btn_Smithing");
 		Tap(host, Inven + "Btn_Smithing/Menu_Smithing/Btn_Reinforce");
-		See(host, "Label_ReinforceValue \"Attack: 12\"");
+		See(host, "Label_ReinforceValue \"Defense: 6\"");
+		Assert.Contains("+(1 ~ 1)", host.Show());
 		Tap(host, "UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process");
-		See(host, "Label_ReinforceValue \"Attack: 14\"");
+		See(host, "Label_ReinforceValue \"Defense: 7\"");
 		Assert.Contains("Label_MeterialCount \"[ffffff]2\"", host.Show());
 		See(host, "Label_Money \"9,900\"");
 		Assert.Equal(1, sword.reinforce);

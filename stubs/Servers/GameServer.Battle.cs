@@ -214,6 +214,7 @@ namespace Servers
 			_ModeCleared(c);
 			_SendRoomState(c, fcE_BATTLEROOM_STATE.GameClear);
 			_Reward(c, c.Player, BATTLE_REWARD_TYPE.NONE);
+			_QuestCleared(c);
 		}
 
 		// The clear's gold, exp and record (also for a skip, whose result shows on the play count).

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: hero change and slots, equipment lists, slot expansion, player skills, skill stones, item lock, warehouse moves, reinforce, re-option, option change, combination, alchemy, dismantle, artifact level-up, rank-up, combination and transcendence, avatar rank-up, reinforce option and transfer option, item use, sale prices, selling all sell items and selling several equipment items.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Servers
@@ -157,7 +158,8 @@ namespace Servers
 					item.hero_no = hero_no;
 				c.Send(new GameAck(fcPacketType.Packet_MoveItemPositionAck).W(0UL).W(no).W(hero_no));
 			});
-			// One reinforce step, paid with the gold the client sends; the gain is drawn from State's range.
+			// One reinforce step, paid with the gold the client sends; the gain is drawn from the range the client forecasts: the item's AbilityValue times the
+			// Param2 (least) and Param3 (most) percent of its part's ItemReinforceValue row, each rounded up.
 			_On(fcPacketType.Packet_ReinforceReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -165,15 +167,18 @@ namespace Servers
 				GamePlayer p = c.Player;
 				ItemProperty item = p.Items.Find(x => x.no == no);
 				int stones = item == null ? 0 : item.reinforce + 1;
-				if (item == null || item.reinforce >= State.MaxReinforce || gold < 0 || gold > p.Gold || p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] < stones)
+				Dictionary<string, string> row = item == null ? null : GameData.Row("Item", item.key);
+				Dictionary<string, string> range = row == null ? null : GameData.Rows("OtherDataList").Find(x => x["Type"] == "ItemReinforceValue" && x["Param1"] == row["SubType"]);
+				if (range == null || item.reinforce >= State.MaxReinforce || gold < 0 || gold > p.Gold || p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] < stones)
 				{
 					_Nak(c, r.Id, 0);
 					return;
 				}
+				Func<string, int> value = param => (int)Math.Ceiling(int.Parse(row["AbilityValue"]) * float.Parse(range[param], CultureInfo.InvariantCulture) * 0.01f);
 				ushort gain;
 				lock (State)
 				{
-					gain = (ushort)_random.Next(State.ReinforceMin, State.ReinforceMax + 1);
+					gain = (ushort)_random.Next(value("Param2"), value("Param3") + 1);
 					p.Gold -= gold;
 					p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] -= stones;
 					item.item_reinforce[item.reinforce++].reinforce_value = gain;
@@ -182,6 +187,8 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_ReinforceAck).W(0UL).W(no).W(item.reinforce).W(item.reinforce_value).W(gain));
 				_SendMoney(c, p);
 				_SendContentsPoints(c, p);
+				_Quest(p, fcE_QUEST_TYPE.ItemReinforce);
+				_Quest(p, fcE_QUEST_TYPE.OnceEquipReinforce);
 			});
 			// Re-option: a new value for one option slot, drawn from the item's option group (#RandomGroup ItemOption rows, less the options its other slots hold)
 			// within the #ItemOption range; it waits for SelectReOptionReq. After the first try only that slot may be tried again, at most MaxItemReOption tries,
@@ -520,6 +527,7 @@ namespace Servers
 				foreach (ItemProperty x in used)
 					_RemoveItem(c, p, x, 1);
 				ItemProperty made = State.AddItem(p, ushort.Parse(results[_random.Next(results.Count)]["Key"]));
+				_DrawOptions(made);
 				c.Send(new GameAck(fcPacketType.Packet_AvatarCombinationAck).W(0UL).W(auto).Do(made.Serialize));
 				_SendMoney(c, p);
 			});

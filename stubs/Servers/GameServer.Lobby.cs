@@ -92,6 +92,7 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_GetPlayerQuestReq, (c, r) =>
 			{
+				_QuestsNow(c.Player);
 				GameAck ack = new GameAck(fcPacketType.Packet_GetPlayerQuestAck).W(0UL).W(true).W(true)
 					.W((int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds).W(c.Player.Quests.Count);
 				foreach (QuestInfo quest in c.Player.Quests)
@@ -101,6 +102,7 @@ namespace Servers
 			_On(fcPacketType.Packet_RewardCompleteQuestReq, (c, r) =>
 			{
 				int key = r.Skip(10).I32();
+				_QuestsNow(c.Player);
 				QuestInfo quest = c.Player.Quests.Find(q => q.key == key);
 				Dictionary<string, string> row = GameData.Row("Quest", key);
 				fcE_REWARD_TYPE type;
@@ -197,7 +199,11 @@ namespace Servers
 				GamePlayer p = State.FindPlayer(r.Skip(10).U64());
 				bool ok = p != null && c.Player.FriendRequests.Remove(p.PlayerNo);
 				if (ok)
+				{
 					State.AddFriend(c.Player, p);
+					_Quest(c.Player, fcE_QUEST_TYPE.BuddyRegister);
+					_Quest(p, fcE_QUEST_TYPE.BuddyRegister);
+				}
 				c.Send(new GameAck(fcPacketType.Packet_AcceptBuddyAck).W(0UL).W((byte)(ok ? 0 : 1)).W(ok ? (ulong)p.AccountNo : 0UL).W(ok ? p.PlayerNo : 0UL).S(ok ? p.Name : "", 13));
 			});
 			_On(fcPacketType.Packet_RefuseBuddyReq, (c, r) =>
@@ -224,7 +230,7 @@ namespace Servers
 				// Player number 0 sends to every friend that may be sent to.
 				ulong no = r.Skip(10).U64();
 				GamePlayer me = c.Player;
-				bool ok = false;
+				int sent = 0;
 				lock (State)
 					foreach (ulong friend in me.Friends.FindAll(x => (no == 0 || x == no) && _HelpRemain(me, x) == 0))
 					{
@@ -232,9 +238,11 @@ namespace Servers
 						me.HelpSent[friend] = DateTime.UtcNow;
 						if (p != null && !p.HelpFrom.Contains(me.PlayerNo))
 							p.HelpFrom.Add(me.PlayerNo);
-						ok = true;
+						sent++;
 					}
-				c.Send(new GameAck(fcPacketType.Packet_HelpBuddyAck).W(0UL).W((byte)(ok ? 0 : 1)).W(no));
+				c.Send(new GameAck(fcPacketType.Packet_HelpBuddyAck).W(0UL).W((byte)(sent > 0 ? 0 : 1)).W(no));
+				if (sent > 0)
+					_Quest(me, fcE_QUEST_TYPE.SendBuddyHelpPoint, sent);
 			});
 			_On(fcPacketType.Packet_ReceiveBuddyHelpReq, (c, r) =>
 			{
@@ -545,10 +553,32 @@ namespace Servers
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
 				ItemProperty item = State.AddItem(p, (ushort)value, (uint)count);
+				_DrawOptions(item);
 				c.Send(new GameAck(fcPacketType.Packet_AddItemAck).W(0UL).Do(item.Serialize).W((byte)0));
 				return item.key;
 			}
 			return 0;
+		}
+
+		// A new equipment item or avatar comes with as many options as the client's fcDataInfoItem.GetOptionCount gives its type and grade, each a different one
+		// of its option group (#RandomGroup ItemOption rows) at a value within its #ItemOption range.
+		static readonly Dictionary<string, int> _option_counts = new Dictionary<string, int> { { "Equip Rare", 1 }, { "Equip Epic", 3 }, { "Equip Legend", 3 },
+			{ "Avatar Common", 1 }, { "Avatar Rare", 1 }, { "Avatar Epic", 2 }, { "Avatar Legend", 2 }, { "Avatar FiveStar", 3 } };
+
+		void _DrawOptions(ItemProperty item)
+		{
+			Dictionary<string, string> row = GameData.Row("Item", item.key);
+			int count;
+			if (row == null || !_option_counts.TryGetValue(row["ItemType"] + " " + row["ItemGrade"], out count))
+				return;
+			List<Dictionary<string, string>> options = GameData.Rows("RandomGroup").FindAll(x => x["RandomGroupType"] == "ItemOption" && x["GroupKey"] == row["OptionGroupKey"]);
+			for (; item.option_count < count && options.Count > 0; item.option_count++)
+			{
+				Dictionary<string, string> pick = options[_random.Next(options.Count)], data = GameData.Row("ItemOption", int.Parse(pick["ValueKey"]));
+				options.Remove(pick);
+				item.item_options[item.option_count] = new ItemOption { item_option_no = ushort.Parse(data["Key"]),
+					item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]), int.Parse(data["MaxValue"]) + 1) };
+			}
 		}
 
 		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its Param2 type), or an item (one of its random group).

@@ -23,9 +23,8 @@ namespace Servers
 		// Gold a player-skill reset costs.
 		public int SkillResetGold = 100;
 		public byte MaxSkillGrade = 6;
-		// Equipment reinforce: the highest step and the range of points one step adds (the starter items' range).
+		// Equipment reinforce: the highest step.
 		public byte MaxReinforce = 10;
-		public int ReinforceMin = 1, ReinforceMax = 2;
 		// Skill stone points and gold each grade (1..6) takes, as the SkillstoneReinforceAndGradeUpgradeGoldCost data rows.
 		public int[] SkillGradePoints = { 10, 20, 40, 80, 160, 320 }, SkillGradeGold = { 100, 200, 400, 800, 1600, 3200 };
 		ulong _next_no = 1000;
