@@ -83,12 +83,12 @@ public class LobbyHeroTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Equip1");
 		GamePlayer player = host.Game.State.FindPlayer("Equip1");
-		ItemProperty sword = GiveItem(host, player, 101);
+		ItemProperty sword = GiveItem(host, player, 105);
 		Tap(host, "Btn_Hero");
 		See(host, "HeroOffensiveLabel \"30\"");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, Inven + "Btn_Action");
-		See(host, "HeroOffensiveLabel \"42\"");
+		See(host, "HeroOffensiveLabel \"54\"");
 		Assert.Equal((byte)fcE_ITEM_EQUIP_TYPE.Weapon, sword.position);
 
 		Tap(host, "Slot_Weapon/Slot/UIM_ItemSlot");
@@ -106,7 +106,7 @@ public class LobbyHeroTests
 		Tap(host, Inven + "Btn_Sell/Menu_Sell/Btn_Sell_Single");
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Label_InventoryCount \"0/100\"");
-		See(host, "Label_Money \"10,100\"");
+		See(host, "Label_Money \"10,300\"");
 		Assert.Empty(player.Items);
 
 		Tap(host, "UIM_HeroInfo_View_Inven/Btn_AddInventory");

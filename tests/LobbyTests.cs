@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -39,11 +40,18 @@ public class LobbyTests
 		Tap(host, "UIM_Shop_Item/Btn_Purchase", "UIG_Purchase");
 		Tap(host, "Btn_Ok", "Label_Money \"9,000\"");
 		Assert.Contains("SoldOut", host.Show());
+		// The random shop's last slots sell an artifact and an avatar, which come with their grade's options.
+		Tap(host, "UIM_Shop_Item/Btn_Purchase#3", "UIG_Purchase");
+		Tap(host, "Btn_Ok", "Label_Money \"8,000\"");
+		Tap(host, "UIM_Shop_Item/Btn_Purchase#4", "UIG_Purchase");
+		Tap(host, "Btn_Ok", "Label_Money \"7,000\"");
+		Assert.Single(p.Items, x => GameState.ItemKind(x.key) == 1);
+		Assert.Equal(3, p.Items.Single(x => GameState.ItemKind(x.key) == 2).option_count);
 
 		TapRow(host, "UIM_Shop_PartItem", "Gold", "Background");
 		Assert.True(host.WaitFor("Pouch of Gold", 20), host.Show());
 		TapRow(host, "UIM_Shop_Item", "Pouch of Gold", "Btn_Purchase");
-		Tap(host, "Btn_Ok", "Label_Money \"19,000\"");
+		Tap(host, "Btn_Ok", "Label_Money \"17,000\"");
 		Tap(host, "UIM_TitleBar/Btn_Stamina", "Refill your stamina?");
 		Tap(host, "Btn_Ok", "Label_Carat \"60\"");
 		Assert.True(host.WaitFor("Label_Stamina \"200/100\"", 20), host.Show());
@@ -66,24 +74,34 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Quests_give_the_reward_of_a_complete_quest_once()
+	public void Quests_advance_on_their_request_and_give_the_reward_of_a_complete_quest_once()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Quester");
 		GamePlayer p = host.Game.State.FindPlayer("Quester");
-		host.Game.State.AddQuest(p, 1, 3, (int)fcE_QUEST_STATUS.Complete);
-		foreach (int key in new[] { 11, 33, 41 })
+		foreach (int key in new[] { 11, 33 })
 			host.Game.State.AddQuest(p, key, 1, (int)fcE_QUEST_STATUS.Complete);
+		// One reinforce (100 gold) completes the daily smithing quest and the first-reinforce quest, and counts a daily toward the monthly quest.
+		new fcGM_Packet_AddItemAck(host.Game.State.AddItem(p, 102), fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
+		p.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce] = 1;
+		new fcGM_Packet_ContentsPointAck(p.ContentsPoints).Update();
+		Tap(host, "Btn_Hero", "UIM_ItemSlot0");
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot0", "Btn_Smithing");
+		Tap(host, "UIM_HeroInfo_View_Inven/UIM_Popup_ItemInfo/Btn_Smithing", "Btn_Reinforce");
+		Tap(host, "Menu_Smithing/Btn_Reinforce", "Label_ReinforceValue");
+		Tap(host, "UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process", "Daily Smithing");
+		Assert.Equal(1, p.Quests.Find(q => q.key == 21).count);
+		Tap(host, "UIM_TitleBar/Btn_Home", "Btn_Achievement");
 		Tap(host, "Btn_Achievement", "Btn_GetReward");
-		Tap(host, "Btn_GetReward", "Label_Money \"11,000\"");
+		Tap(host, "Btn_GetReward", "Label_Money \"10,400\"");
 		Tap(host, "UIM_Quest/Weekly");
 		Tap(host, "Btn_GetReward", "Label_Carat \"130\"");
 		Tap(host, "UIM_Quest/Achievement");
-		Tap(host, "Btn_GetReward", "Label_Money \"16,000\"");
+		Tap(host, "Btn_GetReward", "Label_Money \"15,400\"");
 		Tap(host, "UIM_TitleBar/Btn_Home", "Btn_ContinuityQuest");
 		Tap(host, "Btn_ContinuityQuest", "Btn_GetReward");
-		Tap(host, "Btn_GetReward", "Label_Money \"17,000\"");
-		Assert.True(p.Quests.TrueForAll(q => q.status == (int)fcE_QUEST_STATUS.Reward));
-		Assert.Equal(17000, p.Gold);
+		Tap(host, "Btn_GetReward", "Label_Money \"16,400\"");
+		Assert.True(p.Quests.FindAll(q => q.key != 21).TrueForAll(q => q.status == (int)fcE_QUEST_STATUS.Reward));
+		Assert.Equal(16400, p.Gold);
 	}
 
 	[Fact]

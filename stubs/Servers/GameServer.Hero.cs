@@ -209,8 +209,7 @@ namespace Servers
 					_Nak(c, r.Id, 0);
 					return;
 				}
-				Dictionary<string, string> data = GameData.Row("ItemOption", int.Parse(options[_random.Next(options.Count)]["ValueKey"]));
-				ItemOption option = new ItemOption { item_option_no = ushort.Parse(data["Key"]), item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]), int.Parse(data["MaxValue"]) + 1) };
+				ItemOption option = _DrawOption(options);
 				lock (State)
 				{
 					p.Gold -= int.Parse(cost["Param4"]);
@@ -556,12 +555,7 @@ namespace Servers
 					next.exp -= uint.Parse(level["Param2"]);
 				GameAck ack = new GameAck(fcPacketType.Packet_AvatarOptionChangeAck).W(0UL).W(no).W(item.option_count);
 				for (int i = 0; i < item.option_count; i++)
-				{
-					Dictionary<string, string> pick = options[_random.Next(options.Count)], data = GameData.Row("ItemOption", int.Parse(pick["ValueKey"]));
-					options.Remove(pick);
-					next.item_options[i] = new ItemOption { item_option_no = ushort.Parse(data["Key"]), item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]), int.Parse(data["MaxValue"]) + 1) };
-					next.item_options[i].Serialize(ack.Body);
-				}
+					(next.item_options[i] = _DrawOption(options)).Serialize(ack.Body);
 				lock (State)
 				{
 					p.Gold -= int.Parse(cost["Param3"]);

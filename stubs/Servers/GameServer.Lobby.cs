@@ -573,12 +573,16 @@ namespace Servers
 				return;
 			List<Dictionary<string, string>> options = GameData.Rows("RandomGroup").FindAll(x => x["RandomGroupType"] == "ItemOption" && x["GroupKey"] == row["OptionGroupKey"]);
 			for (; item.option_count < count && options.Count > 0; item.option_count++)
-			{
-				Dictionary<string, string> pick = options[_random.Next(options.Count)], data = GameData.Row("ItemOption", int.Parse(pick["ValueKey"]));
-				options.Remove(pick);
-				item.item_options[item.option_count] = new ItemOption { item_option_no = ushort.Parse(data["Key"]),
-					item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]), int.Parse(data["MaxValue"]) + 1) };
-			}
+				item.item_options[item.option_count] = _DrawOption(options);
+		}
+
+		// One of the option rows (taken out of the list) at a value within its #ItemOption range; an avatar option's in tenths, as the client reads it.
+		ItemOption _DrawOption(List<Dictionary<string, string>> options)
+		{
+			Dictionary<string, string> pick = options[_random.Next(options.Count)], data = GameData.Row("ItemOption", int.Parse(pick["ValueKey"]));
+			options.Remove(pick);
+			int scale = data["IsAvatarOption"] == "1" ? 10 : 1;
+			return new ItemOption { item_option_no = ushort.Parse(data["Key"]), item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]) * scale, int.Parse(data["MaxValue"]) * scale + 1) };
 		}
 
 		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its Param2 type), or an item (one of its random group).
