@@ -44,7 +44,7 @@ namespace Servers
 			_Quest(c.Player, fcE_QUEST_TYPE.GetHeroLevel, c.Player.HeroLevel);
 		}
 
-		// The player's progress on that quest row (new: none yet).
+		// The player's progress on that quest row (a new one starts at 0).
 		QuestInfo _QuestOf(GamePlayer p, Dictionary<string, string> row)
 		{
 			int key = int.Parse(row["Key"]);
