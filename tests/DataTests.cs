@@ -197,31 +197,34 @@ public class DataTests
 		}
 	}
 
-	[Fact]
-	public void A_clear_of_the_last_stages_tenth_mission_opens_the_raid()
+	// A stage's clear of its tenth mission opens the next stage; the last stage's opens the raid.
+	[Theory]
+	[InlineData(1, 1, "Enter_Stage2", "Forest Edge|Goblin Camp|Chief's Den|Mossy Trail|Hunter's Lodge|Misty Glade|Thorn Thicket|Old Mill|Fallen Watchtower|Goblin Fortress")]
+	[InlineData(3, 11, "Raid", "Dark Valley|Deep Cave|Bone Pit|Sunken Hall|Ember Mine|Black Marsh|Ruined Chapel|Crypt Gate|Shadow Wall|Shadow Keep")]
+	public void A_clear_of_a_stages_tenth_mission_opens_the_next_stage_and_the_last_stages_opens_the_raid(int stage, int level, string opened, string missions)
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Raider");
 		GamePlayer player = host.Game.State.FindPlayer("Raider");
-		player.HeroLevel = 11;
-		player.Records.Add(new BattleRecordInfo { stage = 3, mission = 9, grade = 4, play_count = 1 });
+		player.HeroLevel = (ushort)level;
+		player.Records.Add(new BattleRecordInfo { stage = (byte)stage, mission = 9, grade = 4, play_count = 1 });
 		Relogin(host);
 		Step(host, "StartButton", "StartButton");
-		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find("Raid/StageLock") != null, host.Show());
-		Step(host, "Enter_Stage3", "Enter_Stage3");
-		Assert.True(host.WaitFor("Shadow Keep", 20), host.Show());
+		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find(opened + "/StageLock") != null, host.Show());
+		Step(host, "Enter_Stage" + stage, "Enter_Stage" + stage);
+		string[] names = missions.Split('|');
+		Assert.True(host.WaitFor(names[9], 20), host.Show());
 		string list = host.Show();
-		string[] names = { "Dark Valley", "Deep Cave", "Bone Pit", "Sunken Hall", "Ember Mine", "Black Marsh", "Ruined Chapel", "Crypt Gate", "Shadow Wall", "Shadow Keep" };
 		int[] at = names.Select(x => list.IndexOf("\"" + x + "\"")).ToArray();
 		Assert.True(at[0] >= 0 && at.Zip(at.Skip(1), (a, b) => a < b).All(x => x), list);
 		Assert.True(host.Tap("UIM_Mission_Item#10"), list);
-		Step(host, "StageTitle \"Shadow Keep\"", "OKButton");
+		Step(host, "StageTitle \"" + names[9] + "\"", "OKButton");
 		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
 		host.Game.State.HeroDamage = 100;
 		Step(host, "NormalAttack", "NormalAttack");
-		Assert.True(Until(host, () => fcSingleton<fcBattleManager>.Instance.IsMissionClear(310)), host.Show());
+		Assert.True(Until(host, () => fcSingleton<fcBattleManager>.Instance.IsMissionClear(stage * 100 + 10)), host.Show());
 		Assert.Equal(3, fcSingleton<fcDataManager>.Instance._other_data._last_normal_stage_index);
 		fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.Normal);
-		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find("Raid/StageLock") == null, host.Show());
+		Assert.True(host.WaitFor("Enter_Stage3", 20) && host.Find(opened + "/StageLock") == null, host.Show());
 	}
 
 	[Fact]
