@@ -348,7 +348,7 @@ public class BattleTests
 	}
 
 	/// <summary>From the lobby (with chat: reconnected past the battle tutorial, chat up): PVP, the training grounds, OK, the skill deck's OK, until the battle runs with its opener as host.</summary>
-	static GameHost EnterTrainingZone(string nickname, bool chat = false)
+	internal static GameHost EnterTrainingZone(string nickname, bool chat = false)
 	{
 		GameHost host = ConnectionTests.StartInLobby(nickname);
 		if (chat)

@@ -269,4 +269,29 @@ public class GuildTests
 		Assert.True(days.GetChild(0).Find("NextIcon").gameObject.activeSelf);
 		Assert.False(days.GetChild(days.childCount - 1).Find("NextIcon").gameObject.activeSelf);
 	}
+
+	// The accepted player is another host on the test's servers, on its guild list: the master's acceptance takes it to its new guild's page.
+	[Fact]
+	public void A_player_whose_join_request_the_master_accepts_sees_its_guild_at_once()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Ann");
+		GameGuild guild = CreateGuild(host, "Knights");
+		Step(host, "Grade_Label \"Guild master\"", "Btn_Option");
+		Step(host, "Btn_Save", "Option/Btn_Accept");
+		Assert.True(host.Tap("Option/Btn_Save"), host.Show());
+		Assert.True(Until(host, () => guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.ACCEPT), host.Show());
+		System.Text.StringBuilder output = new System.Text.StringBuilder();
+		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Bob", output);
+		second.StandardInput.Write("tap Btn_Guild\nwait 3\ntap Btn_Join\nwait 1\ntap RegisterWindow/Btn_Send\n");
+		GamePlayer bob = host.Game.State.FindPlayer("Bob");
+		Assert.True(Until(host, () => guild.Requests.Contains(bob.PlayerNo)), output.ToString());
+		Step(host, "Btn_Requests", "Btn_Requests");
+		Step(host, "Player_Label \"Bob\"", "Btn_Accept");
+		second.StandardInput.Write("wait 3\nshow\nquit\n");
+		Assert.True(second.WaitForExit(60000));
+		second.WaitForExit();
+		string screen = output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene"));
+		Assert.Contains("GuildName_Label \"Knights\"", screen);
+		Assert.Contains("Player_Label \"Bob\"", screen);
+	}
 }

@@ -121,6 +121,7 @@ namespace Servers
 			c.HeroHp = 1000;
 			c.Potions = State.Potions;
 			c.BossKey = 0;
+			c.TrainingHost = null;
 			c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(party_no));
 		}
 

@@ -121,7 +121,7 @@ namespace Servers
 				_SendBattleScore(c, true, false);
 			}
 			if (_MissionType(c) == fcE_MISSION_TYPE.TrainingZone)
-				c.Send(new GameAck(fcPacketType.Packet_SetTrainingzoneHostUidAck).W(0UL).W(1));
+				_SetTrainingHost(c);
 			if (_MissionType(c) == fcE_MISSION_TYPE.GuildMatch)
 				_EndGuildWarLater(c);
 		}
@@ -135,15 +135,7 @@ namespace Servers
 				return false;
 			c.Send(new GameAck(fcPacketType.Packet_UnicastScalarAck).W((byte)1).W(game_id).W(world_no).W(group_type).W(sender_account).S(sender, 13)
 				.W((ulong)to.AccountNo).S(to.Name, 13).Do(s => s.Write(rest)));
-			int battle_id;
-			lock (State)
-				battle_id = 3 + State.Players.IndexOf(to);
-			GameAck list = new GameAck(fcPacketType.Packet_CharacterListAck).W(0L).W((byte)1);
-			new CharacterBattleInfo { player_no = to.PlayerNo, hero_no = to.HeroNo, battle_id = battle_id, character_key = to.HeroKey, level = to.HeroLevel, name = GameAck.Chars(to.Name, 13),
-				sex = to.Sex, hp = 1000, max_hp = 1000, mana = 100, max_mana = 100, pos_x = 1, dir_z = 1, move_speed = 3, attack_speed = 1 }.Serialize(list.Body);
-			host.Send(list);
-			host.Send(new GameAck(fcPacketType.Packet_PlayerHeroBattleInfoListAck).W(0L).W((byte)1).Do(new PlayerHeroBattleInfo { battle_id = battle_id, player_level = to.HeroLevel }.Serialize));
-			_SendAI(host, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = (short)battle_id, pos_x = 1 });
+			_JoinTrainingZone(host, to);
 			return true;
 		}
 

@@ -417,6 +417,7 @@ namespace Servers
 			{
 				State.JoinGuild(guild, p);
 				_GuildLog(guild, p, fcE_COMMUNITY_CAST_TYPE.CAST_ADD_GUILD_MEMBER, c.Player.Name, 0);
+				_CastTo(p, c.Player, fcE_COMMUNITY_CAST_TYPE.CAST_ADD_GUILD_MEMBER, guild.Info.public_info.no);
 			}
 			c.Send(new GameAck(accept ? fcPacketType.Packet_AcceptRequestToJoinGuildAck : fcPacketType.Packet_RejectRequestToJoinGuildAck).W(0UL).W(result).W(player_no));
 		}

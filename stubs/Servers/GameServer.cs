@@ -37,6 +37,7 @@ namespace Servers
 			_AddBattleHandlers();
 			_AddBattleModeHandlers();
 			_AddTutorialHandlers();
+			_AddTrainingZoneHandlers();
 		}
 
 		public int GamePort { get { return Port + 1; } }
