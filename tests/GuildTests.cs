@@ -15,7 +15,7 @@ public class GuildTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Founder");
 		host.Game.State.AddGuild(AddPlayerWithHero(host, "Rover"), "Rovers", 1);
-		host.Game.State.AddGuild(AddPlayerWithHero(host, "Pirate"), "Pirates", 1);
+		host.Game.State.AddGuild(AddPlayerWithHero(host, "Pirate"), "Pirates", 1).Info.public_info.join_info.acceptable_leader_hero_level = 20;
 		GamePlayer joiner = AddPlayerWithHero(host, "Joiner");
 		host.Tap("Btn_Guild");
 		Assert.True(host.WaitFor("Name_Label \"Pirates\"", 20), host.Show());
@@ -23,12 +23,21 @@ public class GuildTests
 		host.Tap("Btn_Search");
 		Assert.True(Until(host, () => !host.Show().Contains("\"Pirates\"")), host.Show());
 		Assert.Contains("Name_Label \"Rovers\"", host.Show());
+		// The detailed search: guilds that accept by request, asking a leader level from 15.
+		host.Tap("Btn_DetailSearch");
+		host.Tap("SearchWindow/Btn_Accept");
+		host.Type("LevelMin_Input", "15");
+		host.Tap("SearchWindow/Btn_Search");
+		Assert.True(host.WaitFor("Name_Label \"Pirates\"", 20), host.Show());
+		Assert.DoesNotContain("\"Rovers\"", host.Show());
 
 		host.Tap("Btn_Create");
 		host.Type("Name_Input", "Knights");
 		Step(host, "Btn_CreateOK", "Btn_CreateOK");
 		Step(host, "Count_Label \"Gold 10,000\"", "UIG_Purchase/PurchaseWindow/Btn_Ok");
 		Assert.True(host.WaitFor("GuildName_Label \"Knights\"", 20), host.Show());
+		Assert.True(host.WaitFor("Label_Money \"0\"", 20), host.Show());
+		Assert.Equal(0, host.Game.State.FindPlayer("Founder").Gold);
 		GameGuild guild = host.Game.State.FindGuild(host.Game.State.FindPlayer("Founder").GuildNo);
 		Assert.True(host.WaitFor("Grade_Label \"Guild master\"", 20), host.Show());
 
@@ -189,25 +198,57 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void A_guild_asks_for_a_match_map_is_matched_with_a_queued_guild_and_enters_its_battle()
+	public void A_members_cleared_mission_earns_its_guild_the_missions_guild_points_counted_for_the_member()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Earner");
+		GameGuild guild = CreateGuild(host, "Earners");
+		host.Tap("Btn_Home");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Enter_Stage1", "Enter_Stage1");
+		Step(host, "Forest Edge", "UIM_Mission_Item");
+		Step(host, "Enter mission message", "OKButton");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		host.Game.State.HeroDamage = 100;
+		host.Tap("NormalAttack");
+		Assert.True(host.WaitFor("Value_GuildPoint \"300\"", 20), host.Show());
+		Assert.Equal(300, guild.Info.public_info.point);
+		// The result's buttons answer once its rewards have flown in.
+		Assert.True(Until(host, () => host.Tap("Type_3/BTN_Main") && false || host.WaitFor("Btn_Guild", 2)), host.Show());
+		Step(host, "Btn_Guild", "Btn_Guild");
+		Step(host, "Point_Label \"300\"", "GuildRank");
+		Assert.True(host.WaitFor("Rank_Label \"Th 1\"", 20), host.Show());
+		Assert.Contains("Point_Label \"300\"", host.Show());
+	}
+
+	[Fact]
+	public void A_guild_asks_for_a_match_map_is_matched_with_a_queued_guild_and_enters_its_battle_when_its_time_comes()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Captain");
 		GameGuild guild = CreateGuild(host, "Lions");
 		GameGuild rival = host.Game.State.AddGuild(AddPlayerWithHero(host, "Foe"), "Tigers");
-		rival.WarContinent = rival.WarTime = 1;
-		host.Tap("Btn_Home");
+		// No hour picked (time key 0): the battle starts the match's wait after it is made.
+		rival.WarContinent = 1;
+		host.Game.State.GuildMatchWaitTime = 4;
+		// A login past the tutorial connects the guild's chat.
+		Reconnect(host);
+		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
 		Step(host, "StartButton", "StartButton");
 		Step(host, "GuildDungeon", "GuildDungeon");
 		Step(host, "Label \"Guild Tower\"", "UIM_Mission_Item");
 		Step(host, "Map_1", "Map_1");
-		Step(host, "Btn_Time_1", "Btn_Time_1");
 		host.Tap("EnterWindow/Btn_Request");
 		Assert.True(host.WaitFor("WaitGame", 20), host.Show());
 		Assert.Same(rival, guild.WarOpponent);
+		Assert.False(guild.WarBattle);
 		host.Tap("MemberList_Btn");
 		Assert.True(host.WaitFor("Name_Label \"Captain\"", 20), host.Show());
 
-		guild.WarBattle = rival.WarBattle = true;
+		// The start is cast to the guild: the match screen turns to its entry.
+		Assert.True(host.WaitFor("Guild match message start", 20), host.Show());
+		Assert.True(host.WaitFor("EnterGame", 20), host.Show());
+		Assert.True(rival.WarBattle);
 		host.Tap("Btn_Home");
 		Step(host, "Btn_GuildMatch", "Btn_GuildMatch");
 		Assert.True(host.WaitFor("EnterGame", 20), host.Show());
@@ -219,6 +260,51 @@ public class GuildTests
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(6001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
 		Assert.Equal(new[] { host.Game.State.FindPlayer("Captain").PlayerNo }, guild.WarMembers);
+	}
+
+	[Fact]
+	public void A_ranking_row_shows_its_players_guild_level_and_opens_its_profile_and_guilds_rank_by_their_members_rating()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Watcher");
+		GamePlayer ace = AddPlayerWithHero(host, "Ace");
+		ace.WorldBossPoint = 500;
+		ace.DeathMatchRating = 40;
+		host.Game.State.AddGuild(ace, "Aces").Info.public_info.level = 3;
+		host.Tap("Btn_Rank");
+		Assert.True(host.WaitFor("GuildName_Label \"Lv 3 Aces\"", 20), host.Show());
+		Step(host, "Name_Label \"Ace\"", "UIM_Ranking_Item/ClickBG");
+		Step(host, "UIG_PopupList", "UIG_PopupList/Btn_Info");
+		Assert.True(host.WaitFor("UIM_OtherPlayerInfo", 20), host.Show());
+		Assert.Contains("\"Ace\"", host.Show());
+		Assert.True(host.WaitFor("Main rank : Th 1", 20), host.Show());
+		host.Tap("UIM_OtherPlayerInfo/Back");
+		Assert.True(Until(host, () => host.Find("UIM_OtherPlayerInfo") == null), host.Show());
+		// The death match guild ranking: guilds by their members' rating.
+		Assert.True(UICamera.Tap(host.Find("Part_ScrollView/Grid").transform.GetChild(1).Find("Background").gameObject), host.Show());
+		Assert.True(host.WaitFor("SubPart_Label \"Death Match Guild\"", 20), host.Show());
+		UILabel tab = Array.Find(host.Find("UIM_Ranking").GetComponentsInChildren<UILabel>(), l => l.text == "Death Match Guild");
+		Assert.True(UICamera.Tap(tab.transform.parent.Find("Background").gameObject), host.Show());
+		Assert.True(host.WaitFor("Guild_GuildName_Label \"Lv 3 Aces\"", 20), host.Show());
+		Assert.Contains("Guild_Point_Label \"Point 40\"", host.Show());
+	}
+
+	[Fact]
+	public void A_scored_world_boss_battle_shows_the_players_rank_on_the_boss_screen_and_its_rank_reward()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Hunter");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "WorldBoss", "WorldBoss");
+		Step(host, "Dragon's Lair", "UIM_Mission_Item");
+		Step(host, "Btn_Enter", "Btn_Enter");
+		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		host.Game.State.HeroDamage = 100;
+		host.Tap("NormalAttack");
+		Assert.True(Until(host, () => host.Tap("Btn_Finish") && false || host.WaitFor("UIM_Stage_WorldBoss", 2)), host.Show());
+		Assert.True(host.WaitFor("Rank_Label \"Th 1\"", 20), host.Show());
+		Step(host, "Btn_GetReward", "Btn_GetReward");
+		Assert.True(host.WaitFor("Rank_Label \"Th 1 Rank reward\"", 20), host.Show());
 	}
 
 	[Fact]

@@ -14,10 +14,13 @@ namespace Servers
 		// Guild skill key to its level, and the members' grades other than MEMBER (the master's is MASTER).
 		public readonly Dictionary<int, ushort> Skills = new Dictionary<int, ushort>();
 		public readonly Dictionary<ulong, byte> Grades = new Dictionary<ulong, byte>();
+		// The guild points each member's clears brought in.
+		public readonly Dictionary<ulong, int> MemberPoints = new Dictionary<ulong, int>();
 		// Its guild match: the map (continent, 0: none asked) and time key it asked for, queued until another guild asks
-		// for the same and both are matched; then the battle (WarBattle) with its points and kills and the members who entered.
+		// for the same and both are matched; at WarStart the battle (WarBattle) begins, with its points and kills and the members who entered.
 		public int WarContinent, WarTime, WarPoint, WarKills;
 		public GameGuild WarOpponent;
+		public DateTime WarStart;
 		public bool WarBattle;
 		public readonly List<ulong> WarMembers = new List<ulong>();
 	}

@@ -147,10 +147,11 @@ namespace Servers
 			return true;
 		}
 
-		// The monster died, before the room is cleared: the battle zone's final score, an endless floor's first clear, a world boss step's clear.
+		// The monster died, before the room is cleared: the guild's points, the battle zone's final score, an endless floor's first clear, a world boss step's clear (and its ranks).
 		void _ModeCleared(GameConnection c)
 		{
 			GamePlayer p = c.Player;
+			_GuildPointOfClear(c);
 			if (_MissionType(c) == fcE_MISSION_TYPE.BattleZone)
 				_SendBattleScore(c, false, true);
 			int floor = int.Parse(GameData.Row("Mission", c.MissionKey)["MissionIndex"]);
@@ -175,6 +176,7 @@ namespace Servers
 			info._info[int.Parse(GameData.Row("Mission", c.MissionKey)["StageLevel"]) % 200] = new PlayerWorldBossDetail { boss_map_key = (ushort)c.MissionKey,
 				point = (uint)p.WorldBossPoint, max_step = p.WorldBossStep, attend_count = 1 };
 			c.Send(new GameAck(fcPacketType.Packet_GetPlayerWorldBossInfoAck).W(0UL).Do(info.Serialize));
+			_SendWorldBossInfo(c);
 		}
 
 		// The hero's row of the battle-zone score board: one kill and the clear's gold once the monster is dead.

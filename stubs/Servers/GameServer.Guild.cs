@@ -18,6 +18,25 @@ namespace Servers
 				string word = r.Skip(10).S(19);
 				c.Send(_GuildList(new GameAck(fcPacketType.Packet_SearchGuildAck).W(0UL).S(word, 19), word));
 			});
+			// The detailed search: the guilds of the country (none: all), join type and asked leader level (0 asks level 1) in the range,
+			// in pages of five after the last guild the client holds (0: the first page).
+			_On(fcPacketType.Packet_SearchGuildAdvancedReq, (c, r) =>
+			{
+				string nation = r.Skip(10).S(11);
+				short min = r.I16(), max = r.I16();
+				byte join_type = r.U8();
+				long last = r.I64();
+				List<GameGuild> list;
+				lock (State)
+					list = State.Guilds.FindAll(g => g.Info.public_info.no > last && (nation == "" || new string(g.Info.public_info.nation_code).TrimEnd('\0') == nation)
+						&& g.Info.public_info.join_info.join_type == join_type && min <= Math.Max((short)1, g.Info.public_info.join_info.acceptable_leader_hero_level)
+						&& Math.Max((short)1, g.Info.public_info.join_info.acceptable_leader_hero_level) <= max);
+				list.Sort((a, b) => a.Info.public_info.no.CompareTo(b.Info.public_info.no));
+				GameAck ack = new GameAck(fcPacketType.Packet_SearchGuildAdvancedAck).W(0UL).W(last == 0).W(list.Count <= 5).W(Math.Min(5, list.Count));
+				foreach (GameGuild guild in list.GetRange(0, Math.Min(5, list.Count)))
+					guild.Info.public_info.Serialize(ack.Body);
+				c.Send(ack);
+			});
 			_On(fcPacketType.Packet_CreateGuildReq, (c, r) =>
 			{
 				string name = r.Skip(10).S(19);
@@ -25,10 +44,14 @@ namespace Servers
 				bool taken;
 				lock (State)
 					taken = State.Guilds.Exists(g => new string(g.Info.public_info.name).TrimEnd('\0') == name);
-				byte result = (byte)(name.Trim().Length == 0 || taken || c.Player.GuildNo != 0 ? 1 : 0);
+				int cost = _DataInt("GoldCostForCreateGuild");
+				// 4: gameplay_update_gold_faild (short of the creation's gold).
+				byte result = (byte)(name.Trim().Length == 0 || taken || c.Player.GuildNo != 0 ? 1 : c.Player.Gold < cost ? 4 : 0);
 				GameGuild guild = null;
 				if (result == 0)
 				{
+					c.Player.Gold -= cost;
+					_SendMoney(c, c.Player);
 					guild = State.AddGuild(c.Player, name, join_type);
 					for (int i = 0; i < 4; i++)
 						guild.Info.public_info.symbol.symbol[i] = r.I16();
@@ -46,7 +69,7 @@ namespace Servers
 				foreach (GamePlayer p in members)
 					new GuildMemberInfo { account_no = (ulong)p.AccountNo, player_no = p.PlayerNo, player_level = (short)p.Level, name = GameAck.Chars(p.Name, 13),
 						leader_hero_no = p.HeroNo, leader_hero_level = (short)p.HeroLevel, leader_hero_key = (short)p.HeroKey, sex = p.Sex,
-						grade = _GradeOf(guild, p.PlayerNo), nation_code = GameAck.Chars(p.Nation, 11) }.Serialize(ack.Body);
+						grade = _GradeOf(guild, p.PlayerNo), nation_code = GameAck.Chars(p.Nation, 11), guild_point_accumulate = _MemberPoint(guild, p.PlayerNo) }.Serialize(ack.Body);
 				c.Send(ack);
 			});
 			_On(fcPacketType.Packet_RequestToJoinGuildReq, (c, r) =>
@@ -249,12 +272,16 @@ namespace Servers
 						{
 							rival.WarOpponent = guild;
 							guild.WarOpponent = rival;
+							guild.WarStart = rival.WarStart = _GuildWarStart(time);
 						}
 					}
 				c.Send(new GameAck(fcPacketType.Packet_RequestGuildWarAck).W(0UL).W((byte)(ok ? 0 : 1)).W(guild == null ? 0L : guild.Info.public_info.no)
 					.W(continent).W(time).W(guild == null ? 0 : guild.Info.public_info.point));
 				if (ok && guild.WarOpponent != null)
+				{
 					_SendGuildWarInfo(c, guild);
+					_StartGuildWarLater(guild, guild.WarOpponent);
+				}
 			});
 			// Only a queued request is cancelled; a matched one stands.
 			_On(fcPacketType.Packet_CancelGuildWarReq, (c, r) =>
@@ -341,7 +368,70 @@ namespace Servers
 			});
 		}
 
-		// none / queued / matched (the time left to the asked hour) / battle (with both guilds' points and the members in it).
+		// The client's schedule: a time key's GuildMatchTime hour (server time, UTC here) next to come; no key (0): GuildMatchWaitTime after the match.
+		DateTime _GuildWarStart(int time)
+		{
+			Dictionary<string, string> hour = GameData.Rows("OtherDataList").Find(x => x["Type"] == "GuildMatchTime" && x["Param2"] == time.ToString());
+			DateTime now = DateTime.UtcNow, start = hour == null ? now.AddSeconds(State.GuildMatchWaitTime) : now.Date.AddHours(int.Parse(hour["Param3"]));
+			return start > now || hour == null ? start : start.AddDays(1);
+		}
+
+		// At its start the matched guilds' battle is on (unless the match has ended meanwhile), and their members are told.
+		void _StartGuildWarLater(GameGuild guild, GameGuild rival)
+		{
+			DateTime start = guild.WarStart;
+			foreach (GameGuild g in new[] { guild, rival })
+				_GuildCast(g, fcE_COMMUNITY_CAST_TYPE.CAST_GUILD_WAR_MATCHED);
+			System.Threading.Tasks.Task.Delay(TimeSpan.FromTicks(Math.Max(0, (start - DateTime.UtcNow).Ticks))).ContinueWith(t =>
+			{
+				lock (State)
+				{
+					if (guild.WarOpponent != rival || guild.WarStart != start)
+						return;
+					guild.WarBattle = rival.WarBattle = true;
+				}
+				foreach (GameGuild g in new[] { guild, rival })
+					_GuildCast(g, fcE_COMMUNITY_CAST_TYPE.CAST_GUILD_WAR_BATTLE_STARTED);
+			});
+		}
+
+		// A guild event cast to the members on chat (the guild's scalar group), as a member's groupcast reaches them.
+		void _GuildCast(GameGuild guild, fcE_COMMUNITY_CAST_TYPE type)
+		{
+			int group_type = (int)fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD;
+			GameAck ack = new GameAck(fcPacketType.Packet_ScalarGroupcastScalarAck).W(guild.Info.public_info.no).W(0).W(0).W(group_type).W(0UL).S("", 13).W((byte)type).W(0L);
+			foreach (GameConnection target in _GroupMembers(group_type, guild.Info.public_info.no))
+			{
+				try
+				{
+					target.Send(ack);
+				}
+				catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+				{
+				}
+			}
+		}
+
+		// A cleared mission gives the player's guild the mission's GuildPoint (as the result screen shows it), counted for the member too.
+		void _GuildPointOfClear(GameConnection c)
+		{
+			GameGuild guild = State.FindGuild(c.Player.GuildNo);
+			int point = int.Parse(GameData.Row("Mission", c.MissionKey)["GuildPoint"]);
+			if (guild != null)
+				lock (State)
+				{
+					guild.Info.public_info.point += point;
+					guild.MemberPoints[c.Player.PlayerNo] = _MemberPoint(guild, c.Player.PlayerNo) + point;
+				}
+		}
+
+		static int _MemberPoint(GameGuild guild, ulong player_no)
+		{
+			int point;
+			return guild.MemberPoints.TryGetValue(player_no, out point) ? point : 0;
+		}
+
+		// none / queued / matched (the time left to its start) / battle (with both guilds' points and the members in it).
 		void _SendGuildWarInfo(GameConnection c, GameGuild guild)
 		{
 			GameGuild rival = guild == null ? null : guild.WarOpponent;
@@ -351,9 +441,7 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_GetGuildWarInfoQueuedAck).W(0UL).W(guild.WarContinent).W(guild.WarTime));
 			else if (!guild.WarBattle)
 			{
-				Dictionary<string, string> hour = GameData.Rows("OtherDataList").Find(x => x["Type"] == "GuildMatchTime" && x["Param2"] == guild.WarTime.ToString());
-				DateTime now = DateTime.UtcNow, start = now.Date.AddHours(hour == null ? now.Hour + 1 : int.Parse(hour["Param3"]));
-				long remain = (long)(start > now ? start - now : start.AddDays(1) - now).TotalSeconds;
+				long remain = Math.Max(0, (long)(guild.WarStart - DateTime.UtcNow).TotalSeconds);
 				GameAck ack = new GameAck(fcPacketType.Packet_GetGuildWarInfoMatchedAck).W(0UL).W(guild.WarContinent).W(guild.WarTime).W(remain).W((ulong)Math.Min(guild.Info.public_info.no, rival.Info.public_info.no));
 				_GuildWarOpponent(rival).Serialize(ack.Body);
 				foreach (GameGuild g in new[] { guild, rival })

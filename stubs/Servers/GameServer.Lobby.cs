@@ -8,21 +8,7 @@ namespace Servers
 	{
 		void _AddLobbyHandlers()
 		{
-			_On(fcPacketType.Packet_GetWorldBossInfoReq, (c, r) =>
-			{
-				// Boss i is the WorldBoss mission of stage 200 + i.
-				GameAck ack = new GameAck(fcPacketType.Packet_GetWorldBossInfoAck).W(0UL);
-				List<Dictionary<string, string>> bosses = GameData.Rows("Mission").FindAll(x => x["MissionType"] == "WorldBoss");
-				uint participants, rank = _WorldBossRank(c.Player, out participants);
-				byte count = 0;
-				for (int i = 0; i < 5; i++)
-				{
-					Dictionary<string, string> boss = bosses.Find(x => x["StageLevel"] == (200 + i).ToString());
-					new WorldBossInfo { boss_no = (ushort)(boss == null ? 0 : i + 1), boss_map_key = (ushort)(boss == null ? 0 : int.Parse(boss["Key"])), total_participant = participants, player_rank = rank }.Serialize(ack.Body);
-					count += (byte)(boss == null ? 0 : 1);
-				}
-				c.Send(ack.W(count).W(rank).W(participants).W(0u).W(0u));
-			});
+			_On(fcPacketType.Packet_GetWorldBossInfoReq, (c, r) => _SendWorldBossInfo(c));
 			_On(fcPacketType.Packet_DeathMatchInfoReq, (c, r) =>
 			{
 				// The rating, nothing to claim (rewarded 1) and the data's first DeathMatchOpenTime row.
@@ -417,9 +403,13 @@ namespace Servers
 					c.Player.FailedPurchases++;
 				_Nak(c, r.Id, 0);
 			});
+			// A player's world boss and death match ranks and scores (its profile's rank page).
 			_On(fcPacketType.Packet_GetPlayerRankingReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_GetPlayerRankingAck).W(0UL).W(r.Skip(10).U64()).W(0).W(0).W(0).W(0));
+				ulong no = r.Skip(10).U64();
+				GamePlayer p = State.FindPlayer(no) ?? new GamePlayer();
+				c.Send(new GameAck(fcPacketType.Packet_GetPlayerRankingAck).W(0UL).W(no).W((int)_WorldBossRank(p, out _)).W(p.WorldBossPoint)
+					.W(_Ranked(p, 0, x => x.DeathMatchRating).IndexOf(p) + 1).W(p.DeathMatchRating));
 			});
 			_On(fcPacketType.Packet_GetPlayerAdditoryInfoReq, (c, r) => _SendMoney(c, c.Player));
 			_On(fcPacketType.Packet_GetPlayerExpandableInfoReq, (c, r) => _SendExpandable(c, c.Player));
@@ -432,9 +422,16 @@ namespace Servers
 				_SendRanking(c, list, r.Skip(10).I16(), (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchPlayerRankingAck).W(0UL).W(start).W(end).W(list.Count)
 					.W(count), _DeathMatchRow);
 			});
+			// Guilds by their members' summed rating (paged), and the player's guild members.
 			_On(fcPacketType.Packet_DeathMatchGuildRankingReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_DeathMatchGuildRankingAck).W(0UL).W(true).W(true).W(0).W(0));
+				List<GameGuild> list;
+				lock (State)
+					list = new List<GameGuild>(State.Guilds);
+				list.Sort((a, b) => _GuildRating(b).CompareTo(_GuildRating(a)));
+				_SendRanking(c, list, r.Skip(10).I16(), (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchGuildRankingAck).W(0UL).W(start).W(end).W(list.Count)
+					.W(count), (ack, rank, g) => new DeathMatchGuildRankingInfo { ranking = rank, rating = _GuildRating(g), guild_no = g.Info.public_info.no, guild_name = g.Info.public_info.name,
+					guild_symbol = g.Info.public_info.symbol, guild_nation_code = g.Info.public_info.nation_code, guild_level = g.Info.public_info.level }.Serialize(ack.Body));
 			});
 			_On(fcPacketType.Packet_DeathMatchBuddyRankingReq, (c, r) =>
 			{
@@ -443,7 +440,8 @@ namespace Servers
 			});
 			_On(fcPacketType.Packet_DeathMatchGuildMemberRankingReq, (c, r) =>
 			{
-				c.Send(new GameAck(fcPacketType.Packet_DeathMatchGuildMemberRankingAck).W(0UL).W(true).W(true).W(0));
+				_SendRanking(c, _Ranked(c.Player, 3, x => x.DeathMatchRating), 1, (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchGuildMemberRankingAck).W(0UL)
+					.W(start).W(end).W(count), _DeathMatchRow);
 			});
 			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members.
 			_On(fcPacketType.Packet_RequestWorldBossRankingInfoReq, (c, r) =>
@@ -456,7 +454,8 @@ namespace Servers
 					GameGuild guild = State.FindGuild(p.GuildNo);
 					new WorldBossRankingInfo { player_no = p.PlayerNo, name = GameAck.Chars(p.Name, 13), rank = (uint)rank, leader_key = p.HeroKey, sex = (byte)(p.Sex ? 1 : 0),
 						guild_name = guild == null ? new char[19] : guild.Info.public_info.name, point = (uint)p.WorldBossPoint, nation_code = GameAck.Chars(p.Nation, 11),
-						player_level = (short)p.Level, hero_no = p.HeroNo }.Serialize(ack.Body);
+						player_level = (short)p.Level, hero_no = p.HeroNo, symbol = guild == null ? new GuildSymbol() : guild.Info.public_info.symbol,
+						guild_level = guild == null ? (short)0 : guild.Info.public_info.level }.Serialize(ack.Body);
 				});
 			});
 			_On(fcPacketType.Packet_RandomShopListReq, (c, r) => _SendRandomShop(c, r.Skip(10).U16(), false));
@@ -514,8 +513,10 @@ namespace Servers
 				foreach (ItemProperty item in equipped)
 					item.Serialize(items.Body);
 				c.Send(items);
-				_SendPlayerSkills(c, p, r.U8());
+				// A ranking row's request names its hero (the one its player uses) before the info case.
+				_SendPlayerSkills(c, p, r.Id == fcPacketType.Packet_GetRankingHeroInfoReq ? r.Skip(8).U8() : r.U8());
 			});
+			_On(fcPacketType.Packet_GetRankingHeroInfoReq, _handlers[fcPacketType.Packet_GetHeroInfoReq]);
 			_On(fcPacketType.Packet_GetHeroSkillListReq, (c, r) =>
 			{
 				GamePlayer p = State.FindPlayer(r.Skip(10).U64());
@@ -617,6 +618,22 @@ namespace Servers
 			return Math.Max(0, (int)(sent.AddHours(hours) - DateTime.UtcNow).TotalSeconds);
 		}
 
+		// Boss i is the WorldBoss mission of stage 200 + i; the rank reward is for the current rank (the "before" rank the reward window shows).
+		void _SendWorldBossInfo(GameConnection c)
+		{
+			GameAck ack = new GameAck(fcPacketType.Packet_GetWorldBossInfoAck).W(0UL);
+			List<Dictionary<string, string>> bosses = GameData.Rows("Mission").FindAll(x => x["MissionType"] == "WorldBoss");
+			uint participants, rank = _WorldBossRank(c.Player, out participants);
+			byte count = 0;
+			for (int i = 0; i < 5; i++)
+			{
+				Dictionary<string, string> boss = bosses.Find(x => x["StageLevel"] == (200 + i).ToString());
+				new WorldBossInfo { boss_no = (ushort)(boss == null ? 0 : i + 1), boss_map_key = (ushort)(boss == null ? 0 : int.Parse(boss["Key"])), total_participant = participants, player_rank = rank }.Serialize(ack.Body);
+				count += (byte)(boss == null ? 0 : 1);
+			}
+			c.Send(ack.W(count).W(rank).W(participants).W(rank).W(participants));
+		}
+
 		// Players with a hero ranked by a score: scope 0 all, 1 friends and self, 3 guild members.
 		List<GamePlayer> _Ranked(GamePlayer me, int scope, Func<GamePlayer, int> score)
 		{
@@ -628,8 +645,8 @@ namespace Servers
 			return list;
 		}
 
-		// One page (50, as the client counts pages) of a ranking, in acks of at most 20 rows: head(start, end, rows) and row(ack, rank, player).
-		void _SendRanking(GameConnection c, List<GamePlayer> list, int page, Func<bool, bool, int, GameAck> head, Action<GameAck, int, GamePlayer> row)
+		// One page (50, as the client counts pages) of a ranking, in acks of at most 20 rows: head(start, end, rows) and row(ack, rank, player or guild).
+		void _SendRanking<T>(GameConnection c, List<T> list, int page, Func<bool, bool, int, GameAck> head, Action<GameAck, int, T> row)
 		{
 			int first = (Math.Max(1, page) - 1) * 50, last = Math.Min(list.Count, first + 50), i = first;
 			do
@@ -649,7 +666,15 @@ namespace Servers
 			GameGuild guild = State.FindGuild(p.GuildNo);
 			new DeathMatchPlayerRankingInfo { ranking = rank, rating = p.DeathMatchRating, player_no = p.PlayerNo, player_name = GameAck.Chars(p.Name, 13), player_level = (short)p.Level,
 				hero_key = (short)p.HeroKey, sex = p.Sex, player_nation_code = GameAck.Chars(p.Nation, 11), guild_name = guild == null ? new char[19] : guild.Info.public_info.name,
-				hero_no = p.HeroNo }.Serialize(ack.Body);
+				hero_no = p.HeroNo, guild_symbol = guild == null ? new GuildSymbol() : guild.Info.public_info.symbol, guild_level = guild == null ? (short)0 : guild.Info.public_info.level }.Serialize(ack.Body);
+		}
+
+		int _GuildRating(GameGuild guild)
+		{
+			int rating = 0;
+			foreach (GamePlayer p in guild.Members.ConvertAll(State.FindPlayer))
+				rating += p == null ? 0 : p.DeathMatchRating;
+			return rating;
 		}
 
 		// attendance_count is the day the client marks as today: the days received plus one.

@@ -16,6 +16,8 @@ namespace Servers
 		public float BattleZoneRewardTime = 600f;
 		// Seconds a guild match's battle lasts from its run (the data's GuildMatchPlayTime minutes, the client's clock).
 		public float GuildMatchPlayTime = 30 * 60f;
+		// Seconds from a guild match made for no set hour (time key 0) to its battle (the data's GuildMatchWaitTime minutes).
+		public float GuildMatchWaitTime = 60f;
 		// What the battle tutorial's boss takes off the hero's hp each second it swings.
 		public int BossDamage = 250;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
