@@ -82,8 +82,15 @@ public class GuildTests
 		raider.Records.Add(new BattleRecordInfo { stage = 3, mission = 10, grade = 3 });
 		raider.Tutorials.Add(1);
 		Reconnect(host);
-		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
+		ChatReady(host);
 		return raider;
+	}
+
+	// The chat is first the community manager's, which only names the gateway: casts sent before the client has moved to the
+	// gateway and joined its channel go to the manager or, while it moves, are dropped with the chat closed (retried after 10 real seconds).
+	internal static void ChatReady(GameHost host)
+	{
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_chat_channel != string.Empty), host.Show());
 	}
 
 	// From the lobby: a raid party is made and its invite window opens.
@@ -233,7 +240,7 @@ public class GuildTests
 		host.Game.State.GuildMatchWaitTime = 4;
 		// A login past the tutorial connects the guild's chat.
 		Reconnect(host);
-		Assert.True(Until(host, () => fcSingleton<fcNetManager>.Instance.IsConnected_chat()), host.Show());
+		ChatReady(host);
 		Step(host, "StartButton", "StartButton");
 		Step(host, "GuildDungeon", "GuildDungeon");
 		Step(host, "Label \"Guild Tower\"", "UIM_Mission_Item");
