@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: guild handlers (list, search, create, info and members, join, grades and master, level, quit, delete).
+// Stand-in for the game's servers: guild handlers (list, search and detailed search, create for its gold, info and members, join, grades and master, level, quit, delete), guild points from cleared missions, the guild match and its start at its scheduled time.
 using System;
 using System.Collections.Generic;
 
