@@ -57,14 +57,16 @@ public class BattleTests
 		Tap(host, "NormalAttack", () => monster.p_hp == 20);
 		Tap(host, "NormalAttack", () => monster.p_current_ai_state == fcE_AI_STATE.Dead);
 		Assert.True(Until(host, () => host.Show().Contains("Next Mission")), host.Show());
-		Assert.True(host.WaitFor("Value_Gold \"100\"", 20), host.Show());
+		// The mission row's gold (150) and exp (70).
+		Assert.True(host.WaitFor("Value_Gold \"150\"", 20), host.Show());
+		Assert.True(host.WaitFor("Value_HeroLevel \"1\"", 5), host.Show());
 
 		// The first main quest's mission is cleared: the lobby's main screen comes back.
 		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Fighter\""));
 		GamePlayer player = host.Game.State.FindPlayer("Fighter");
-		Assert.Equal(10100, player.Gold);
+		Assert.Equal(10150, player.Gold);
 		Assert.Equal(player.HeroExp, Hero.p_exp);
-		Assert.Contains("EXPValue \"Lv.1 EXP 10/80\"", host.Show());
+		Assert.Contains("EXPValue \"Lv.1 EXP 70/80\"", host.Show());
 
 		// One play of the first mission is spent, a skip (paid in carats) spends another, and the next mission is open.
 		Step(host, "StartButton", "StartButton");
@@ -80,7 +82,7 @@ public class BattleTests
 		Step(host, "UIM_BuySkipPopup", "Btn_Up");
 		host.Tap("BTN_Ok");
 		Assert.True(host.WaitFor("CountLabel \"0/12\"", 20), host.Show());
-		Assert.Equal(10197, player.Gold);
+		Assert.Equal(10297, player.Gold);
 		Assert.True(UICamera.Tap(host.Find("SV_Mission/Grid").transform.GetChild(1).gameObject));
 		Assert.True(host.WaitFor("StageTitle \"Goblin Camp\"", 20), host.Show());
 		Assert.Equal(102, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
@@ -118,21 +120,22 @@ public class BattleTests
 	public void A_potion_heals_a_hero_killed_by_the_monster_is_revived_from_the_result_and_a_cleared_stage_is_played_again()
 	{
 		using GameHost host = EnterStage1("Revived");
-		host.Game.State.MonsterDamage = 300;
-		Tap(host, "NormalAttack", () => Hero.p_hp == 700);
-		Tap(host, "BTN_Buff", () => Hero.p_hp == 1000);
+		// The goblin swings once a second for its data's Attack, 20.
+		Assert.True(Until(host, () => Hero.p_hp <= 960), host.Show());
+		Assert.Equal(0, Hero.p_hp % 20);
+		Tap(host, "BTN_Buff", () => Hero.p_hp >= 980);
 		Assert.True(host.WaitFor("LabelReturn \"2\"", 20), host.Show());
 
-		host.Game.State.MonsterDamage = 1000;
-		Tap(host, "NormalAttack", () => Hero.p_current_ai_state == fcE_AI_STATE.Dead);
+		// 1000 hp fall to 50 swings.
+		Assert.True(host.WaitFor("Revive and keep fighting?", 70), host.Show());
 		Assert.False(Hero.p_live);
-		Assert.True(Until(host, () => host.Show().Contains("Revive and keep fighting?")), host.Show());
+		Assert.Equal(fcE_AI_STATE.Dead, Hero.p_current_ai_state);
 		Assert.Equal(fcE_BATTLEROOM_STATE.GameOver, Battle.p_battle_room_state);
 
-		host.Game.State.MonsterDamage = 0;
 		TapResult(host, "BTN_Resurrection", () => Hero.p_live && Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
-		Assert.Equal(1000, Hero.p_hp);
+		Assert.True(Hero.p_hp > 900);
 		Assert.Equal(1, fcSingleton<fcPlayerInfo>.Instance.p_resurrection_count);
+		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
 		Assert.True(Until(host, () => host.Show().Contains("Next Mission")), host.Show());
 
@@ -160,22 +163,27 @@ public class BattleTests
 		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 60);
 		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 20);
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
-		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
+		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"150\"")), host.Show());
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_DailyDungeon"));
 		Assert.True(host.WaitFor("Count \"Plays left 2/30\"", 20), host.Show());
-		Assert.Equal(10100, host.Game.State.FindPlayer("Daily").Gold);
+		Assert.Equal(10150, host.Game.State.FindPlayer("Daily").Gold);
 	}
 
 	[Fact]
 	public void Battle_exp_past_the_levels_max_exp_raises_the_hero_a_level_shown_in_the_lobby()
 	{
+		// Two clears of mission 101 (70 exp each) pass level 1's 80.
 		using GameHost host = EnterStage1("Leveler");
-		host.Game.State.RewardExp = 90;
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		TapResult(host, "Type_3/BTN_Again", () => Battle.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear);
+		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
+		host.Wait(1);
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		Assert.True(Until(host, () => Hero.p_level == 2), host.Show());
+		Assert.True(host.WaitFor("Value_HeroLevel \"2\"", 20), host.Show());
 		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Leveler\""));
-		Assert.Contains("EXPValue \"Lv.2 EXP 10/320\"", host.Show());
+		Assert.Contains("EXPValue \"Lv.2 EXP 60/320\"", host.Show());
 		Assert.Equal(2, host.Game.State.FindPlayer("Leveler").HeroLevel);
 	}
 
@@ -220,7 +228,7 @@ public class BattleTests
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		Assert.True(Until(host, () => host.Show().Contains("Value_HeroKill \"1\"")), host.Show());
-		Assert.Equal(100u, Battle.GetFindScore(Hero.p_battle_uid)._gold);
+		Assert.Equal(150u, Battle.GetFindScore(Hero.p_battle_uid)._gold);
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_BattleZone"));
 		Assert.True(host.WaitFor("Label_Stamina \"4/5\"", 20), host.Show());
 	}
@@ -261,7 +269,7 @@ public class BattleTests
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		TapResult(host, "Btn_Finish", () => host.Show().Contains("UIM_Stage_WorldBoss"));
 		Assert.True(host.WaitFor("WorldBossPoint_Label \"Point 200\"", 20), host.Show());
-		Assert.Equal(10700, player.Gold);
+		Assert.Equal(10800, player.Gold);
 
 		Step(host, "Btn_GetReward", "Btn_GetReward");
 		Assert.True(host.WaitFor("ConquestPoint_Label \"1,000\"", 20), host.Show());
@@ -291,7 +299,7 @@ public class BattleTests
 		Assert.True(fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result.p_ui.p_is_endlessdungeon_first_clear);
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
 		Assert.True(host.WaitFor("High step: 1", 20), host.Show());
-		Assert.Equal(10400, player.Gold);
+		Assert.Equal(10450, player.Gold);
 
 		// The floor again: no first-clear reward.
 		Step(host, "OKButton", "OKButton");
@@ -300,7 +308,7 @@ public class BattleTests
 		host.Wait(1);
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
-		Assert.Equal(10500, player.Gold);
+		Assert.Equal(10600, player.Gold);
 		Assert.Equal(1, player.EndlessStep);
 	}
 
@@ -409,9 +417,9 @@ public class BattleTests
 		GamePlayer raider = host.Game.State.FindPlayer("Raider");
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
-		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"100\"")), host.Show());
+		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"150\"")), host.Show());
 		TapResult(host, "BTN_Main", () => host.Show().Contains("UIM_Raid"));
-		Assert.Equal(10100, raider.Gold);
+		Assert.Equal(10150, raider.Gold);
 	}
 
 	/// <summary>From the lobby: a raid party of one (or with an invited mate not online) starts its battle (the raid opened by a cleared stage 3), until it runs.</summary>
@@ -486,9 +494,9 @@ public class BattleTests
 	public void A_ranking_match_whose_hero_dies_shows_the_defeat_the_ranks_stay_and_the_history_keeps_the_loss()
 	{
 		using GameHost host = EnterRankingMatch("Loser");
-		host.Game.State.MonsterDamage = 1000;
-		Tap(host, "NormalAttack", () => Hero.p_hp == 0);
-		Assert.True(host.WaitFor("Result \"Defeat\"", 20), host.Show());
+		// The opponent, a knight, swings once a second for its data's Attack, 30: 1000 hp fall to 34 swings.
+		Assert.True(host.WaitFor("Result \"Defeat\"", 60), host.Show());
+		Assert.Equal(0, Hero.p_hp);
 		Assert.DoesNotContain("UIB_RewardUI", host.Show());
 		GamePlayer loser = host.Game.State.FindPlayer("Loser");
 		Assert.Contains("Rank \"101\"", host.Show());

@@ -1,8 +1,11 @@
 // Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start (a Nak StartBattleError when the server-side stamina is short), character list and run on LoadComplete,
-// AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster), its death clears the room with rewards,
-// a potion heals it full, a resurrection revives the hero, finish returns to the main scene; the battle's fire-and-forget requests get no answer.
+// AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster; the monster swings back once a second, and so does
+// the hero on auto), its death clears the room with the mission row's rewards, a potion heals it full, a resurrection revives the hero, finish returns to the
+// main scene; the battle's fire-and-forget requests get no answer.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
 
 namespace Servers
 {
@@ -45,6 +48,7 @@ namespace Servers
 				_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1 }, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 2, pos_z = 5 });
 				_SendPotions(c, fcE_SET_POTION_TYPE.SET);
 				_StartMode(c);
+				_Fight(c);
 			});
 			_On(fcPacketType.Packet_UsePotionReq, (c, r) =>
 			{
@@ -74,7 +78,13 @@ namespace Servers
 				c.Stopped = speed == (short)fcE_BATTLE_SPEED_TYPE.Stop;
 				c.Send(new GameAck(fcPacketType.Packet_BattleSpeedAck).W(0L).W((byte)speed));
 			});
-			foreach (fcPacketType id in new[] { fcPacketType.Packet_MoveDirectionReq, fcPacketType.Packet_AutoSkillReq,
+			// Auto skill and resurrection are the client's own switches: the answer echoes them.
+			_On(fcPacketType.Packet_AutoSkillReq, (c, r) =>
+			{
+				bool skill = r.Skip(10).Bool();
+				c.Send(new GameAck(fcPacketType.Packet_AutoSkillAck).W(0L).W(skill).W(r.Bool()));
+			});
+			foreach (fcPacketType id in new[] { fcPacketType.Packet_MoveDirectionReq,
 				fcPacketType.Packet_HeroTargetTypeReq, fcPacketType.Packet_SetNextTargetReq, fcPacketType.Packet_SetBattleLocationPointReq,
 				fcPacketType.Packet_PlayerDisconnectedReq, fcPacketType.Packet_DisconnectReq })
 				_On(id, (c, r) => { });
@@ -107,6 +117,7 @@ namespace Servers
 			{
 				bool move_main = r.Skip(10).Bool();
 				c.MissionKey = c.OpponentKey = 0;
+				c.BattleNo++;
 				c.Send(new GameAck(fcPacketType.Packet_FinishBattleAck).W(0L).W((byte)0).W(move_main));
 			});
 			_AddPvPHandlers();
@@ -121,6 +132,8 @@ namespace Servers
 			c.HeroHp = 1000;
 			c.Potions = State.Potions;
 			c.BossKey = 0;
+			c.BattleNo++;
+			c.Auto = false;
 			c.Send(new GameAck(fcPacketType.Packet_StartBattleAck).W(0UL).W((byte)0).W(c.MissionKey).W((ushort)0).W((ushort)0).W(false).W((byte)0).W(false).W(party_no));
 		}
 
@@ -153,12 +166,50 @@ namespace Servers
 			c.Send(new GameAck(fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck).W(0UL).W(stage).W(mission).W(record.play_count));
 		}
 
-		// The monster (or another attacker for hit) hits back; at 0 hp the hero dies and the room is over (the tutorial's ends with its own finish request).
-		void _HitBack(GameConnection c, ushort attacker = 2, int hit = -1)
+		// Once the battle runs, each second (the data's AttSpeed 1.0) until it ends or is left: the living monster swings at the living hero for its data's attack,
+		// and a hero on auto swings at it first; not while the client has the battle stopped, nor in the battle tutorial (its boss fights apart).
+		void _Fight(GameConnection c)
 		{
-			hit = hit < 0 ? State.MonsterDamage : hit;
-			if (hit <= 0)
+			int battle = c.BattleNo, attack = _MonsterAttack(c);
+			if (_MissionType(c) == fcE_MISSION_TYPE.Tutorial)
 				return;
+			Task.Run(async () =>
+			{
+				try
+				{
+					while (c.BattleNo == battle && c.Client.Connected)
+					{
+						await Task.Delay(1000);
+						lock (c.Fight)
+						{
+							if (c.BattleNo != battle || c.Stopped || c.HeroHp <= 0)
+								continue;
+							if (c.Auto)
+								_Hit(c, 0);
+							if (c.MonsterHp <= 0)
+								continue;
+							_SendAI(c, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Attack, battle_uid = 2, target_uid = 1, pos_z = 5, target_pos_x = c.HeroX, target_pos_z = c.HeroZ });
+							_HitBack(c, 2, attack);
+						}
+					}
+				}
+				catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException)
+				{
+				}
+			});
+		}
+
+		// The battle's monster (or opponent) hits for its Character row's Attack, and its level's AttackPerLevel over level 1 (its CharacterLevelStat row).
+		int _MonsterAttack(GameConnection c)
+		{
+			Dictionary<string, string> data = GameData.Row("Character", c.OpponentKey > 0 ? c.OpponentKey : _MonsterKey(c));
+			Dictionary<string, string> stat = GameData.Row("CharacterLevelStat", int.Parse(data["LevelStatKey"]));
+			return (int)(int.Parse(data["Attack"]) + (stat == null ? 0 : float.Parse(stat["AttackPerLevel"], System.Globalization.CultureInfo.InvariantCulture) * (_MonsterLevel(c) - 1)));
+		}
+
+		// An attacker hits the hero; at 0 hp the hero dies and the room is over (the tutorial's ends with its own finish request).
+		void _HitBack(GameConnection c, ushort attacker, int hit)
+		{
 			int damage = Math.Min(hit, c.HeroHp);
 			c.HeroHp -= damage;
 			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W(attacker).W((ushort)1).W(c.HeroHp).W(damage).W((byte)0).W(0));
@@ -183,6 +234,12 @@ namespace Servers
 		// The hero hits the monster; at 0 hp the room is cleared and the rewards are given.
 		void _Hit(GameConnection c, int skill_key)
 		{
+			lock (c.Fight)
+				_HitMonster(c, skill_key);
+		}
+
+		void _HitMonster(GameConnection c, int skill_key)
+		{
 			if (c.MonsterHp <= 0)
 				return;
 			_SendAI(c, new CharacterAIInfoData { state = (byte)(skill_key > 0 ? fcE_AI_STATE.SkillAttack : fcE_AI_STATE.Attack), battle_uid = 1, target_uid = 2,
@@ -204,7 +261,6 @@ namespace Servers
 			if (c.MonsterHp > 0)
 			{
 				_SendAI(c, wait);
-				_HitBack(c);
 				return;
 			}
 			wait.target_uid = 0;
@@ -216,11 +272,13 @@ namespace Servers
 			_Reward(c, c.Player, BATTLE_REWARD_TYPE.NONE);
 		}
 
-		// The clear's gold, exp and record (also for a skip, whose result shows on the play count).
+		// The clear's gold and exp (the mission row's RewardGold and Exp) and record (also for a skip, whose result shows on the play count).
 		void _Reward(GameConnection c, GamePlayer p, BATTLE_REWARD_TYPE type)
 		{
-			p.Gold += State.RewardGold;
-			p.HeroExp += (uint)State.RewardExp;
+			Dictionary<string, string> mission = GameData.Row("Mission", c.MissionKey);
+			int gold = int.Parse(mission["RewardGold"]), exp = int.Parse(mission["Exp"]);
+			p.Gold += gold;
+			p.HeroExp += (uint)exp;
 			// The hero levels up as the CharacterLevel rows say: a level's HeroMaxExp is spent to reach the next level (the last row's level is the highest).
 			Dictionary<string, string> level;
 			while ((level = GameData.Row("CharacterLevel", p.HeroLevel)) != null && GameData.Row("CharacterLevel", p.HeroLevel + 1) != null && p.HeroExp >= uint.Parse(level["HeroMaxExp"]))
@@ -228,10 +286,10 @@ namespace Servers
 				p.HeroExp -= uint.Parse(level["HeroMaxExp"]);
 				p.HeroLevel++;
 			}
-			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)type).W(State.RewardGold).W(0).W(0).W(0).W(0).W(0).W(0f)
-				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = State.RewardGold }.Serialize));
+			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)type).W(gold).W(0).W(0).W(0).W(0).W(0).W(0f)
+				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = gold }.Serialize));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHeroLevelAndExpAck).W(0UL).W(p.HeroNo).W(1).W(p.HeroLevel).W(p.HeroExp).W(1000).W(100));
-			c.Send(new GameAck(fcPacketType.Packet_BattleRewardExpAck).W(0L).W(State.RewardExp).W(0).W(0).W(0).W(0));
+			c.Send(new GameAck(fcPacketType.Packet_BattleRewardExpAck).W(0L).W(exp).W(0).W(0).W(0).W(0));
 			_SendMoney(c, p);
 			_RecordClear(c, p);
 		}

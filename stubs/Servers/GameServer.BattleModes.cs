@@ -177,12 +177,12 @@ namespace Servers
 			c.Send(new GameAck(fcPacketType.Packet_GetPlayerWorldBossInfoAck).W(0UL).Do(info.Serialize));
 		}
 
-		// The hero's row of the battle-zone score board: one kill and the clear's gold once the monster is dead.
+		// The hero's row of the battle-zone score board: one kill and the clear's gold (the mission row's) once the monster is dead.
 		void _SendBattleScore(GameConnection c, bool start, bool end)
 		{
 			ushort kills = (ushort)(c.MonsterHp > 0 ? 0 : 1);
 			c.Send(new GameAck(fcPacketType.Packet_BattleScoreAck).W(0L).W(start).W(end).W((byte)1)
-				.Do(new BattleScore { battle_uid = 1, kill = kills, gold = (uint)(kills * State.RewardGold) }.Serialize));
+				.Do(new BattleScore { battle_uid = 1, kill = kills, gold = (uint)(kills * int.Parse(GameData.Row("Mission", c.MissionKey)["RewardGold"])) }.Serialize));
 		}
 	}
 }

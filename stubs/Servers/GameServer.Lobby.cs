@@ -542,6 +542,17 @@ namespace Servers
 				p.Stamina += (short)count;
 				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
 			}
+			else if (type == fcE_REWARD_TYPE.SkipCard)
+			{
+				fcE_DAILY_ACTIVITY_TYPE skip = fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP;
+				c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)skip).W(p.DailyActivity[(int)skip] += (short)count));
+			}
+			else if (type == fcE_REWARD_TYPE.Item && _ContentsPointOf(value) != fcE_CONTENTS_POINT_TYPE.Count)
+			{
+				p.ContentsPoints[(int)_ContentsPointOf(value)] += count;
+				_SendContentsPoints(c, p);
+				return (ushort)value;
+			}
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
 				ItemProperty item = State.AddItem(p, (ushort)value, (uint)count);
@@ -549,6 +560,16 @@ namespace Servers
 				return item.key;
 			}
 			return 0;
+		}
+
+		// The contents point a Consumable item counts as (its SubType, as the client's item data reads it; ItemOptionChange: OptionChange), else Count.
+		static fcE_CONTENTS_POINT_TYPE _ContentsPointOf(int key)
+		{
+			Dictionary<string, string> row = GameData.Row("Item", key);
+			fcE_CONTENTS_POINT_TYPE point;
+			if (row == null || row["ItemType"] != "Consumable")
+				return fcE_CONTENTS_POINT_TYPE.Count;
+			return row["SubType"] == "ItemOptionChange" ? fcE_CONTENTS_POINT_TYPE.OptionChange : Enum.TryParse(row["SubType"], out point) ? point : fcE_CONTENTS_POINT_TYPE.Count;
 		}
 
 		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its Param2 type), or an item (one of its random group).

@@ -85,6 +85,7 @@ namespace Servers
 				uint key = r.U32();
 				bool sex = r.Bool();
 				State.AddHero(c.Player, (ushort)key, sex, false);
+				_GiveStart(c.Player, sex);
 				c.Send(new GameAck(fcPacketType.Packet_CreateHeroAck).W(0UL).W(0u));
 				_SendHero(c, c.Player);
 				if (c.Player.Heroes.Count == 1 && !c.Player.Tutorials.Contains(1))
@@ -97,6 +98,21 @@ namespace Servers
 			{
 				_SendDailyContents(c, c.Player);
 			});
+		}
+
+		// A new hero's start, as the data's rows for its class (the Character row's CharacterType): its CharacterStartSkill skill stones (once a player;
+		// level and grade 1, the lowest a battle uses, as the client's tutorial skills) and its CreateHeroEquipItem items (the row of its sex), worn in their slots.
+		void _GiveStart(GamePlayer p, bool sex)
+		{
+			string type = GameData.Row("Character", p.HeroKey)["CharacterType"];
+			foreach (Dictionary<string, string> row in GameData.Rows("OtherDataList").FindAll(x => x["Param1"] == type))
+			{
+				if (row["Type"] == "CharacterStartSkill" && !p.Skills.Exists(x => x.skill_key.ToString() == row["Param2"]))
+					State.AddSkill(p, int.Parse(row["Param2"])).grade = 1;
+				if (row["Type"] == "CreateHeroEquipItem" && row["Param2"] == (sex ? fcE_CHARACTER_SEX.Man : fcE_CHARACTER_SEX.Woman).ToString())
+					foreach (string item in row["Param3"].Split(','))
+						State.AddItem(p, ushort.Parse(item)).position = (byte)(fcE_ITEM_EQUIP_TYPE)Enum.Parse(typeof(fcE_ITEM_EQUIP_TYPE), GameData.Row("Item", int.Parse(item))["SubType"]);
+			}
 		}
 
 		// What the client waits for after GetPlayerBasicInfoAck; it asks for none of it.

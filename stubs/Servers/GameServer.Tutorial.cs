@@ -15,9 +15,11 @@ namespace Servers
 	{
 		void _AddTutorialHandlers()
 		{
+			// Auto on: the hero fights on its own (GameServer.Battle's _Fight); in the tutorial, with its monster dead, the boss enters.
 			_On(fcPacketType.Packet_AutoTargetReq, (c, r) =>
 			{
-				if (r.Skip(10).Bool() && _MissionType(c) == fcE_MISSION_TYPE.Tutorial && c.MonsterHp <= 0 && c.BossKey == 0)
+				c.Auto = r.Skip(10).Bool();
+				if (c.Auto && _MissionType(c) == fcE_MISSION_TYPE.Tutorial && c.MonsterHp <= 0 && c.BossKey == 0)
 					_EnterBoss(c);
 			});
 		}
