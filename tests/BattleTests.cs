@@ -89,6 +89,43 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void On_auto_the_hero_fights_the_monster_on_its_own_to_the_clear()
+	{
+		using GameHost host = EnterStage1("Automaton");
+		Tap(host, "BTN_Auto", () => Battle.GetCharacter(2).p_hp < 100);
+		Assert.True(Until(host, () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear), host.Show());
+	}
+
+	[Fact]
+	public void Skip_cards_bought_in_the_shop_are_counted_on_the_skip_panel_and_a_reinforce_stone_received_is_a_contents_point()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Carder");
+		GamePlayer player = host.Game.State.FindPlayer("Carder");
+		Step(host, "Btn_Shop", "Btn_Shop");
+		Assert.True(host.WaitFor("Buy_Label", 20), host.Show());
+		LobbyTests.TapRow(host, "UIM_Shop_PartItem", "Carat", "Background");
+		Assert.True(host.WaitFor("Skip Cards", 20), host.Show());
+		LobbyTests.TapRow(host, "UIM_Shop_Item", "Skip Cards", "Btn_Purchase");
+		Step(host, "UIG_Purchase", "Btn_Ok");
+		Assert.True(Until(host, () => player.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP] == 10), host.Show());
+		Assert.Equal(10, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP]);
+		host.Tap("UIM_TitleBar/Btn_Home");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "Enter_Stage1", "Enter_Stage1");
+		Step(host, "Forest Edge", "UIM_Mission_Item");
+		Assert.True(host.WaitFor("CountLabel \"10/10\"", 20), host.Show());
+
+		// A stone (item 501, a Reinforce consumable) from the mail is the Reinforce contents point the smithing screens count.
+		host.Game.State.AddPresent(player, fcE_REWARD_TYPE.Item, 501, 5);
+		host.Tap("UIM_TitleBar/Btn_Home");
+		Step(host, "Btn_MailBox", "Btn_MailBox");
+		Step(host, "Btn_Get", "Btn_Get");
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.GetContentsPoint(fcE_CONTENTS_POINT_TYPE.Reinforce) == 5), host.Show());
+		Assert.Equal(5, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce]);
+		Assert.DoesNotContain(player.Items, x => x.key == 501);
+	}
+
+	[Fact]
 	public void A_skill_cooling_down_or_short_of_mana_is_refused_for_a_normal_attack_a_stun_runs_out_and_a_walk_follows_its_path()
 	{
 		using GameHost host = EnterStage1("Cooler");

@@ -36,6 +36,12 @@ public class LobbyHeroTests
 			WaitUntil(host, () => fcSingleton<fcUIManager>.Instance.p_select_hero_ui.select_hero._key == key);
 	}
 
+	// The player's items not worn (a new hero wears its start equipment).
+	static List<ItemProperty> Bag(GamePlayer player)
+	{
+		return player.Items.FindAll(x => x.position == 0);
+	}
+
 	// An item the server gives in the lobby, arriving as its AddItemAck does.
 	static ItemProperty GiveItem(GameHost host, GamePlayer player, ushort key)
 	{
@@ -83,8 +89,12 @@ public class LobbyHeroTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Equip1");
 		GamePlayer player = host.Game.State.FindPlayer("Equip1");
-		ItemProperty sword = GiveItem(host, player, 101);
+		// The start sword, worn: taken off first.
+		ItemProperty sword = player.Items.Find(x => x.key == 101);
 		Tap(host, "Btn_Hero");
+		See(host, "HeroOffensiveLabel \"42\"");
+		Tap(host, "Slot_Weapon/Slot/UIM_ItemSlot");
+		Tap(host, "UIM_HeroInfo_View_Equip/UIM_Popup_ItemInfo/Btn_Action");
 		See(host, "HeroOffensiveLabel \"30\"");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, Inven + "Btn_Action");
@@ -107,7 +117,7 @@ public class LobbyHeroTests
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Label_InventoryCount \"0/100\"");
 		See(host, "Label_Money \"10,100\"");
-		Assert.Empty(player.Items);
+		Assert.Empty(Bag(player));
 
 		Tap(host, "UIM_HeroInfo_View_Inven/Btn_AddInventory");
 		Tap(host, "PurchaseWindow/Btn_Ok");
@@ -141,7 +151,10 @@ public class LobbyHeroTests
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Stones1");
 		GamePlayer player = host.Game.State.FindPlayer("Stones1");
-		host.Game.State.AddSkill(player, 1001, 0).point = 10;
+		// The start stone 1001 as found, not yet learned.
+		SkillInfo found = player.Skills[0];
+		found.level = found.grade = 0;
+		found.point = 10;
 		GameAck ack = new GameAck(fcPacketType.Packet_AngelStoneListAck).W(0L).W(true).W(true).Do(player.Skills[0].Serialize).Z(49 * 13).W((byte)1);
 		fcGM_Packet_AngelStoneListAck stones = new fcGM_Packet_AngelStoneListAck();
 		stones.SetData(ack.ToBytes());
@@ -356,7 +369,7 @@ public class LobbyHeroTests
 		Tap(host, "UIM_HeroInfo_View_Smithing_Combination/Btn_Process");
 		See(host, "Label_Money \"9,000\"");
 		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(sword.no).p_key == 105);
-		Assert.Equal(new[] { 105, 506 }, player.Items.ConvertAll(x => (int)x.key).ToArray().OrderBy(x => x));
+		Assert.Equal(new[] { 105, 506 }, Bag(player).ConvertAll(x => (int)x.key).ToArray().OrderBy(x => x));
 		Assert.Equal(1u, fcSingleton<fcPlayerInfo>.Instance.FindItem(stones.no)._stack_count);
 	}
 
@@ -371,7 +384,7 @@ public class LobbyHeroTests
 		Tap(host, "UIM_HeroInfo_View_Smithing_Dismantle/Btn_Process");
 		See(host, "x4");
 		Assert.Contains("x2", host.Show());
-		Assert.Empty(player.Items);
+		Assert.Empty(Bag(player));
 		Assert.Equal(4, player.ContentsPoints[(int)fcE_CONTENTS_POINT_TYPE.Reinforce]);
 		Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.GetContentsPoint(fcE_CONTENTS_POINT_TYPE.OptionChange));
 	}
@@ -385,9 +398,9 @@ public class LobbyHeroTests
 		Tap(host, "Btn_Hero");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, Inven + "Btn_Action_Long");
-		WaitUntil(host, () => player.Items.Count == 1 && player.Items[0].key != 702);
-		Assert.InRange(player.Items[0].key, 141, 144);
-		WaitUntil(host, () => SlotKey(host, 0) == player.Items[0].key);
+		WaitUntil(host, () => Bag(player).Count == 1 && Bag(player)[0].key != 702);
+		Assert.InRange(Bag(player)[0].key, 141, 144);
+		WaitUntil(host, () => SlotKey(host, 0) == Bag(player)[0].key);
 		Assert.Contains("UIG_RewardPopup", host.Show());
 	}
 
@@ -428,7 +441,7 @@ public class LobbyHeroTests
 		Tap(host, "UIM_AlchemySlot0/Taget_Slot");
 		Tap(host, "UIM_HeroInfo_View_Smithing_Alchemy/Btn_Process");
 		See(host, "Necklace x1");
-		Assert.Equal(143, player.Items.Single().key);
+		Assert.Equal(143, Bag(player).Single().key);
 		See(host, "Label_Money \"9,500\"");
 	}
 
@@ -490,8 +503,8 @@ public class LobbyHeroTests
 		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_Dismantle/Btn_Process");
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Relic Dust x5");
-		Assert.Equal(508, player.Items.Single().key);
-		Assert.Equal(5u, fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no)._stack_count);
+		Assert.Equal(508, Bag(player).Single().key);
+		Assert.Equal(5u, fcSingleton<fcPlayerInfo>.Instance.FindItem(Bag(player)[0].no)._stack_count);
 	}
 
 	[Fact]
@@ -516,9 +529,9 @@ public class LobbyHeroTests
 		OpenSmithing(host, player, 1, "Btn_RankUp_Avatar");
 		Tap(host, "Btn_Auto_B");
 		Tap(host, "UIG_BoxBase/Btn_OK");
-		WaitUntil(host, () => player.Items.Count == 1 && player.Items[0].key == 653);
+		WaitUntil(host, () => Bag(player).Count == 1 && Bag(player)[0].key == 653);
 		See(host, "Label_Money \"9,000\"");
-		Assert.NotNull(fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no));
+		Assert.NotNull(fcSingleton<fcPlayerInfo>.Instance.FindItem(Bag(player)[0].no));
 		Assert.Single(fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.GetItemArray(fcE_ITEM_TYPE.Avatar));
 	}
 
@@ -537,7 +550,7 @@ public class LobbyHeroTests
 		TapSlotOf(host, 603);
 		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
 		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(coin.no).p_key == 603);
-		Assert.Equal(603, player.Items.Single().key);
+		Assert.Equal(603, Bag(player).Single().key);
 		Assert.Equal(0, coin.reinforce);
 		See(host, "Label_Money \"9,500\"");
 	}
@@ -565,7 +578,7 @@ public class LobbyHeroTests
 		Tap(host, "Btn_New_Option");
 		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(coat.no).p_reinforce_level == 1);
 		Assert.Equal(coat.item_options[0].item_option_no, fcSingleton<fcPlayerInfo>.Instance.FindItem(coat.no).p_options[0].p_key);
-		Assert.Single(player.Items);
+		Assert.Single(Bag(player));
 		See(host, "Label_Money \"9,500\"");
 	}
 
@@ -611,8 +624,8 @@ public class LobbyHeroTests
 		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
 		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
-		WaitUntil(host, () => player.Items.Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no) != null);
-		Assert.Equal(603, player.Items[0].key);
+		WaitUntil(host, () => Bag(player).Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(Bag(player)[0].no) != null);
+		Assert.Equal(603, Bag(player)[0].key);
 		See(host, "Label_Money \"9,500\"");
 	}
 
@@ -628,7 +641,7 @@ public class LobbyHeroTests
 		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
 		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp/Btn_Process");
-		WaitUntil(host, () => player.Items.Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(player.Items[0].no)?.p_reinforce_value == 1);
+		WaitUntil(host, () => Bag(player).Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(Bag(player)[0].no)?.p_reinforce_value == 1);
 		See(host, "Label_Money \"9,500\"");
 	}
 
@@ -642,7 +655,7 @@ public class LobbyHeroTests
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		See(host, "Label_InventoryCount \"0/100\"");
 		See(host, "Label_Money \"" + money + "\"");
-		Assert.Empty(player.Items);
+		Assert.Empty(Bag(player));
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public class LobbyTests
 	}
 
 	// Taps the button of the first active row (row name) whose labels show that text.
-	static void TapRow(GameHost host, string row, string text, string button)
+	internal static void TapRow(GameHost host, string row, string text, string button)
 	{
 		foreach (GameObject root in new System.Collections.Generic.List<GameObject>(Engine.Roots))
 			foreach (Transform t in root.GetComponentsInChildren<Transform>())

@@ -47,6 +47,44 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void A_new_knight_wears_its_start_equipment_and_its_start_skill_stones_carry_tutorials_2_and_3_to_their_end()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Squire");
+		GamePlayer player = host.Game.State.FindPlayer("Squire");
+		Assert.Equal(new[] { 1001, 1002, 1003, 1004 }, player.Skills.ConvertAll(x => x.skill_key).ToArray());
+		Assert.Equal(new[] { fcE_ITEM_EQUIP_TYPE.Weapon, fcE_ITEM_EQUIP_TYPE.SubWeapon, fcE_ITEM_EQUIP_TYPE.Helmet, fcE_ITEM_EQUIP_TYPE.Chest },
+			player.Items.ConvertAll(x => (fcE_ITEM_EQUIP_TYPE)x.position).ToArray());
+		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+		host.Tap("Btn_Hero");
+		Step(host, "Btn_Skill", "Btn_Skill");
+		Step(host, "Talk_Label \"Tutorial 2 step1\"", "UIG_TalkBox/BG");
+		// Tutorial 2 shows each of the four stones and ends with the fourth.
+		Assert.True(host.WaitFor("SkillNameLabel \"Whirlwind\"", 20), host.Show());
+		for (int i = 0; i < 4; i++)
+		{
+			Step(host, "UIG_RewardPopup", "UIG_RewardPopup/Btn_OK");
+			host.Wait(0.5f);
+		}
+		Assert.True(Until(host, () => player.Tutorials.Contains(2)), host.Show());
+
+		// Tutorial 3 puts the four stones into the deck and starts the first mission.
+		host.Tap("Btn_Home");
+		Step(host, "Talk_Label \"Tutorial 3 step1 1\"", "UIG_TalkBox/BG");
+		foreach (string name in new[] { "StartButton", "Enter_Stage1", "MissionItem", "OKButton" })
+			TapFocus(host, name);
+		Step(host, "Talk_Label \"Tutorial 3 step5 1\"", "UIG_TalkBox/BG");
+		for (int i = 0; i < 4; i++)
+		{
+			TapFocus(host, "SkillItem" + (i + 1));
+			TapFocus(host, "Skill_" + i);
+		}
+		TapFocus(host, "Btn_OK");
+		Assert.True(Until(host, () => player.Tutorials.Contains(3)), host.Show());
+		Assert.True(host.WaitFor("NormalAttack", 30), host.Show());
+		Assert.Empty(UnityEngine.Engine.Errors);
+	}
+
+	[Fact]
 	public void Completions_the_server_lists_at_login_are_not_shown_again()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Veteran");
