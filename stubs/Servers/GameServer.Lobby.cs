@@ -552,6 +552,17 @@ namespace Servers
 				_StaminaOf(p, stamina) += (short)count;
 				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W((short)0));
 			}
+			else if (type == fcE_REWARD_TYPE.SkipCard)
+			{
+				fcE_DAILY_ACTIVITY_TYPE skip = fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP;
+				c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)skip).W(p.DailyActivity[(int)skip] += (short)count));
+			}
+			else if (type == fcE_REWARD_TYPE.Item && _ContentsPointOf(value) != fcE_CONTENTS_POINT_TYPE.Count)
+			{
+				p.ContentsPoints[(int)_ContentsPointOf(value)] += count;
+				_SendContentsPoints(c, p);
+				return (ushort)value;
+			}
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
 				ItemProperty item = State.AddItem(p, (ushort)value, (uint)count);
@@ -585,6 +596,16 @@ namespace Servers
 			options.Remove(pick);
 			int scale = data["IsAvatarOption"] == "1" ? 10 : 1;
 			return new ItemOption { item_option_no = ushort.Parse(data["Key"]), item_option_value = (ushort)_random.Next(int.Parse(data["MinValue"]) * scale, int.Parse(data["MaxValue"]) * scale + 1) };
+		}
+
+		// The contents point a Consumable item counts as (its SubType, as the client's item data reads it; ItemOptionChange: OptionChange), else Count.
+		static fcE_CONTENTS_POINT_TYPE _ContentsPointOf(int key)
+		{
+			Dictionary<string, string> row = GameData.Row("Item", key);
+			fcE_CONTENTS_POINT_TYPE point;
+			if (row == null || row["ItemType"] != "Consumable")
+				return fcE_CONTENTS_POINT_TYPE.Count;
+			return row["SubType"] == "ItemOptionChange" ? fcE_CONTENTS_POINT_TYPE.OptionChange : Enum.TryParse(row["SubType"], out point) ? point : fcE_CONTENTS_POINT_TYPE.Count;
 		}
 
 		// What a shop row (data #Shop) sells: gold, carats, stamina (the MissionInfo maximum of its Param2 type), or an item (one of its random group).
