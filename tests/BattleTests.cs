@@ -306,10 +306,12 @@ public class BattleTests
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		TapResult(host, "Btn_Finish", () => host.Show().Contains("UIM_Stage_WorldBoss"));
 		Assert.True(host.WaitFor("WorldBossPoint_Label \"Point 200\"", 20), host.Show());
+		Assert.True(host.WaitFor("Rank_Label \"Th 1\"", 20), host.Show());
 		Assert.Equal(10800, player.Gold);
 
 		Step(host, "Btn_GetReward", "Btn_GetReward");
 		Assert.True(host.WaitFor("ConquestPoint_Label \"1,000\"", 20), host.Show());
+		Assert.Contains("Rank_Label \"Th 1 Rank reward\"", host.Show());
 		Assert.Equal(200, player.Carat);
 		Assert.True(fcSingleton<fcPlayerInfo>.Instance.p_worldboss_info._is_get_rank_reward);
 	}

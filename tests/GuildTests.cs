@@ -297,25 +297,6 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void A_scored_world_boss_battle_shows_the_players_rank_on_the_boss_screen_and_its_rank_reward()
-	{
-		using GameHost host = ConnectionTests.StartInLobby("Hunter");
-		Step(host, "StartButton", "StartButton");
-		Step(host, "WorldBoss", "WorldBoss");
-		Step(host, "Dragon's Lair", "UIM_Mission_Item");
-		Step(host, "Btn_Enter", "Btn_Enter");
-		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
-		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
-		host.Wait(1);
-		host.Game.State.HeroDamage = 100;
-		host.Tap("NormalAttack");
-		Assert.True(Until(host, () => host.Tap("Btn_Finish") && false || host.WaitFor("UIM_Stage_WorldBoss", 2)), host.Show());
-		Assert.True(host.WaitFor("Rank_Label \"Th 1\"", 20), host.Show());
-		Step(host, "Btn_GetReward", "Btn_GetReward");
-		Assert.True(host.WaitFor("Rank_Label \"Th 1 Rank reward\"", 20), host.Show());
-	}
-
-	[Fact]
 	public void A_raid_leader_invites_a_friend_and_a_guild_member_picked_from_the_invite_tabs()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Leader");

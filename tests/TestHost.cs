@@ -8,14 +8,18 @@ using Xunit;
 /// <summary>A fresh install: a new data folder, a reset engine, and the host on the stand-ins.</summary>
 public static class TestHost
 {
+	/// <summary>The last test's host: stopped here when its test failed before its using took it, so the ports are free again.</summary>
+	static GameHost _last;
+
 	public static GameHost Start()
 	{
+		_last?.Dispose();
 		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", data);
 		Engine.Reset();
 		GameHost host = new GameHost();
 		host.Start();
-		return host;
+		return _last = host;
 	}
 
 	/// <summary>Waits for the text on the screen, then taps the object.</summary>
