@@ -108,7 +108,7 @@ public class BattleTests
 		LobbyTests.TapRow(host, "UIM_Shop_Item", "Skip Cards", "Btn_Purchase");
 		Step(host, "UIG_Purchase", "Btn_Ok");
 		Assert.True(Until(host, () => player.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP] == 10), host.Show());
-		Assert.Equal(10, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP]);
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP] == 10), host.Show());
 		host.Tap("UIM_TitleBar/Btn_Home");
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Enter_Stage1", "Enter_Stage1");
