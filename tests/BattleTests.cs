@@ -9,6 +9,12 @@ public class BattleTests
 	static GameHost EnterStage1(string nickname)
 	{
 		GameHost host = ConnectionTests.StartInLobby(nickname);
+		EnterStage1(host);
+		return host;
+	}
+
+	internal static void EnterStage1(GameHost host)
+	{
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Enter_Stage1", "Enter_Stage1");
 		Step(host, "Forest Edge", "UIM_Mission_Item");
@@ -16,7 +22,6 @@ public class BattleTests
 		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
 		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
 		host.Wait(1);
-		return host;
 	}
 
 	static fcBattleManager Battle { get { return fcSingleton<fcBattleManager>.Instance; } }

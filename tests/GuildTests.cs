@@ -210,13 +210,7 @@ public class GuildTests
 		using GameHost host = ConnectionTests.StartInLobby("Earner");
 		GameGuild guild = CreateGuild(host, "Earners");
 		host.Tap("Btn_Home");
-		Step(host, "StartButton", "StartButton");
-		Step(host, "Enter_Stage1", "Enter_Stage1");
-		Step(host, "Forest Edge", "UIM_Mission_Item");
-		Step(host, "Enter mission message", "OKButton");
-		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
-		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
-		host.Wait(1);
+		BattleTests.EnterStage1(host);
 		host.Game.State.HeroDamage = 100;
 		host.Tap("NormalAttack");
 		Assert.True(host.WaitFor("Value_GuildPoint \"300\"", 20), host.Show());
