@@ -69,7 +69,7 @@ public class ConnectionTests
 	}
 
 	[Fact]
-	public void A_short_or_taken_nickname_is_refused()
+	public void A_short_or_taken_nickname_is_refused_and_a_recommended_player_starts_with_the_reward()
 	{
 		using GameHost host = TestHost.Start();
 		host.Game.State.AddPlayer(-1, "Taken");
@@ -82,6 +82,13 @@ public class ConnectionTests
 		See(host, "That nickname is already taken.");
 		Assert.Contains("UIM_NickName", host.Show());
 		Assert.Single(host.Game.State.Players);
+		host.Tap("Btn_OK");
+		host.Type("InputNickName", "Fresh");
+		host.Type("InputRecommandName", "Taken");
+		host.Tap("CreateButton");
+		Step(host, "recommended by Taken", "Btn_OK");
+		See(host, "BTN_Create");
+		Assert.Equal(150, host.Game.State.FindPlayer("Fresh").Carat);
 	}
 
 	[Fact]

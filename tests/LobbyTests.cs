@@ -228,6 +228,9 @@ public class LobbyTests
 		Assert.True(host.Show().Contains("Page_Label \"1 / 2\"") && !host.Show().Contains("Boss50\""), host.Show());
 		Tap(host, "UIM_Ranking/Btn_Next", "Boss55\"");
 		Assert.True(host.Show().Contains("Page_Label \"2 / 2\"") && !host.Show().Contains("Boss1\""), host.Show());
+		host.Game.State.AddGuild(host.Game.State.FindPlayer("Boss1"), "Bosses");
+		TapRow(host, "UIM_Ranking_SubPartItem", "World Boss Guild", "Background");
+		Assert.True(host.WaitFor("Guild_Point_Label \"Point 999\"", 20) && host.Show().Contains("Page_Label \"1 / 1\""), host.Show());
 		host.Game.State.FindPlayer("Boss3").DeathMatchRating = 1500;
 		TapRow(host, "UIM_Ranking_PartItem", "Death Match", "Background");
 		Assert.True(host.WaitFor("Boss3\"", 20) && host.Show().Contains("Page_Label \"1 / 2\""), host.Show());
@@ -263,6 +266,23 @@ public class LobbyTests
 		Tap(host, "Btn_Ok");
 		Assert.True(Until(host, () => p.FailedPurchases > 0), host.Show());
 		Assert.Equal(100, p.Carat);
+	}
+
+	[Fact]
+	public void A_paid_gem_purchase_of_a_linked_account_reaches_the_mailbox_and_its_Get_adds_the_gems()
+	{
+		GoogleIAB.StandInPaidSkus = new System.Collections.Generic.List<GoogleSkuInfo> { new GoogleSkuInfo { productId = "gems_100", price = "$0.99", priceCurrencyCode = "USD", priceAmountMicros = 990000 } };
+		using GameHost host = ConnectionTests.StartInLobby("Paid");
+		GamePlayer p = host.Game.State.FindPlayer("Paid");
+		fcSingleton<fcPlayerInfo>.Instance.p_login_type = eLOGIN_TYPE.PLATFORM;
+		Tap(host, "Btn_CashShop", "Handful of Gems");
+		Tap(host, "UIM_Shop_Item/Btn_Purchase", "$0.99");
+		Tap(host, "Btn_Ok", "Shop complete cash yes no");
+		Tap(host, "Btn_OK", "Handful of Gems bought.");
+		TapRow(host, "MailBox_Item", "Handful of Gems", "Btn_Get");
+		Assert.True(host.WaitFor("Label_Carat \"200\"", 20), host.Show());
+		Assert.Equal(200, p.Carat);
+		Assert.Empty(p.Presents);
 	}
 
 	[Fact]

@@ -403,7 +403,34 @@ namespace Servers
 				r.S(34);
 				byte store_type = r.U8();
 				short product_type = r.I16();
-				c.Send(new GameAck(fcPacketType.Packet_PurchaseCashItemAck).W(0UL).W((byte)0).W(store_type).W(product_type).W((int)State.NextNo()));
+				int payload = (int)State.NextNo();
+				lock (_payloads)
+					_payloads[payload] = Tuple.Create(c.Player, product_type);
+				c.Send(new GameAck(fcPacketType.Packet_PurchaseCashItemAck).W(0UL).W((byte)0).W(store_type).W(product_type).W(payload));
+			});
+			// A paid store purchase: its payload, once, for the player and product it was made for; the product goes into the buyer's mail
+			// (message 32 names the shop key) and the client is told of new mail.
+			_On(fcPacketType.Packet_ConsumeGooglePlayCashItemReq, (c, r) =>
+			{
+				short product_type = r.Skip(10 + 4).I16();
+				int payload = r.Skip(2 * 1025 + 2 * 51).I32();
+				Tuple<GamePlayer, short> made;
+				byte result;
+				lock (_payloads)
+				{
+					result = (byte)(!_payloads.TryGetValue(payload, out made) ? fcPacket_ConsumePurchaseCashItemAck.result_type.used_payload
+						: made.Item1 != c.Player || made.Item2 != product_type ? fcPacket_ConsumePurchaseCashItemAck.result_type.invalid_payload : 0);
+					if (result == 0)
+						_payloads.Remove(payload);
+				}
+				if (result == 0)
+				{
+					PresentInfo mail = State.AddPresent(c.Player, fcE_REWARD_TYPE.ShopProduct, product_type, 1);
+					mail.message_key = 32;
+					mail.message_substitution = GameAck.Chars(product_type.ToString(), 25);
+					c.Send(new GameAck(fcPacketType.Packet_GetNewPresentAck).W(0UL));
+				}
+				c.Send(new GameAck(fcPacketType.Packet_ConsumePurchaseCashItemAck).W(0UL).W(result).W((short)0).W((byte)1).W(product_type));
 			});
 			_On(fcPacketType.Packet_FailPurchaseCashItemReq, (c, r) =>
 			{
@@ -433,12 +460,9 @@ namespace Servers
 			// Guilds by their members' summed rating (paged), and the player's guild members.
 			_On(fcPacketType.Packet_DeathMatchGuildRankingReq, (c, r) =>
 			{
-				List<GameGuild> list;
-				lock (State)
-					list = new List<GameGuild>(State.Guilds);
-				list.Sort((a, b) => _GuildRating(b).CompareTo(_GuildRating(a)));
+				List<GameGuild> list = _RankedGuilds(x => x.DeathMatchRating);
 				_SendRanking(c, list, r.Skip(10).I16(), (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchGuildRankingAck).W(0UL).W(start).W(end).W(list.Count)
-					.W(count), (ack, rank, g) => new DeathMatchGuildRankingInfo { ranking = rank, rating = _GuildRating(g), guild_no = g.Info.public_info.no, guild_name = g.Info.public_info.name,
+					.W(count), (ack, rank, g) => new DeathMatchGuildRankingInfo { ranking = rank, rating = _GuildScore(g, x => x.DeathMatchRating), guild_no = g.Info.public_info.no, guild_name = g.Info.public_info.name,
 					guild_symbol = g.Info.public_info.symbol, guild_nation_code = g.Info.public_info.nation_code, guild_level = g.Info.public_info.level }.Serialize(ack.Body));
 			});
 			_On(fcPacketType.Packet_DeathMatchBuddyRankingReq, (c, r) =>
@@ -451,10 +475,19 @@ namespace Servers
 				_SendRanking(c, _Ranked(c.Player, 3, x => x.DeathMatchRating), 1, (start, end, count) => new GameAck(fcPacketType.Packet_DeathMatchGuildMemberRankingAck).W(0UL)
 					.W(start).W(end).W(count), _DeathMatchRow);
 			});
-			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members.
+			// World boss ranking by WorldBossPoint: 0 all, 1 friends (and self), 3 guild members; 2 guilds by their members' summed points (an ack of its own).
 			_On(fcPacketType.Packet_RequestWorldBossRankingInfoReq, (c, r) =>
 			{
 				byte type = r.Skip(10).U8();
+				if (type == 2)
+				{
+					List<GameGuild> guilds = _RankedGuilds(x => x.WorldBossPoint);
+					_SendRanking(c, guilds, r.I16(), (start, end, count) => new GameAck(fcPacketType.Packet_RequestWorldBossGuildRankingInfoAck).W(0UL).W(start).W(end).W(guilds.Count)
+						.W((byte)count), (ack, rank, g) => new WorldBossGuildRankingInfo { rank = (uint)rank, guild_no = (ulong)g.Info.public_info.no, guild_name = g.Info.public_info.name,
+						symbol = g.Info.public_info.symbol, point = (uint)_GuildScore(g, x => x.WorldBossPoint), nation_code = g.Info.public_info.nation_code,
+						guild_level = g.Info.public_info.level }.Serialize(ack.Body));
+					return;
+				}
 				List<GamePlayer> list = _Ranked(c.Player, type, x => x.WorldBossPoint);
 				_SendRanking(c, list, r.I16(), (start, end, count) => new GameAck(fcPacketType.Packet_RequestWorldBossRankingInfoAck).W(0UL).W(start).W(end).W(type)
 					.W(list.Count).W((byte)count), (ack, rank, p) =>
@@ -540,6 +573,11 @@ namespace Servers
 		ushort _Reward(GameConnection c, fcE_REWARD_TYPE type, int value, int count)
 		{
 			GamePlayer p = c.Player;
+			if (type == fcE_REWARD_TYPE.ShopProduct)
+			{
+				fcRewardData product = _ShopReward(value);
+				return _Reward(c, product.type, product.value, product.count * count);
+			}
 			if (type == fcE_REWARD_TYPE.Gold)
 				p.Gold += count;
 			else if (type == fcE_REWARD_TYPE.CaratPurchase || type == fcE_REWARD_TYPE.CaratReward)
@@ -572,6 +610,9 @@ namespace Servers
 			}
 			return 0;
 		}
+
+		// The cash purchases' payloads not paid yet: payload -> the buyer and the shop key.
+		readonly Dictionary<int, Tuple<GamePlayer, short>> _payloads = new Dictionary<int, Tuple<GamePlayer, short>>();
 
 		// A new equipment item or avatar comes with as many options as the client's fcDataInfoItem.GetOptionCount gives its type and grade, each a different one
 		// of its option group (#RandomGroup ItemOption rows) at a value within its #ItemOption range.
@@ -725,12 +766,22 @@ namespace Servers
 				hero_no = p.HeroNo, guild_symbol = guild == null ? new GuildSymbol() : guild.Info.public_info.symbol, guild_level = guild == null ? (short)0 : guild.Info.public_info.level }.Serialize(ack.Body);
 		}
 
-		int _GuildRating(GameGuild guild)
+		// All guilds ranked by their members' summed score.
+		List<GameGuild> _RankedGuilds(Func<GamePlayer, int> score)
 		{
-			int rating = 0;
+			List<GameGuild> list;
+			lock (State)
+				list = new List<GameGuild>(State.Guilds);
+			list.Sort((a, b) => _GuildScore(b, score).CompareTo(_GuildScore(a, score)));
+			return list;
+		}
+
+		int _GuildScore(GameGuild guild, Func<GamePlayer, int> score)
+		{
+			int sum = 0;
 			foreach (GamePlayer p in guild.Members.ConvertAll(State.FindPlayer))
-				rating += p == null ? 0 : p.DeathMatchRating;
-			return rating;
+				sum += p == null ? 0 : score(p);
+			return sum;
 		}
 
 		// attendance_count is the day the client marks as today: the days received plus one.

@@ -62,6 +62,9 @@ namespace Servers
 				{
 					c.Player = State.AddPlayer(c.AccountNo, name, nation);
 					player_no = c.Player.PlayerNo;
+					// The nickname screen promises a recommended player the data's RecommandRewardCarat.
+					if (recommend.Length > 0)
+						c.Player.Carat += _DataInt("RecommandRewardCarat");
 				}
 				c.Send(new GameAck(fcPacketType.Packet_CreatePlayerAck).W(0).W(0L).W((long)player_no).W(result).S(name, 13).S(nation, 11));
 			});
