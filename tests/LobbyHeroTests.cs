@@ -483,7 +483,7 @@ public class LobbyHeroTests
 		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
 		TapSlotOf(host, 602);
 		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce/Btn_Process");
-		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(relic.no).p_reinforce_level == 1);
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(relic.no).p_reinforce_level == 10);
 		Assert.Equal(10u, relic.exp);
 		Assert.Null(fcSingleton<fcPlayerInfo>.Instance.FindItem(material.no));
 		See(host, "Label_Money \"9,900\"");
@@ -700,5 +700,86 @@ public class LobbyHeroTests
 		See(host, "Label_Carat \"70\"");
 		Assert.Equal(0, sword.reoption_value);
 		Assert.Empty(Engine.Errors);
+	}
+
+	// Buys those tiles of the open random shop (after a refresh for carats when asked) and gives the items they brought.
+	static ItemProperty[] BuyTiles(GameHost host, GamePlayer player, bool refresh, params int[] tiles)
+	{
+		fcPlayerBaseInfo money = fcSingleton<fcPlayerInfo>.Instance.p_base_info;
+		if (refresh)
+		{
+			int carat = player.Carat;
+			Tap(host, "Btn_Reset");
+			Tap(host, "Btn_Ok");
+			WaitUntil(host, () => player.Carat < carat && money.m_carat == player.Carat);
+		}
+		return tiles.Select(tile =>
+		{
+			int gold = player.Gold;
+			See(host, "Buy_Label");
+			Assert.True(host.Tap("UIM_Shop_Item/Btn_Purchase#" + tile), host.Show());
+			Tap(host, "Btn_Ok");
+			WaitUntil(host, () => player.Gold < gold && money.m_gold == player.Gold);
+			return player.Items[player.Items.Count - 1];
+		}).ToArray();
+	}
+
+	// Taps the inventory slot showing that item.
+	static void TapSlotOf(GameHost host, ItemProperty item)
+	{
+		Func<int, bool> shows = i => host.Find("ScrollView_Inven/UIM_ItemSlot" + i)?.GetComponent<fcUIM_ItemSlot>().p_item_info?.p_uid == item.no;
+		WaitUntil(host, () => Enumerable.Range(0, 10).Any(shows));
+		Tap(host, "ScrollView_Inven/UIM_ItemSlot" + Enumerable.Range(0, 10).First(shows));
+	}
+
+	// Picks the target and the materials of a smithing task's view by their slots, then its process button.
+	static void Smith(GameHost host, string view, ItemProperty target, params ItemProperty[] materials)
+	{
+		TapSlotOf(host, target);
+		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		foreach (ItemProperty material in materials)
+			TapSlotOf(host, material);
+		Tap(host, view + "/Btn_Process");
+	}
+
+	[Fact]
+	public void Artifacts_bought_in_the_random_shop_level_fully_on_one_then_rank_up_and_transcend()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("RelicShop1");
+		GamePlayer player = host.Game.State.FindPlayer("RelicShop1");
+		// Tiles 3, 5 and 6 sell a Rare artifact, an Ancient Coin and a Golden Chalice; a refresh brings another Chalice.
+		Tap(host, "Btn_Shop");
+		ItemProperty[] bought = BuyTiles(host, player, false, 3, 5, 6).Concat(BuyTiles(host, player, true, 6)).ToArray();
+		Tap(host, "Btn_Home");
+		OpenSmithing(host, player, 1, "Btn_Reinforce_Artifact");
+		Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce", bought[1], bought[0]);
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_level == 10);
+		See(host, "Result smithing reinforce artifact level up");
+		Tap(host, "UIG_TalkBox/BG");
+
+		Tap(host, "Btn_Rankup_Artifact");
+		Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp", bought[1], bought[2]);
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_key == 603);
+
+		Tap(host, "Btn_Trans_Artifact");
+		Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp", bought[1], bought[3]);
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_value == 1);
+		Assert.Equal(new[] { bought[1] }, Bag(player).Where(x => GameState.ItemKind(x.key) == 1));
+		See(host, "Label_Money \"4,900\"");
+	}
+
+	[Fact]
+	public void Six_avatars_bought_in_three_lists_of_the_random_shop_rank_up_into_one_of_the_next_grade()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("AvatarShop1");
+		GamePlayer player = host.Game.State.FindPlayer("AvatarShop1");
+		// Tiles 7 and 8 sell a Rare avatar, whose rank-up has a cost and an Epic avatar to become.
+		Tap(host, "Btn_Shop");
+		ItemProperty[] coats = Enumerable.Range(0, 3).SelectMany(i => BuyTiles(host, player, i > 0, 7, 8)).ToArray();
+		Tap(host, "Btn_Home");
+		OpenSmithing(host, player, 1, "Btn_RankUp_Avatar");
+		Smith(host, "UIM_HeroInfo_View_Smithing_Avatar_RankUp", coats[0], coats.Skip(1).ToArray());
+		WaitUntil(host, () => Bag(player).Count == 1 && fcSingleton<fcPlayerInfo>.Instance.FindItem(Bag(player)[0].no)?.p_key == 653);
+		See(host, "Label_Money \"3,000\"");
 	}
 }
