@@ -223,18 +223,24 @@ public class GuildTests
 		Assert.Contains("Point_Label \"300\"", host.Show());
 	}
 
+	// The queued guild is another host's on the test's servers: each side's kill (both heroes fight on auto) shows on both boards.
 	[Fact]
-	public void A_guild_asks_for_a_match_map_is_matched_with_a_queued_guild_and_enters_its_battle_when_its_time_comes()
+	public void A_guild_asks_for_a_match_map_is_matched_with_a_queued_guild_and_enters_its_battle_when_its_time_comes_where_each_sides_kill_counts_on_both_boards()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Captain");
 		GameGuild guild = CreateGuild(host, "Lions");
-		GameGuild rival = host.Game.State.AddGuild(AddPlayerWithHero(host, "Foe"), "Tigers");
-		// No hour picked (time key 0): the battle starts the match's wait after it is made.
-		rival.WarContinent = 1;
-		host.Game.State.GuildMatchWaitTime = 4;
 		// A login past the tutorial connects the guild's chat.
 		Reconnect(host);
 		ChatReady(host);
+		System.Text.StringBuilder output = new System.Text.StringBuilder();
+		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Foe", output);
+		second.StandardInput.Write("tap Btn_Guild\nwait 3\ntap Btn_Create\nwait 1\ntype Name_Input Tigers\ntap Btn_CreateOK\nwait 1\ntap UIG_Purchase/PurchaseWindow/Btn_Ok\nwait 3\n"
+			+ "tap Btn_Home\nwait 2\ntap StartButton\nwait 2\ntap GuildDungeon\nwait 2\ntap UIM_Mission_Item\nwait 2\ntap Map_1\nwait 1\ntap EnterWindow/Btn_Request\n");
+		GameGuild rival = null;
+		Func<bool> queued = () => (rival = host.Game.State.Guilds.Find(g => g.WarContinent == 1)) != null;
+		Assert.True(Until(host, queued) || Until(host, queued), output.ToString());
+		// No hour picked (time key 0): the battle starts the match's wait after it is made.
+		host.Game.State.GuildMatchWaitTime = 4;
 		Step(host, "StartButton", "StartButton");
 		Step(host, "GuildDungeon", "GuildDungeon");
 		Step(host, "Label \"Guild Tower\"", "UIM_Mission_Item");
@@ -262,6 +268,20 @@ public class GuildTests
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(6001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
 		Assert.Equal(new[] { host.Game.State.FindPlayer("Captain").PlayerNo }, guild.WarMembers);
+		// One hit kills: the rival hits first, then the captain.
+		host.Game.State.HeroDamage = 100;
+		second.StandardInput.Write("wait 3\ntap EnterMission_Btn\nwait 1\ntap Btn_PopupOK\nwait 12\ntouch 640 531\ntap NormalAttack\n");
+		Assert.True(host.WaitFor("BlueGuildKill_Label \"1\"", 40), host.Show() + output);
+		Assert.True(host.WaitFor("EnemyGuildPoint_Label \"10\"", 20), host.Show());
+		host.Tap("NormalAttack");
+		Assert.True(host.WaitFor("RedGuildKill_Label \"1\"", 20), host.Show());
+		Assert.Contains("MyGuildPoint_Label \"10\"", host.Show());
+		second.StandardInput.Write("wait 2\nshow\nquit\n");
+		Assert.True(second.WaitForExit(60000));
+		second.WaitForExit();
+		string screen = output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene"));
+		Assert.Contains("BlueGuildKill_Label \"1\"", screen);
+		Assert.Contains("EnemyGuildPoint_Label \"10\"", screen);
 	}
 
 	[Fact]
@@ -339,9 +359,10 @@ public class GuildTests
 		Assert.False(days.GetChild(days.childCount - 1).Find("NextIcon").gameObject.activeSelf);
 	}
 
-	// The accepted player is another host on the test's servers, on its guild list: the master's acceptance takes it to its new guild's page.
+	// The accepted player is another host on the test's servers, on its guild list: the master's acceptance takes it to its new guild's page;
+	// expelled, and once back in, its guild deleted, its lobby shows no guild.
 	[Fact]
-	public void A_player_whose_join_request_the_master_accepts_sees_its_guild_at_once()
+	public void A_player_whose_join_request_the_master_accepts_sees_its_guild_at_once_and_leaves_it_when_expelled_or_the_guild_is_deleted()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Ann");
 		GameGuild guild = CreateGuild(host, "Knights");
@@ -351,16 +372,31 @@ public class GuildTests
 		Assert.True(Until(host, () => guild.Info.public_info.join_info.join_type == (byte)fcE_GUILD_JOIN_TYPE.ACCEPT), host.Show());
 		System.Text.StringBuilder output = new System.Text.StringBuilder();
 		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Bob", output);
-		second.StandardInput.Write("tap Btn_Guild\nwait 3\ntap Btn_Join\nwait 1\ntap RegisterWindow/Btn_Send\n");
 		GamePlayer bob = host.Game.State.FindPlayer("Bob");
-		Assert.True(Until(host, () => guild.Requests.Contains(bob.PlayerNo)), output.ToString());
-		Step(host, "Btn_Requests", "Btn_Requests");
-		Step(host, "Player_Label \"Bob\"", "Btn_Accept");
-		second.StandardInput.Write("wait 3\nshow\nquit\n");
+		Func<string, bool> shown = text => Until(host, () => SettingsTests.Printed(output, "UIRoot_Scene") && output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene")).Contains(text));
+		foreach (bool expel in new[] { true, false })
+		{
+			second.StandardInput.Write("tap Btn_Guild\nwait 3\ntap Btn_Join\nwait 1\ntap RegisterWindow/Btn_Send\n");
+			Assert.True(Until(host, () => guild.Requests.Contains(bob.PlayerNo)), output.ToString());
+			Step(host, "Btn_Requests", "Btn_Requests");
+			Step(host, "Player_Label \"Bob\"", "Btn_Accept");
+			second.StandardInput.Write("wait 3\nshow\n");
+			Assert.True(shown("Player_Label \"Bob\""), output.ToString());
+			Assert.True(shown("GuildName_Label \"Knights\""), output.ToString());
+			if (expel)
+			{
+				Step(host, "Btn_Members", "Btn_Members");
+				Assert.True(host.WaitFor("Player_Label \"Bob\"", 20), host.Show());
+				Assert.True(UICamera.Tap(host.Find("MemberScrollView/Grid").transform.GetChild(1).Find("ClickBG").gameObject), host.Show());
+				Step(host, "Btn_Exile", "Btn_Exile");
+			}
+			else
+				host.Tap("Btn_Quit");
+			Step(host, "Btn_Cancel", "Btn_OK");
+			second.StandardInput.Write("wait 3\ntap Btn_Home\nwait 2\nshow\n");
+			Assert.True(shown("GuildName_Label \"You are not in a guild.\""), output.ToString());
+		}
+		second.StandardInput.Write("quit\n");
 		Assert.True(second.WaitForExit(60000));
-		second.WaitForExit();
-		string screen = output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene"));
-		Assert.Contains("GuildName_Label \"Knights\"", screen);
-		Assert.Contains("Player_Label \"Bob\"", screen);
 	}
 }

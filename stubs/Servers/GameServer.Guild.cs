@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: guild handlers (list, search and detailed search, create for its gold, info and members, join, grades and master, level, quit, delete), guild points from cleared missions, the guild match and its start at its scheduled time.
+// Stand-in for the game's servers: guild handlers (list, search and detailed search, create for its gold, info and members, join, grades and master, level, quit, delete, told to the members), guild points from cleared missions, the guild match, its kills and points and its start at its scheduled time.
 using System;
 using System.Collections.Generic;
 
@@ -178,7 +178,7 @@ namespace Servers
 					}
 				c.Send(new GameAck(fcPacketType.Packet_GuildSkillLevelUpAck).W(0UL).W((uint)key).W(level).W((uint)point));
 			});
-			// A member leaves by itself (the master deletes instead); a master or staff expels a lower grade.
+			// A member leaves by itself (the master deletes instead); a master or staff expels a lower grade. The guild is told (the one who left too).
 			_On(fcPacketType.Packet_QuitGuildReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -197,6 +197,9 @@ namespace Servers
 						p.GuildNo = 0;
 					}
 					_GuildLog(guild, p, self ? fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER : fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER_BY_STAFF, c.Player.Name, 0);
+					SyncGuildMemberStaffName about = new SyncGuildMemberStaffName { player_no = no, player_name = GameAck.Chars(p.Name, 13), staff_name = GameAck.Chars(c.Player.Name, 13) };
+					_GuildCast(guild, self ? fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER : fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER_BY_STAFF,
+						self ? new SyncGuildMember { player_no = no, player_name = about.player_name } : about);
 				}
 				c.Send(new GameAck(fcPacketType.Packet_QuitGuildAck).W(0UL).W((byte)(guild == null ? 1 : 0)).W(no));
 			});
@@ -247,6 +250,10 @@ namespace Servers
 						foreach (ulong member in guild.Members)
 							State.FindPlayer(member).GuildNo = 0;
 					}
+				// Each member is told it has left (the client has no cast for a deleted guild); the master has the answer.
+				foreach (ulong member in ok ? guild.Members : new List<ulong>())
+					if (member != guild.MasterNo)
+						_GuildCast(guild, fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER, new SyncGuildMember { player_no = member, player_name = GameAck.Chars(State.FindPlayer(member).Name, 13) });
 				c.Send(new GameAck(fcPacketType.Packet_DeleteGuildAck).W(0UL).W(no).W((byte)(ok ? 0 : 1)));
 			});
 		}
@@ -319,15 +326,25 @@ namespace Servers
 			});
 		}
 
-		// A hero's kill in a guild match counts for its guild (the kill points go to the hero's client; the room is not cleared).
+		// A hero's kill in a guild match counts for its guild, a kill and the data's GuildMatchGetPointPlayer points (the room is not cleared).
+		// Both guilds' members in the match are told: the kills by guild number, the points as their team board's (its own guild first).
 		bool _GuildWarKill(GameConnection c)
 		{
 			GameGuild guild = _MissionType(c) == fcE_MISSION_TYPE.GuildMatch ? State.FindGuild(c.Player.GuildNo) : null;
 			if (guild == null)
 				return false;
 			lock (State)
+			{
 				guild.WarKills++;
-			c.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarKillPointAck).W(0UL).W(guild.Info.public_info.no).W(guild.WarKills));
+				guild.WarPoint += _DataInt("GuildMatchGetPointPlayer");
+			}
+			GameGuild rival = guild.WarOpponent;
+			foreach (GameGuild g in rival == null ? new GameGuild[0] : new[] { guild, rival })
+				foreach (GameConnection member in g.WarMembers.ConvertAll(_GameConnectionOf).FindAll(x => x != null))
+				{
+					member.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarKillPointAck).W(0UL).W(guild.Info.public_info.no).W(guild.WarKills));
+					member.Send(new GameAck(fcPacketType.Packet_NotifyUpdateTeamScoreAck).W(0L).W(g.WarPoint).W((g == guild ? rival : guild).WarPoint).W(0).W(false));
+				}
 			return true;
 		}
 
@@ -395,11 +412,18 @@ namespace Servers
 			});
 		}
 
-		// A guild event cast to the members on chat (the guild's scalar group), as a member's groupcast reaches them.
-		void _GuildCast(GameGuild guild, fcE_COMMUNITY_CAST_TYPE type)
+		// A guild event cast to the members on chat (the guild's scalar group), as a member's groupcast reaches them: a scalar one, or one about a member in 64 bytes.
+		void _GuildCast(GameGuild guild, fcE_COMMUNITY_CAST_TYPE type, SyncGuildMember about = null)
 		{
 			int group_type = (int)fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD;
-			GameAck ack = new GameAck(fcPacketType.Packet_ScalarGroupcastScalarAck).W(guild.Info.public_info.no).W(0).W(0).W(group_type).W(0UL).S("", 13).W((byte)type).W(0L);
+			fcByteStream binary = new fcByteStream();
+			about?.Serialize(binary);
+			GameAck ack = new GameAck(about == null ? fcPacketType.Packet_ScalarGroupcastScalarAck : fcPacketType.Packet_ScalarGroupcastBinary64Ack)
+				.W(guild.Info.public_info.no).W(0).W(0).W(group_type).W(0UL).S("", 13).W((byte)type);
+			if (about == null)
+				ack.W(0L);
+			else
+				ack.W((byte)binary.p_size).Do(s => s.Write(binary.p_data)).Z(64 - binary.p_size);
 			foreach (GameConnection target in _GroupMembers(group_type, guild.Info.public_info.no))
 			{
 				try
