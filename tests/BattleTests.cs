@@ -73,11 +73,12 @@ public class BattleTests
 		Assert.Equal(player.HeroExp, Hero.p_exp);
 		Assert.Contains("EXPValue \"Lv.1 EXP 70/80\"", host.Show());
 
-		// One play of the first mission is spent, a skip (paid in carats) spends another, and the next mission is open.
+		// One play of the first mission is spent, a skip without skip cards (paid in their carat cost) spends another, and the next mission is open.
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Enter_Stage1", "Enter_Stage1");
 		Step(host, "Goblin Camp", "UIM_Mission_Item");
 		Step(host, "Count \"Plays left 29/30\"", "Btn_SkipTicket");
+		Step(host, "Not enough skip", "UIG_Purchase/PurchaseWindow/Btn_Ok");
 		Assert.True(host.WaitFor("Count \"Plays left 28/30\"", 20), host.Show());
 		Assert.Contains("Label_Stamina \"90/100\"", host.Show());
 		Assert.Equal(90, player.Carat);
@@ -102,10 +103,13 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Skip_cards_bought_in_the_shop_are_counted_on_the_skip_panel_and_a_reinforce_stone_received_is_a_contents_point()
+	public void Skip_cards_bought_in_the_shop_are_counted_on_the_skip_panel_a_skip_spends_one_and_no_carats_and_a_reinforce_stone_received_is_a_contents_point()
 	{
-		using GameHost host = ConnectionTests.StartInLobby("Carder");
+		using GameHost host = EnterStage1("Carder");
 		GamePlayer player = host.Game.State.FindPlayer("Carder");
+		host.Game.State.HeroDamage = 100;
+		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
+		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Carder\""));
 		Step(host, "Btn_Shop", "Btn_Shop");
 		Assert.True(host.WaitFor("Buy_Label", 20), host.Show());
 		LobbyTests.TapRow(host, "UIM_Shop_PartItem", "Carat", "Background");
@@ -118,7 +122,10 @@ public class BattleTests
 		Step(host, "StartButton", "StartButton");
 		Step(host, "Enter_Stage1", "Enter_Stage1");
 		Step(host, "Forest Edge", "UIM_Mission_Item");
-		Assert.True(host.WaitFor("CountLabel \"10/10\"", 20), host.Show());
+		Step(host, "CountLabel \"10/10\"", "Btn_SkipTicket");
+		Assert.True(host.WaitFor("CountLabel \"9/10\"", 20), host.Show());
+		Assert.Equal(100, player.Carat);
+		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("Btn_Home"));
 
 		// A stone (item 501, a Reinforce consumable) from the mail is the Reinforce contents point the smithing screens count.
 		host.Game.State.AddPresent(player, fcE_REWARD_TYPE.Item, 501, 5);
@@ -159,7 +166,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void A_potion_heals_a_hero_killed_by_the_monster_is_revived_from_the_result_and_a_cleared_stage_is_played_again()
+	public void A_potion_heals_a_hero_killed_by_the_monster_is_revived_from_the_result_for_its_carats_and_a_cleared_stage_is_played_again()
 	{
 		using GameHost host = EnterStage1("Revived");
 		// The goblin swings once a second for its data's Attack, 20.
@@ -176,6 +183,8 @@ public class BattleTests
 
 		TapResult(host, "BTN_Resurrection", () => Hero.p_live && Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
 		Assert.True(Hero.p_hp > 900);
+		// For the data's ResurrectionCost, 10 carats.
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat == 90), host.Show());
 		Assert.Equal(1, fcSingleton<fcPlayerInfo>.Instance.p_resurrection_count);
 		host.Game.State.HeroDamage = 100;
 		Tap(host, "NormalAttack", () => Battle.GetCharacter(2).p_hp == 0);
@@ -563,5 +572,26 @@ public class BattleTests
 		Assert.True(Until(host, () => fcSingleton<fcTrainingzoneManager>.Instance.p_hero_list.Count == 2), host.Show());
 		Step(host, "BTN_Invite", "BTN_Invite");
 		Assert.True(host.WaitFor("HeroCount \"2\"", 20), host.Show());
+	}
+
+	[Fact]
+	public void A_world_boss_and_a_death_match_refill_raise_their_own_plays()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Refiller");
+		GamePlayer player = host.Game.State.FindPlayer("Refiller");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "WorldBoss", "WorldBoss");
+		Step(host, "Dragon's Lair", "UIM_Mission_Item");
+		Step(host, "Label_Stamina \"3/3\"", "UIM_TitleBar/Btn_Stamina");
+		Step(host, "Gems 20", "UIG_Purchase/PurchaseWindow/Btn_Ok");
+		Assert.True(host.WaitFor("Label_Stamina \"6/3\"", 20), host.Show());
+		host.Tap("UIM_TitleBar/Btn_Home");
+		Step(host, "StartButton", "StartButton");
+		Step(host, "PVP", "PVP");
+		TapMission(host, "Arena");
+		Step(host, "Label_Stamina \"3/5\"", "UIM_TitleBar/Btn_Stamina");
+		Step(host, "Gems 20", "UIG_Purchase/PurchaseWindow/Btn_Ok");
+		Assert.True(host.WaitFor("Label_Stamina \"8/5\"", 20), host.Show());
+		Assert.Equal(100, player.Stamina);
 	}
 }

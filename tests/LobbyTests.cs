@@ -30,7 +30,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Shop_buys_from_the_random_shop_refreshes_it_and_buys_gold_and_stamina_with_carats()
+	public void Shop_buys_from_the_random_shop_refreshes_it_and_buys_gold_and_stamina_with_carats_one_refill_a_day()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Shopper");
 		GamePlayer p = host.Game.State.FindPlayer("Shopper");
@@ -56,6 +56,9 @@ public class LobbyTests
 		Tap(host, "Btn_Ok", "Label_Carat \"60\"");
 		Assert.True(host.WaitFor("Label_Stamina \"200/100\"", 20), host.Show());
 		Assert.Equal(200, p.Stamina);
+		// VIP level 0 buys one normal refill a day.
+		Tap(host, "UIM_TitleBar/Btn_Stamina", "Vip purchase right error");
+		Assert.Equal(60, p.Carat);
 	}
 
 	[Fact]

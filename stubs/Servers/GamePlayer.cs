@@ -41,6 +41,9 @@ namespace Servers
 		// Counted materials by fcE_CONTENTS_POINT_TYPE (reinforce stones: step n takes n).
 		public int[] ContentsPoints = new int[5];
 		public int FailedPurchases;
+		// The day (yyyyMMdd) of the purchases counted by fcE_VIP_CONTENTS_TYPE (a stamina refill in its type's right).
+		public int PurchaseDay;
+		public int[] Purchases = new int[(int)fcE_VIP_CONTENTS_TYPE.PacketCount];
 		public List<ItemProperty> Items = new List<ItemProperty>();
 		public List<SkillInfo> Skills = new List<SkillInfo>();
 		public List<uint> Tutorials = new List<uint>();

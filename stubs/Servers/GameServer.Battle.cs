@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: a simple battle (battle_id 1 = the player's hero, 2 = one monster): start (a Nak StartBattleError when the server-side stamina is short), character list and run on LoadComplete,
 // AI states for both (a move walks the hero straight there, every attack or skill is one swing at the monster; the monster swings back once a second, and so does
-// the hero on auto), its death clears the room with the mission row's rewards, a potion heals it full, a resurrection revives the hero, finish returns to the
+// the hero on auto), its death clears the room with the mission row's rewards, a potion heals it full, a resurrection revives the hero for its carats, finish returns to the
 // main scene; the battle's fire-and-forget requests get no answer.
 using System;
 using System.Collections.Generic;
@@ -92,8 +92,16 @@ namespace Servers
 			{
 				c.MissionKey = r.Skip(10).I32();
 				_Consume(c, r.I32());
-				c.Player.Carat -= State.SkipCarat;
-				_Reward(c, c.Player, BATTLE_REWARD_TYPE.SKIP);
+				// As the client's skip panel decides: the skip cards of the mission's sub type (its MissionAutoFunctionActive row's Param4) if the player has them,
+				// else their carat cost (SkipCardCostInRandomShop each).
+				GamePlayer p = c.Player;
+				Dictionary<string, string> auto = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionAutoFunctionActive" && x["Param1"] == GameData.Row("Mission", c.MissionKey)["SubMissionType"]);
+				short cards = (short)(auto == null ? 0 : int.Parse(auto["Param4"])), skip = (short)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP;
+				if (p.DailyActivity[skip] >= cards)
+					c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W(skip).W(p.DailyActivity[skip] -= cards));
+				else
+					p.Carat -= cards * _DataInt("SkipCardCostInRandomShop");
+				_Reward(c, p, BATTLE_REWARD_TYPE.SKIP);
 			});
 			// Skip slots bought in gold, each as the client's GetMissionSkipCost counts it: MissionSkipCostDefault times its number past the base, at most SkipMaxGoldCost.
 			_On(fcPacketType.Packet_ExpandSkipCntReq, (c, r) =>
@@ -106,8 +114,12 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_ExpandSkipCntAck).W(0UL).W((ushort)p.SkipSlots).W((ushort)p.DailyActivity[(int)fcE_DAILY_ACTIVITY_TYPE.DAT_SKIP]));
 				_SendMoney(c, p);
 			});
+			// A revive costs the carats the client's result screen names: ResurrectionCost, in a battle zone (or a guild's) ResurrectionCostInBattlezone.
 			_On(fcPacketType.Packet_ResurrectionReq, (c, r) =>
 			{
+				string sub = GameData.Row("Mission", c.MissionKey)["SubMissionType"];
+				c.Player.Carat -= _DataInt(sub == "BattleZone" || sub == "GuildBattleZone" ? "ResurrectionCostInBattlezone" : "ResurrectionCost");
+				_SendMoney(c, c.Player);
 				c.HeroHp = 1000;
 				c.Send(new GameAck(fcPacketType.Packet_ResurrectionAck).W(0L).W((short)1).W(c.HeroX).W(c.HeroZ));
 				_SendRoomState(c, fcE_BATTLEROOM_STATE.Run);

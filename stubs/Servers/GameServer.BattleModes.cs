@@ -4,7 +4,7 @@
 // fought (each the simple battle's monster hp), and gives the step's WorldBossStepClearReward gold; the rank reward once),
 // the training zone (the player who opened it is its host; an invited stand-in player's hero joins it),
 // the endless dungeon (a floor cleared the first time records the step and its time and gives the floor's DefenceMissionStepReward gold),
-// each mode's stamina (fcE_STAMINA_TYPE 2..7 count apart, the others spend normal stamina).
+// each mode's stamina (fcE_STAMINA_TYPE 2..7 count apart, the world boss and death match in their daily plays, the others spend normal stamina).
 using System;
 using System.Collections.Generic;
 
@@ -53,10 +53,10 @@ namespace Servers
 			});
 		}
 
-		// The stamina counter a mission's stamina type spends: the modes' own (2..7, Raid in its field), else the normal one.
+		// The stamina counter a mission's stamina type spends: the modes' own (2..7, Raid in its field; the world boss's and death match's: their daily plays, as the client counts them), else the normal one.
 		static fcE_STAMINA_TYPE _StaminaTypeOf(fcE_STAMINA_TYPE type)
 		{
-			return type > fcE_STAMINA_TYPE.Normal && type < fcE_STAMINA_TYPE.ActivityCount ? type : fcE_STAMINA_TYPE.Normal;
+			return type > fcE_STAMINA_TYPE.Normal && type < fcE_STAMINA_TYPE.ActivityCount || type == fcE_STAMINA_TYPE.WorldBoss || type == fcE_STAMINA_TYPE.DeathMatch ? type : fcE_STAMINA_TYPE.Normal;
 		}
 
 		static ref short _StaminaOf(GamePlayer p, fcE_STAMINA_TYPE type)
@@ -66,6 +66,8 @@ namespace Servers
 				return ref p.Stamina;
 			if (type == fcE_STAMINA_TYPE.Raid)
 				return ref p.RaidStamina;
+			if (type >= fcE_STAMINA_TYPE.ActivityCount)
+				return ref p.DailyActivity[(int)fcDataInfoMission.GetDailyActivityType(type)];
 			return ref p.ModeStamina[(int)type];
 		}
 

@@ -362,15 +362,23 @@ namespace Servers
 				int key = r.Skip(10).I32();
 				int carat = r.I32(), gold = r.I32();
 				GamePlayer p = c.Player;
-				if (carat > p.Carat || gold > p.Gold)
+				Dictionary<string, string> row = GameData.Row("Shop", key);
+				// A stamina refill counts in the day's purchases of its VIP right (the one named after its stamina type, as the client's purchase popup pairs them); none left: refused.
+				fcE_VIP_CONTENTS_TYPE right = row == null || row["Type"] != "Stamina" ? fcE_VIP_CONTENTS_TYPE.None
+					: (fcE_VIP_CONTENTS_TYPE)Enum.Parse(typeof(fcE_VIP_CONTENTS_TYPE), Array.Find(Enum.GetNames(typeof(fcE_VIP_CONTENTS_TYPE)), x => x.StartsWith(row["Param2"], StringComparison.OrdinalIgnoreCase) && x.EndsWith("PurchaseRight")));
+				if (carat > p.Carat || gold > p.Gold || (right != fcE_VIP_CONTENTS_TYPE.None && _VipLeft(p, right) <= 0))
 				{
 					_Nak(c, r.Id, 0);
 					return;
 				}
 				p.Carat -= carat;
 				p.Gold -= gold;
+				if (right != fcE_VIP_CONTENTS_TYPE.None)
+				{
+					p.Purchases[(int)right]++;
+					c.Send(new GameAck(fcPacketType.Packet_VipContentsAck).W(0UL).Do(new VipContentsInfo { _refresh_day = _Today(), _vip_type = (byte)right, _value = (ushort)_VipLeft(p, right) }.Serialize));
+				}
 				// A multi draw (an Item row with a random group and Param1 draws) answers with the drawn item keys and counts.
-				Dictionary<string, string> row = GameData.Row("Shop", key);
 				int draws = row != null && row["Type"] == "Item" && row["RandomGroupKey"] != "0" ? Math.Min(10, int.Parse(row["Param1"])) : 0;
 				if (draws > 0)
 				{
@@ -550,7 +558,10 @@ namespace Servers
 			{
 				fcE_STAMINA_TYPE stamina = _StaminaTypeOf((fcE_STAMINA_TYPE)value);
 				_StaminaOf(p, stamina) += (short)count;
-				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W((short)0));
+				if (stamina >= fcE_STAMINA_TYPE.ActivityCount)
+					c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)fcDataInfoMission.GetDailyActivityType(stamina)).W(_StaminaOf(p, stamina)));
+				else
+					c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W((short)0));
 			}
 			else if (type == fcE_REWARD_TYPE.SkipCard)
 			{

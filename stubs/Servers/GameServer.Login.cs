@@ -203,9 +203,20 @@ namespace Servers
 				record.Serialize(records.Body);
 			c.Send(records);
 			GameAck vip = new GameAck(fcPacketType.Packet_VipContentsListAck).W(0UL);
-			for (int i = 0; i < 21; i++)
-				new VipContentsInfo { _refresh_day = today }.Serialize(vip.Body);
-			c.Send(vip.W((byte)1));
+			for (fcE_VIP_CONTENTS_TYPE type = fcE_VIP_CONTENTS_TYPE.Relive; type < fcE_VIP_CONTENTS_TYPE.PacketCount; type++)
+				new VipContentsInfo { _refresh_day = today, _vip_type = (byte)type, _value = (ushort)_VipLeft(p, type) }.Serialize(vip.Body);
+			c.Send(vip.W((byte)21));
+		}
+
+		// A VIP right's count left today: its VIP row's count (the stand-in's players have no VIP points: level 0) less the day's purchases.
+		static int _VipLeft(GamePlayer p, fcE_VIP_CONTENTS_TYPE type)
+		{
+			if (p.PurchaseDay != _Today())
+			{
+				p.PurchaseDay = _Today();
+				Array.Clear(p.Purchases);
+			}
+			return int.Parse(GameData.Rows("VIP").Find(x => x["Level"] == "0")[type.ToString()]) - p.Purchases[(int)type];
 		}
 	}
 }

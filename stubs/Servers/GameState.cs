@@ -9,8 +9,8 @@ namespace Servers
 		public readonly List<GamePlayer> Players = new List<GamePlayer>();
 		public readonly List<GameGuild> Guilds = new List<GameGuild>();
 		public readonly List<GameParty> Parties = new List<GameParty>();
-		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana and puts the abnormal SkillAbnormal on it for SkillAbnormalTime) and that hits back for its data's attack (the hero has Potions that heal it full); clearing it gives the mission row's gold and exp; a mission skip gives them for SkipCarat.
-		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, SkillMana = 10, SkillAbnormal = 1, Potions = 3, SkipCarat = 10;
+		// The simple battle: one monster (a character data key) that each attack hits for HeroDamage (a skill costs SkillMana and puts the abnormal SkillAbnormal on it for SkillAbnormalTime) and that hits back for its data's attack (the hero has Potions that heal it full); clearing it gives the mission row's gold and exp; a mission skip gives them too.
+		public int MonsterKey = 101, MonsterHp = 100, HeroDamage = 40, SkillMana = 10, SkillAbnormal = 1, Potions = 3;
 		public float SkillAbnormalTime = 2f;
 		// Seconds of a battle zone that still give rewards.
 		public float BattleZoneRewardTime = 600f;
