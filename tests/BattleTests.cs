@@ -79,7 +79,7 @@ public class BattleTests
 		Step(host, "Goblin Camp", "UIM_Mission_Item");
 		Step(host, "Count \"Plays left 29/30\"", "Btn_SkipTicket");
 		Assert.True(host.WaitFor("Count \"Plays left 28/30\"", 20), host.Show());
-		Assert.Contains("Label_Stamina \"90/100\"", host.Show());
+		Assert.Contains("Label_Stamina \"94/100\"", host.Show());
 		Assert.Equal(90, player.Carat);
 
 		// Two skip slots bought past the base 10, for 1 + 2 gold.

@@ -310,4 +310,36 @@ public class DataTests
 		Assert.True(fcSingleton<fcSoundManager>.Instance.p_bMute);
 		Assert.Equal(fcE_LANGUAGE_TYPE.DEU, fcGameServiceType.LANGUAGE_TYPE);
 	}
+
+	// A new hero clearing stages 1-3 in order (each mission's Exp, spent on the CharacterLevel rows' HeroMaxExp) opens re-option and
+	// combination within 5 clears and alchemy within 10, may enter each mission in turn and ends at the crack's level (the maximum),
+	// on one day's stamina with the crack's play left; a level-1 hero is still refused at stages 2 and 3 and at the crack.
+	[Fact]
+	public void Clearing_stages_1_to_3_in_order_passes_each_level_gate_and_reaches_the_crack_on_a_days_stamina()
+	{
+		using GameHost host = TestHost.Start();
+		Assert.True(host.WaitFor("UIL_PlatformLogin", 20), host.Show());
+		fcDataManager data = fcSingleton<fcDataManager>.Instance;
+		fcOtherData other = data._other_data;
+		int level = 1, stamina = 0;
+		uint exp = 0;
+		System.Collections.Generic.List<int> levels = new System.Collections.Generic.List<int>();
+		for (int stage = 1; stage <= 3; ++stage)
+			for (int index = 1; index <= 10; ++index)
+			{
+				fcDataInfoMission mission = data.GetNormalMissionData(stage, index);
+				Assert.True(mission.CheckMissionEnterLevel(level), mission._key + " at level " + level);
+				Assert.Equal(stage == 1, mission.CheckMissionEnterLevel(1));
+				stamina += mission.p_stamina_value;
+				for (exp += (uint)mission._exp; level < other._max_hero_level && exp >= data.GetCharacterMaxExp(level); ++level)
+					exp -= data.GetCharacterMaxExp(level);
+				levels.Add(level);
+			}
+		Assert.True(levels[4] >= other._restriction_level_change_option && levels[4] >= other._restriction_level_making && levels[9] >= other._restriction_level_alchemy);
+		Assert.Equal(other._max_hero_level, level);
+		fcDataInfoMission crack = Assert.Single(data.GetNormalMissionStageList(other._max_level_hero_stage));
+		Assert.Equal(fcE_SUB_MISSION_TYPE.MaxLevelMission, crack._sub_mission_type);
+		Assert.True(crack.CheckMissionEnterLevel(level) && !crack.CheckMissionEnterLevel(1));
+		Assert.True(stamina + crack.p_stamina_value <= other.GetMissionInfoStaminaMaximum(fcE_STAMINA_TYPE.Normal), stamina.ToString());
+	}
 }
