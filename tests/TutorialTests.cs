@@ -102,20 +102,28 @@ public class TutorialTests
 		Assert.DoesNotContain("UITutorial_", host.Show());
 	}
 
-	[Fact]
-	public void A_new_hero_is_sent_into_the_battle_tutorial_and_a_returning_player_is_not()
+	// A new player's first hero of the class, sent into the battle tutorial, walks and taps the first skill the tutorial points at.
+	static GameHost TutorialSkill1(string nickname, string hero_class)
 	{
-		using GameHost host = TestHost.Start();
+		GameHost host = TestHost.Start();
 		ConnectionTests.ToNickName(host);
-		host.Type("InputNickName", "Recruit");
+		host.Type("InputNickName", nickname);
 		host.Tap("CreateButton");
 		Step(host, "Btn_Cancel", "Btn_OK");
+		Step(host, "BTN_Create", hero_class);
 		Step(host, "BTN_Create", "BTN_Create");
 		Step(host, "Talk_Label \"Tutorial 1 1 m\"", "UIG_TalkBox/BG");
 		Step(host, "GuideDesc \"Select move type\"", "Btn_Touch");
 		Assert.True(host.Tap("UITutorial_Battle/Step1_Target"), host.Show());
 		Step(host, "Talk_Label \"Tutorial 1 step2 1\"", "UIG_TalkBox/BG");
 		TapFocus(host, "Skill1", "UITutorial_Battle");
+		return host;
+	}
+
+	[Fact]
+	public void A_new_hero_is_sent_into_the_battle_tutorial_and_a_returning_player_is_not()
+	{
+		using GameHost host = TutorialSkill1("Recruit", "Knight");
 		Step(host, "Talk_Label \"Tutorial 1 step3 1\"", "UIG_TalkBox/BG");
 		TapFocus(host, "Skill2", "UITutorial_Battle");
 		Assert.True(host.Tap("UITutorial_Battle/Step3_Target"), host.Show());
@@ -139,5 +147,13 @@ public class TutorialTests
 		Assert.Contains("UIM_Main", host.Show());
 		Assert.DoesNotContain("UITutorial_", host.Show());
 		Assert.Equal(new uint[] { 1 }, player.Tutorials.ToArray());
+	}
+
+	// The tutorial's first skill fires at once (each class's TutorialSkillKey is a Target skill): the Wizard's fells the goblin too.
+	[Fact]
+	public void A_Wizards_first_tutorial_skill_fells_the_goblin()
+	{
+		using GameHost host = TutorialSkill1("Mage", "Wizard");
+		Assert.True(host.WaitFor("Talk_Label \"Tutorial 1 step3 1\"", 20), host.Show());
 	}
 }
