@@ -750,12 +750,17 @@ public class LobbyHeroTests
 		// Tiles 3, 5 and 6 sell a Rare artifact, an Ancient Coin and a Golden Chalice; a refresh brings another Chalice.
 		Tap(host, "Btn_Shop");
 		ItemProperty[] bought = BuyTiles(host, player, false, 3, 5, 6).Concat(BuyTiles(host, player, true, 6)).ToArray();
-		Tap(host, "Btn_Home");
-		OpenSmithing(host, player, 1, "Btn_Reinforce_Artifact");
-		Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce", bought[1], bought[0]);
-		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_level == 10);
-		See(host, "Result smithing reinforce artifact level up");
-		Tap(host, "UIG_TalkBox/BG");
+		// From the shop, the Coin bought second (later the Chalice it ranks up into) levels fully on that material.
+		void ReinforceFromTheShop(ItemProperty material)
+		{
+			Tap(host, "Btn_Home");
+			OpenSmithing(host, player, 1, "Btn_Reinforce_Artifact");
+			Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce", bought[1], material);
+			WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_level == 10);
+			See(host, "Result smithing reinforce artifact level up");
+			Tap(host, "UIG_TalkBox/BG");
+		}
+		ReinforceFromTheShop(bought[0]);
 
 		Tap(host, "Btn_Rankup_Artifact");
 		Smith(host, "UIM_HeroInfo_View_Smithing_Artifact_RankUp", bought[1], bought[2]);
@@ -766,6 +771,17 @@ public class LobbyHeroTests
 		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_value == 1);
 		Assert.Equal(new[] { bought[1] }, Bag(player).Where(x => GameState.ItemKind(x.key) == 1));
 		See(host, "Label_Money \"4,900\"");
+
+		// The next day's list sells tile 6 again; a Chalice levels the transcended Chalice fully, a Coin one level past MaxArtifactReinforce.
+		player.RandomShops[1].random_shop_cnt_refresh_day = int.Parse(DateTime.UtcNow.AddDays(-1).ToString("yyyyMMdd"));
+		Tap(host, "Btn_Home");
+		Tap(host, "Btn_Shop");
+		ItemProperty[] more = BuyTiles(host, player, false, 5, 6);
+		ReinforceFromTheShop(more[1]);
+		TapSlotOf(host, more[0]);
+		Tap(host, "UIM_HeroInfo_View_Smithing_Artifact_Reinforce/Btn_Process");
+		WaitUntil(host, () => fcSingleton<fcPlayerInfo>.Instance.FindItem(bought[1].no).p_reinforce_level == 11);
+		See(host, "Label_Money \"2,500\"");
 	}
 
 	[Fact]

@@ -378,7 +378,8 @@ namespace Servers
 			});
 			// Artifact level-up: the unworn, unlocked artifacts given as materials add the exp of their ArtifactReinforceApplyExp row (Param1 target grade, Param2 their
 			// grade, Param3 + Param4 x their level); each level takes the ArtifactMaxExp row's exp (Param1 grade, Param2 the level reached, Param3 exp), up to
-			// MaxArtifactReinforce; each material costs the grade's ArtifactReinforceCost (Param2 gold).
+			// MaxArtifactReinforce plus the Param3 levels of the ArtifactTrans rows of its transcendences (as the client's GetArtifact_MaxReinforceLevel); each
+			// material costs the grade's ArtifactReinforceCost (Param2 gold).
 			_On(fcPacketType.Packet_ArtifactLevelUpReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -395,7 +396,9 @@ namespace Servers
 				string grade = item == null ? null : GameData.Row("Item", item.key)["ItemGrade"];
 				Dictionary<string, string> cost = GameData.Rows("OtherDataList").Find(x => x["Type"] == "ArtifactReinforceCost" && x["Param1"] == grade);
 				int gold = cost == null ? 0 : materials.Count * int.Parse(cost["Param2"]);
-				if (cost == null || materials.Count == 0 || item.reinforce >= _DataInt("MaxArtifactReinforce") || p.Gold < gold)
+				int cap = cost == null ? 0 : _DataInt("MaxArtifactReinforce") + GameData.Rows("OtherDataList").FindAll(x => x["Type"] == "ArtifactTrans"
+					&& int.Parse(x["Param1"]) <= item.reinforce_value).Sum(x => int.Parse(x["Param3"]));
+				if (cost == null || materials.Count == 0 || item.reinforce >= cap || p.Gold < gold)
 				{
 					_Nak(c, r.Id, 0);
 					return;
@@ -411,7 +414,7 @@ namespace Servers
 					foreach (ItemProperty material in materials)
 						item.exp += (uint)(value("ArtifactReinforceApplyExp", grade, GameData.Row("Item", material.key)["ItemGrade"], "Param3")
 							+ material.reinforce * value("ArtifactReinforceApplyExp", grade, GameData.Row("Item", material.key)["ItemGrade"], "Param4"));
-					for (int need; item.reinforce < _DataInt("MaxArtifactReinforce") && (need = value("ArtifactMaxExp", grade, (item.reinforce + 1).ToString(), "Param3")) > 0
+					for (int need; item.reinforce < cap && (need = value("ArtifactMaxExp", grade, (item.reinforce + 1).ToString(), "Param3")) > 0
 						&& item.exp >= need; item.reinforce++)
 						item.exp -= (uint)need;
 				}

@@ -673,15 +673,16 @@ namespace Servers
 		}
 
 		// A player's random shop (data #RandomShop: one slot a row, is_sell while it can be bought, its offer drawn from the row's random group; the stand-in's price is 1000 gold or 10 carats).
+		// A new day starts a new list with no refreshes used (the reset hours of ConfigContentsDataAck are 0: midnight UTC), as the quests start again.
 		RandomShopInfo _RandomShop(GamePlayer p, ushort shop, bool refresh)
 		{
 			lock (State)
 			{
 				RandomShopInfo info;
-				if (p.RandomShops.TryGetValue(shop, out info) && !refresh)
+				if (p.RandomShops.TryGetValue(shop, out info) && !refresh && info.random_shop_cnt_refresh_day == _Today())
 					return info;
 				RandomShopInfo old = info;
-				info = new RandomShopInfo { random_shop_cnt_refresh_day = _Today(), refresh_random_shop_cnt = (byte)(old == null ? 0 : old.refresh_random_shop_cnt + 1) };
+				info = new RandomShopInfo { random_shop_cnt_refresh_day = _Today(), refresh_random_shop_cnt = (byte)(old == null || !refresh ? 0 : old.refresh_random_shop_cnt + 1) };
 				List<Dictionary<string, string>> rows = GameData.Rows("RandomShop").FindAll(x => x["ShopKey"] == shop.ToString());
 				for (int i = 0; i < rows.Count && i < 10; i++)
 				{
