@@ -368,7 +368,7 @@ public class fcUIM_Stage_Mission : fcUIPart
             }
 			else
 			{
-				fcSingleton<fcUIManager>.Instance.p_titlebar.SetStaminaInfo(fcE_STAMINA_TYPE.None, null);
+				fcSingleton<fcUIManager>.Instance.p_titlebar.SetStaminaInfo(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._stamina_type, null);
 					}
 		}
 		else if (cur_stage >= fcDataInfoStage.FIXED_DATA_300)

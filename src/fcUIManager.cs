@@ -730,7 +730,8 @@ public class fcUIManager : fcSingleton<fcUIManager>
 	}
 
 	/// <summary>
-	/// Shows the reward's icon in the "Icon" texture under go and returns its count text.
+	/// Shows the reward's icon in the "Icon" texture under go and returns its count text (with_name: after
+	/// the item's name for an item, else the reward type's text).
 	/// </summary>
 	public string SetRewardItemUI(fcRewardData data, GameObject go, bool with_name = false)
 	{
@@ -743,7 +744,8 @@ public class fcUIManager : fcSingleton<fcUIManager>
 		string count = fcSingleton<fcGameText>.Instance.GetNumberComma(data.count);
 		if (with_name)
 		{
-			return fcSingleton<fcGameText>.Instance.GetText("GT_REWARD_TYPE_" + data.type) + " " + count;
+			fcDataInfoItem item = data.type == fcE_REWARD_TYPE.Item ? fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(data.value, fcE_DATAINFO_TYPE.Item) : null;
+			return (item != null ? item._name : fcSingleton<fcGameText>.Instance.GetText("GT_REWARD_TYPE_" + data.type)) + " " + count;
 		}
 		return count;
 	}

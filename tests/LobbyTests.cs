@@ -35,6 +35,9 @@ public class LobbyTests
 		using GameHost host = ConnectionTests.StartInLobby("Shopper");
 		GamePlayer p = host.Game.State.FindPlayer("Shopper");
 		Tap(host, "Btn_Shop", "Buy_Label \"1,000\"");
+		// Its tiles name their items.
+		RandomShopInfoDetail tile = p.RandomShops[1].random_shop_info_detail[0];
+		Assert.Contains("Name_Label \"" + fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(tile.value, fcE_DATAINFO_TYPE.Item)._name + " " + tile.count + "\"", host.Show());
 		Tap(host, "Btn_Reset", "UIG_Purchase");
 		Tap(host, "Btn_Ok", "Label_Carat \"90\"");
 		Tap(host, "UIM_Shop_Item/Btn_Purchase", "UIG_Purchase");
@@ -56,6 +59,22 @@ public class LobbyTests
 		Tap(host, "Btn_Ok", "Label_Carat \"60\"");
 		Assert.True(host.WaitFor("Label_Stamina \"200/100\"", 20), host.Show());
 		Assert.Equal(200, p.Stamina);
+	}
+
+	[Fact]
+	public void The_duel_screen_shows_the_ranking_match_stamina_and_its_button_refills_it_for_carats()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Challenger");
+		GamePlayer p = host.Game.State.FindPlayer("Challenger");
+		p.ModeStamina[(int)fcE_STAMINA_TYPE.RankingMatch] = 0;
+		fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.RankingMatch] = 0;
+		Tap(host, "StartButton", "PVP");
+		Tap(host, "PVP", "Honor Duel");
+		Tap(host, "UIM_Mission_Item#4", "Label_Stamina \"0/5\"");
+		Tap(host, "UIM_TitleBar/Btn_Stamina", "Refill your stamina?");
+		Tap(host, "Btn_Ok", "Label_Stamina \"5/5\"");
+		Assert.Contains("Label_Carat \"80\"", host.Show());
+		Assert.Equal(5, p.ModeStamina[(int)fcE_STAMINA_TYPE.RankingMatch]);
 	}
 
 	[Fact]
@@ -119,8 +138,8 @@ public class LobbyTests
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Send");
 		Assert.True(host.WaitFor("Btn_Receive", 20), host.Show());
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Receive");
-		Assert.True(host.WaitFor("+10", 20), host.Show());
-		Assert.Equal(10, me.FriendPoint);
+		Assert.True(host.WaitFor("+100", 20), host.Show());
+		Assert.Equal(100, me.FriendPoint);
 
 		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
 		Tap(host, "Tab_ReceiveList", "Asker");
@@ -174,17 +193,17 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Nickname_and_country_change_are_paid_and_a_taken_nickname_is_refused()
+	public void Nickname_and_country_change_are_paid_a_taken_nickname_is_refused_and_Korea_offers_the_Naver_login()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Renamer");
 		GamePlayer p = host.Game.State.FindPlayer("Renamer");
 		host.Game.State.AddPlayer(-2, "Taken");
 		Tap(host, "Btn_PlayerFlagChange", "Cost_Label");
-		Tap(host, "FlagChange/Btn_More", "Germany");
-		TapRow(host, "UIM_FlagItem", "Germany", "BG");
+		Tap(host, "FlagChange/Btn_More", "Korea");
+		TapRow(host, "UIM_FlagItem", "Korea", "BG");
 		Tap(host, "FlagChange/Btn_Change");
 		Tap(host, "Btn_Ok", "Label_Money \"9,950\"");
-		Assert.Equal("DE", p.Nation);
+		Assert.Equal("KR", p.Nation);
 
 		Tap(host, "Btn_PlayerNameChange");
 		Tap(host, "Btn_Ok", "UIG_InputBox");
@@ -199,6 +218,8 @@ public class LobbyTests
 		Tap(host, "UIG_InputBox/Btn_OK", "Change your nickname to");
 		Tap(host, "UIG_BoxBase/Btn_OK", "PlayerName_Label \"Renamed\"");
 		Assert.Equal(0, p.Carat);
+		fcSingleton<fcGameManager>.Instance.Logout();
+		Assert.True(host.WaitFor("Btn_NaverLogin", 20), host.Show());
 	}
 
 	[Fact]
@@ -444,7 +465,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void Friendship_points_buy_a_reward_and_too_few_are_refused()
+	public void One_friend_s_help_buys_a_friendship_reward_and_too_few_points_are_refused()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Gambler");
 		GameState state = host.Game.State;
@@ -452,7 +473,6 @@ public class LobbyTests
 		GamePlayer pal = state.AddHero(state.AddPlayer(-2, "Pal"), 1);
 		state.AddFriend(me, pal);
 		me.HelpFrom.Add(pal.PlayerNo);
-		me.FriendPoint = 90;
 		Tap(host, "Btn_FriendInfo", "Pal");
 		TapRow(host, "UIM_Friend_Player_Item", "Pal", "Btn_Send");
 		Assert.True(host.WaitFor("Btn_Receive", 20), host.Show());
