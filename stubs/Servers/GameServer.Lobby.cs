@@ -363,9 +363,10 @@ namespace Servers
 				int carat = r.I32(), gold = r.I32();
 				GamePlayer p = c.Player;
 				Dictionary<string, string> row = GameData.Row("Shop", key);
-				// A stamina refill counts in the day's purchases of its VIP right (the one named after its stamina type, as the client's purchase popup pairs them); none left: refused.
-				fcE_VIP_CONTENTS_TYPE right = row == null || row["Type"] != "Stamina" ? fcE_VIP_CONTENTS_TYPE.None
-					: (fcE_VIP_CONTENTS_TYPE)Enum.Parse(typeof(fcE_VIP_CONTENTS_TYPE), Array.Find(Enum.GetNames(typeof(fcE_VIP_CONTENTS_TYPE)), x => x.StartsWith(row["Param2"], StringComparison.OrdinalIgnoreCase) && x.EndsWith("PurchaseRight")));
+				// A stamina refill counts in the day's purchases of its VIP right (the one named after its stamina type, as the client's purchase popup pairs them; a type with none, as RankingMatch, is not counted); none left: refused.
+				string right_name = row == null || row["Type"] != "Stamina" ? null
+					: Array.Find(Enum.GetNames(typeof(fcE_VIP_CONTENTS_TYPE)), x => x.StartsWith(row["Param2"], StringComparison.OrdinalIgnoreCase) && x.EndsWith("PurchaseRight"));
+				fcE_VIP_CONTENTS_TYPE right = right_name == null ? fcE_VIP_CONTENTS_TYPE.None : Enum.Parse<fcE_VIP_CONTENTS_TYPE>(right_name);
 				if (carat > p.Carat || gold > p.Gold || (right != fcE_VIP_CONTENTS_TYPE.None && _VipLeft(p, right) <= 0))
 				{
 					_Nak(c, r.Id, 0);
