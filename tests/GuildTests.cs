@@ -104,22 +104,29 @@ public class GuildTests
 		Assert.True(host.WaitFor("UIM_Raid_FriendWindow", 20), host.Show());
 	}
 
+	// The invited player is another host on the test's servers: its OK joins the party, its ready shows in the leader's room, and the
+	// leader's start takes both into the raid.
 	[Fact]
 	public void A_raid_party_is_made_by_invitation_searches_and_cancels_then_starts_its_battle()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Raider");
-		GamePlayer buddy = AddPlayerWithHero(host, "Buddy");
 		GamePlayer raider = OpenRaid(host, "Raider");
+		System.Text.StringBuilder output = new System.Text.StringBuilder();
+		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Buddy", output);
+		GamePlayer buddy = host.Game.State.FindPlayer("Buddy");
+		// Its chat (where the invitation goes) connects within 10 real seconds of its lobby running.
+		second.StandardInput.Write("wait 12\n");
+		DateTime chat = DateTime.Now.AddSeconds(12);
 		OpenRaidInvite(host);
 		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
-		// The invite button takes one tap per 2 real seconds, counted from the start.
-		Assert.True(Until(host, () => UnityEngine.Time.realtimeSinceStartup > 2f));
+		Assert.True(Until(host, () => DateTime.Now > chat));
 		host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
-		Assert.True(Until(host, () => host.Show().Contains("Name_Label \"Lv.1 Buddy\"")), host.Show());
+		second.StandardInput.Write("wait 3\ntap UIG_TopMessageBox/Btn_OK\nwait 5\ntap Btn_Start\nwait 1\ntap UI_SelectSkill/Btn_OK\nwait 3\nshow\n");
+		Assert.True(Until(host, () => host.Show().Contains("Name_Label \"Lv.1 Buddy\"")), host.Show() + output);
 		GameParty party = host.Game.State.Parties.Find(x => x.Members.Exists(m => m.player_no == raider.PlayerNo));
 		Assert.True(party.Members.Exists(m => m.player_no == buddy.PlayerNo));
 		Assert.Contains("Name_Label \"Lv.1 Raider\"", host.Show());
-		Assert.NotNull(host.Find("Raid_PlayerList/Grid/UIM_Party_PlayerItem/Ready"));
+		Assert.True(Until(host, () => host.Find("Raid_PlayerList/Grid/UIM_Party_PlayerItem/Ready") != null), host.Show() + output);
 		Step(host, "Btn_Start", "Btn_Start");
 		Step(host, "UIG_SelectSkill", "UIG_SelectSkill/UI_SelectSkill/Btn_OK");
 		Step(host, "UIG_Party_Loading", "UIG_Party_Loading/Base/BG/Btn_Cancel");
@@ -131,6 +138,10 @@ public class GuildTests
 		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(10001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
+		second.StandardInput.Write("wait 10\nshow\nquit\n");
+		Assert.True(second.WaitForExit(60000));
+		second.WaitForExit();
+		Assert.Contains("UIB_Battle", output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene")));
 	}
 
 	// A new guild of the lobby's player, made through the guild list screen; its info page shows.

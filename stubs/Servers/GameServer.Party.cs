@@ -54,14 +54,17 @@ namespace Servers
 				r.Skip(10).U64();
 				_LeaveParty(c.Player.PlayerNo, r.U8());
 			});
+			// The sender's ready is answered to it and told to the party's members.
 			_On(fcPacketType.Packet_RaidPartyPlayerReadyReq, (c, r) =>
 			{
 				GameParty party = _FindParty(r.Skip(10).U64());
 				bool ready = r.Bool();
 				RaidPartyPlayerInfo me = party == null ? null : party.Members.Find(x => x.player_no == c.Player.PlayerNo);
-				if (me != null)
-					me.ready = ready;
 				c.Send(new GameAck(fcPacketType.Packet_RaidPartyPlayerReadyAck).W(0UL).W(ready));
+				if (me == null)
+					return;
+				me.ready = ready;
+				_SendParty(party, new GameAck(fcPacketType.Packet_NotifyPartyPlayerReadyAck).W(0UL).W(c.Player.PlayerNo).W(ready));
 			});
 			// No other players are queued, so the search runs until it is cancelled; the party's members are told it started.
 			_On(fcPacketType.Packet_FindRaidPartyPlayersReq, (c, r) =>
@@ -108,7 +111,8 @@ namespace Servers
 			}
 		}
 
-		// Takes the player out of its party (telling every member, the player too); an emptied party is dropped, a leaving master is replaced.
+		// Takes the player out of its party (telling every member, the player too); an emptied party is dropped, a leaving master is replaced (the
+		// members told the new one).
 		void _LeaveParty(ulong player_no, byte reason)
 		{
 			GameParty party;
@@ -122,9 +126,11 @@ namespace Servers
 				party.Members.RemoveAll(m => m.player_no == player_no);
 				if (party.Members.Count == 0)
 					State.Parties.Remove(party);
-				else if (!party.Members.Exists(m => m.is_master))
-					party.Members[0].is_master = true;
+				if (party.Members.Count == 0 || party.Members.Exists(m => m.is_master))
+					return;
+				party.Members[0].is_master = true;
 			}
+			_SendParty(party, new GameAck(fcPacketType.Packet_NotifyPartyMasterChangedAck).W(player_no).W(party.No).W(party.Members[0].player_no));
 		}
 	}
 }
