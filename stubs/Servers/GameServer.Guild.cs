@@ -251,9 +251,10 @@ namespace Servers
 							State.FindPlayer(member).GuildNo = 0;
 					}
 				// Each member is told it has left (the client has no cast for a deleted guild); the master has the answer.
-				foreach (ulong member in ok ? guild.Members : new List<ulong>())
-					if (member != guild.MasterNo)
-						_GuildCast(guild, fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER, new SyncGuildMember { player_no = member, player_name = GameAck.Chars(State.FindPlayer(member).Name, 13) });
+				if (ok)
+					foreach (ulong member in guild.Members)
+						if (member != guild.MasterNo)
+							_GuildCast(guild, fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER, new SyncGuildMember { player_no = member, player_name = GameAck.Chars(State.FindPlayer(member).Name, 13) });
 				c.Send(new GameAck(fcPacketType.Packet_DeleteGuildAck).W(0UL).W(no).W((byte)(ok ? 0 : 1)));
 			});
 		}
@@ -339,12 +340,13 @@ namespace Servers
 				guild.WarPoint += _DataInt("GuildMatchGetPointPlayer");
 			}
 			GameGuild rival = guild.WarOpponent;
-			foreach (GameGuild g in rival == null ? new GameGuild[0] : new[] { guild, rival })
-				foreach (GameConnection member in g.WarMembers.ConvertAll(_GameConnectionOf).FindAll(x => x != null))
-				{
-					member.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarKillPointAck).W(0UL).W(guild.Info.public_info.no).W(guild.WarKills));
-					member.Send(new GameAck(fcPacketType.Packet_NotifyUpdateTeamScoreAck).W(0L).W(g.WarPoint).W((g == guild ? rival : guild).WarPoint).W(0).W(false));
-				}
+			if (rival != null)
+				foreach (GameGuild g in new[] { guild, rival })
+					foreach (GameConnection member in g.WarMembers.ConvertAll(_GameConnectionOf).FindAll(x => x != null))
+					{
+						member.Send(new GameAck(fcPacketType.Packet_NotifyGuildWarKillPointAck).W(0UL).W(guild.Info.public_info.no).W(guild.WarKills));
+						member.Send(new GameAck(fcPacketType.Packet_NotifyUpdateTeamScoreAck).W(0L).W(g.WarPoint).W((g == guild ? rival : guild).WarPoint).W(0).W(false));
+					}
 			return true;
 		}
 

@@ -709,7 +709,7 @@ namespace Servers
 		readonly Dictionary<ulong, ItemProperty> _avatar_options = new Dictionary<ulong, ItemProperty>();
 
 		// An #OtherDataOne number.
-		static int _DataInt(string name)
+		internal static int _DataInt(string name)
 		{
 			return int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == name)["Int1"]);
 		}

@@ -238,7 +238,7 @@ namespace Servers
 				int got;
 				lock (State)
 					got = me.HelpFrom.RemoveAll(x => is_all != 0 || x == no);
-				me.FriendPoint += got * int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpPoint")["Int1"]);
+				me.FriendPoint += got * _DataInt("FriendHelpPoint");
 				_SendContentsPoints(c, me);
 				c.Send(new GameAck(fcPacketType.Packet_ReceiveBuddyHelpAck).W(0UL).W((byte)(got > 0 ? 0 : 1)).W(no).W(is_all).W((uint)me.FriendPoint));
 			});
@@ -248,7 +248,7 @@ namespace Servers
 			{
 				bool tutorial = r.Skip(10).Bool();
 				GamePlayer me = c.Player;
-				int price = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendGamblePoint")["Int1"]), cost = tutorial ? 0 : price;
+				int price = _DataInt("FriendGamblePoint"), cost = tutorial ? 0 : price;
 				bool ok = me.FriendPoint >= cost;
 				if (ok)
 				{
@@ -724,7 +724,7 @@ namespace Servers
 			DateTime sent;
 			if (!p.HelpSent.TryGetValue(friend, out sent))
 				return 0;
-			int hours = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "FriendHelpRemainTime")["Int1"]);
+			int hours = _DataInt("FriendHelpRemainTime");
 			return Math.Max(0, (int)(sent.AddHours(hours) - DateTime.UtcNow).TotalSeconds);
 		}
 

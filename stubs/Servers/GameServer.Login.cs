@@ -93,7 +93,7 @@ namespace Servers
 				_SendHero(c, c.Player);
 				if (c.Player.Heroes.Count == 1 && !c.Player.Tutorials.Contains(1))
 				{
-					c.MissionKey = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "TutorialMapKey")["Int1"]);
+					c.MissionKey = _DataInt("TutorialMapKey");
 					_StartBattle(c);
 				}
 			});

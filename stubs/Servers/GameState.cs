@@ -15,9 +15,9 @@ namespace Servers
 		// Seconds of a battle zone that still give rewards.
 		public float BattleZoneRewardTime = 600f;
 		// Seconds a guild match's battle lasts from its run (the data's GuildMatchPlayTime minutes, the client's clock).
-		public float GuildMatchPlayTime = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "GuildMatchPlayTime")["Int1"]) * 60f;
+		public float GuildMatchPlayTime = GameServer._DataInt("GuildMatchPlayTime") * 60f;
 		// Seconds from a guild match made for no set hour (time key 0) to its battle (the data's GuildMatchWaitTime minutes).
-		public float GuildMatchWaitTime = int.Parse(GameData.Rows("OtherDataOne").Find(x => x["Name"] == "GuildMatchWaitTime")["Int1"]) * 60f;
+		public float GuildMatchWaitTime = GameServer._DataInt("GuildMatchWaitTime") * 60f;
 		// What the battle tutorial's boss takes off the hero's hp each second it swings.
 		public int BossDamage = 250;
 		// Carats a hero slot and ten item (inventory or warehouse) slots cost.
