@@ -20,6 +20,8 @@ namespace Servers
 		public short RaidStamina = 5;
 		// The other modes' stamina by fcE_STAMINA_TYPE (Normal and Raid are the fields above): battle zone 5, endless dungeon 3, ranking match 5, as the MissionInfo rows.
 		public short[] ModeStamina = { 0, 0, 5, 0, 3, 0, 0, 5 };
+		// When each timed stamina last got a point, or was last read full (its recovery counts from there; GameServer._Recover).
+		public Dictionary<fcE_STAMINA_TYPE, DateTime> StaminaTimes = new Dictionary<fcE_STAMINA_TYPE, DateTime>();
 		// Plays left today by fcE_DAILY_ACTIVITY_TYPE (the world boss, each daily dungeon and the death match 3).
 		public short[] DailyActivity = { 3, 0, 0, 3, 3, 3, 3, 0, 0, 0, 0, 0, 0, 0 };
 		public ulong GuildNo;

@@ -63,20 +63,36 @@ namespace Servers
 		{
 			type = _StaminaTypeOf(type);
 			if (type == fcE_STAMINA_TYPE.Normal)
-				return ref p.Stamina;
+				return ref _Recover(p, type, ref p.Stamina);
 			if (type == fcE_STAMINA_TYPE.Raid)
-				return ref p.RaidStamina;
+				return ref _Recover(p, type, ref p.RaidStamina);
 			if (type >= fcE_STAMINA_TYPE.ActivityCount)
 				return ref p.DailyActivity[(int)fcDataInfoMission.GetDailyActivityType(type)];
-			return ref p.ModeStamina[(int)type];
+			return ref _Recover(p, type, ref p.ModeStamina[(int)type]);
 		}
 
-		// Below its maximum a stamina comes back one point each recovery time (the MissionInfo rows: type, maximum, seconds); full: 0.
+		// A timed stamina (not the daily plays) below its maximum gets the points its recovery time (MissionInfo row) brought since its last point, or since it was last read full.
+		static ref short _Recover(GamePlayer p, fcE_STAMINA_TYPE type, ref short stamina)
+		{
+			Dictionary<string, string> row = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == type.ToString());
+			DateTime now = DateTime.UtcNow, since = p.StaminaTimes.GetValueOrDefault(type, now);
+			if (row == null || stamina >= int.Parse(row["Param2"]))
+			{
+				p.StaminaTimes[type] = now;
+				return ref stamina;
+			}
+			int seconds = int.Parse(row["Param3"]), points = (int)((now - since).TotalSeconds / seconds);
+			stamina = (short)Math.Min(stamina + points, int.Parse(row["Param2"]));
+			p.StaminaTimes[type] = since.AddSeconds(points * seconds);
+			return ref stamina;
+		}
+
+		// Below its maximum a stamina comes back one point each recovery time (the MissionInfo rows: type, maximum, seconds): the seconds left to its next point (see _Recover); full: 0.
 		static short _NextStaminaSeconds(GamePlayer p, fcE_STAMINA_TYPE type)
 		{
 			type = _StaminaTypeOf(type);
 			Dictionary<string, string> row = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == type.ToString());
-			return (short)(row != null && _StaminaOf(p, type) < int.Parse(row["Param2"]) ? int.Parse(row["Param3"]) : 0);
+			return (short)(row != null && _StaminaOf(p, type) < int.Parse(row["Param2"]) ? int.Parse(row["Param3"]) - (int)(DateTime.UtcNow - p.StaminaTimes.GetValueOrDefault(type, DateTime.UtcNow)).TotalSeconds : 0);
 		}
 
 		static fcE_MISSION_TYPE _MissionType(GameConnection c)

@@ -600,7 +600,7 @@ namespace Servers
 				if (stamina >= fcE_STAMINA_TYPE.ActivityCount)
 					c.Send(new GameAck(fcPacketType.Packet_ConsumeDailyActivityAck).W(0UL).W((short)fcDataInfoMission.GetDailyActivityType(stamina)).W(_StaminaOf(p, stamina)));
 				else
-					c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W((short)0));
+					c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)stamina).W(_StaminaOf(p, stamina)).W(_NextStaminaSeconds(p, stamina)));
 			}
 			else if (type == fcE_REWARD_TYPE.SkipCard)
 			{

@@ -123,9 +123,8 @@ namespace Servers
 		{
 			_SendMoney(c, p);
 			_SendExpandable(c, p);
-			c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)fcE_STAMINA_TYPE.Normal).W(p.Stamina).W((short)0));
-			for (fcE_STAMINA_TYPE type = fcE_STAMINA_TYPE.BattleZone; type < fcE_STAMINA_TYPE.ActivityCount; type++)
-				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)type).W(_StaminaOf(p, type)).W((short)0));
+			for (fcE_STAMINA_TYPE type = fcE_STAMINA_TYPE.Normal; type < fcE_STAMINA_TYPE.ActivityCount; type++)
+				c.Send(new GameAck(fcPacketType.Packet_GetLatestActivityAck).W(0UL).W((byte)type).W(_StaminaOf(p, type)).W(_NextStaminaSeconds(p, type)));
 			if (p.HeroNo != 0)
 				_SendHero(c, p);
 			GameAck tutorials = new GameAck(fcPacketType.Packet_TutorialCompleteListAck).W(0UL).W((byte)p.Tutorials.Count);
