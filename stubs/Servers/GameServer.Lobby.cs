@@ -615,8 +615,12 @@ namespace Servers
 			}
 			else if (type == fcE_REWARD_TYPE.Item)
 			{
-				ItemProperty item = State.AddItem(p, (ushort)value, (uint)count);
-				_DrawOptions(item);
+				// A consumable adds to its stack in the inventory (the client's data stacks consumables and counts a material on one stack).
+				ItemProperty item = GameData.Row("Item", value)?["ItemType"] == "Consumable" ? p.Items.Find(x => x.key == value && x.hero_no == p.HeroNo) : null;
+				if (item != null)
+					item.stack_count += (uint)count;
+				else
+					_DrawOptions(item = State.AddItem(p, (ushort)value, (uint)count));
 				c.Send(new GameAck(fcPacketType.Packet_AddItemAck).W(0UL).Do(item.Serialize).W((byte)0));
 				return item.key;
 			}
