@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Servers;
 using Xunit;
 using static TestHost;
@@ -35,6 +36,12 @@ public class BattleTests
 		host.Wait(0.4f);
 	}
 
+	// The gold of the last result's drawn clear drop (its list after the mission row's gold): ClearDropKey 1 draws Gold 500 or Iron Ore x2.
+	static int DropGold()
+	{
+		return fcSingleton<fcPlayerInfo>.Instance.p_drop_item_list.Skip(1).Sum(x => x.type == fcE_REWARD_TYPE.Gold ? x.count : 0);
+	}
+
 	// The result's buttons answer once the reward items have flown in: taps until done.
 	static void TapResult(GameHost host, string name, Func<bool> done)
 	{
@@ -65,11 +72,16 @@ public class BattleTests
 		// The mission row's gold (150) and exp (70).
 		Assert.True(host.WaitFor("Value_Gold \"150\"", 20), host.Show());
 		Assert.True(host.WaitFor("Value_HeroLevel \"1\"", 5), host.Show());
+		// Its clear drop, one row of RandomGroup 1 drawn, is listed after the row's gold and paid: gold, or Iron Ore in the inventory.
+		fcRewardData drop = fcSingleton<fcPlayerInfo>.Instance.p_drop_item_list.Last();
+		Assert.Contains((drop.type, drop.value, drop.count), new[] { (fcE_REWARD_TYPE.Gold, 0, 500), (fcE_REWARD_TYPE.Item, 506, 2) });
+		int gold = DropGold();
 
 		// The first main quest's mission is cleared: the lobby's main screen comes back.
 		TapResult(host, "Type_3/BTN_Main", () => host.Show().Contains("PlayerName_Label \"Fighter\""));
 		GamePlayer player = host.Game.State.FindPlayer("Fighter");
-		Assert.Equal(10150, player.Gold);
+		Assert.Equal(10150 + gold, player.Gold);
+		Assert.Equal(gold == 0 ? 2u : 0u, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_inven_item_manamger.FindItem(506)?._stack_count ?? 0u);
 		Assert.Equal(player.HeroExp, Hero.p_exp);
 		Assert.Contains("EXPValue \"Lv.1 EXP 70/80\"", host.Show());
 
@@ -88,7 +100,7 @@ public class BattleTests
 		Step(host, "UIM_BuySkipPopup", "Btn_Up");
 		host.Tap("BTN_Ok");
 		Assert.True(host.WaitFor("CountLabel \"0/12\"", 20), host.Show());
-		Assert.Equal(10297, player.Gold);
+		Assert.Equal(10297 + gold + DropGold(), player.Gold);
 		Assert.True(UICamera.Tap(host.Find("SV_Mission/Grid").transform.GetChild(1).gameObject));
 		Assert.True(host.WaitFor("StageTitle \"Goblin Camp\"", 20), host.Show());
 		Assert.Equal(102, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
@@ -217,7 +229,7 @@ public class BattleTests
 		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"150\"")), host.Show());
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_DailyDungeon"));
 		Assert.True(host.WaitFor("Count \"Plays left 2/30\"", 20), host.Show());
-		Assert.Equal(10150, host.Game.State.FindPlayer("Daily").Gold);
+		Assert.Equal(10150 + DropGold(), host.Game.State.FindPlayer("Daily").Gold);
 	}
 
 	[Fact]
@@ -352,7 +364,8 @@ public class BattleTests
 		Assert.True(fcSingleton<fcUIManager>.Instance.p_battle_ui.p_result.p_ui.p_is_endlessdungeon_first_clear);
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
 		Assert.True(host.WaitFor("High step: 1", 20), host.Show());
-		Assert.Equal(10450, player.Gold);
+		int drop = DropGold();
+		Assert.Equal(10450 + drop, player.Gold);
 
 		// The floor again: no first-clear reward.
 		Step(host, "OKButton", "OKButton");
@@ -361,7 +374,7 @@ public class BattleTests
 		host.Wait(1);
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		TapResult(host, "Type_2/BTN_Main", () => host.Show().Contains("UIM_Stage_SingleDungeon"));
-		Assert.Equal(10600, player.Gold);
+		Assert.Equal(10600 + drop + DropGold(), player.Gold);
 		Assert.Equal(1, player.EndlessStep);
 	}
 
@@ -473,7 +486,7 @@ public class BattleTests
 		Tap(host, "NormalAttack", () => Battle.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear);
 		Assert.True(Until(host, () => host.Show().Contains("Value_Gold \"150\"")), host.Show());
 		TapResult(host, "BTN_Main", () => host.Show().Contains("UIM_Raid"));
-		Assert.Equal(10150, raider.Gold);
+		Assert.Equal(10150 + DropGold(), raider.Gold);
 	}
 
 	/// <summary>From the lobby: a raid party of one (or with an invited mate not online) starts its battle (the raid opened by a cleared stage 3), until it runs.</summary>

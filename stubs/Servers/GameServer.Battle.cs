@@ -286,13 +286,23 @@ namespace Servers
 			_QuestCleared(c);
 		}
 
-		// The clear's gold and exp (the mission row's RewardGold and Exp) and record (also for a skip, whose result shows on the play count).
+		// The clear's gold and exp (the mission row's RewardGold and Exp), a drop of each of its ClearDropKey groups (one #RandomGroup row drawn by Rate) in the result's list,
+		// and record (also for a skip, whose result shows on the play count).
 		void _Reward(GameConnection c, GamePlayer p, BATTLE_REWARD_TYPE type)
 		{
 			Dictionary<string, string> mission = GameData.Row("Mission", c.MissionKey);
 			int gold = int.Parse(mission["RewardGold"]), exp = int.Parse(mission["Exp"]);
 			p.Gold += gold;
 			p.HeroExp += (uint)exp;
+			List<RewardDataInfo> rewards = new List<RewardDataInfo> { new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = gold } };
+			foreach (string key in mission["ClearDropKey"].Split(',', StringSplitOptions.RemoveEmptyEntries))
+			{
+				Dictionary<string, string> drop = _Draw(GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == key));
+				fcE_REWARD_TYPE reward;
+				Enum.TryParse(drop["RandomGroupType"], out reward);
+				rewards.Add(new RewardDataInfo { reward_type = (int)reward, reward_value = int.Parse(drop["ValueKey"]), reward_count = int.Parse(drop["Count"]) });
+				_Reward(c, reward, int.Parse(drop["ValueKey"]), int.Parse(drop["Count"]));
+			}
 			// The hero levels up as the CharacterLevel rows say: a level's HeroMaxExp is spent to reach the next level (the last row's level is the highest).
 			Dictionary<string, string> level;
 			while ((level = GameData.Row("CharacterLevel", p.HeroLevel)) != null && GameData.Row("CharacterLevel", p.HeroLevel + 1) != null && p.HeroExp >= uint.Parse(level["HeroMaxExp"]))
@@ -301,7 +311,7 @@ namespace Servers
 				p.HeroLevel++;
 			}
 			c.Send(new GameAck(fcPacketType.Packet_BattleRewardListAck).W(0L).W((byte)type).W(gold).W(0).W(0).W(0).W(0).W(0).W(0f)
-				.W((byte)1).Do(new RewardDataInfo { reward_type = (int)fcE_REWARD_TYPE.Gold, reward_count = gold }.Serialize));
+				.W((byte)rewards.Count).Do(s => rewards.ForEach(x => x.Serialize(s))));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHeroLevelAndExpAck).W(0UL).W(p.HeroNo).W(1).W(p.HeroLevel).W(p.HeroExp).W(1000).W(100));
 			c.Send(new GameAck(fcPacketType.Packet_BattleRewardExpAck).W(0L).W(exp).W(0).W(0).W(0).W(0));
 			_SendMoney(c, p);

@@ -642,10 +642,7 @@ namespace Servers
 					return;
 				}
 				if (use == fcE_ITEM_USE_TYPE.RandomBox)
-				{
-					int roll = _random.Next(rewards.Sum(x => int.Parse(x["Rate"])));
-					rewards = new List<Dictionary<string, string>> { rewards.Find(x => (roll -= int.Parse(x["Rate"])) < 0) };
-				}
+					rewards = new List<Dictionary<string, string>> { _Draw(rewards) };
 				_RemoveItem(c, p, item, 1);
 				foreach (Dictionary<string, string> reward in rewards)
 				{
@@ -700,6 +697,13 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_ArtifactGradeUpAck).W(0UL).W(no));
 			}
 			_SendMoney(c, p);
+		}
+
+		// One row of a random group's rows, drawn by their Rate (a RandomBox's reward, a clear's drop).
+		Dictionary<string, string> _Draw(List<Dictionary<string, string>> rows)
+		{
+			int roll = _random.Next(rows.Sum(x => int.Parse(x["Rate"])));
+			return rows.Find(x => (roll -= int.Parse(x["Rate"])) < 0);
 		}
 
 		readonly Random _random = new Random();
