@@ -40,7 +40,7 @@ public class LobbyTests
 		Assert.Contains("Name_Label \"" + fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(tile.value, fcE_DATAINFO_TYPE.Item)._name + " " + tile.count + "\"", host.Show());
 		Tap(host, "Btn_Reset", "UIG_Purchase");
 		Tap(host, "Btn_Ok", "Label_Carat \"90\"");
-		Tap(host, "UIM_Shop_Item/Btn_Purchase", "UIG_Purchase");
+		Tap(host, "UIM_Shop_Item/Btn_Purchase", "Count_Label \"Gold 1,000\"");
 		Tap(host, "Btn_Ok", "Label_Money \"9,000\"");
 		Assert.Contains("SoldOut", host.Show());
 		// The random shop's last slots sell an artifact and an avatar, which come with their grade's options.

@@ -531,7 +531,7 @@ namespace Servers
 				byte index = r.U8();
 				RandomShopInfoDetail slot = Array.Find(_RandomShop(c.Player, shop, false).random_shop_info_detail, x => x.index == index && x.type != 0);
 				GamePlayer p = c.Player;
-				bool gold = slot != null && slot.buy_type == (ushort)fcE_SHOP_BUY_TYPE.Gold;
+				bool gold = slot != null && slot.buy_type == (ushort)fcE_RANDOMSHOP_BUY_TYPE.Gold;
 				if (slot == null || !slot.is_sell || slot.buy_value > (gold ? p.Gold : p.Carat))
 				{
 					_Nak(c, r.Id, 0);
@@ -701,11 +701,11 @@ namespace Servers
 					List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == rows[i]["RandomGroupKey"]);
 					Dictionary<string, string> pick = group[new Random().Next(group.Count)];
 					fcE_REWARD_TYPE type;
-					fcE_SHOP_BUY_TYPE buy;
+					fcE_RANDOMSHOP_BUY_TYPE buy;
 					Enum.TryParse(pick["RandomGroupType"], out type);
 					Enum.TryParse(rows[i]["BuyType"], out buy);
 					info.random_shop_info_detail[i] = new RandomShopInfoDetail { type = (ushort)type, value = int.Parse(pick["ValueKey"]), count = int.Parse(pick["Count"]),
-						buy_type = (ushort)buy, buy_value = buy == fcE_SHOP_BUY_TYPE.Gold ? 1000 : 10, index = (ushort)i, is_sell = true };
+						buy_type = (ushort)buy, buy_value = buy == fcE_RANDOMSHOP_BUY_TYPE.Gold ? 1000 : 10, index = (ushort)i, is_sell = true };
 				}
 				info.able_random_shop_index = (byte)Math.Min(rows.Count, 10);
 				p.RandomShops[shop] = info;
