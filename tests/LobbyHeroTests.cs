@@ -600,6 +600,7 @@ public class LobbyHeroTests
 		OpenSmithing(host, player, 1, "Btn_Transfer_Option_Avatar");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
+		See(host, "Label_Price \"2,000\"");
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot1");
 		Tap(host, "UIM_HeroInfo_View_Smithing_Avatar_TransferOption/Btn_Process");
 		See(host, "Label_Money \"8,000\"");

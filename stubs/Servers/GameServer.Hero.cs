@@ -592,7 +592,7 @@ namespace Servers
 				else
 					c.Send(new GameAck(fcPacketType.Packet_AvatarSelectReOptionInfoAck).W(0UL).Do(item.Serialize));
 			});
-			// Avatar transfer option: two avatars of one grade, part and class trade their options, level and exp, for the grade's AvatarTransferOptionCost (Param2 gold).
+			// Avatar transfer option: two avatars of one grade, part and class trade their options, level and exp, for the grade's AvatatTransferOptionCost (Param2 gold).
 			_On(fcPacketType.Packet_AvatarOptionRelocationReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64(), material_no = r.U64();
@@ -602,7 +602,7 @@ namespace Servers
 				ItemProperty material = row == null ? null : p.Items.Find(x => x.no == material_no && x != item && x.position == 0 && GameState.ItemKind(x.key) == 2
 					&& GameData.Row("Item", x.key) is Dictionary<string, string> other && other["ItemGrade"] == row["ItemGrade"] && other["SubType"] == row["SubType"]
 					&& other["CharacterType"] == row["CharacterType"]);
-				Dictionary<string, string> cost = material == null ? null : GameData.Rows("OtherDataList").Find(x => x["Type"] == "AvatarTransferOptionCost" && x["Param1"] == row["ItemGrade"]);
+				Dictionary<string, string> cost = material == null ? null : GameData.Rows("OtherDataList").Find(x => x["Type"] == "AvatatTransferOptionCost" && x["Param1"] == row["ItemGrade"]);
 				if (cost == null || p.Gold < int.Parse(cost["Param2"]))
 				{
 					_Nak(c, r.Id, 0);
