@@ -188,6 +188,8 @@ public class GuildTests
 		Step(host, "Btn_Quit", "Btn_Quit");
 		Step(host, "Btn_Cancel", "Btn_OK");
 		Assert.True(Until(host, () => host.Game.State.FindPlayer("Chief").GuildNo == 0), host.Show());
+		host.Wait(1);
+		Assert.Equal((int)fcE_UI_TYPE.M_Main, fcSingleton<fcUIManager>.Instance.m_iCurUIType);
 		Assert.Equal(new[] { second.PlayerNo }, guild.Members);
 		Assert.Contains(host.Web.State.GuildLogs, x => x.PlayerName == "Chief" && x.LogType == (short)fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER);
 	}

@@ -187,6 +187,7 @@ namespace Servers
 				bool self = no == c.Player.PlayerNo;
 				if (guild != null && (self ? no == guild.MasterNo : p.GuildNo != c.Player.GuildNo || _GradeOf(guild, c.Player.PlayerNo) <= _GradeOf(guild, no)))
 					guild = null;
+				c.Send(new GameAck(fcPacketType.Packet_QuitGuildAck).W(0UL).W((byte)(guild == null ? 1 : 0)).W(no));
 				if (guild != null)
 				{
 					lock (State)
@@ -201,7 +202,6 @@ namespace Servers
 					_GuildCast(guild, self ? fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER : fcE_COMMUNITY_CAST_TYPE.CAST_REMOVE_GUILD_MEMBER_BY_STAFF,
 						self ? new SyncGuildMember { player_no = no, player_name = about.player_name } : about);
 				}
-				c.Send(new GameAck(fcPacketType.Packet_QuitGuildAck).W(0UL).W((byte)(guild == null ? 1 : 0)).W(no));
 			});
 			// A leader (master or staff, as the info page shows the button) raises the level for the next GuildLevel row's Point;
 			// short of points, or at the last level, it stays.
