@@ -150,15 +150,15 @@ namespace Servers
 		{
 			int game_id = r.I32(), world_no = r.I32(), group_type = r.I32();
 			ulong sender_account = r.U64();
-			string sender = r.S(13);
-			GamePlayer to = State.FindPlayer(r.S(13));
+			string sender = r.S(13), to_name = r.S(13);
+			GamePlayer to = State.FindPlayer(to_name);
 			byte[] rest = r.Rest();
 			if (ack_id == fcPacketType.Packet_UnicastScalarAck && _PartyBotAnswers(c, game_id, world_no, group_type, sender_account, sender, to, rest))
 				return;
 			if (ack_id == fcPacketType.Packet_UnicastScalarAck && _TrainingBotAnswers(c, game_id, world_no, group_type, sender_account, sender, to, rest))
 				return;
 			_Unicast(c, to, result => new GameAck(ack_id).W(result).W(game_id).W(world_no).W(group_type).W(sender_account).S(sender, 13)
-				.W(to == null ? 0UL : (ulong)to.AccountNo).S(to == null ? "" : to.Name, 13).Do(s => s.Write(rest)));
+				.W(to == null ? 0UL : (ulong)to.AccountNo).S(to == null ? to_name : to.Name, 13).Do(s => s.Write(rest)));
 		}
 
 		// Scalar groupcasts whose ack is the request with sender_name after sender_account_no.
