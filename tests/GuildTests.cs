@@ -105,9 +105,9 @@ public class GuildTests
 	}
 
 	// The invited player is another host on the test's servers: its OK joins the party, its ready shows in the leader's room, and the
-	// leader's start takes both into the raid.
+	// leader's start takes both into one raid battle, whose monster the leader kills for both.
 	[Fact]
-	public void A_raid_party_is_made_by_invitation_searches_and_cancels_then_starts_its_battle()
+	public void A_raid_party_is_made_by_invitation_searches_and_cancels_then_starts_one_battle_its_monster_clears_for_both()
 	{
 		using GameHost host = ConnectionTests.StartInLobby("Raider");
 		GamePlayer raider = OpenRaid(host, "Raider");
@@ -138,10 +138,16 @@ public class GuildTests
 		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(10001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
-		second.StandardInput.Write("wait 10\nshow\nquit\n");
+		Assert.True(host.WaitFor("Name \"Buddy\"", 20), host.Show());
+		second.StandardInput.Write("wait 8\nshow\n");
+		Assert.True(Until(host, () => SettingsTests.Printed(output, "Name \"Raider\"")), output.ToString());
+		host.Game.State.HeroDamage = 100;
+		Assert.True(host.Tap("NormalAttack"), host.Show());
+		Assert.True(Until(host, () => fcSingleton<fcBattleManager>.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear), host.Show());
+		second.StandardInput.Write("wait 8\nshow\nquit\n");
 		Assert.True(second.WaitForExit(60000));
 		second.WaitForExit();
-		Assert.Contains("UIB_Battle", output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene")));
+		Assert.Contains("Value_Gold \"150\"", output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene")));
 	}
 
 	// A new guild of the lobby's player, made through the guild list screen; its info page shows.

@@ -270,6 +270,7 @@ namespace Servers
 			c.MonsterHp -= damage;
 			c.Send(new GameAck(fcPacketType.Packet_AttackListAck).W(0L).W((byte)1).W((ushort)1).W((ushort)2).W(c.MonsterHp).W(damage).W((byte)0).W(skill_key));
 			c.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)2).W(true).W(c.MonsterHp).W(-damage).W(State.MonsterHp));
+			_RaidMonsterHp(c);
 			CharacterAIInfoData wait = new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Wait, battle_uid = 1, target_uid = 2, pos_x = c.HeroX, pos_z = c.HeroZ, target_pos_z = 5 };
 			if (c.MonsterHp > 0)
 			{

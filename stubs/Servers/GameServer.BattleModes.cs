@@ -113,7 +113,8 @@ namespace Servers
 			}
 		}
 
-		// After the battle runs: the mode's own state (battle zone: the reward time left and the empty score board; training zone: its host).
+		// After the battle runs: the mode's own state (battle zone: the reward time left and the empty score board; training zone: its host;
+		// raid: the other members' heroes).
 		void _StartMode(GameConnection c)
 		{
 			c.RunSince = DateTime.UtcNow;
@@ -124,6 +125,8 @@ namespace Servers
 			}
 			if (_MissionType(c) == fcE_MISSION_TYPE.TrainingZone)
 				_SetTrainingHost(c);
+			foreach (GameConnection mate in _RaidMates(c))
+				_JoinTrainingZone(c, mate.Player);
 			if (_MissionType(c) == fcE_MISSION_TYPE.GuildMatch)
 				_EndGuildWarLater(c);
 		}

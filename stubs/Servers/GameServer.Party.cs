@@ -1,6 +1,8 @@
 // Stand-in for the game's servers: raid party handlers (create, players, add, remove, ready, find, start battle); members are told on their game connections.
+// The started raid is one battle: each member's client is sent the other members' heroes, and the members share its monster.
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Servers
 {
@@ -99,6 +101,48 @@ namespace Servers
 		{
 			lock (State)
 				return State.Parties.Find(x => x.No == party_no);
+		}
+
+		// The other members of c's party whose game connections run c's raid battle (none outside a raid).
+		List<GameConnection> _RaidMates(GameConnection c)
+		{
+			GameParty party;
+			lock (State)
+				party = State.Parties.Find(x => x.Members.Exists(m => m.player_no == c.Player.PlayerNo));
+			List<GameConnection> mates = new List<GameConnection>();
+			if (party == null || _MissionType(c) != fcE_MISSION_TYPE.Raid)
+				return mates;
+			foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
+			{
+				GameConnection mc = _GameConnectionOf(member.player_no);
+				if (mc != null && mc != c && mc.MissionKey == c.MissionKey)
+					mates.Add(mc);
+			}
+			return mates;
+		}
+
+		// A raid's members fight one monster: a member's hit leaves it its hp on each mate's screen too, and its death clears the raid for each
+		// (each mate under its own fight lock, taken apart from the hitter's).
+		void _RaidMonsterHp(GameConnection c)
+		{
+			int hp = c.MonsterHp;
+			foreach (GameConnection mate in _RaidMates(c))
+				Task.Run(() =>
+				{
+					lock (mate.Fight)
+					{
+						if (mate.MonsterHp <= hp)
+							return;
+						mate.Send(new GameAck(fcPacketType.Packet_UpdateHpAndManaAck).W(0L).W((byte)1).W((ushort)2).W(true).W(hp).W(hp - mate.MonsterHp).W(State.MonsterHp));
+						if ((mate.MonsterHp = hp) > 0)
+							return;
+						_SendAI(mate, new CharacterAIInfoData { state = (byte)fcE_AI_STATE.Dead, battle_uid = 2, pos_z = 5, ai_param1 = 1 });
+						_ModeCleared(mate);
+						_SendRoomState(mate, fcE_BATTLEROOM_STATE.GameClear);
+						_Reward(mate, mate.Player, BATTLE_REWARD_TYPE.NONE);
+						_QuestCleared(mate);
+					}
+				});
 		}
 
 		void _SendParty(GameParty party, GameAck ack)

@@ -35,7 +35,7 @@ namespace Servers
 			c.Send(new GameAck(fcPacketType.Packet_SetTrainingzoneHostUidAck).W(0UL).W(host_uid));
 		}
 
-		// Another player's hero enters the zone running on c (its character, its battle info, its wait); its battle id, 3 on, is its place among the players.
+		// Another player's hero enters the zone (or raid) running on c (its character, its battle info, its wait); its battle id, 3 on, is its place among the players.
 		int _JoinTrainingZone(GameConnection c, GamePlayer p)
 		{
 			int battle_id;
