@@ -144,10 +144,13 @@ public class GuildTests
 		host.Game.State.HeroDamage = 100;
 		Assert.True(host.Tap("NormalAttack"), host.Show());
 		Assert.True(Until(host, () => fcSingleton<fcBattleManager>.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear), host.Show());
-		second.StandardInput.Write("wait 8\nshow\nquit\n");
+		int cleared;
+		lock (output)
+			cleared = output.Length;
+		second.StandardInput.Write("wait 8\nshow\nwait 8\nshow\nquit\n");
 		Assert.True(second.WaitForExit(60000));
 		second.WaitForExit();
-		Assert.Contains("Value_Gold \"150\"", output.ToString().Substring(output.ToString().LastIndexOf("UIRoot_Scene")));
+		Assert.Contains("Value_Gold \"150\"", output.ToString().Substring(cleared));
 	}
 
 	// A new guild of the lobby's player, made through the guild list screen; its info page shows.
