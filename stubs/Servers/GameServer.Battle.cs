@@ -301,8 +301,9 @@ namespace Servers
 				Dictionary<string, string> drop = _Draw(GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == key));
 				fcE_REWARD_TYPE reward;
 				Enum.TryParse(drop["RandomGroupType"], out reward);
-				rewards.Add(new RewardDataInfo { reward_type = (int)reward, reward_value = int.Parse(drop["ValueKey"]), reward_count = int.Parse(drop["Count"]) });
-				_Reward(c, reward, int.Parse(drop["ValueKey"]), int.Parse(drop["Count"]));
+				RewardDataInfo paid = new RewardDataInfo { reward_type = (int)reward, reward_value = int.Parse(drop["ValueKey"]), reward_count = int.Parse(drop["Count"]) };
+				rewards.Add(paid);
+				_Reward(c, reward, paid.reward_value, paid.reward_count);
 			}
 			// The hero levels up as the CharacterLevel rows say: a level's HeroMaxExp is spent to reach the next level (the last row's level is the highest).
 			Dictionary<string, string> level;

@@ -74,7 +74,7 @@ namespace Servers
 		// A timed stamina (not the daily plays) below its maximum gets the points its recovery time (MissionInfo row) brought since its last point, or since it was last read full.
 		static ref short _Recover(GamePlayer p, fcE_STAMINA_TYPE type, ref short stamina)
 		{
-			Dictionary<string, string> row = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == type.ToString());
+			Dictionary<string, string> row = _MissionInfo(type.ToString());
 			DateTime now = DateTime.UtcNow, since = p.StaminaTimes.GetValueOrDefault(type, now);
 			if (row == null || stamina >= int.Parse(row["Param2"]))
 			{
@@ -87,11 +87,17 @@ namespace Servers
 			return ref stamina;
 		}
 
+		// A stamina type's MissionInfo row (Param2 its maximum, Param3 its recovery seconds; null: none).
+		static Dictionary<string, string> _MissionInfo(string type)
+		{
+			return GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == type);
+		}
+
 		// Below its maximum a stamina comes back one point each recovery time (the MissionInfo rows: type, maximum, seconds): the seconds left to its next point (see _Recover); full: 0.
 		static short _NextStaminaSeconds(GamePlayer p, fcE_STAMINA_TYPE type)
 		{
 			type = _StaminaTypeOf(type);
-			Dictionary<string, string> row = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == type.ToString());
+			Dictionary<string, string> row = _MissionInfo(type.ToString());
 			return (short)(row != null && _StaminaOf(p, type) < int.Parse(row["Param2"]) ? int.Parse(row["Param3"]) - (int)(DateTime.UtcNow - p.StaminaTimes.GetValueOrDefault(type, DateTime.UtcNow)).TotalSeconds : 0);
 		}
 

@@ -675,7 +675,7 @@ namespace Servers
 			int value = int.Parse(row["Value"]);
 			if (type == fcE_REWARD_TYPE.Stamina)
 			{
-				Dictionary<string, string> info = GameData.Rows("OtherDataList").Find(x => x["Type"] == "MissionInfo" && x["Param1"] == row["Param2"]);
+				Dictionary<string, string> info = _MissionInfo(row["Param2"]);
 				return new fcRewardData(type, (int)fcDataType.GetStaminaType(row["Param2"]), info == null ? 0 : int.Parse(info["Param2"]));
 			}
 			List<Dictionary<string, string>> group = GameData.Rows("RandomGroup").FindAll(x => x["GroupKey"] == row["RandomGroupKey"]);

@@ -103,12 +103,17 @@ namespace Servers
 				return State.Parties.Find(x => x.No == party_no);
 		}
 
+		// The party the player is a member of (null: none).
+		GameParty _PartyOf(ulong player_no)
+		{
+			lock (State)
+				return State.Parties.Find(x => x.Members.Exists(m => m.player_no == player_no));
+		}
+
 		// The other members of c's party whose game connections run c's raid battle (none outside a raid).
 		List<GameConnection> _RaidMates(GameConnection c)
 		{
-			GameParty party;
-			lock (State)
-				party = State.Parties.Find(x => x.Members.Exists(m => m.player_no == c.Player.PlayerNo));
+			GameParty party = _PartyOf(c.Player.PlayerNo);
 			List<GameConnection> mates = new List<GameConnection>();
 			if (party == null || _MissionType(c) != fcE_MISSION_TYPE.Raid)
 				return mates;
@@ -159,9 +164,7 @@ namespace Servers
 		// members told the new one).
 		void _LeaveParty(ulong player_no, byte reason)
 		{
-			GameParty party;
-			lock (State)
-				party = State.Parties.Find(x => x.Members.Exists(m => m.player_no == player_no));
+			GameParty party = _PartyOf(player_no);
 			if (party == null)
 				return;
 			_SendParty(party, new GameAck(fcPacketType.Packet_RemoveRaidPartyPlayerAck).W(party.No).W(0UL).W(player_no).W(reason));
