@@ -138,6 +138,9 @@ public class GuildTests
 		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
 		Assert.True(host.WaitFor("UIB_Battle", 20), host.Show());
 		Assert.Equal(10001, fcSingleton<fcBattleManager>.Instance._mission_data._key);
+		int cost = fcSingleton<fcBattleManager>.Instance._mission_data.p_stamina_value;
+		Assert.Equal(5 - cost, raider.RaidStamina);
+		Assert.Equal(5 - cost, buddy.RaidStamina);
 		Assert.True(host.WaitFor("Name \"Buddy\"", 20), host.Show());
 		second.StandardInput.Write("wait 8\nshow\n");
 		Assert.True(Until(host, () => SettingsTests.Printed(output, "Name \"Raider\"")), output.ToString());

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: raid party handlers (create, players, add, remove, ready, find, start battle); members are told on their game connections.
+// Stand-in for the game's servers: raid party handlers (create, players, add, remove, ready, find, start battle, each member spending the raid stamina); members are told on their game connections.
 // The started raid is one battle: each member's client is sent the other members' heroes, and the members share its monster.
 using System;
 using System.Collections.Generic;
@@ -83,15 +83,20 @@ namespace Servers
 			_On(fcPacketType.Packet_StartRaidBattleReq, (c, r) =>
 			{
 				GameParty party = _FindParty(r.Skip(10).U64());
-				c.Send(new GameAck(fcPacketType.Packet_StartRaidBattleAck).W(0UL).W((byte)(party == null ? 1 : 0)));
-				if (party == null)
+				byte consume = r.U8();
+				List<GameConnection> members = new List<GameConnection>();
+				foreach (RaidPartyPlayerInfo member in party == null ? new RaidPartyPlayerInfo[0] : party.Members.ToArray())
+					if (_GameConnectionOf(member.player_no) is GameConnection mc)
+						members.Add(mc);
+				// A member short of the raid stamina the start costs: no one starts.
+				bool refused = party == null || members.Exists(mc => _StaminaOf(mc.Player, fcE_STAMINA_TYPE.Raid) < consume);
+				c.Send(new GameAck(fcPacketType.Packet_StartRaidBattleAck).W(0UL).W((byte)(refused ? 1 : 0)));
+				if (refused)
 					return;
-				foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
+				foreach (GameConnection mc in members)
 				{
-					GameConnection mc = _GameConnectionOf(member.player_no);
-					if (mc == null)
-						continue;
 					mc.MissionKey = party.MapKey;
+					_Consume(mc, consume, fcE_STAMINA_TYPE.Raid);
 					_StartBattle(mc, party.No);
 				}
 			});
