@@ -84,10 +84,7 @@ namespace Servers
 			{
 				GameParty party = _FindParty(r.Skip(10).U64());
 				byte consume = r.U8();
-				List<GameConnection> members = new List<GameConnection>();
-				foreach (RaidPartyPlayerInfo member in party == null ? new RaidPartyPlayerInfo[0] : party.Members.ToArray())
-					if (_GameConnectionOf(member.player_no) is GameConnection mc)
-						members.Add(mc);
+				List<GameConnection> members = party == null ? new List<GameConnection>() : _MemberConnections(party);
 				// A member short of the raid stamina the start costs: no one starts.
 				bool refused = party == null || members.Exists(mc => _StaminaOf(mc.Player, fcE_STAMINA_TYPE.Raid) < consume);
 				c.Send(new GameAck(fcPacketType.Packet_StartRaidBattleAck).W(0UL).W((byte)(refused ? 1 : 0)));
@@ -119,16 +116,19 @@ namespace Servers
 		List<GameConnection> _RaidMates(GameConnection c)
 		{
 			GameParty party = _PartyOf(c.Player.PlayerNo);
-			List<GameConnection> mates = new List<GameConnection>();
 			if (party == null || _MissionType(c) != fcE_MISSION_TYPE.Raid)
-				return mates;
+				return new List<GameConnection>();
+			return _MemberConnections(party).FindAll(mc => mc != c && mc.MissionKey == c.MissionKey);
+		}
+
+		// The game connections of the party's members who are connected.
+		List<GameConnection> _MemberConnections(GameParty party)
+		{
+			List<GameConnection> connections = new List<GameConnection>();
 			foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
-			{
-				GameConnection mc = _GameConnectionOf(member.player_no);
-				if (mc != null && mc != c && mc.MissionKey == c.MissionKey)
-					mates.Add(mc);
-			}
-			return mates;
+				if (_GameConnectionOf(member.player_no) is GameConnection mc)
+					connections.Add(mc);
+			return connections;
 		}
 
 		// A raid's members fight one monster: a member's hit leaves it its hp on each mate's screen too, and its death clears the raid for each
@@ -157,12 +157,8 @@ namespace Servers
 
 		void _SendParty(GameParty party, GameAck ack)
 		{
-			foreach (RaidPartyPlayerInfo member in party.Members.ToArray())
-			{
-				GameConnection mc = _GameConnectionOf(member.player_no);
-				if (mc != null)
-					mc.Send(ack);
-			}
+			foreach (GameConnection mc in _MemberConnections(party))
+				mc.Send(ack);
 		}
 
 		// Takes the player out of its party (telling every member, the player too); an emptied party is dropped, a leaving master is replaced (the
