@@ -73,7 +73,7 @@ public class fcGM_Packet_UpdatePlayerBattleRecordGradeAck : fcGameMessage
         // The byte casts keep only the low 8 bits, so stage 260 would become 4.
         this._info.stage = (byte)stage;
         this._info.mission = (byte)mission;
-        this._info.grade = 4;
+        this._info.grade = (byte)grade;
 
         fcSingleton<fcMainQuestManager>.Instance.SetInitData(true);
     }
