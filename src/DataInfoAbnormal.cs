@@ -791,9 +791,9 @@ public class fcDataInfoAbnormal : fcDataInfoBase
 		if( _is_item_option == true )
 		{
 			string temp_str = ( use_lozenge ? fcSingleton<fcUIManager>.Instance.GetEmoticon( fcE_EMOTICON_TYPE.Lozenge ) : string.Empty) + fcSingleton<fcGameText>.Instance.GetText( "GT_ITEM_SKILL_ABNORMAL_DESC" );
-			// This assumes DoAfterLoad has set _skill_data. An item option with SkillKey 0 has no
-			// skill here.
-			temp_str = temp_str.Replace( "{skill}", _skill_data._name );
+			// DoAfterLoad sets _skill_data. An item option with SkillKey 0 has no
+			// skill here, so the skill name is left empty.
+			temp_str = temp_str.Replace( "{skill}", _skill_data != null ? _skill_data._name : string.Empty );
 			temp_str = temp_str.Replace( "{abnormal}", builder.ToString() );
 
 			return temp_str;
