@@ -470,7 +470,7 @@ public class fcPacket_ActiveObstacleListAck : fcPacketBase
 
 	public fcPacket_ActiveObstacleListAck()
 	{
-		type			= 11038;
+		type			= 11039;
 	}
     /// <summary>
     /// Obstacle list with the same grow-only array rule. The starting capacity is 20, and a count
