@@ -378,7 +378,7 @@ public class fcGM_Packet_SetTrainingzoneHeroInfoAck : fcGameMessage
         foreach (TrainingzoneHeroInfoData info in _hero_info_list)
         {
             fcCharacter character = fcSingleton<fcBattleManager>.Instance.GetCharacter((int)info.battle_uid);
-            if (character != null)
+            if (character != null && fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
             {
                 // Removing and re-adding a character forces its gauge and radar marker to be
                 // rebuilt for its new team.
@@ -394,10 +394,10 @@ public class fcGM_Packet_SetTrainingzoneHeroInfoAck : fcGameMessage
                 }
             }
         }
-        // Observers get no hero icon on the radar.
-        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.ShowHeroIcon(!fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_is_observer);
         if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
         {
+            // Observers get no hero icon on the radar.
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.ShowHeroIcon(!fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_is_observer);
             fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType(fcSingleton<fcUserConfig>.Instance.p_skill_button_right_pos);
             fcSingleton<fcUIManager>.Instance.p_battle_ui.ResetEventMessage();
         }
@@ -497,8 +497,8 @@ public class fcGM_Packet_RequestWorldBossRewardAck : fcGameMessage
 
     public override bool Update()
     {
-        // The stage UI itself is not null-checked here, only its world-boss panel.
-        if (_result == 0 && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
+        // Both the stage UI and its world-boss panel are null-checked here.
+        if (_result == 0 && fcSingleton<fcUIManager>.Instance.p_stage_ui != null && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss.SetReward(_rank_point, _rank_carat);
         }
