@@ -92,10 +92,13 @@ public class WebHandler_Board : WebHandler
                         cast_msg = fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Notify);
                         cast_msg += fcGameText.p_temp_text;
 
-                        // System lines are added without a chat null check, unlike the chat branch
+                        // System lines are added with the same chat null check as the chat branch
                         // above.
-                        fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild_Log, cast_msg,
-                            fcE_CHAT_SUB_TYPE.GuildMessage, string.Empty, 0, not_all_send);
+                        if (fcSingleton<fcUIManager>.Instance.p_chat != null)
+                        {
+                            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild_Log, cast_msg,
+                                fcE_CHAT_SUB_TYPE.GuildMessage, string.Empty, 0, not_all_send);
+                        }
                     }
                 }
             }
