@@ -486,8 +486,9 @@ public class fcCutSceneManager : fcSingleton<fcCutSceneManager>
             float last_weight = -1.0f;
 
             Animation animation = target_object.GetComponent<Animation>();
-            // Assumes every target has an Animation component. The enabled state with the highest
-            // weight is saved as the animation to resume.
+            // Targets without an Animation component save no animation state. The enabled state with
+            // the highest weight is saved as the animation to resume.
+            if (animation != null)
             foreach (AnimationState animation_state in animation)
             {
                 if (animation_state.enabled == true && 
