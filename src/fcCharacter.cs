@@ -3045,6 +3045,8 @@ public class fcCharacter
 					cur_pos = _path_positions[_path_index + 1];
 					SetPositionV2(cur_pos, true);
 					_path_positions.Clear();
+					_path_index = 0;
+					_path_time = 0.0f;
 					return true;
 				}
 			}
