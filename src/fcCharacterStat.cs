@@ -287,9 +287,8 @@ public class fcCharacterStat
         {
             if (fcDataManager.IsConvertStatValue(stat_type))
             {
-                // This is integer division, so value / (hero_level * per_level) truncates before
-                // it is multiplied. A hero_level of 0 with an integer per-level setting throws
-                // DivideByZeroException.
+                // This is float division, so value / (hero_level * per_level) keeps its fraction
+                // before it is multiplied. A hero_level of 0 gives an infinite or NaN result.
                 calc_value = value / (hero_level * fcSingleton<fcDataManager>.Instance._other_data._convert_stat_value_per_level) * fcSingleton<fcDataManager>.Instance._other_data._convert_stat_formula_value;
             }
             else if (fcDataManager.IsFloatToIntValue(stat_type))
