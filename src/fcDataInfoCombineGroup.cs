@@ -140,8 +140,9 @@ public class fcDataInfoCombineGroup : fcDataInfoBase
 
 	public fcDataInfoItem GetResultItem( fcE_CHARACTER_TYPE character_type )
 	{
-		// Random.Range with int bounds excludes the upper one; an empty bucket gives index 0 and
-		// the lookup throws.
+		// Random.Range with int bounds excludes the upper one; an empty bucket returns null.
+		if ( 0 == _result_list[(int)character_type].Count )
+			return null;
 		int rnd = UnityEngine.Random.Range( 0, _result_list[(int)character_type].Count );
 		return _result_list[(int)character_type][rnd]._value_item;
 	}

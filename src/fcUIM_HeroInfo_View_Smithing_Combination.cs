@@ -153,7 +153,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 			{
 				// 일반강화
 				fcDataInfoItem	new_info = _item_taget.p_item_info.p_data._item_combine_group.GetResultItem(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type);
-				fcItemInfo		new_item = new fcItemInfo(new_info._key);
+				fcItemInfo		new_item = (new_info != null) ? new fcItemInfo(new_info._key) : null;
 				_item_upgrade.SetItem(new_item);
 			}
 
