@@ -42,15 +42,20 @@ public class fcDataInfoGuildSkill : fcDataInfoBase
 		if ( !dataSheet.GetData( "LevelList", ref temp_string, false ) )
 			return false;
 
-		// An empty cell still yields one empty part, and Convert.ToInt32 throws on text that is
-		// not a number.
+		// An empty cell still yields one empty part, and text that is not a number fails the
+		// row.
 		string[] split = temp_string.Split( new char[] { ',' } );
 
 		if ( 0 < split.Length )
 		{
 			foreach ( var temp_value in split )
 			{
-				int temp_int = System.Convert.ToInt32( temp_value );
+				int temp_int;
+				if ( !int.TryParse( temp_value, out temp_int ) )
+				{
+					PrintError( "[LevelList] Parse level error : " + temp_value );
+					return false;
+				}
 
 				if ( !_level_list.Contains( temp_int ) )
 					_level_list.Add( temp_int );
