@@ -659,7 +659,7 @@ public class fcDataInfoItem : fcDataInfoBase
             if (option_list.Count > 0)
             {
                 s.AppendFormat("[ffffff]" + fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_Option_Unique") + "\n");
-                if(compare_item != null)
+                if(compare_item != null && compare_item._option_group != null)
                 {
                     List<fcDataInfoItemOption> compare_list = new List<fcDataInfoItemOption>();
                     compare_item._option_group.GetItemOptionList(ref compare_list);
