@@ -106,9 +106,8 @@ public class fcDataInfoRandomGroup : fcDataInfoBase	//시트이름 : RandomGroup
 		}
 		else if (_type == fcE_RANDOM_GROUP_TYPE.AngelStoneGroup)
 		{
-			// This looks up by _group_index, while GetRewardInfoList looks up the same group type
-			// by _drop_group_index.
-			return fcSingleton<fcDataManager>.Instance._other_data.GetGroupSkillList(character_type, _group_index, ref return_skill_list);
+			// This looks up by _drop_group_index, as GetRewardInfoList does for the same group type.
+			return fcSingleton<fcDataManager>.Instance._other_data.GetGroupSkillList(character_type, _drop_group_index, ref return_skill_list);
 		}
 
 		return false;
