@@ -429,7 +429,7 @@ public class fcDataRandomSubGroup
                 for (int item_grade = (int)fcE_ITEM_GRADE.Common; item_grade < (int)fcE_ITEM_GRADE.Count; item_grade++) {
                     if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(data._drop_grade_rate_index, (fcE_ITEM_GRADE)item_grade)) {
                         List<fcDataInfoItem> temp_item_list = new List<fcDataInfoItem>();
-                        if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupCombineMaterialItemList((fcE_ITEM_GRADE)item_grade, data._drop_grade_rate_index, ref temp_item_list)) {
+                        if (fcSingleton<fcDataManager>.Instance._other_data.GetGroupCombineMaterialItemList((fcE_ITEM_GRADE)item_grade, data._drop_group_index, ref temp_item_list)) {
                             foreach (fcDataInfoItem temp_item in temp_item_list) {
                                 if (temp_item.p_is_combine_material) {
                                     fcDataInfoMission.RewardItem reward_item = item_list.Find(item => item._item_data == temp_item);
