@@ -62,6 +62,7 @@ public class fcDragObject : MonoBehaviour
 						mPressed = true;
 						mStarted = false;
 						CancelSpring(target.gameObject);
+						mTargetPos = target.position;
 
 						// NGUI 가 UI 드래그 시에 패널 Z 축 위치의 .. 메쉬 평면으로 드래그 하도록 수정
 						Transform trans = UICamera.currentCamera.transform;
@@ -73,6 +74,8 @@ public class fcDragObject : MonoBehaviour
 				else if (mPressed && mTouchID == UICamera.currentTouchID)
 				{
 					mPressed = false;
+					if (mStarted && mMomentum.magnitude < 0.0001f)
+						CancelMovement();
 				}
 			}
 		}
