@@ -189,11 +189,10 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
             }
             else 
             {
-                // This returns instead of continuing, so any drop without a getter halts
-                // processing of the remaining drops. Removals already queued this frame are also
-                // deferred.
+                // A drop without a getter waits here until one is assigned, while the remaining
+                // drops keep being processed.
                 if( item.getter == null ){
-                    return;
+                    continue;
                 }
 
                 // The pillar is destroyed on every frame of the fly-in phase. After the first
