@@ -324,7 +324,8 @@ public class fcEventManager : fcSingleton<fcEventManager>
                 fcE_EVENT_REWARD_TYPE reward_type = (fcE_EVENT_REWARD_TYPE)reward.type;
 
                 // 이벤트 데이터 삭제
-                if (_events.ContainsKey(reward_type))
+                int mapped_no = 0;
+                if (_events.TryGetValue(reward_type, out mapped_no) && mapped_no == event_no)
                 {
                     _events.Remove(reward_type);
                 }
@@ -501,9 +502,13 @@ public class fcEventManager : fcSingleton<fcEventManager>
 
         foreach (RelayGetEventsComing.Event ev in _web_events)
         {
-            // This reads the first composition's first reward without checking for emptiness, so
-            // each web event is expected to have at least one of both. WebPopup notices are
-            // excluded from the "open" indicator.
+            // Web events without a composition, or whose first composition has no reward, are
+            // skipped. WebPopup notices are excluded from the "open" indicator.
+            if (ev.Compositions.Count <= 0 || ev.Compositions[0].Rewards.Count <= 0)
+            {
+                continue;
+            }
+
             fcE_EVENT_REWARD_TYPE reward_type = (fcE_EVENT_REWARD_TYPE)ev.Compositions[0].Rewards[0].Type;
             if (reward_type == fcE_EVENT_REWARD_TYPE.WebPopup)
             {
@@ -811,9 +816,8 @@ public class fcEventManager : fcSingleton<fcEventManager>
         {
             pass = false;
 
-            // The count check covers only Compositions. Rewards[0] on the next line still assumes
-            // the first composition has at least one reward.
-            if(ev.Compositions.Count <= 0)
+            // Events without a composition, or whose first composition has no reward, are skipped.
+            if(ev.Compositions.Count <= 0 || ev.Compositions[0].Rewards.Count <= 0)
             {
                 continue;
             }

@@ -19,6 +19,7 @@ public class fcUIM_Notify_ScrollView : fcUIScrollView
             bFail = false;
             // Reads only the first reward of the first composition to find the type; web popup
             // events are not listed.
+            if (evt.Compositions.Count <= 0 || evt.Compositions[0].Rewards.Count <= 0) continue;
             fcE_EVENT_REWARD_TYPE type = (fcE_EVENT_REWARD_TYPE)evt.Compositions[0].Rewards[0].Type;
 
             if (type == fcE_EVENT_REWARD_TYPE.WebPopup) continue;
