@@ -44,9 +44,9 @@ public class fcGM_Packet_AttackListAck : fcGameMessage
 		foreach( AttackInfoData info in _attack_info_list ) {
 			fcCharacter attacker = fcSingleton<fcBattleManager>.Instance.GetCharacter((int)info.attacker_uid);
 			fcCharacter target = fcSingleton<fcBattleManager>.Instance.GetCharacter((int)info.target_uid);
-			// A missing target ends the whole batch, so the attacks after it in the list are
-			// dropped.
-			if( target == null ) return false;
+			// A missing target skips only its own entry; the attacks after it in the list are
+			// still applied.
+			if( target == null ) continue;
 
 			//--------------------------------------------------------------
 			// target hp update
