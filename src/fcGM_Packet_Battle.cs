@@ -544,9 +544,12 @@ public class fcGM_Packet_ResurrectionAck : fcGameMessage
                 }
             }
 
-            // This call sits outside the battle UI null check above, so it runs even when
-            // p_battle_ui may be missing.
-            fcSingleton<fcUIManager>.Instance.p_battle_ui.SetObserverParty(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero);
+            // This call sits outside the battle UI null check above and is only skipped when
+            // p_battle_ui is missing.
+            if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+            {
+                fcSingleton<fcUIManager>.Instance.p_battle_ui.SetObserverParty(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero);
+            }
         }
 
         if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
