@@ -85,11 +85,11 @@ public class fcGM_Packet_BattleRewardAck : fcGameMessage
         {
             if (reward_data.type != fcE_REWARD_TYPE.None && reward_data.value > 0)
             {
-                // Matched by value alone, so same-valued rewards of different types are merged
-                // into one entry.
+                // Matched by type and value, so same-valued rewards of different types stay
+                // separate entries.
                 fcRewardData searched_data = fcSingleton<fcPlayerInfo>.Instance.p_drop_item_list.Find(delegate(fcRewardData item)
                 {
-                    return item.value == reward_data.value;
+                    return item.type == reward_data.type && item.value == reward_data.value;
                 }
                 );
 
@@ -113,7 +113,8 @@ public class fcGM_Packet_BattleRewardAck : fcGameMessage
             }
         }
 
-        fcSingleton<fcUIManager>.Instance.p_battle_ui.DropItemUpdateList();
+        if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+            fcSingleton<fcUIManager>.Instance.p_battle_ui.DropItemUpdateList();
 
         if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null &&
         fcSingleton<fcBattleManager>.Instance._mission_data != null)
