@@ -102,7 +102,7 @@ public class fcGM_Packet_BattleRoomStateAck : fcGameMessage
 		case fcE_BATTLEROOM_STATE.GameClear:
 			fcSingleton<fcBattleManager>.Instance.SetAIWaitAllCharacter();
 
-			if( fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani != null ) {
+			if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null && fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani != null ) {
 				fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani.gameObject.SetActive(false);
 			}
 			if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null ) {
@@ -119,7 +119,7 @@ public class fcGM_Packet_BattleRoomStateAck : fcGameMessage
 			// Recorded before any UI change, so it is logged even when the battle UI is missing.
 			fcTrackEvent.TrackEvent("stage", "Over_" + _state, fcSingleton<fcBattleManager>.Instance._mission_data._key.ToString());
 
-			if( fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani != null ) {
+			if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null && fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani != null ) {
 				fcSingleton<fcUIManager>.Instance.p_battle_ui.p_start_ani.gameObject.SetActive(false);
 			}
 
@@ -165,6 +165,7 @@ public class fcGM_Packet_BattleRoomStateAck : fcGameMessage
 	//--------------------------------------------------------------------------
 	private void	Deadmatch(fcE_BATTLEROOM_STATE state)
 	{
+		if( fcSingleton<fcUIManager>.Instance.p_battle_ui == null ) return;
 		if( state == fcE_BATTLEROOM_STATE.GameOver ) {
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.p_resurrection_ui.Show(true);
 		}
