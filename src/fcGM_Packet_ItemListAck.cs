@@ -43,11 +43,12 @@ public class fcGM_Packet_ItemListAck : fcGameMessage
 	public override bool Update()
 	{
 		// Only the first chunk of a list clears the equip and inventory lists; later chunks append
-		// to what earlier ones added. The warehouse list is not cleared here.
+		// to what earlier ones added. The warehouse list is cleared here as well.
 		if(_begin_list != false)
 		{
 			fcPlayerInfo.Instance.p_hero_equip_manamger.ClearItemList();
 			fcPlayerInfo.Instance.p_inven_item_manamger.ClearItemList();
+			fcPlayerInfo.Instance.p_warehouse_item_manamger.ClearItemList();
 		}
         foreach (fcItemInfo info in _item_list)
         {
