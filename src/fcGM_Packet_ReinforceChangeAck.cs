@@ -50,7 +50,10 @@ public class fcGM_Packet_ReinforceChangeAck : fcGameMessage
 
 		// The result screen is told even when the change was not kept, so it can show the rolled
 		// value.
-		fcUIManager.Instance.p_smithing_ui.p_smithing_result.Callback_Reinforce_A(_uid, _change_value, _change, _reinforce_index);
+		if(fcUIManager.Instance.p_smithing_ui != null)
+		{
+			fcUIManager.Instance.p_smithing_ui.p_smithing_result.Callback_Reinforce_A(_uid, _change_value, _change, _reinforce_index);
+		}
 
 		// Only a kept change updates the item; the reinforce level stays the same and only total
 		// and per-index values change.
