@@ -76,7 +76,8 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
             if (target.p_data_character._character_type == fcE_CHARACTER_TYPE.WorldBoss)
             {
                 int dmgHp = target.p_max_hp - target.p_hp;
-                fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(dmgHp);
+                if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(dmgHp);
             }
             if (target.p_data_character._character_type == fcE_CHARACTER_TYPE.GuildTower)
             {
