@@ -46,9 +46,10 @@ public class fcGM_Packet_UpgradeItemAck : fcGameMessage
 		// item change for player and hero.
 		if (fcSingleton<fcPlayerInfo>.Instance.p_hero_equip_manamger.FindItem(_new_item.p_uid) != null)
 		{
-			// An equipped item is unequipped and the hero re-initialized so stats are rebuilt from
-			// the new item.
+			// An equipped item is unequipped, the new item stored as equipped, and the hero
+			// re-initialized so stats are rebuilt from the new item.
 			fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.UnEquipItem(_new_item.p_uid);
+			fcSingleton<fcPlayerInfo>.Instance.p_hero_equip_manamger.AddItem(_new_item);
 			fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.Init(null);
 		}
 		else if (fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.FindItem(_new_item.p_uid) != null)
