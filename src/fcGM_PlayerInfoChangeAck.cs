@@ -46,7 +46,7 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
         _result = packet.result;
         _type = (fcE_PLAYER_INFO_CHANGE_TYPE)packet.change_type;
 
-        // Guild name and nation are stored here whatever the result is. Nickname and sex are only
+        // Nation is stored here whatever the result is, and guild name only on result 0. Nickname and sex are only
         // stored in fields until Update sees result 0.
         switch (_type)
         {
@@ -56,9 +56,12 @@ public class fcGM_PlayerInfoChangeAck : fcGameMessage
             case fcE_PLAYER_INFO_CHANGE_TYPE.GuildName:
                 // The guild's public info keeps the raw packet value, and _guild_name keeps the
                 // converted string.
-                fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info.public_info.name = packet.guildname;
                 _name = fcNetManager.ConvertString(packet.guildname);
-                fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_name = _name;
+                if (_result == 0)
+                {
+                    fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info.public_info.name = packet.guildname;
+                    fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_name = _name;
+                }
                 break;
             case fcE_PLAYER_INFO_CHANGE_TYPE.Sex:
                 _is_man = packet.sex;
