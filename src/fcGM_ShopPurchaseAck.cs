@@ -173,9 +173,8 @@ public class fcGM_UpdatePackagePurchaseAck : fcGameMessage
         if (isPopPopup)
             ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Shop_Complete_Cash", fcE_MESSAGE_BOX_TYPE.OK, null);
 
-        // Unlike the check above, this line reads shop_info without a null test, so a product
-        // missing from the shop table ends here.
-        if (shop_info._is_continue > 0)
+        // A product missing from the shop table is recorded as a non-continue package.
+        if (shop_info != null && shop_info._is_continue > 0)
         {
             // The key list is filled from product_type here, but from shop._key in the list
             // handler. Both must hold the same value for Contains to match.
@@ -198,10 +197,10 @@ public class fcGM_UpdatePackagePurchaseAck : fcGameMessage
             {
                 // A one-time product clears the pending reward shop data while the shop screen is
                 // open.
-                if (shop_info._is_once)
+                if (shop_info != null && shop_info._is_once)
                     fcSingleton<fcUIManager>.Instance.p_shop_ui.p_reward_shop_data = null;
 
-                if (shop_info._shop_sell_type == fcE_SHOP_SELL_TYPE.SoldRandomItem)
+                if (shop_info != null && shop_info._shop_sell_type == fcE_SHOP_SELL_TYPE.SoldRandomItem)
                 {
                     // NGUI Update
                     fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(fcSingleton<fcUIManager>.Instance.p_shop_ui.p_now_type);
