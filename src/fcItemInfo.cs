@@ -817,8 +817,13 @@ public class fcItemInfo
             return false;
         }
 
-        // Unlike the artifact checks, an item matching the target's uid returns true here.
-        if (this.p_uid == taget.p_uid || p_list_type == fcItemManager.eListType.invne || p_list_type == fcItemManager.eListType.warehouse)
+        // Like the artifact checks, an item matching the target's uid is never usable as material.
+        if (this.p_uid == taget.p_uid)
+        {
+            return false;
+        }
+
+        if (p_list_type == fcItemManager.eListType.invne || p_list_type == fcItemManager.eListType.warehouse)
         {
             return true;
         }
