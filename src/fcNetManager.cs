@@ -28,7 +28,8 @@ public class fcPingInfo
 
     public void Reset(int value = -1)
     {
-        _ping_info.DestroyPing();
+        if (_ping_info != null)
+            _ping_info.DestroyPing();
         _ping_info = null;
         _ping_value = value;
         _update_ping_time = UPDATE_TIME;
