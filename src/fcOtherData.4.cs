@@ -1181,11 +1181,11 @@ public partial class fcOtherData {
 			return 0;
 		}
 
-		for(int i = 0; i < bossList.Count; i++) {
+		for(int i = 0; i <= bossList.Count; i++) {
 			// Take entries at steps 1, 10 and 20 and step 12. This pass adds steps 10..12 with the
 			// step-10 boss. It then recurses with step 9, which adds steps 1..9 with the step-1
 			// boss, so no step is counted twice.
-			if(step_level < bossList[i].p_step_level) {
+			if(i == bossList.Count || step_level < bossList[i].p_step_level) {
 				int prevIndex = i - 1;
 				// A step before the first entry earns nothing.
 				if(prevIndex < 0) {
