@@ -558,8 +558,8 @@ public class fcPacket_AddItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_AddItemAck()
 	{
-		// This id is the same value that fcPacket_ItemListAck uses.
-		type	= 11201;
+		// This id follows the value that fcPacket_ItemListAck uses.
+		type	= 11202;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
