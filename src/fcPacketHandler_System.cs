@@ -236,6 +236,7 @@ public class fcPacketHandler_System : fcPacketHandler
             // 파트너 스킵 구매 
             case fcPacketType.Packet_RaidAndPartySkipAck:
                 eResultMessage = new fcGM_RaidAndPartySkipAck();
+                hide_ind = true;
             break;
             // 리뷰 이벤트
             case fcPacketType.Packet_ReviewAck:
