@@ -378,11 +378,12 @@ public class fcPacket_StringGroupcastScalarReq : fcPacketBase
 
     protected override void _PacketToByte(fcByteStream stream)
     {
-        // World_no is not written in this request even though the field exists, so the server sees
-        // group_type right after game_id. Adding or moving a field changes the byte layout the
+        // World_no is written between game_id and group_type, as in the other groupcast requests.
+        // Adding or moving a field changes the byte layout the
         // server expects.
         Serialize(stream, group);
         Serialize(stream, game_id);
+        Serialize(stream, world_no);
         Serialize(stream, group_type);
         Serialize(stream, sender_account_no);
         Serialize(stream, cast_type);
