@@ -362,16 +362,17 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
         fcGameText.SetText("GT_Party_Invite_Contents");
         fcGameText.Replace("{Name}", fcNetManager.ConvertString(_select_name));
         fcGameText.Replace("{Raid}", _party_info._mission._name);
+        char[] select_name = _select_name;
         fcUIManager.Instance.p_top_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE type)
         {
             if (type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
             {
-                RequestPartyInfo(fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_ACCEPTANCE);
+                RequestPartyInfo(select_name, fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_ACCEPTANCE, 7);
                 _stack_invite_list.Clear();
             }
             else
             {
-                RequestPartyInfo(fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_REJECTION);
+                RequestPartyInfo(select_name, fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_REJECTION, 7);
                 _UpdatePartyInvite();
             }
         });
@@ -650,7 +651,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
             //Check Ready
             if (state == fcE_Party_Player_State.Ready)
             {
-                if (item.p_member_info.player_info.is_master)
+                if (null == item.p_member_info || item.p_member_info.player_info.is_master)
                 {
                     continue;
                 }
@@ -917,6 +918,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
         }
 
         string convert_name = fcNetManager.ConvertString(_select_name);
+        char[] select_name = _select_name;
 
         fcGameText.SetText("GT_DeathMatch_Invite_Contents");
         fcGameText.Replace("{Name}", convert_name);
@@ -935,7 +937,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
             }
             else
             {
-                RequestPartyInfo(fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_REJECTION);
+                RequestPartyInfo(select_name, fcE_COMMUNITY_CAST_TYPE.CAST_PARTY_REJECTION, 7);
                 _UpdateDeathMatchInvite();
             }
         });
