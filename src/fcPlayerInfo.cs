@@ -688,8 +688,10 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
         #endregion
 
         #region 전역 보스 시간 바뀌기
-        if (_worldboss_info._remain_time_second > 0)
+        if (_worldboss_info._remain_time_second > (ulong)time)
             _worldboss_info._remain_time_second -= (ulong)time;
+        else
+            _worldboss_info._remain_time_second = 0;
         #endregion
 
         // Runs from every one-second tick, so the helper timers below count in the same whole
@@ -1085,11 +1087,13 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
         if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.Normal || fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.Raid)
         {
+            if (dead && _drop_item_list.Count > 0)
+                fcSingleton<fcDropitemManager>.Instance.Clear();
+
             foreach (fcRewardData item in _drop_item_list)
             {
                 if (dead)
                 {
-                    fcSingleton<fcDropitemManager>.Instance.Clear();
                     fcSingleton<fcDropitemManager>.Instance.DropItem(null, item, m_PlayerHero.p_Position);
                 }
                 else
