@@ -122,11 +122,15 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 
             fcQuestInfo quest_info = new fcQuestInfo(data._key, ack.info_list[i].count, ack.info_list[i].status, ack.info_list[i].date);
 
-            // If the key is already in _quest_list, the old object is kept there while the type
-            // view gets the new one, so the two views can hold different objects for the same key.
+            // If the key is already in _quest_list, the old object is replaced there as well, so
+            // both views hold the same object for the same key.
             if (_quest_list.ContainsKey(data._key) == false)
             {
                 _quest_list.Add(data._key, quest_info);
+            }
+            else
+            {
+                _quest_list[data._key] = quest_info;
             }
             if (_quest_type_list.ContainsKey(data.type) == false)
             {
@@ -417,7 +421,7 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 
             if (GetStatusQuest(data, fcE_QUEST_STATUS.Complete))
             {
-                if (return_data.order >= data.order)
+                if (GetStatusQuest(return_data, fcE_QUEST_STATUS.Complete) == false || return_data.order >= data.order)
                     return_data = data;
             }
             else if (GetStatusQuest(return_data, fcE_QUEST_STATUS.Complete) == false)
