@@ -117,10 +117,10 @@ public class fcResourceUtil
             }
 
         }
-        // A sequence cut off at the end of the buffer throws instead of returning false.
+        // A sequence cut off at the end of the buffer is not valid UTF-8.
         if (charByteCounter > 1)
         {
-            throw new Exception("Error byte format");
+            return false;
         }
 
         return true;
