@@ -146,10 +146,11 @@ public class fcResourcesAssetBundles : MonoBehaviour, fcResource
                             this._current_async_info._complete_call_list[indexCall](this._current_async_info._file_name, loadRes, this._current_async_info._param_list[indexCall]);
                         }
                     }
+                    this._current_async_info = null;
                 }
             }
-            // When no request was started, whether the name is unknown, already preloaded or the
-            // entry was null, every callback gets a null asset. The slot is then freed for the
+            // When no request was started because the name is unknown or the entry was null,
+            // every callback gets a null asset. The slot is then freed for the
             // next entry.
             if (this._current_async_req == null)
             {
@@ -723,6 +724,7 @@ public class fcResourcesAssetBundles : MonoBehaviour, fcResource
                     && Application.internetReachability != NetworkReachability.NotReachable)
                 {
                     request = UnityWebRequest.GetAssetBundle(request.url, bundle._verion, 0);
+                    request.Send();
                 }
             }
 
