@@ -70,9 +70,9 @@ public class fcSkillController
                 fcSkill pvp_skc = _CreateSkill(pvp_data, skill_level, grade, _character, point, reinforce_level);
                 if (pvp_skc != null)
                 {
-                    // Keyed by the versus-mode data's own key, which may differ from
-                    // data_skill._key. FindPVPSkill and RemoveSkill look up by the normal key.
-                    _pvp_skill_list.Add(pvp_data._key, pvp_skc);
+                    // Keyed by data_skill._key, not the versus-mode data's own key, so
+                    // FindPVPSkill and RemoveSkill find it by the normal key.
+                    _pvp_skill_list.Add(data_skill._key, pvp_skc);
                 }
             }
         }
