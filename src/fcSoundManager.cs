@@ -178,7 +178,7 @@ public class fcSoundManager : fcSingleton<fcSoundManager> {
 		// pitch 1.
 		foreach (fcDelayedPlaySoundInfo item in _delayed_sound_info) 
 		{
-			if(item.sourcer == null)
+			if(object.ReferenceEquals(item.sourcer, null))
 				PlaySound(item.clip, item.effect_sound, item.time);
 			else
 				PlaySound3D(item.sourcer, item.clip);
