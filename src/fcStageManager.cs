@@ -470,6 +470,9 @@ public class fcStageManager : fcSingleton<fcStageManager> {
 		_obstacle_list = new GameObject[obstacle_list.Count];
 
 		_map_size.Clear();
+		for (int i = 0; i < obstacle_list.Count; ++i) {
+			_map_size.Add(new Vector2(obstacle_list[i]._position.x, obstacle_list[i]._position.z));
+		}
 		// In NonePVPZone no barrier effects are built, so all obstacle slots stay null until
 		// ActiveObstacle turns one on.
 		if (sub_mission_type != fcE_SUB_MISSION_TYPE.NonePVPZone) {
@@ -492,6 +495,7 @@ public class fcStageManager : fcSingleton<fcStageManager> {
 
 			_map_size[0] = min;
 			_map_size[1] = max;
+			_map_size.RemoveRange(2, _map_size.Count - 2);
 		}
 		else {
 			_map_size.Clear();
