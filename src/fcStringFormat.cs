@@ -1,10 +1,12 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public static class fcStringFormat 
 {    
 	/// <summary>
-	/// The separator comes from the current culture; the splitters below assume it is a comma.
+	/// The separator comes from the current culture; the splitters below format their own comma
+	/// form.
 	/// </summary>
 	public static string NumberWithComma(int arg)
 	{
@@ -30,7 +32,7 @@ public static class fcStringFormat
 		string first_letter = string.Empty;
 		string second_letter = string.Empty;
 		
-		string num_with_comma = fcStringFormat.NumberWithComma(arg);
+		string num_with_comma = string.Format(CultureInfo.InvariantCulture, "{0:#,##0}", arg);
 		string[] num_comma_split = num_with_comma.Split(',');
 		switch(num_comma_split.Length)
 		{
@@ -72,7 +74,7 @@ public static class fcStringFormat
 	/// </summary>
 	public static string GetNumberForDigitToString(long arg, int digit_count = 3)
 	{
-		string num_with_comma = fcStringFormat.NumberWithComma(arg);
+		string num_with_comma = string.Format(CultureInfo.InvariantCulture, "{0:#,##0}", arg);
 		string[] num_comma_split = num_with_comma.Split(',');
 		
 		if(num_comma_split.Length >= 7) 
