@@ -663,9 +663,8 @@ public class fcUIB_Battle : fcUIScene
 			int sec = limit_time%60;
 
 			string color_string = string.Empty;
-			// The hour prefix appears only when hour is 2 or more. With exactly one hour left, the
-			// minutes part is 2 and the hour is dropped, so 3724 shows as 02:04.
-			string hour_temp = hour > 1 ? (hour.ToString("D2") + ":"):string.Empty;
+			// The hour prefix appears only when hour is 1 or more, so 3724 shows as 01:02:04.
+			string hour_temp = hour > 0 ? (hour.ToString("D2") + ":"):string.Empty;
 			
 			// In the last 30 seconds the label blinks red on even seconds.
 			if(limit_time < 30 && sec % 2 == 0)
