@@ -233,9 +233,12 @@ public class fcUIB_BattleUI : MonoBehaviour
             p_mission_progress.SetMissionRewardInfo();
         }
 
-        // UpdateRound reads _mission_data without a null check, so it runs before the mission_data
-        // guard below and needs mission data to be set when Init is called.
-        UpdateRound();
+        // UpdateRound reads _mission_data without a null check, so it is called here only when
+        // mission data is set.
+        if (fcSingleton<fcBattleManager>.Instance._mission_data != null)
+        {
+            UpdateRound();
+        }
 
         _battle_zone.Init(parant.gameObject);
 
