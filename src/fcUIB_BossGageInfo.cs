@@ -231,7 +231,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
 
         SetTarget(target);
 
-        if (_target.p_battle_uid != abn.target_uid)
+        if (_target != null && _target.p_battle_uid != abn.target_uid)
             return;
 
         fcUIB_BuffListItem item = _bufflist.Find((fcUIB_BuffListItem _item) =>
