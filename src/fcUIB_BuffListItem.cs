@@ -80,6 +80,7 @@ public class fcUIB_BuffListItem : MonoBehaviour
         // The timer restarts from full on each refresh.
         _time = info.p_time;
         _acctime = 0.0f;
+        this.enabled = true;
     }
 
     void Update()
@@ -92,7 +93,7 @@ public class fcUIB_BuffListItem : MonoBehaviour
         }
         else
         {
-            // Disabling stops Update once the time is over; a later SetData does not enable it
+            // Disabling stops Update once the time is over; a later SetData enables it
             // again.
             this.enabled = false;
 		}
