@@ -340,9 +340,10 @@ public class fcUIB_GameMenu : MonoBehaviour
 			}
 
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType( 2 );
-		    // Unlike right and left, the bottom layout reshows the virtual pad even when it is
-		    // disabled in the config.
-		    ResetVirtualPad( true );
+		    if ( fcSingleton<fcUserConfig>.Instance.p_enable_virtual_pad )
+		    {
+		        ResetVirtualPad( true );
+            }
 		}
 		else if ( _BTN_Pad_On == name )
 		{
