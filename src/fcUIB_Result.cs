@@ -49,9 +49,9 @@ public class fcUIB_Result : MonoBehaviour
         fcSingleton<fcUIManager>.Instance.p_Notify.Clear();
         base.gameObject.SetActive(show);
         _result_type = result_type;
-        // Incremented even when show is false, so a hide call also makes a running c_Show drop out
-        // at its next check.
-        run_count++;
+        // A hide call deactivates the object, which stops any running c_Show, so the count
+        // restarts at zero.
+        run_count = show ? run_count + 1 : 0;
 
         if (show == true)
         {
