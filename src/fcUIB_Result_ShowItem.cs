@@ -57,9 +57,8 @@ public class fcUIB_Result_ShowItem : MonoBehaviour
             _eo_open = null;
         }
 
-        // A new enumerator is passed here, not the one started in Show, so a running c_Show is not
-        // stopped by this call.
-        base.StopCoroutine(c_Show());
+        // Stops a running c_Show, the only coroutine started by this component.
+        base.StopAllCoroutines();
     }
 
 
@@ -89,10 +88,12 @@ public class fcUIB_Result_ShowItem : MonoBehaviour
             sv = _items.transform.parent.gameObject.AddComponent<UIScrollView>();
         }
 
-        // Destroy is deferred to the end of the frame, so old children can still be in the grid
-        // during this frame's Reposition.
-        foreach (Transform t in _items.transform)
+        // Destroy is deferred to the end of the frame, so old children are detached first to keep
+        // them out of this frame's Reposition.
+        for (int i = _items.transform.childCount - 1; i >= 0; --i)
         {
+            Transform t = _items.transform.GetChild(i);
+            t.parent = null;
             Destroy(t.gameObject);
         }
         _item_list.Clear();
