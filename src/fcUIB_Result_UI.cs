@@ -1338,8 +1338,8 @@ public class fcUIB_Result_UI : MonoBehaviour
 		{
 			BattleRecordInfo    info    = fcSingleton< fcBattleManager >.Instance.GetMissionRecordInfo( mission._stage_level, mission._mission_index );
 			// Blocks a retry once the recorded play count has reached the mission's maximum clear
-			// count.
-			if( info != null && info.play_count >= mission._max_clear_count )
+			// count. A max clear count of 0 or less means no limit.
+			if( info != null && mission._max_clear_count > 0 && info.play_count >= mission._max_clear_count )
 			{
 				fcSingleton< fcUIManager >.Instance.p_message_box.ShowMessageFromGameText( "GT_Max_Over_Play_Count", fcE_MESSAGE_BOX_TYPE.OK,
 					( fcE_MESSAGE_BOX_CONFIRM_TYPE type ) =>
