@@ -694,9 +694,8 @@ public class fcUIG_Chat : fcUIGlobal
         {
             _chat_ui[0].DeleteMSG(fcE_CHAT_SUB_TYPE.Login);
 
-            // Reading _guild_no here assumes p_guild_info is not null. The guild tab checks for
-            // null before using it.
-            if (fcPlayerInfo.Instance.p_guild_info._guild_no > 0)
+            // Like the guild tab, this checks p_guild_info for null before reading _guild_no.
+            if (fcPlayerInfo.Instance.p_guild_info != null && fcPlayerInfo.Instance.p_guild_info._guild_no > 0)
                 fcNetManager.Instance.m_WebHandler_Board.GetGuildLog(fcPlayerInfo.Instance.p_guild_info._guild_no, true);
         }
     }
