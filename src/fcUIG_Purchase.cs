@@ -104,12 +104,14 @@ public class fcUIG_Purchase : fcUIGlobal
 				return;
 			}
 
-			// The OK callback runs before the close tween starts. The callbacks are only cleared
-			// when the reverse tween finishes, so a second click during the tween could run the
-			// callback again.
+			// The OK callback runs before the close tween starts. Both callbacks are cleared before
+			// it runs, so a second click during the tween cannot run a callback again.
 			if(_ok_call != null)
 			{
-				_ok_call();
+				Callback ok_call = _ok_call;
+				_ok_call = null;
+				_cancel_call = null;
+				ok_call();
 			}
 
 			_Close();
