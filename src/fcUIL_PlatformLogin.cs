@@ -83,8 +83,9 @@ public class fcUIL_PlatformLogin : fcUIScene
         _og_terms_ok_global = fcUIEventButton.EventClick(gameObject, _str_terms_ok_global);
         fcUIEventButton.EventClick(gameObject, _str_terms_info);
         // The Korean terms OK button starts disabled and is only enabled by Update_Terms once both
-        // toggles are checked. The global OK button is not disabled here.
+        // toggles are checked. The global OK button likewise waits for Update_Terms_Global.
         fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_og_terms_ok, false);
+        fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_og_terms_ok_global, false);
 
         // FindComponent fills the ref field and returns the component, so the toggle is stored and
         // gets its change handler in one step.
