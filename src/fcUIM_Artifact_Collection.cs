@@ -359,8 +359,7 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
             _scroll_view.SetPivot(UIWidget.Pivot.Top);
 
 
-        // When an item has no option data, these labels and the icon are left as they were and
-        // still show the previous selection.
+        // When an item has no option data, these labels are cleared and the icon is hidden.
         if (null != item_info.p_data._item_option_data)
         {
             _label_value_type.text = fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_OPTION_TYPE_"+ item_info.p_data._item_option_data._option_type.ToString());
@@ -370,6 +369,12 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
             _label_value.text = string.Format("{0}%", item_info.p_data._item_option_data.Get_ArtifactValue(item_info.p_reinforce_level));
             _sprite_ability_type.spriteName = item_info.p_data._item_option_data._option_type.ToString();
             _sprite_ability_type.gameObject.SetActive(true);
+        }
+        else
+        {
+            _label_value_type.text = string.Empty;
+            _label_value.text = string.Empty;
+            _sprite_ability_type.gameObject.SetActive(false);
         }
     }
 
