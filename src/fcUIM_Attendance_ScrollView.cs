@@ -99,6 +99,10 @@ public class fcUIM_Attendance_ScrollView : fcUIScrollView
 		{
 			CreateItem( temp_list );
 		}
+		else if( type == fcE_ATTENDANCE_STATE_TYPE.Event )
+		{
+			CreateItem( temp_list, fcE_ATTENDANCE_STATE_TYPE.Event );
+		}
 
 		// Layout is only refreshed while visible.
 		if (gameObject.activeSelf)
