@@ -13,9 +13,10 @@ public class fcUIM_Buff_List_ScrollView : fcUIScrollView
 
 	public void CreateBuffItem()
 	{
-		// Rows are rebuilt from scratch, but _shop and _event keep the previous rows when a group
-		// is empty this time.
+		// Rows are rebuilt from scratch; _shop and _event stay null when a group is empty this time.
 		DeleteItemAll();
+		_shop = null;
+		_event = null;
 
 		if (fcPlayerInfo.Instance.p_buff_list.Count <= 0)
 			return;
@@ -56,9 +57,12 @@ public class fcUIM_Buff_List_ScrollView : fcUIScrollView
 	{
 		fcDataInfoPlayerBuff buff_data = fcDataManager.Instance.GetDataInfo<fcDataInfoPlayerBuff>((int)data.buff_key, fcE_DATAINFO_TYPE.PlayerBuff);
 		if (buff_data._is_shop_buff)
-			_shop.RemoveBuff(data);
+		{
+			if (_shop != null)
+				_shop.RemoveBuff(data);
+		}
 
-		else
+		else if (_event != null)
 			_event.RemoveBuff(data);
 	}
 
@@ -67,13 +71,16 @@ public class fcUIM_Buff_List_ScrollView : fcUIScrollView
 		fcDataInfoPlayerBuff buff_data = fcDataManager.Instance.GetDataInfo<fcDataInfoPlayerBuff>((int)data.buff_key, fcE_DATAINFO_TYPE.PlayerBuff);
 		if (buff_data._is_shop_buff)
 		{
-			// A new shop buff gets no row when none was created; the event branch has no such
-			// check.
+			// A new shop buff gets no row when none was created; a new event buff without a row
+			// rebuilds the rows so that it shows.
 			if (_shop != null)
 				_shop.AddBuff(data);
 		}
 
-		else
+		else if (_event != null)
 			_event.AddBuff(data);
+
+		else
+			CreateBuffItem();
 	}
 }
