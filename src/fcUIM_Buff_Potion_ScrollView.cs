@@ -72,17 +72,21 @@ public class fcUIM_Buff_Potion_ScrollView : fcUIScrollView {
 
 	public void ChangeBuff(fcE_CHARACTER_STAT_TYPE type)
 	{
-		// A type with no entry still goes through _SetBuffInfo, which indexes _item_list and needs
-		// the key to exist.
+		// A type with no entry still goes through _SetBuffInfo, which only highlights an item when
+		// the key exists.
 		if(_item_list.ContainsKey(type) == false)
 		{
 			_SetBuffInfo(type);
 			return;
 		}
 
-		// Shrink and unmark the previous selection before enlarging the new one at 1.3x scale.
-		_item_list[_select_buff].gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		_item_list[_select_buff].p_select_line.SetActive(false);
+		// Shrink and unmark the previous selection, if it has an entry, before enlarging the new
+		// one at 1.3x scale.
+		if(_item_list.ContainsKey(_select_buff) == true)
+		{
+			_item_list[_select_buff].gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			_item_list[_select_buff].p_select_line.SetActive(false);
+		}
 
 		_SetBuffInfo(type);
 	}
@@ -90,8 +94,11 @@ public class fcUIM_Buff_Potion_ScrollView : fcUIScrollView {
 	private void _SetBuffInfo(fcE_CHARACTER_STAT_TYPE type)
 	{
 		_select_buff = type;
-		_item_list[_select_buff].gameObject.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
-		_item_list[_select_buff].p_select_line.SetActive(true);
+		if(_item_list.ContainsKey(_select_buff) == true)
+		{
+			_item_list[_select_buff].gameObject.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
+			_item_list[_select_buff].p_select_line.SetActive(true);
+		}
 		
 		fcGameText.SetText("GT_Buff_" + _select_buff);
 		fcGameText.Replace("{Value}", fcSingleton<fcDataManager>.Instance._other_data.GetCharacterBuffValue(type).ToString());
