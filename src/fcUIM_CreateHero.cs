@@ -77,14 +77,12 @@ public class fcUIM_CreateHero : fcUIScene
 		SetDesc(_class);
 
 		// 처음인 경우
-		if (fcPlayerInfo.Instance.m_PlayerHero.p_Uid == 0)
-		{
-			GameObject back = fcGameObject.FindChild(gameObject, _back_button);
-			back.SetActive(false);
+		bool first = fcPlayerInfo.Instance.m_PlayerHero.p_Uid == 0;
+		GameObject back = fcGameObject.FindChild(gameObject, _back_button);
+		back.SetActive(!first);
 
-			GameObject close = fcGameObject.FindChild(gameObject, _close_button);
-			close.SetActive(false);
-		}
+		GameObject close = fcGameObject.FindChild(gameObject, _close_button);
+		close.SetActive(!first);
 
 		fcUIManager.Instance.CheckToggleGroup(1, _sex_man);
 		fcUIManager.Instance.CheckToggleGroup(2, _knight_button);
@@ -225,20 +223,19 @@ public class fcUIM_CreateHero : fcUIScene
 			float time = Time.deltaTime;
 
 			int done_count = 0;
-			// A bar counts as done within 0.01 of its target; a large frame time can overshoot,
-			// and the bar then keeps moving away.
+			// A bar counts as done within 0.01 of its target; each step stops at the target.
 			if (Mathf.Abs(attack - _attack.value) > 0.01f)
-				_attack.value += attack_value * time;
+				_attack.value = Mathf.MoveTowards(_attack.value, attack, Mathf.Abs(attack_value) * time);
 			else
 				++done_count;
 
 			if (Mathf.Abs(defense - _defense.value) > 0.01f)
-				_defense.value += defense_value * time;
+				_defense.value = Mathf.MoveTowards(_defense.value, defense, Mathf.Abs(defense_value) * time);
 			else
 				++done_count;
 
 			if (Mathf.Abs(difficulty - _difficulty.value) > 0.01f)
-				_difficulty.value += difficulty_value * time;
+				_difficulty.value = Mathf.MoveTowards(_difficulty.value, difficulty, Mathf.Abs(difficulty_value) * time);
             else
                 ++done_count;
 
