@@ -23,8 +23,7 @@ public class fcUIM_Equip_Collection_Item : MonoBehaviour
     }
     private void _Init(int slot)
     {
-        // Every slot starts empty with its tier icon hidden; _SetItemInfo fills slots but never
-        // clears them.
+        // Every slot starts empty with its tier icon hidden; _SetItemInfo fills or clears slots.
         List[slot] = null;
         _go_slots[slot] = fcUIEventButton.EventClick(gameObject, "Slot" + slot);
 
@@ -123,11 +122,15 @@ public class fcUIM_Equip_Collection_Item : MonoBehaviour
 
         if (data == null)
         {
+            List[slot] = null;
+            icon_texture.gameObject.SetActive(false);
+            tier_icon.gameObject.SetActive(false);
             return;
         }
 
         List[slot] = data;
 
+        icon_texture.gameObject.SetActive(true);
         fcSingleton<fcUIManager>.Instance.CreateTexture(icon_texture, data._resouce_icon);
 
         //꼭다리 툴팁 적용
@@ -135,6 +138,10 @@ public class fcUIM_Equip_Collection_Item : MonoBehaviour
         {
             tier_icon.gameObject.SetActive(true);
             tier_icon.spriteName = "TierIcon" + data._item_tier_rating.ToString();
+        }
+        else
+        {
+            tier_icon.gameObject.SetActive(false);
         }
     }
     private fcDataInfoItem _GetItemData(fcE_ITEM_EQUIP_TYPE type)
