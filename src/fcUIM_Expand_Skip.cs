@@ -98,9 +98,9 @@ public class fcUIM_Expand_Skip : MonoBehaviour
         if (_cur_skip_count + _expand_count > max_skip_count)
         {
             _expand_count = max_skip_count - _cur_skip_count;
-            // The field is set to the cap total, not to the clamped addition. Setting the value
-            // here raises onChange again, and that re-parses the new text.
-            _input.value = max_skip_count.ToString();
+            // The field is set to the clamped addition. Setting the value here raises onChange
+            // again, and that re-parses the new text.
+            _input.value = _expand_count.ToString();
 
             // 입력 팝업을 끄지 않기 위해 알림 팝업이 뜰 때 입력을 끈다.
             _input.isSelected = false;
@@ -157,6 +157,11 @@ public class fcUIM_Expand_Skip : MonoBehaviour
         }
         else if(name == _btn_ok)
         {
+            if (_expand_count < 1)
+            {
+                return;
+            }
+
             int cost = fcSingleton<fcDataManager>.Instance._other_data.GetMissionSkipCost(_cur_skip_count, _expand_count);
 
             if (cost > fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold)
