@@ -98,9 +98,7 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 				this._CreateItem(sendAndReceiveList);
 				this._CreateItem(sendList);
 				this._CreateItem(receiveList);
-				// This comparer never returns 1 and gives no answer for the reversed pair.
-				// List.Sort may therefore order equal or reversed pairs unpredictably. It is meant
-				// to put higher level first and then higher player_level.
+				// This comparer puts higher level first and then higher player_level.
 				onlineList.Sort((BuddyInfo x, BuddyInfo y) => {
 					if (x.level == y.level && x.player_level > y.player_level)
 					{
@@ -109,6 +107,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 					if (x.level > y.level)
 					{
 						return -1;
+					}
+					if (x.level < y.level || x.player_level < y.player_level)
+					{
+						return 1;
 					}
 					return 0;
 				});
@@ -121,6 +123,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 					if (x.level > y.level)
 					{
 						return -1;
+					}
+					if (x.level < y.level || x.player_level < y.player_level)
+					{
+						return 1;
 					}
 					return 0;
 				});
@@ -138,6 +144,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 						{
 							return -1;
 						}
+						if (x.last_logout_time > y.last_logout_time)
+						{
+							return 1;
+						}
 						return 0;
 					});
 				}
@@ -147,6 +157,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 						if (x.last_logout_time > y.last_logout_time)
 						{
 							return -1;
+						}
+						if (x.last_logout_time < y.last_logout_time)
+						{
+							return 1;
 						}
 						return 0;
 					});
@@ -173,6 +187,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 					{
 						return -1;
 					}
+					if (x.level < y.level || x.player_level < y.player_level)
+					{
+						return 1;
+					}
 					return 0;
 				});
 			}
@@ -186,6 +204,10 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 					if (x.level < y.level)
 					{
 						return -1;
+					}
+					if (x.level > y.level || x.player_level > y.player_level)
+					{
+						return 1;
 					}
 					return 0;
 				});
@@ -229,7 +251,7 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 
 	/// <summary>
 	/// Removes the friend from the player's friend list by converted name rather than player_no,
-	/// then destroys the row. The friend is not removed from _friend_list.
+	/// then destroys the row. The friend is also removed from _friend_list.
 	/// </summary>
 	public void DeleteItem(ulong friend_player_no)
 	{
@@ -242,6 +264,7 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 		fcSingleton<fcPlayerInfo>.Instance.p_game_friend_list.Remove(friendName);
 		fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_gamefriend.UpdateUILabel();
 		UnityEngine.Object.Destroy(fcUIFriendItem.gameObject);
+		this._friend_list.Remove(friend_player_no);
 		base.AfterDo(UIWidget.Pivot.Top);
 	}
 
