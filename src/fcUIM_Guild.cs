@@ -147,6 +147,7 @@ public class fcUIM_Guild : fcUIScene
         _is_visite = visite;
         _guild_no = guild_no;
 
+        _tab_skill.SetActive(_is_visite == false ? true : false);
         _tab_rank.SetActive(_is_visite == false ? true : false);
         _tab_search.SetActive(_is_visite == false ? true : false);
         p_guild_info.SetSceneType(_guild_no, _is_visite);
