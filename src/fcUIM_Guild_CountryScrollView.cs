@@ -50,12 +50,13 @@ public class fcUIM_Guild_CountryScrollView : fcUIScrollView
             list.Add(_info);
         }
 
-        // The comparer never returns 1, so the order it gives follows _key only as far as the sort
-        // happens to ask (x, y) with x smaller.
+        // Rows are ordered by ascending _key.
         list.Sort((x, y) => 
         {
             if (x._key < y._key)
                 return -1;
+            else if (x._key > y._key)
+                return 1;
             else
                 return 0;
         });
