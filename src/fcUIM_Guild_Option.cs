@@ -167,8 +167,9 @@ public class fcUIM_Guild_Option : MonoBehaviour
         }
         else if(strName == _btn_save)
         {
-            // An empty field keeps the loaded level. Convert.ToInt16 assumes _InputData has
-            // already stripped the text to digits within the 4-character limit.
+            // An empty field keeps the loaded level. _InputData first strips the text to digits
+            // capped at the max hero level, so Convert.ToInt16 gets a valid number.
+            _InputData();
             if (_input.value != string.Empty)
             {
                 _option.acceptable_leader_hero_level = Convert.ToInt16(_input.value);
