@@ -296,8 +296,8 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 				fcSkill y_skill = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.FindSkill(y._key);
 				// Stones at grade 0 that are ready for their first grade are placed ahead of those
 				// already graded.
-				if (x_skill.p_skill_grade == 0) return -1;
-				if (y_skill.p_skill_grade == 0) return 1;
+				if (x_skill.p_skill_grade == 0 && y_skill.p_skill_grade != 0) return -1;
+				if (y_skill.p_skill_grade == 0 && x_skill.p_skill_grade != 0) return 1;
 				return AngelStoneSort(x_skill, y_skill);
 			}));
 			// Undiscovered stones are only grouped by type, without ranking.
