@@ -158,7 +158,7 @@ public class fcUIM_HeroInfo_Scene_Skill_Reinforce : MonoBehaviour {
 			}
 
 			// 필요 재료가 충분한가?
-			fcOtherData.fcSkillReinforceNeedCount reinforce_count = fcSingleton<fcDataManager>.Instance._other_data.GetSkillReinforceNeedCount(_skill.p_reinforce_level);
+			fcOtherData.fcSkillReinforceNeedCount reinforce_count = fcSingleton<fcDataManager>.Instance._other_data.GetSkillReinforceNeedCount(_skill.p_reinforce_level + 1);
 			if (reinforce_count == null) {
 				return;
 			}
