@@ -1427,7 +1427,8 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             _smithing_view_artifact_reinforce.UpdateView();
         }
         else if(_cur_smithing_view == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.RankUp_Artifact
-                || _cur_smithing_view == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Combination_Artifact)
+                || _cur_smithing_view == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Combination_Artifact
+                || _cur_smithing_view == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Trans_Artifact)
         {
             _smithing_view_artifact_rankup.UpdateView();
         }
