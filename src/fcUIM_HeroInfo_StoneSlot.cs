@@ -103,6 +103,7 @@ public class fcUIM_HeroInfo_StoneSlot : MonoBehaviour
             return;
         }
 
+        this.gameObject.SetActive(true);
         // Re-enables the children a previous line setup may have hidden, since slots can be
         // reused.
         foreach (Transform child in this.gameObject.transform)
