@@ -229,8 +229,8 @@ public class fcUIM_HeroInfo_View_Base : UnityEngine.MonoBehaviour
         // ends.
         _tween_position.onFinished.Clear();
         _tween_position.SetOnFinished( TweenFinishedExit );
-		_tween_position.from 			= new Vector3( 0.0f, _tween_height_size, 0.0f );
-		_tween_position.to   			= new Vector3( 0.0f, 0.0f, 0.0f );
+		_tween_position.from 			= new Vector3( 0.0f, 0.0f, 0.0f );
+		_tween_position.to   			= new Vector3( 0.0f, _tween_height_size, 0.0f );
 
 		_tween_position.ResetToBeginning();
 		_tween_position.PlayForward();
