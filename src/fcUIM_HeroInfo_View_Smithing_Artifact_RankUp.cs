@@ -193,6 +193,8 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_RankUp : MonoBehaviour
             || _mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Trans_Artifact && item.IsCanArtifactTrans(true))
         {
             item._show_equip_effect = true;
+            if (_item_taget.p_item_info == null || _item_taget.p_item_info.p_uid != item.p_uid)
+                _item_material.SetItem(null);
             _item_taget.SetItem(item);
             fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ClosePopup();
         }
@@ -487,10 +489,19 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_RankUp : MonoBehaviour
             // The result view opens and the slots are cleared right after the request is sent,
             // without waiting for a reply. The panel does not hold the items while the server
             // answers.
+            if (!(_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.RankUp_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_RankUp(_item_taget.p_item_info))
+                && !(_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Combination_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_Combination(_item_taget.p_item_info)))
+            {
+                _item_material.SetItem(null);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_ITEM_ERROR_NEED_ITEM");
+                UpdateInfo();
+                return;
+            }
+
             fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.ShowResultSmithing_Combination_Artifact(_item_taget.p_item_info);
 
             // The material is checked again against the target before sending. If the check fails,
-            // no packet goes out, but the slots are still cleared below.
+            // the material is taken out above and nothing is opened, sent or cleared.
             if (_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.RankUp_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_RankUp(_item_taget.p_item_info))
                 fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_ArtifactGradeUpReq(_item_taget.p_item_info.p_uid, _item_material.p_item_info.p_uid);
             else if (_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Combination_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_Combination(_item_taget.p_item_info))
@@ -543,6 +554,14 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_RankUp : MonoBehaviour
         }
         else
         {
+            if (!(_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Trans_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_Trans(_item_taget.p_item_info)))
+            {
+                _item_material.SetItem(null);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_ITEM_ERROR_NEED_ITEM");
+                UpdateInfo();
+                return;
+            }
+
             fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.ShowResultSmithing_Trans_Artifact(_item_taget.p_item_info);
 
             if (_mode == fcUIM_HeroInfo_Scene_Smithing.eSmithingView.Trans_Artifact && _item_material.p_item_info.IsCanArtifactMaterial_Trans(_item_taget.p_item_info))
