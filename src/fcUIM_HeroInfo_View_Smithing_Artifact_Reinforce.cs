@@ -483,6 +483,9 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
 
     public void Process_Reinforce()
     {
+        if (_item_taget == null)
+            return;
+
         int price = GetMeterial_ReinforceCost(_item_taget.p_data.p_item_grade);
 
         if (_reinforce_sale_value != 0)
@@ -607,10 +610,10 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
 
         while (reinforce_level < _item_taget.GetArtifact_MaxReinforceLevel())
         {
-            // The cost looked up is always the one for the item's real level plus one, so every
-            // predicted level costs the same. Example: exp 250 at cost 100 per level from level 3
+            // The cost looked up is the one for the predicted level plus one, so each predicted
+            // level uses its own cost. Example: exp 250 at cost 100 per level from level 3
             // gives level 5.
-            int artifact_max_exp = fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _item_taget.p_reinforce_level + 1);
+            int artifact_max_exp = fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, reinforce_level + 1);
 
             if (artifact_max_exp <= 0)
                 break;
@@ -660,14 +663,14 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
             // added back and the displayed level drops.
             if (_current_exp < 0)
             {
-                // The threshold always uses the table entry for the item's real level plus one,
-                // not the displayed level, so every step of the animation uses the same cap.
-                _current_exp += fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _item_taget.p_reinforce_level + 1);
+                // The threshold is the table entry for the displayed level, so each step of the
+                // animation uses that level's own cap.
+                _current_exp += fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _current_level);
                 _current_level--;
             }
             else if (_current_level < _item_taget.GetArtifact_MaxReinforceLevel())
             {
-                int artifact_max_exp = fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _item_taget.p_reinforce_level + 1);
+                int artifact_max_exp = fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _current_level + 1);
 
                 // At most one level is gained per frame; surplus exp carries over to the next
                 // frames.
@@ -689,7 +692,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
             }
             else
             {
-                float artifact_max_exp = (float)fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _item_taget.p_reinforce_level + 1);
+                float artifact_max_exp = (float)fcSingleton<fcDataManager>.Instance._other_data.GetArtifactMaxExp(_item_taget.p_data.p_item_grade, _current_level + 1);
 
                 if (artifact_max_exp > 0)
                     _slider_artifact_reinforce_exp.value = (float)(Mathf.Floor((float)_current_exp / artifact_max_exp * 1000f) * 0.001f);
