@@ -65,6 +65,8 @@ public class fcUIM_HeroInfo_View_Smithing_ReAbnormal : MonoBehaviour
 		{
 			// Clicking the same item again closes its popup; clicking a different item opens the
 			// popup for that item.
+			if( slot.p_item_info == null )
+				return;
 			if( fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key )
 				fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup( slot.p_item_info );
 			else

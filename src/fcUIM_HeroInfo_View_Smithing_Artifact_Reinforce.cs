@@ -38,6 +38,8 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
                 {
                     // Clicking the target slot toggles the detail popup: it opens for a different
                     // item and closes when the same item is shown.
+                    if (slot.p_item_info == null)
+                        return;
                     if (fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key)
                         fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup(slot.p_item_info, null, null, false);
                     else

@@ -47,6 +47,8 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_RankUp : MonoBehaviour
         {
             // Clicking the target toggles the detail popup: it opens for a different item and
             // closes when the same item's popup is already showing.
+            if (slot.p_item_info == null)
+                return;
             if (fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key)
             {
                 fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup(slot.p_item_info);

@@ -90,6 +90,8 @@ public class fcUIM_HeroInfo_View_Smithing_Reinforce : MonoBehaviour
 			{
 				// Clicking the slot toggles the item popup: it opens for another item and closes
 				// when this item's popup is already open.
+				if (slot.p_item_info == null)
+					return;
 				if (fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key)
 				{
 					fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup(slot.p_item_info, null);
