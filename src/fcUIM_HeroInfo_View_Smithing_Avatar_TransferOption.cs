@@ -167,11 +167,9 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferOption : MonoBehaviour
 	{
 		if (!gameObject.activeSelf)
 			return;
-		// With both slots filled only the button is enabled, and the price label keeps the value
-		// shown when the target alone was set.
-		if (_item_taget.p_item_info != null && _item_material.p_item_info != null)
-			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, true);
-		else if (_item_taget.p_item_info != null)
+		// The price label always follows the current target, and the button is enabled only with
+		// both slots filled.
+		if (_item_taget.p_item_info != null)
 		{
 			// The fee depends only on the target's grade. With a cost of 5000 and 3000 gold, the
 			// label shows "5,000" in red through the NGUI colour tag.
@@ -183,7 +181,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferOption : MonoBehaviour
 			else
 				_label_price.text = str_cost;
 
-			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, false);
+			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, _item_material.p_item_info != null);
 		}
 		else
 		{
