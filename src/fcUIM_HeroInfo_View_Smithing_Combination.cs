@@ -32,8 +32,9 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 		_item_taget = fcSingleton<fcUIManager>.Instance.CreateUI<fcUIM_ItemSlot>(fcGameObject.FindChild(gameObject, "Item_Background").transform, "UIM_ItemSlot", true);
 		_item_taget._on_click_callback = delegate (fcUIM_ItemSlot slot)
 		{
-			// Unlike the transfer view, there is no null check here, so clicking an empty target
-			// slot reads p_item_info while it is null.
+			// Clicking an empty target slot does nothing.
+			if (slot.p_item_info == null)
+				return;
 			if (fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key)
 				fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup(slot.p_item_info, null, null, false);
 			else
@@ -49,6 +50,8 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 		{
 			// The popup also receives the current target, so the upgraded item is shown next to
 			// its source.
+			if (slot.p_item_info == null)
+				return;
 			if (fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.p_item_key != slot.p_item_info.p_key)
 				fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ShowPopup(slot.p_item_info, _item_taget.p_item_info, null, false);
 			else
@@ -212,14 +215,13 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
 	{
 		if (!gameObject.activeSelf)
 			return;
-		// The null guard covers only the clear call; SetItemMaker still runs when p_inven_view is
-		// null.
+		// The null guard covers both the clear call and SetItemMaker.
 		if (fcSingleton<fcUIManager>.Instance.p_inven_view != null)
 		{
 			fcSingleton<fcUIManager>.Instance.p_inven_view.ClearItemMaker();
 		}
 
-		if (_item_taget.p_item_info != null)
+		if (_item_taget.p_item_info != null && fcSingleton<fcUIManager>.Instance.p_inven_view != null)
 			fcSingleton<fcUIManager>.Instance.p_inven_view.SetItemMaker(_item_taget.p_item_info, new Color(1f, 0f, 0f));
 	}
 
