@@ -228,6 +228,9 @@ public class fcUIM_HeroInfo_View_Smithing_ReOption : MonoBehaviour
             fcSingleton<fcDataManager>.Instance._other_data.GetOptionChangeCost(_item_taget.p_data, _item_taget.p_reoption_count,
                 ref count, ref gold);
 
+            _btn_process.SetActive(IsCanResetCount() == false);
+            _SetEvent();
+
             // A zero sale value means no discount event is active, and the cost table result is
             // shown unchanged.
             if (0 != _reoption_sale_value)

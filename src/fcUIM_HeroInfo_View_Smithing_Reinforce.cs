@@ -263,6 +263,7 @@ public class fcUIM_HeroInfo_View_Smithing_Reinforce : MonoBehaviour
 			_item_slot.SetItem(_item_taget);
 			fcSingleton<fcUIManager>.Instance.p_smithing_ui._popup_result.ClosePopup();
 
+			_SetEvent();
 			ResetInfoData();
 		}
 		else
