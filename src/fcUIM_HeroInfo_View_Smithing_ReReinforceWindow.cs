@@ -115,8 +115,8 @@ public class fcUIM_HeroInfo_View_Smithing_ReReinforceWindow : MonoBehaviour {
 		
 		int int_value = Convert.ToInt32(value);
 
-		// Only positive values are clamped; zero is passed through unchanged.
-		if( int_value > 0 )
+		// Every value, zero included, is clamped.
+		if( int_value >= 0 )
 		{
 			if( int_value >= 100 )
 			{
