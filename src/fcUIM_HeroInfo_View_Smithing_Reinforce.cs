@@ -444,7 +444,7 @@ public class fcUIM_HeroInfo_View_Smithing_Reinforce : MonoBehaviour
 
 				// The second argument tells the window whether the selected 1-based slot lies
 				// beyond the base reinforce count.
-				_rereinforce_auto_window.Show(_item_taget, _select_index - 1 > max_tierup_count,
+				_rereinforce_auto_window.Show(_item_taget, _select_index > max_tierup_count,
 				SetAutoReReinforce);
 			}
 		}
