@@ -119,6 +119,8 @@ public class fcUIM_Mission_Item : MonoBehaviour
         // them again.
         _bg.color = Color.white;
         _name_text.color = Color.white;
+        _go_disable.SetActive(false);
+        _go_normal.SetActive(true);
 
         if (_info.mi._mission_type == fcE_MISSION_TYPE.Normal)
         {
