@@ -69,6 +69,21 @@ public class fcUIM_Party_PlayerList : MonoBehaviour
             }
             else 
             {
+                bool invite_slot = false;
+                foreach (fcUIM_Party_PlayerList_Item slot in _member_info.Values)
+                {
+                    if (slot.p_index != self_index && slot.p_sender_name == invite_name && _pos_member.ContainsValue(slot.p_index) == false)
+                    {
+                        invite_slot = true;
+                    }
+                }
+
+                if (invite_name != string.Empty && invite_slot == false)
+                {
+                    fcSingleton<fcPartyManager>.Instance.p_party_invite_account_no.Remove(info.player_info.account_no);
+                    invite_name = string.Empty;
+                }
+
                 foreach (fcUIM_Party_PlayerList_Item item in _member_info.Values)
                 {
                     // The middle slot is reserved for the player and never given to another
@@ -264,7 +279,10 @@ public class fcUIM_Party_PlayerList : MonoBehaviour
             if(_pos_member.Count != fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.Count)
             {
                 SetPartyMember();
-                SetCharacterData(data, items);
+                if (_pos_member.ContainsKey(data.owner_player_no) == true)
+                {
+                    SetCharacterData(data, items);
+                }
             }
 
             return;
