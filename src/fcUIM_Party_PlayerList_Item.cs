@@ -391,6 +391,10 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
                 fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Guild_Label", fcNetManager.ConvertString(_member_info.guild_info.name), false);
                 fcSingleton<fcUIManager>.Instance.SetGuildIcon(_icon, _member_info.guild_info.symbol.symbol);
             }
+            else
+            {
+                fcGameObject.FindChild(gameObject, "Guild").SetActive(false);
+            }
 
             // character
             if (_member_info.character == null)
