@@ -177,18 +177,17 @@ public class fcUIM_Party_View : MonoBehaviour
 
 
     /// <summary>
-    /// Destroys all fcShadow objects under the view, not just this player's. The other models are
-    /// left without shadows.
+    /// Destroys this player's model and the fcShadow objects under it.
     /// </summary>
     public void DeleteCharacter(ulong player_no)
     {
         if (!_hero_list.ContainsKey(player_no))
             return;
 
+        fcShadow[] mShadows = _hero_list[player_no].GetComponentsInChildren<fcShadow>();
+
         Destroy(_hero_list[player_no]);
         _hero_list.Remove(player_no);
-
-        fcShadow[] mShadows = gameObject.GetComponentsInChildren<fcShadow>();
         foreach (fcShadow iter in mShadows)
         {
             Destroy(iter.gameObject);
