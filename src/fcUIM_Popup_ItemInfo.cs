@@ -1247,7 +1247,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour {
 		}
 		else if(event_name == _btn_lock.name)		// 장금.
         {
-            fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_ItemUpdateStateReq(_item.p_uid, true);
+            fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_ItemUpdateStateReq(_item.p_uid, !_item.p_is_lock);
         }
 		else if(event_name == _btn_sell.name)
 		{

@@ -129,7 +129,7 @@ namespace Servers
 				c.Send(new GameAck(fcPacketType.Packet_AngelStoneLevelUpAck).W(0L).Do(skill.Serialize).W(auto_count));
 				_SendMoney(c, p);
 			});
-			// The item popup's lock button always sends is_lock, so it toggles the lock.
+			// The item popup's lock button sends the lock state it asks for.
 			_On(fcPacketType.Packet_UpdateStateItemReq, (c, r) =>
 			{
 				ulong no = r.Skip(10).U64();
@@ -141,7 +141,7 @@ namespace Servers
 					return;
 				}
 				lock (State)
-					item.state = (byte)(is_lock ? item.state ^ (byte)fcE_ITEM_STATE.Lock : item.state & ~(byte)fcE_ITEM_STATE.Lock);
+					item.state = (byte)(is_lock ? item.state | (byte)fcE_ITEM_STATE.Lock : item.state & ~(byte)fcE_ITEM_STATE.Lock);
 				c.Send(new GameAck(fcPacketType.Packet_UpdateStateItemAck).W(0UL).W(no).W(item.state));
 			});
 			// Between the hero's inventory (hero_no) and the shared warehouse (hero_no 0).
