@@ -103,8 +103,8 @@ public class fcUIM_Quest_ScrollView : fcUIScrollView
 	
 	void _CreateItem( List<fcDataInfoQuest> list, bool is_complete = false, bool is_restriction = false )
 	{
-		// Sorting only moves smaller keys ahead. Equal or greater pairs return 0, so List.Sort
-		// gives no stable or fully defined order for ties.
+		// Sorting orders by ascending key. Equal pairs return 0, so List.Sort
+		// gives no stable order for ties.
 		if( list.Count <= 0 ) return;
 		
 		if( !is_restriction )
@@ -112,7 +112,7 @@ public class fcUIM_Quest_ScrollView : fcUIScrollView
 			//	보상 받을 수 있는 퀘스트 순서대로 정렬.	
 			list.Sort((fcDataInfoQuest x, fcDataInfoQuest y) => { 
 					if( x.order < y.order )	return -1;
-					return 0;
+					return ( x.order > y.order ) ? 1 : 0;
 				}
 			);
 		}
@@ -121,7 +121,7 @@ public class fcUIM_Quest_ScrollView : fcUIScrollView
 			//	제한 목록 순서대로 정렬.	
 			list.Sort((fcDataInfoQuest x, fcDataInfoQuest y) => { 
 					if( x.restriction_level < y.restriction_level )	return -1;
-					return 0;
+					return ( x.restriction_level > y.restriction_level ) ? 1 : 0;
 				}
 			);
 		}
