@@ -136,7 +136,6 @@ public class fcUIM_Raid : fcUIScene
 			return true;
 		}
 
-		SceneMoveBack();
 		_Close();
 		return true;
 	}
