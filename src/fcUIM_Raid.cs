@@ -564,6 +564,7 @@ public class fcUIM_Raid : fcUIScene
 		List<GameObject> items = new List<GameObject>();
 		// Player list items are searched under this scene's parent, not under this scene.
 		fcGameObject.FindChilds(gameObject.transform.parent.gameObject, "UIM_Party_PlayerItem", ref items);
+		fcUIM_Party_PlayerList_Item target_item = null;
 
 		for (int i = 0; i < items.Count; ++i)
 		{
@@ -585,15 +586,16 @@ public class fcUIM_Raid : fcUIScene
 				return;
 			}
 
-			// Only the item at the manager's first empty index records the invitee's name, then
-			// the search stops.
-			if (item.p_index != fcSingleton<fcPartyManager>.Instance.GetEmptyIndex())
+			// Only the item at the manager's first empty index records the invitee's name, after
+			// all items were checked for the name.
+			if (target_item != null || item.p_index != fcSingleton<fcPartyManager>.Instance.GetEmptyIndex())
 				continue;
 
-			item.p_sender_name = user_name;
-
-			break;
+			target_item = item;
 		}
+
+		if (target_item != null)
+			target_item.p_sender_name = user_name;
 
 		// The invite is sent even when no empty slot was found in the list.
 		fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_UnicastScalarReq(user_name,

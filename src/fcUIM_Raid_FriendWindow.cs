@@ -125,6 +125,7 @@ public class fcUIM_Raid_FriendWindow : MonoBehaviour
             // messages depending on whether that slot holds a member; otherwise the name is
             // written into the slot matching _index.
             fcGameObject.FindChilds(this.gameObject.transform.parent.gameObject, "UIM_Party_PlayerItem", ref _party_list);
+            fcUIM_Party_PlayerList_Item _target_item = null;
             for (int i = 0; i < _party_list.Count; ++i)
             {
                 fcUIM_Party_PlayerList_Item item = _party_list[i].GetComponent<fcUIM_Party_PlayerList_Item>();
@@ -139,12 +140,14 @@ public class fcUIM_Raid_FriendWindow : MonoBehaviour
 
                     return;
                 }
-                else if (item.p_index == _index)
+                else if (_target_item == null && item.p_index == _index)
                 {
-                    item.p_sender_name = _input.value;
-                    break;
+                    _target_item = item;
                 }
             }
+
+            if (_target_item != null)
+                _target_item.p_sender_name = _input.value;
 
             // The invite is sent even when no slot matched _index, with the mission key as the
             // value.
