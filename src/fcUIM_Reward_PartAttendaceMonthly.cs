@@ -70,7 +70,7 @@ public class fcUIM_Reward_PartAttendaceMonthly : fcUIPart
 
 			// Stamina rewards are checked before sending; the claim is refused if current stamina
 			// plus the reward would go over the cap, for example 95 plus 10 against a cap of 100.
-			if(_select_item.p_reward.type == fcE_REWARD_TYPE.Stamina)
+			if(_select_item != null && _select_item.p_reward.type == fcE_REWARD_TYPE.Stamina)
 			{
 				// The reward's value is used as the index into the stamina array, choosing which
 				// stamina kind is checked.
