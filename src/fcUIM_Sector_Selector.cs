@@ -130,6 +130,7 @@ public class fcUIM_Sector_Selector
 		_dragging = true;
 
 		_cur_line = CreateLine();
+		_cur_sector = null;
 
 		foreach (var info in _end_list)
 		{
