@@ -569,6 +569,13 @@ public class fcUIM_Stage_Confirm : MonoBehaviour
     {
         if (name == _btn_ok)
         {
+            fcDataInfoMission data = fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data;
+            if (data == null ||
+                data._mission_index > fcSingleton<fcPlayerInfo>.Instance.p_endless_dungeon_step + 1)
+            {
+                return;
+            }
+
             if (fcSingleton<fcPlayerInfo>.Instance.CheckItemSlot() == false)
             {
                 return;
