@@ -119,10 +119,11 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour
     {
         if (name == _btn_start)
         {
-            // Even when a reload message is shown, the skip still goes ahead.
+            // When a reload message is shown, the skip does not go ahead.
             if (fcPlayerInfo.Instance.ReLoadContents())
             {
                 fcUIManager.Instance.p_message_box.ShowMessageFromGameText("GT_ReLoading_Message", fcE_MESSAGE_BOX_TYPE.OK);
+                return;
             }
             UseMissionSkip();
         }
