@@ -298,6 +298,10 @@ public class fcUIM_Stage_Mission_Info : MonoBehaviour
 				BattleRecordInfo record_info = fcSingleton<fcBattleManager>.Instance.GetMissionRecordInfo(
 					fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._stage_level,
 					fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_index);
+				if (record_info == null)
+				{
+					return;
+				}
 
 				int vip_level = fcSingleton<fcDataManager>.Instance.GetVipLevel((int)fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip_point);
 				int count = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vip_level, fcE_VIP_CONTENTS_TYPE.NormalMissionInitRight);
