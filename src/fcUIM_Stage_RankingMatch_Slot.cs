@@ -47,6 +47,10 @@ public class fcUIM_Stage_RankingMatch_Slot : MonoBehaviour
 	{
 		if (strName == _btn_battle)
 		{
+			if (_data == null)
+			{
+				return;
+			}
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match.StartMission(_data.rank);
 
 		}
