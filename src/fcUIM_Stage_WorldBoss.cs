@@ -487,7 +487,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
                         {
                             string grade_name = fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_GRADE_Avatar_" + data_item.p_item_grade);
                             string item_name = fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_EQUIP_TYPE_" + data_item.p_item_avatar_type); 
-                            fcSingleton<fcUIManager>.Instance.CreateTexture(_reward_tex_normal, "RewardItem_" + data_item.p_item_avatar_type, fcE_CREATE_TEXTRUE_OPETION.Not_Transparant);
+                            fcSingleton<fcUIManager>.Instance.CreateTexture(_reward_tex_item, "RewardItem_" + data_item.p_item_avatar_type, fcE_CREATE_TEXTRUE_OPETION.Not_Transparant);
                             fcGameText.Append(fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_BASEVIEW_AVATAR") + " " + grade_name + " " + item_name);
                         }
                         else if(data_item.p_is_equip_item == true)
