@@ -115,6 +115,7 @@ public class fcUIM_Stage_Worldmap : fcUIPart
         {
             _sv = gameObject.GetComponent<UIScrollView>();
             _svm = gameObject.GetComponent<fcUIScrollViewMove>();
+            _panel = _sv.GetComponent<UIPanel>();
         }
 
         int enable_stage = fcSingleton<fcBattleManager>.Instance.GetEnableStage();
@@ -146,8 +147,8 @@ public class fcUIM_Stage_Worldmap : fcUIPart
 
             if(stage_index == select_index)
             {
-                // _panel is set only when some stage matches the selection, and OnScrollWorldmap
-                // reads it. If the selection is a special mode, _panel can stay null.
+                // _panel is set when the scroll components are fetched, and OnScrollWorldmap
+                // reads it. This only fills it again if it is still null.
                 if(_panel == null)
                 {
                     _panel = _sv.GetComponent<UIPanel>();
