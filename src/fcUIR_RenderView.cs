@@ -49,6 +49,21 @@ public class fcUIR_RenderView : MonoBehaviour {
 			_local_camera.gameObject.SetActive(false);
 	}
 
+	void OnDestroy()
+	{
+		if(_local_camera)
+		{
+			_local_camera.targetTexture = null;
+			Destroy(_local_camera.gameObject);
+		}
+		if(_render_texture)
+		{
+			_render_texture.Release();
+			Destroy(_render_texture);
+			_render_texture = null;
+		}
+	}
+
 	/// <summary>
 	/// Always destroys the previous model first, so passing null just clears the view.
 	/// </summary>

@@ -214,6 +214,8 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
+
+		public void Release() { }
 	}
 
 	internal static class Crc32
