@@ -49,6 +49,16 @@ public class fcUIR_RenderView_Artifact : MonoBehaviour
 		if(_local_camera)
 		_local_camera.gameObject.SetActive(false);
 	}
+
+	void OnDestroy()
+	{
+		if(_local_camera)
+		Destroy(_local_camera.gameObject);
+		if(_render_texture) {
+			_render_texture.Release();
+			Destroy(_render_texture);
+		}
+	}
 	
 	/// <summary>
 	/// Clears all slots first. A list with more than five entries shows nothing, and the caller's
