@@ -38,6 +38,7 @@ public class fcUIS_Loading : fcUIScene {
     bool _error = false;
     string _temp_message = string.Empty;
     bool _show_error = false;
+    bool _language_load_failed = false;
 
     /// <summary>
     /// The loading steps, in order: downloads, then bundles, then table data, then language text.
@@ -192,9 +193,8 @@ public class fcUIS_Loading : fcUIScene {
 
                 if (fcSingleton<fcUIManager>.Instance.LoadDataFirstOpenUIList() == false) { // 게임실행후 오픈창
                     fcTrackEvent.TrackEvent("Process", "GameStartFailed", "07.LoadDataFirstOpenUIList", string.Empty);
-                    // This failure only returns, without showing an error dialog. The state is
-                    // already DataLoad, so later frames keep waiting on a thread that was never
-                    // started.
+                    // This failure shows an error dialog that quits the game.
+                    _ShowError("GT_Web_Down_Error_GameData");
                     return;
                 }
 
@@ -288,14 +288,16 @@ public class fcUIS_Loading : fcUIScene {
     void _SetLanguage() {
         string error_text = string.Empty;
         if (fcSingleton<fcGameText>.Instance.ReloadText(ref error_text) == false) {
-            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TextDownFailed");
+            _ShowError("GT_TextDownFailed");
             fcTrackEvent.TrackEvent("Process", "GameStartFailed", "09.text_load_end1", string.Empty);
+            _language_load_failed = true;
             return;
         }
 
         if (fcSingleton<fcDataManager>.Instance.LoadGameDataText() == false) {
-            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TextDownFailed");
+            _ShowError("GT_TextDownFailed");
             fcTrackEvent.TrackEvent("Process", "GameStartFailed", "09.text_load_end2", string.Empty);
+            _language_load_failed = true;
             return;
         }
 
@@ -304,11 +306,14 @@ public class fcUIS_Loading : fcUIScene {
     }
 
     /// <summary>
-    /// _end_call runs even when the text download or reload failed, because bError is never checked
-    /// here.
+    /// _end_call runs only when the text reload succeeded. A failed download falls back to the
+    /// bundled text in LoadText.
     /// </summary>
     void _StartLanguageCallback(fcDownInfo downInfo, bool bError) {
         _SetLanguage();
+        if (_language_load_failed) {
+            return;
+        }
 
         fcSingleton<fcLocalFileManager>.Instance.DataSave(downInfo);
 
