@@ -14,8 +14,8 @@ public class fcUITutorial_Free_AngelStone : fcUITutorial {
 	private void Event_Click(string name)
 	{
 		if(_btn_shop == name) {
-			// The shop button and the shop item both go straight to the result step.
-			NextStep(Result_ShowItem, .5f);
+			// The shop button leads to the free item step; the shop item goes to the result step.
+			NextStep(Free_AngelStone, .5f);
 		}
 		else if(_btn_shop_item == name) {
 			NextStep(Result_ShowItem, .5f);
