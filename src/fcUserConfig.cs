@@ -356,15 +356,17 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         // LoadOption runs.
         for ( int i = 0; i < (int)fcE_SUB_MISSION_TYPE.Count; i++ )
         {
-            // The return value of Get is ignored. When a key is missing, bTemp still holds
-            // whatever was read last, so a missing entry takes the previous value instead of
-            // false.
+            // The return value of Get is ignored. bTemp is reset to false before each read, so
+            // a missing entry is false.
+            bTemp = false;
             fcGameConfig.Get("AutoSkill_" + ((fcE_SUB_MISSION_TYPE)i).ToString(), ref bTemp);
             _auto_skill_battle.Add(bTemp);
 
+            bTemp = false;
             fcGameConfig.Get("AutoResurrection_" + ((fcE_SUB_MISSION_TYPE)i).ToString(), ref bTemp);
             _auto_resurrection_battle.Add(bTemp);
 
+            bTemp = false;
             fcGameConfig.Get("Mission_Auto_Restart_" + ((fcE_SUB_MISSION_TYPE)i).ToString(), ref bTemp);
             _mission_auto_restart.Add(bTemp);
         }
