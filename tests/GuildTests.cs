@@ -156,6 +156,45 @@ public class GuildTests
 		Assert.Contains("Value_Gold \"150\"", output.ToString().Substring(cleared));
 	}
 
+	// With an invite pending in the first slot and a member in the last, the pending one cancelled leaves the first slot
+	// empty; inviting the member again is refused as in the party, and no second invitation adds it twice.
+	[Fact]
+	public void A_raid_member_invited_again_into_an_earlier_empty_slot_is_refused_as_in_the_party()
+	{
+		using GameHost host = ConnectionTests.StartInLobby("Keeper");
+		GamePlayer pal = AddPlayerWithHero(host, "Pal");
+		GamePlayer keeper = OpenRaid(host, "Keeper");
+		System.Text.StringBuilder output = new System.Text.StringBuilder();
+		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Buddy", output);
+		second.StandardInput.Write("wait 50\nquit\n");
+		DateTime chat = DateTime.Now.AddSeconds(12);
+		OpenRaidInvite(host);
+		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
+		Assert.True(Until(host, () => DateTime.Now > chat));
+		host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+		Assert.True(host.WaitFor("Inviting_Label \"Raid party loding Buddy\"", 20), host.Show());
+		for (int i = 0; i < 2; i++)
+		{
+			Step(host, "Btn_PartyInvite", "Btn_PartyInvite");
+			Assert.True(host.WaitFor("UIM_Raid_FriendWindow", 20), host.Show());
+			host.Type("UIM_Raid_FriendWindow/Input", "Pal");
+			// The invite button takes one tap per 2 real seconds.
+			DateTime next = DateTime.Now.AddSeconds(2.1);
+			Assert.True(Until(host, () => DateTime.Now > next));
+			host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+			if (i == 1)
+				break;
+			Assert.True(host.WaitFor("Name_Label \"Lv.1 Pal\"", 20), host.Show());
+			// Buddy's invite, in the first slot, is cancelled: that slot is the first empty one again.
+			Assert.True(host.Tap("Raid_PlayerList/Grid/UIM_Party_PlayerItem/Btn_Cancel"), host.Show());
+			Assert.True(Until(host, () => fcSingleton<fcPartyManager>.Instance.GetEmptyIndex() == 1), host.Show());
+		}
+		host.Wait(2);
+		Assert.Contains("Raid system message 13", host.Show());
+		GameParty party = host.Game.State.Parties.Find(x => x.Members.Exists(m => m.player_no == keeper.PlayerNo));
+		Assert.Single(party.Members.FindAll(m => m.player_no == pal.PlayerNo));
+	}
+
 	// A new guild of the lobby's player, made through the guild list screen; its info page shows.
 	static GameGuild CreateGuild(GameHost host, string name)
 	{
