@@ -101,6 +101,14 @@ public class BattleTests
 		host.Tap("BTN_Ok");
 		Assert.True(host.WaitFor("CountLabel \"0/12\"", 20), host.Show());
 		Assert.Equal(10297 + gold + DropGold(), player.Gold);
+		// An addition typed past the cap of 20 stands as the 8 that fit, which OK buys.
+		Step(host, "CountLabel \"0/12\"", "SkipInfo");
+		Assert.True(host.WaitFor("UIM_BuySkipPopup", 20), host.Show());
+		Assert.True(host.Type("UIM_BuySkipPopup/Input", "30"), host.Show());
+		Assert.Contains("[input \"8\"]", host.Show());
+		Step(host, "UIG_BoxBase", "UIG_BoxBase/Btn_OK");
+		host.Tap("BTN_Ok");
+		Assert.True(host.WaitFor("CountLabel \"0/20\"", 20), host.Show());
 		Assert.True(UICamera.Tap(host.Find("SV_Mission/Grid").transform.GetChild(1).gameObject));
 		Assert.True(host.WaitFor("StageTitle \"Goblin Camp\"", 20), host.Show());
 		Assert.Equal(102, fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key);
