@@ -364,6 +364,9 @@ public class LobbyHeroTests
 		stones.hero_no = 0;
 		new fcGM_Packet_AddItemAck(stones, fcE_CHANGE_ITEM_REASON.ADD_DEFAULT).Update();
 		OpenSmithing(host, player, 5, "Btn_Combination");
+		// The target slot tapped while still empty does nothing.
+		Tap(host, "UIM_HeroInfo_View_Smithing_Combination/Item_Background/UIM_ItemSlot");
+		Assert.Empty(Engine.Errors);
 		Tap(host, "ScrollView_Inven/UIM_ItemSlot0");
 		Tap(host, "UIM_Popup_ItemInfo/Btn_Action_Long");
 		Tap(host, "UIM_HeroInfo_View_Smithing_Combination/Btn_Process");
