@@ -530,6 +530,9 @@ public class LobbyHeroTests
 		for (int i = 0; i < 6; i++)
 			GiveItem(host, player, 652);
 		OpenSmithing(host, player, 1, "Btn_RankUp_Avatar");
+		// The target slot tapped while still empty does nothing.
+		Tap(host, "UIM_HeroInfo_View_Smithing_Avatar_RankUp/Item_Background/UIM_ItemSlot");
+		Assert.Empty(Engine.Errors);
 		Tap(host, "Btn_Auto_B");
 		Tap(host, "UIG_BoxBase/Btn_OK");
 		WaitUntil(host, () => Bag(player).Count == 1 && Bag(player)[0].key == 653);
