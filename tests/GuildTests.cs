@@ -104,6 +104,16 @@ public class GuildTests
 		Assert.True(host.WaitFor("UIM_Raid_FriendWindow", 20), host.Show());
 	}
 
+	// Invites the named player from the raid room, once 12 real seconds have passed for its chat to connect.
+	static void InviteToRaid(GameHost host, string name)
+	{
+		DateTime chat = DateTime.Now.AddSeconds(12);
+		OpenRaidInvite(host);
+		host.Type("UIM_Raid_FriendWindow/Input", name);
+		Assert.True(Until(host, () => DateTime.Now > chat));
+		host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+	}
+
 	// The invited player is another host on the test's servers: its OK joins the party, its ready shows in the leader's room, and the
 	// leader's start takes both into one raid battle, whose monster the leader kills for both.
 	[Fact]
@@ -116,11 +126,7 @@ public class GuildTests
 		GamePlayer buddy = host.Game.State.FindPlayer("Buddy");
 		// Its chat (where the invitation goes) connects within 10 real seconds of its lobby running.
 		second.StandardInput.Write("wait 12\n");
-		DateTime chat = DateTime.Now.AddSeconds(12);
-		OpenRaidInvite(host);
-		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
-		Assert.True(Until(host, () => DateTime.Now > chat));
-		host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+		InviteToRaid(host, "Buddy");
 		second.StandardInput.Write("wait 3\ntap UIG_TopMessageBox/Btn_OK\nwait 5\ntap Btn_Start\nwait 1\ntap UI_SelectSkill/Btn_OK\nwait 3\nshow\n");
 		Assert.True(Until(host, () => host.Show().Contains("Name_Label \"Lv.1 Buddy\"")), host.Show() + output);
 		GameParty party = host.Game.State.Parties.Find(x => x.Members.Exists(m => m.player_no == raider.PlayerNo));
@@ -167,11 +173,7 @@ public class GuildTests
 		System.Text.StringBuilder output = new System.Text.StringBuilder();
 		using System.Diagnostics.Process second = SettingsTests.SecondPlayerInLobby(host, "Buddy", output);
 		second.StandardInput.Write("wait 50\nquit\n");
-		DateTime chat = DateTime.Now.AddSeconds(12);
-		OpenRaidInvite(host);
-		host.Type("UIM_Raid_FriendWindow/Input", "Buddy");
-		Assert.True(Until(host, () => DateTime.Now > chat));
-		host.Tap("UIM_Raid_FriendWindow/Btn_Invite");
+		InviteToRaid(host, "Buddy");
 		Assert.True(host.WaitFor("Inviting_Label \"Raid party loding Buddy\"", 20), host.Show());
 		for (int i = 0; i < 2; i++)
 		{
