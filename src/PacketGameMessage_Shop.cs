@@ -14,8 +14,8 @@ public class fcGM_Packet_PurchaseShopItemAck : fcGameMessage
         packet.ByteToPacket(pData);
 
         _data.type = (fcE_REWARD_TYPE)packet.reward_type;
-        _data.count = (int)packet.reward_cnt;
-        _data.value = (int)packet.reward_value;
+        _data.count = packet.reward_cnt;
+        _data.value = packet.reward_value;
     }
 
     public override bool Update()
@@ -147,8 +147,8 @@ public class fcGM_Packet_ChargeActivityAck : fcGameMessage
         _result = packet.result;
         _activity_type = (int)packet.activity_type;
         _update_second = (int)packet.next_activity_update_second;
-        _reward_carat = (int)packet.carat_reward;
-        _purchase_carat = (int)packet.carat_purchase;
+        _reward_carat = packet.carat_reward;
+        _purchase_carat = packet.carat_purchase;
         _activity = (int)packet.activity;
     }
 
@@ -197,7 +197,7 @@ public class fcGM_Packet_PurchaseCashItemAck : fcGameMessage
         
         _result = packet.result;
         _item_key = (int)packet.product_type;
-        _payload = (int)packet.payload;
+        _payload = packet.payload;
     }
 
     public override bool Update()
@@ -242,7 +242,7 @@ public class fcGM_Packet_PurchaseCashItemXsollaAck : fcGameMessage
         
         _result = packet.result;
         _item_key = (int)packet.product_type;
-        _payload = (int)packet.payload;
+        _payload = packet.payload;
         _is_send_box = packet.is_send_box;
         _token = fcNetManager.ConvertString(packet.token);
     }
@@ -414,7 +414,7 @@ public class fcGM_Packet_RandomShopListAck : fcGameMessage
         if ( fcSingleton<fcUIManager>.Instance.p_shop_ui != null &&
                 fcSingleton<fcUIManager>.Instance.p_shop_ui.gameObject.activeSelf == true)
         {
-            fcSingleton<fcUIManager>.Instance.p_shop_ui.p_random_info[(int)shop_type] = random_shop_info;
+            fcSingleton<fcUIManager>.Instance.p_shop_ui.p_random_info[shop_type] = random_shop_info;
             _shop_key = shop_type;
         }
     }

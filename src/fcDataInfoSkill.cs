@@ -591,7 +591,7 @@ public class fcDataInfoSkill : fcDataInfoBase
 			// For Summon, _value holds a character key. The attributes of that character's base
 			// skills, taken from the PvP or normal list to match this skill, are merged into
 			// base_skill. A summon chain that leads back to itself would recurse without end.
-			fcDataInfoCharacter data_info_character = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>((int)data_abnormal._value, fcE_DATAINFO_TYPE.Character);
+			fcDataInfoCharacter data_info_character = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(data_abnormal._value, fcE_DATAINFO_TYPE.Character);
 			if (data_info_character != null)
 			{
 				List<fcDataInfoSkill> base_skill_list = (_is_pvp == true) ? data_info_character._base_pvp_skill_list : data_info_character._base_skill_list;
@@ -686,7 +686,7 @@ public class fcDataInfoSkill : fcDataInfoBase
 		{
 			if (data_abnormal._abnormal_type == fcE_ABNORMAL_TYPE.Summon)
 			{
-				fcDataInfoCharacter data_info_character = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>((int)data_abnormal._value, fcE_DATAINFO_TYPE.Character);
+				fcDataInfoCharacter data_info_character = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(data_abnormal._value, fcE_DATAINFO_TYPE.Character);
 				if (data_info_character == null)
 					continue;
 

@@ -260,7 +260,7 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
     {
         if (info.data.type == fcE_REWARD_TYPE.Item)
         {
-            fcDataInfoItem infoItem = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>((int)info.data.value, fcE_DATAINFO_TYPE.Item);
+            fcDataInfoItem infoItem = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(info.data.value, fcE_DATAINFO_TYPE.Item);
             if (infoItem == null)
             {
                 return;
@@ -349,7 +349,7 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
         }
         else if (info.data.type == fcE_REWARD_TYPE.AngelStone)
         {
-            fcDataInfoSkill infoStone = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>((int)info.data.value, fcE_DATAINFO_TYPE.Skill);
+            fcDataInfoSkill infoStone = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoSkill>(info.data.value, fcE_DATAINFO_TYPE.Skill);
             if (infoStone == null)
             {
                 return;

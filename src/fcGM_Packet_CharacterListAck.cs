@@ -65,7 +65,7 @@ public class fcGM_Packet_CharacterListAck : fcGameMessage
 							// Stage level modulo 200 picks the player's boss record, e.g. stage
 							// 205 reads entry 5; the previous point is saved before damage changes
 							// it.
-							int idx = (int)fcSingleton<fcBattleManager>.Instance._mission_data._stage_level % 200;
+							int idx = fcSingleton<fcBattleManager>.Instance._mission_data._stage_level % 200;
 							fcSingleton<fcBattleManager>.Instance.p_worldboss_old_point = (int)fcSingleton<fcPlayerInfo>.Instance.p_worldboss_info._player_worldboss_info._info[idx].point;
 						}
 					}

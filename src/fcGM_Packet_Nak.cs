@@ -137,11 +137,11 @@ public class fcGM_Packet_CreatePlayerAck : fcGameMessage
     public override bool Update()
     {
         if (_result ==  fcPacket_CreatePlayerAck.result_type.gameplay_name_exist_already || _result == fcPacket_CreatePlayerAck.result_type.service_name_exist_already)
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Duplicate_NickName", fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Duplicate_NickName", fcE_MESSAGE_BOX_TYPE.OK, null);
         else if(_result == fcPacket_CreatePlayerAck.result_type.name_filtered)
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Filtered_Name", fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Filtered_Name", fcE_MESSAGE_BOX_TYPE.OK, null);
         else if (_result == fcPacket_CreatePlayerAck.result_type.gameplay_recommand_not_exist)
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Recommand_Not_Exsit", fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Recommand_Not_Exsit", fcE_MESSAGE_BOX_TYPE.OK, null);
         else
         {
             if (_result == fcPacket_CreatePlayerAck.result_type.succsss)
@@ -155,7 +155,7 @@ public class fcGM_Packet_CreatePlayerAck : fcGameMessage
             else
             {
                 // 플레이어 생성 실패.
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessage(fcGameText.Replace("GT_Failed_Create_Player", "{n}", _result.ToString()), fcE_MESSAGE_BOX_TYPE.OK, null);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcGameText.Replace("GT_Failed_Create_Player", "{n}", _result.ToString()), fcE_MESSAGE_BOX_TYPE.OK, null);
             }
         }
 
@@ -264,7 +264,7 @@ public class fcGM_Packet_GetPlayerBasicInfoAck : fcGameMessage
             // Replace writes into the shared p_temp_text, which the next line reads, so the two
             // calls must stay together.
             fcGameText.Replace("GT_NetError_PlayerInfo", "{error}", _result.ToString());
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
         }
         return false;
     }
@@ -423,7 +423,7 @@ public class fcGM_Packet_GetPlayerAdditoryInfoAck : fcGameMessage
 
             fcGameText.SetText("GT_Shop_Mileage_Purchase_Contents");
             fcGameText.Replace("{Mileage}", fcSingleton<fcGameText>.Instance.GetNumberComma(dif_point));
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK, null);
         }
         return false;
     }

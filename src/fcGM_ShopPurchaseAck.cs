@@ -171,7 +171,7 @@ public class fcGM_UpdatePackagePurchaseAck : fcGameMessage
         }
 
         if (isPopPopup)
-            ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Shop_Complete_Cash", fcE_MESSAGE_BOX_TYPE.OK, null);
+            fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Shop_Complete_Cash", fcE_MESSAGE_BOX_TYPE.OK, null);
 
         // A product missing from the shop table is recorded as a non-continue package.
         if (shop_info != null && shop_info._is_continue > 0)

@@ -16,7 +16,7 @@ public class fcSerializedObject
 	/// </summary>
 	public void Serialize(fcByteStream buffer, bool obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((bool)obj), 1);
+			buffer.Write(System.BitConverter.GetBytes(obj), 1);
 		}
 
 		/// <summary>
@@ -33,7 +33,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((bool)obj[i]), 1);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 1);
 			}
 		}
 
@@ -42,7 +42,7 @@ public class fcSerializedObject
 		/// </summary>
 		public void Serialize(fcByteStream buffer, System.Char obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Char)obj), 2);
+			buffer.Write(System.BitConverter.GetBytes(obj), 2);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Char[] obj, int array_count = -1)
@@ -55,7 +55,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Char)obj[i]), 2);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 2);
 			}
 		}
 
@@ -93,7 +93,7 @@ public class fcSerializedObject
 		/// </summary>
 		public void Serialize(fcByteStream buffer, System.UInt16 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.UInt16)obj), 2);
+			buffer.Write(System.BitConverter.GetBytes(obj), 2);
 		}
 
 		public void Serialize(fcByteStream buffer, System.UInt16[] obj, int array_count = -1)
@@ -106,13 +106,13 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.UInt16)obj[i]), 2);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 2);
 			}
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int16 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Int16)obj), 2);
+			buffer.Write(System.BitConverter.GetBytes(obj), 2);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int16[] obj, int array_count = -1)
@@ -125,7 +125,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Int16)obj[i]), 2);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 2);
 			}
 		}
 
@@ -135,7 +135,7 @@ public class fcSerializedObject
 		/// </summary>
 		public void Serialize(fcByteStream buffer, System.UInt32 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.UInt32)obj), 4);
+			buffer.Write(System.BitConverter.GetBytes(obj), 4);
 		}
 
 		public void Serialize(fcByteStream buffer, System.UInt32[] obj, int array_count = -1)
@@ -148,13 +148,13 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.UInt32)obj[i]), 4);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 4);
 			}
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int32 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Int32)obj), 4);
+			buffer.Write(System.BitConverter.GetBytes(obj), 4);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int32[] obj, int array_count = -1)
@@ -167,7 +167,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Int32)obj[i]), 4);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 4);
 			}
 		}
 
@@ -177,7 +177,7 @@ public class fcSerializedObject
 		/// </summary>
 		public void Serialize(fcByteStream buffer, System.UInt64 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.UInt64)obj), 8);
+			buffer.Write(System.BitConverter.GetBytes(obj), 8);
 		}
 
 		public void Serialize(fcByteStream buffer, System.UInt64[] obj, int array_count = -1)
@@ -190,13 +190,13 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.UInt64)obj[i]), 8);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 8);
 			}
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int64 obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Int64)obj), 8);
+			buffer.Write(System.BitConverter.GetBytes(obj), 8);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Int64[] obj, int array_count = -1)
@@ -209,7 +209,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Int64)obj[i]), 8);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 8);
 			}
 		}
 
@@ -219,7 +219,7 @@ public class fcSerializedObject
 		/// </summary>
 		public void Serialize(fcByteStream buffer, System.Single obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Single)obj), 4);
+			buffer.Write(System.BitConverter.GetBytes(obj), 4);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Single[] obj, int array_count = -1)
@@ -232,13 +232,13 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Single)obj[i]), 4);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 4);
 			}
 		}
 
 		public void Serialize(fcByteStream buffer, System.Double obj)
 		{
-			buffer.Write(System.BitConverter.GetBytes((System.Double)obj), 8);
+			buffer.Write(System.BitConverter.GetBytes(obj), 8);
 		}
 
 		public void Serialize(fcByteStream buffer, System.Double[] obj, int array_count = -1)
@@ -251,7 +251,7 @@ public class fcSerializedObject
 
 			for (int i = 0; i < array_count; i++)
 			{
-				buffer.Write(System.BitConverter.GetBytes((System.Double)obj[i]), 8);
+				buffer.Write(System.BitConverter.GetBytes(obj[i]), 8);
 			}
 		}
 

@@ -301,7 +301,7 @@ public class fcSoundManager : fcSingleton<fcSoundManager> {
 		
 			source.priority = 255;
 			source.volume = fSoundVolume;
-			source.clip = (AudioClip)clip;
+			source.clip = clip;
 			source.Play();
 			source.loop = true;
 			

@@ -436,7 +436,7 @@ public class fcUIB_Loading : fcUIScene
 				fcSingleton<fcBattleManager>.Instance._mission_data._sub_mission_type == fcE_SUB_MISSION_TYPE.NonePVPZone)
 		{
 			fcBattleZoneScoreInfo temp = new fcBattleZoneScoreInfo();
-			temp._battle_uid = (int)fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid;
+			temp._battle_uid = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid;
 			fcSingleton<fcBattleManager>.Instance.SetBattleZoneScore(new fcBattleZoneScoreInfo[1] { temp }, false);
 		}
 

@@ -1263,7 +1263,7 @@ public class fcUIB_Result_UI : MonoBehaviour
         {
             // 마왕지역 참가 가능 필드 수 체크
 			int bz_max_stay_count = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.BattleZone];
-            if (bz_max_stay_count < (int)mission.p_stamina_value)
+            if (bz_max_stay_count < mission.p_stamina_value)
             {
                 is_delete = true;
                 text_tag = "GT_Start_Mission_Error_1";
@@ -1272,7 +1272,7 @@ public class fcUIB_Result_UI : MonoBehaviour
         else if (mission._mission_type == fcE_MISSION_TYPE.Raid)
         {
 			int raid_dungeon_stamina = fcSingleton< fcPlayerInfo >.Instance.p_base_info.m_stamina[(int)fcE_STAMINA_TYPE.Raid];
-			if (raid_dungeon_stamina < (int)mission.p_stamina_value)
+			if (raid_dungeon_stamina < mission.p_stamina_value)
             {
                 is_delete = true;
                 text_tag = "GT_Start_Mission_Error_1";

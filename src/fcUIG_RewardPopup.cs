@@ -337,7 +337,7 @@ public class fcUIG_RewardPopup : fcUIGlobal
                                 {
                                     // The current scene is reserved before the scene change so it
                                     // can be returned to afterwards.
-                                    fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, (int)fcSingleton<fcUIManager>.Instance.m_iCurPart);
+                                    fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
                                     fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_UI_PART.None);
                                     fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(info._part);
                                 }

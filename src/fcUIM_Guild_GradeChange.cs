@@ -127,7 +127,7 @@ public class fcUIM_Guild_GradeChange : MonoBehaviour
                 {
                     // Any answer but OK, such as cancel, leaves the grade unchanged and the dialog
                     // open.
-                    if ((fcE_MESSAGE_BOX_CONFIRM_TYPE)item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
+                    if (item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                         return;
 
                     fcSingleton<fcNetManager>.Instance.m_packetHandler_Guild.Packet_SetGuildMemberGradeReq(_item_info, fcE_GUILD_MEMBER_GRADE.MEMBER);
@@ -138,7 +138,7 @@ public class fcUIM_Guild_GradeChange : MonoBehaviour
                 fcGameText.Replace("{Grade}",fcSingleton<fcGameText>.Instance.GetText(fcE_Localize.GT_Guild_STAFF.ToString(), true));
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (item) =>
                 {
-                    if ((fcE_MESSAGE_BOX_CONFIRM_TYPE)item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
+                    if (item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                         return;
 
                     fcSingleton<fcNetManager>.Instance.m_packetHandler_Guild.Packet_SetGuildMemberGradeReq(_item_info, fcE_GUILD_MEMBER_GRADE.STAFF);
@@ -149,7 +149,7 @@ public class fcUIM_Guild_GradeChange : MonoBehaviour
                 fcGameText.Replace("{Grade}",fcSingleton<fcGameText>.Instance.GetText(fcE_Localize.GT_Guild_MASTER.ToString(), true));
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcGameText.p_temp_text, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, (item) =>
                 {
-                    if ((fcE_MESSAGE_BOX_CONFIRM_TYPE)item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
+                    if (item != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                         return;
 
                     // The leadership notice is shown before the handover request is sent, so it

@@ -147,7 +147,7 @@ public class fcUIM_HeroInfo_StoneSlot : MonoBehaviour
         Material icon_material = _org;
         // A skill the player does not own, or one at grade 0 or below, is drawn gray with dimmed
         // text.
-        if (skill == null || (int)skill.p_skill_grade <= 0)
+        if (skill == null || skill.p_skill_grade <= 0)
         {
             icon_material = _gray;
             image_color = Color.gray;
@@ -171,7 +171,7 @@ public class fcUIM_HeroInfo_StoneSlot : MonoBehaviour
         _notify.SetActive(false);
         // Notify shows when the gauge is full and the next grade is below 7, for example grade 5
         // gives 6 and shows, grade 6 gives 7 and does not.
-        if (skill != null && (int)skill.p_skill_grade + 1 < 7 && _stone_progress.value >= 1f)
+        if (skill != null && skill.p_skill_grade + 1 < 7 && _stone_progress.value >= 1f)
             _notify.SetActive(true);
     }
 

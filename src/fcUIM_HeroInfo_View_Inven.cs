@@ -1054,7 +1054,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 				// Warehouse_Inven expands the inventory, not the warehouse, with request type 1.
 				if (fcSingleton<fcDataManager>.Instance._other_data._max_inven_slot <= (long)fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_info_max_inven)
 				{
-					((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_Inven_Add_Item_Slot_LIMIT", true), fcE_MESSAGE_BOX_TYPE.OK, null);
+					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_Inven_Add_Item_Slot_LIMIT", true), fcE_MESSAGE_BOX_TYPE.OK, null);
 				}
 				else if (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat < fcSingleton<fcDataManager>.Instance._other_data._inven_slot_expand_cost)
 				{
@@ -1078,7 +1078,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			{
 				if (fcSingleton<fcDataManager>.Instance._other_data._max_warehouse_slot <= fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_info_max_warehouse)
 				{
-					((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_Warehouse_Add_Item_Slot_LIMIT", true), fcE_MESSAGE_BOX_TYPE.OK, null);
+					fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_Warehouse_Add_Item_Slot_LIMIT", true), fcE_MESSAGE_BOX_TYPE.OK, null);
 				}
 				else if (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat < fcSingleton<fcDataManager>.Instance._other_data._warehouse_slot_expand_cost)
 				{

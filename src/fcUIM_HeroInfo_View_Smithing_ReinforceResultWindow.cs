@@ -43,8 +43,8 @@ public class fcUIM_HeroInfo_View_Smithing_ReinforceResultWindow : MonoBehaviour
 		fcGameText.SetText(complete == true ? "GT_Auto_Reinforce_Result_Complete" : "GT_Auto_Reinforce_Result_Stop");
 		fcGameText.Replace("{Level}", level.ToString());
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "AutoReinforceResult_Label", fcGameText.p_temp_text);
-		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "GoldCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma((int)gold));
-		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "ConsumableCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma((int)Consumable));
+		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "GoldCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(gold));
+		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "ConsumableCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(Consumable));
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "UseConsumble_Label", "GT_Auto_Reinforce_Use_Consumable");
 		_Show();
 	}
@@ -59,8 +59,8 @@ public class fcUIM_HeroInfo_View_Smithing_ReinforceResultWindow : MonoBehaviour
 		fcGameText.SetText(complete == true ? "GT_Auto_Reinforce_Change_Result_Complete" : "GT_Auto_Reinforce_Change_Result_Stop");
 		fcGameText.Replace("{Count}", count.ToString());
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "AutoReinforceResult_Label", fcGameText.p_temp_text);
-		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "GoldCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma((int)gold));
-		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "ConsumableCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma((int)Consumable));
+		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "GoldCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(gold));
+		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "ConsumableCount_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(Consumable));
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "UseConsumble_Label", "GT_Auto_Reinforce_Use_Consumable");
 		_Show();
 	}

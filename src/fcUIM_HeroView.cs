@@ -65,7 +65,7 @@ public class fcUIM_HeroView : MonoBehaviour
             _render_camera.gameObject.SetActive(false);
             _lobby_sky.gameObject.SetActive(true);
             _render_sky.gameObject.SetActive(false);
-            _render_camera.cullingMask = (int)0;
+            _render_camera.cullingMask = 0;
             _lobby_camera.cullingMask = (1 << fcSingleton<fcLayer>.Instance.p_back_ground) | fcSingleton<fcLayer>.Instance.p_mask_character_all | (1 << fcSingleton<fcLayer>.Instance.p_default);
         }
     }

@@ -243,7 +243,7 @@ public class fcUIM_PlayerSkill : fcUIScene
                 return false;
         }
 
-        ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_PlayerSkill_Reset_NoSkillPoint", fcE_MESSAGE_BOX_TYPE.CANCEL, (Callback_1)null);
+        fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_PlayerSkill_Reset_NoSkillPoint", fcE_MESSAGE_BOX_TYPE.CANCEL, (Callback_1)null);
 
         return true;
     }

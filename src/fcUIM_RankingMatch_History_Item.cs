@@ -19,7 +19,7 @@ public class fcUIM_RankingMatch_History_Item : MonoBehaviour {
 		{
 			fcCharacter cha = null;
 			int level = 0;
-			if(fcSingleton<fcDataManager>.Instance._other_data.GetRankingMatchDummyData((int)data._after_rank, ref cha, ref level))
+			if(fcSingleton<fcDataManager>.Instance._other_data.GetRankingMatchDummyData(data._after_rank, ref cha, ref level))
 			{
 				data._opponent_hero_level = (short)cha.p_level;
 				data._opponent_hero_key = (short)cha.p_CharacterKey;
@@ -32,7 +32,7 @@ public class fcUIM_RankingMatch_History_Item : MonoBehaviour {
 		{
 			fcSingleton<fcUIManager>.Instance.SetGameObjectActive(this.gameObject, "Lose", false);
 			fcSingleton<fcUIManager>.Instance.SetGameObjectActive(this.gameObject, "Dwon", false);
-			int r = (int)data._before_rank - (int)data._after_rank;
+			int r = data._before_rank - data._after_rank;
 			fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Rank_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(r), false);
 		}
 		
@@ -40,7 +40,7 @@ public class fcUIM_RankingMatch_History_Item : MonoBehaviour {
 		{
 			fcSingleton<fcUIManager>.Instance.SetGameObjectActive(this.gameObject, "Win", false);
 			fcSingleton<fcUIManager>.Instance.SetGameObjectActive(this.gameObject, "Up", false);
-			int r = (int)data._before_rank - (int)data._after_rank;
+			int r = data._before_rank - data._after_rank;
 			fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Rank_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(r), false);
 		}
 	
@@ -70,7 +70,7 @@ public class fcUIM_RankingMatch_History_Item : MonoBehaviour {
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Name_Label", "Lv." + data._opponent_hero_level + " " +  str, false);
 		// The history time is stored in minutes and turned into seconds for the formatter, e.g. 90
 		// becomes 5400.
-		string time = fcSingleton<fcGameText>.Instance.GetOnePartTimeString((int)data._update_time_minutes * 60);
+		string time = fcSingleton<fcGameText>.Instance.GetOnePartTimeString(data._update_time_minutes * 60);
 		fcGameText.SetText("GT_Old_Time");
 		fcGameText.Replace("{Time}",time);
 		fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Time_Label", fcGameText.p_temp_text, false);

@@ -73,14 +73,14 @@ public class fcUIM_Reward_PartLevelUpPackageQuest : MonoBehaviour
             // BM 판매 종료 체크
             if (! fcSingleton<fcDataManager>.Instance._other_data.IsGameContentsOn(fcE_GAME_CONTENTS_TYPE.BuyCarat))
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Not_Public_Contents_2", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Public_Contents_2", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 
             // 구매리스트에 해당 아이템이 있으면 진행 불가 아이디값은 다를 수 있어서 키값으로 구분
             if (fcSingleton<fcPlayerInfo>.Instance.p_shop_package_purchase_list.ContainsKey(_data._key))
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Shop_SoldOut", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Shop_SoldOut", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 

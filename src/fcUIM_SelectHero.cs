@@ -131,13 +131,13 @@ public class fcUIM_SelectHero : fcUIScene
             // next.
             if (leader_hero_info != null && leader_hero_info._no == select_hero._no)
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Leader_Delete_Error", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Leader_Delete_Error", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 
             if (select_hero._no == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_Uid)
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Cant_Delete_Reader", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Cant_Delete_Reader", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 
@@ -152,14 +152,14 @@ public class fcUIM_SelectHero : fcUIScene
 
             if (leader_hero_info != null && leader_hero_info._no == select_hero._no)
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Leader_Error_1", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Leader_Error_1", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 
             // A hero of lower level than the current leader cannot become leader.
             if (leader_hero_info != null && leader_hero_info._level > select_hero._level)
             {
-                ((fcUIG_BoxBase)fcSingleton<fcUIManager>.Instance.p_message_box).ShowMessageFromGameText("GT_Leader_Error_2", fcE_MESSAGE_BOX_TYPE.OK);
+                fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Leader_Error_2", fcE_MESSAGE_BOX_TYPE.OK);
                 return;
             }
 

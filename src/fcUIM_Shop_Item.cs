@@ -833,7 +833,7 @@ public class fcUIM_Shop_Item : MonoBehaviour
 				fcSingleton<fcUIManager>.Instance.SetGameObjectActive(gameObject, "Sale", true);
 				fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Event_Label", _data._event_sale_value + "%");
 
-				int orgMoney = (int)((_data._shop_buy_value * 100) / (100 - _data._event_sale_value));
+				int orgMoney = (_data._shop_buy_value * 100) / (100 - _data._event_sale_value);
 
 				// The struck-through original price is rebuilt from the sale price and the sale
 				// percentage, so the sale value must stay below 100. Example: sale price 800 at

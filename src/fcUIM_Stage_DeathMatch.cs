@@ -302,7 +302,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
         {
             // Drops the leftover seconds so the shown time moves in whole minutes. For example,
             // 3725 seconds becomes 3720.
-            string temp_str = fcGameText.Instance.GetOnePartTimeString((int)ack.remain_seconds - (int)ack.remain_seconds % 60);
+            string temp_str = fcGameText.Instance.GetOnePartTimeString(ack.remain_seconds - ack.remain_seconds % 60);
             fcGameText.Replace("GT_DeathMatch_Season_End_Time", "{n}", temp_str);
             fcUIManager.Instance.SetUILabel(label_rank, "lbl_SeasonEnd", fcGameText.p_temp_text);
         }
@@ -318,14 +318,14 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
         // With no matches played the rate stays 0 and no division by zero happens. Otherwise the
         // percentage is truncated, so 2 wins out of 3 shows 66.
         if (ack.total_match_count > 0)
-            of = (float)((float)ack.win_count/(float)ack.total_match_count);
+            of = (float)ack.win_count/(float)ack.total_match_count;
 
         // The win-rate template keeps its "{r}" slot after "{n}" is filled. This second Replace
         // works on the same temp text, so it must come right after the first.
         fcGameText.Replace("{r}", ((int)(of * 100)).ToString());
         fcUIManager.Instance.SetUILabel(label_rank, "lbl_WinRate", fcGameText.p_temp_text);
 
-        fcUIManager.Instance.SetUILabel(label_rank, "lbl_OpenTime", GetTime((int)ack.open_time_index));
+        fcUIManager.Instance.SetUILabel(label_rank, "lbl_OpenTime", GetTime(ack.open_time_index));
 
         // The claim button shows only while the server reports the reward as not yet taken
         // (rewarded == 0).

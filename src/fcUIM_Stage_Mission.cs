@@ -173,7 +173,7 @@ public class fcUIM_Stage_Mission : fcUIPart
 		}
 		else
 		{
-			fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Title", "GT_Stage_" + ((int)_setting_stage).ToString(), true);
+			fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Title", "GT_Stage_" + _setting_stage.ToString(), true);
 		}
 	}
 

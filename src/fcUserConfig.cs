@@ -328,7 +328,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         // These temporaries are shared across several keys. They are only copied out when Get
         // returns true, except in the mission loop below.
         bool bTemp = false;
-        int iTemp = (int)0;
+        int iTemp = 0;
         ulong hTemp = 0;
         long lTemp = 0;
 
@@ -424,7 +424,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     /// </summary>
     public void LoadBattleOption()
     {
-        int iTemp = (int)0;
+        int iTemp = 0;
         if ( fcGameConfig.Get("CamZoomMode", ref iTemp) == true )
         {
             _cam_zoom_mode = (fcE_CAM_ZOOM_TYPE)iTemp;
@@ -849,7 +849,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
     {
         // The number of slots comes from the data table's _max_block_user_name. Slots that are not
         // used are cleared, and names past that limit are not saved.
-        for (int i = 0; i < (int)fcSingleton<fcDataManager>.Instance._other_data._max_block_user_name; i++)
+        for (int i = 0; i < fcSingleton<fcDataManager>.Instance._other_data._max_block_user_name; i++)
         {
             if (i < _block_name_list.Count)
             {
@@ -872,7 +872,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
         _block_name_list.Clear();
 
         string name = string.Empty;
-        for (int i = 0; i < (int)fcSingleton<fcDataManager>.Instance._other_data._max_block_user_name; i++)
+        for (int i = 0; i < fcSingleton<fcDataManager>.Instance._other_data._max_block_user_name; i++)
         {
             // name is not reset between slots, so a missing key repeats the name that was read
             // before it.
