@@ -19,7 +19,7 @@ public class fcPacket_UpdateHpAndManaAck : fcPacketBase
 
 	public fcPacket_UpdateHpAndManaAck()
 	{
-		type			= 11015;
+		type			= (ushort)fcPacketType.Packet_UpdateHpAndManaAck;
 	}
     /// <summary>
     /// Parses an HP and mana update that holds a byte count followed by that many entries, so at
@@ -63,7 +63,7 @@ public class fcPacket_UpdateStatInfoAck : fcPacketBase
 
 	public fcPacket_UpdateStatInfoAck()
 	{
-		type			= 11017;
+		type			= (ushort)fcPacketType.Packet_UpdateStatInfoAck;
 	}
     /// <summary>
     /// Reads the move and attack speed of one unit. The unit id is a ushort here, while other
@@ -91,7 +91,7 @@ public class fcPacket_CharacterAIInfoAck : fcPacketBase
 
 	public fcPacket_CharacterAIInfoAck()
 	{
-		type			= 11018;
+		type			= (ushort)fcPacketType.Packet_CharacterAIInfoAck;
 	}
     /// <summary>
     /// Same count-then-entries layout as the HP and mana update, with the same grow-only rule for
@@ -128,7 +128,7 @@ public class fcPacket_HeroEnterOrLeaveInfoAck : fcPacketBase
 
 	public fcPacket_HeroEnterOrLeaveInfoAck()
 	{
-		type			= 11024;
+		type			= (ushort)fcPacketType.Packet_HeroEnterOrLeaveInfoAck;
 	}
     /// <summary>
     /// Reads is_enter and then is_disconnect. Both are single bools, so swapping their order would
@@ -157,7 +157,7 @@ public class fcPacket_AutoTargetReq : fcPacketBase
 
 	public fcPacket_AutoTargetReq()
 	{
-		type			= 11025;
+		type			= (ushort)fcPacketType.Packet_AutoTargetReq;
 	}
 
     /// <summary>
@@ -181,7 +181,7 @@ public class fcPacket_AutoSkillReq : fcPacketBase
 
 	public fcPacket_AutoSkillReq()
 	{
-		type			= 11026;
+		type			= (ushort)fcPacketType.Packet_AutoSkillReq;
 	}
 
     /// <summary>
@@ -205,7 +205,7 @@ public class fcPacket_AutoSkillAck : fcPacketBase
 
 	public fcPacket_AutoSkillAck()
 	{
-		type			= 11027;
+		type			= (ushort)fcPacketType.Packet_AutoSkillAck;
 	}
     /// <summary>
     /// Echoes the two auto flags from the request. Both are read after tmp1 alone, with no tmp2,
@@ -231,7 +231,7 @@ public class fcPacket_NormalAttackTargetReq : fcPacketBase
 
 	public fcPacket_NormalAttackTargetReq()
 	{
-		type			= 11028;
+		type			= (ushort)fcPacketType.Packet_NormalAttackTargetReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -249,7 +249,7 @@ public class fcPacket_SetNextTargetReq : fcPacketBase
 
 	public fcPacket_SetNextTargetReq()
 	{
-		type			= 11029;
+		type			= (ushort)fcPacketType.Packet_SetNextTargetReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -267,7 +267,7 @@ public class fcPacket_ResurrectionReq : fcPacketBase
 
 	public fcPacket_ResurrectionReq()
 	{
-		type			= 11030;
+		type			= (ushort)fcPacketType.Packet_ResurrectionReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -286,7 +286,7 @@ public class fcPacket_ResurrectionAck : fcPacketBase
 
 	public fcPacket_ResurrectionAck()
 	{
-		type			= 11031;
+		type			= (ushort)fcPacketType.Packet_ResurrectionAck;
 	}
 
     /// <summary>
@@ -313,7 +313,7 @@ public class fcPacket_UsePotionReq : fcPacketBase
 
 	public fcPacket_UsePotionReq()
 	{
-		type			= 11032;
+		type			= (ushort)fcPacketType.Packet_UsePotionReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -335,7 +335,7 @@ public class fcPacket_SetPotionInfoAck : fcPacketBase
 	//---------------------------------------------------------------------------------
 	public fcPacket_SetPotionInfoAck()
 	{
-		type			= 11033;
+		type			= (ushort)fcPacketType.Packet_SetPotionInfoAck;
 	}
 
     /// <summary>
@@ -365,7 +365,7 @@ public class fcPacket_PlayCutSceneAck : fcPacketBase
 
 	public fcPacket_PlayCutSceneAck()
 	{
-		type			= 11034;
+		type			= (ushort)fcPacketType.Packet_PlayCutSceneAck;
 	}
 
     protected override int _ByteToPacket(byte[] data)
@@ -387,7 +387,7 @@ public class fcPacket_EndCutSceneReq : fcPacketBase
 
 	public fcPacket_EndCutSceneReq()
 	{
-		type			= 11035;
+		type			= (ushort)fcPacketType.Packet_EndCutSceneReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -403,7 +403,7 @@ public class fcPacket_EndCutSceneAck : fcPacketBase
 
 	public fcPacket_EndCutSceneAck()
 	{
-		type			= 11036;
+		type			= (ushort)fcPacketType.Packet_EndCutSceneAck;
 	}
 
     protected override int _ByteToPacket(byte[] data)
@@ -425,7 +425,7 @@ public class fcPacket_SetBattleSpeedReq : fcPacketBase
 
 	public fcPacket_SetBattleSpeedReq()
 	{
-		type			= 11037;
+		type			= (ushort)fcPacketType.Packet_SetBattleSpeedReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -445,7 +445,7 @@ public class fcPacket_ActiveObstacleAck : fcPacketBase
 
 	public fcPacket_ActiveObstacleAck()
 	{
-		type			= 11038;
+		type			= (ushort)fcPacketType.Packet_ActiveObstacleAck;
 	}
 
     protected override int _ByteToPacket(byte[] data)
@@ -505,7 +505,7 @@ public class fcPacket_WarpPositionAck : fcPacketBase
 
 	public fcPacket_WarpPositionAck()
 	{
-		type			= 11040;
+		type			= (ushort)fcPacketType.Packet_WarpPositionAck;
 	}
     protected override int _ByteToPacket(byte[] data)
     {       
@@ -529,7 +529,7 @@ public class fcPacket_BattleScoreReq : fcPacketBase
 
 	public fcPacket_BattleScoreReq()
 	{
-		type			= 11041;
+		type			= (ushort)fcPacketType.Packet_BattleScoreReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -549,7 +549,7 @@ public class fcPacket_BattleScoreAck : fcPacketBase
 
 	public fcPacket_BattleScoreAck()
 	{
-		type			= 11042;
+		type			= (ushort)fcPacketType.Packet_BattleScoreAck;
 	}
     /// <summary>
     /// The start and end flags are read before the count, so the entries always follow both bools.
@@ -584,7 +584,7 @@ public class fcPacket_BattleZoneReturnReq : fcPacketBase
 
 	public fcPacket_BattleZoneReturnReq()
 	{
-		type			= 11043;
+		type			= (ushort)fcPacketType.Packet_BattleZoneReturnReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -601,7 +601,7 @@ public class fcPacket_BattleZoneRemainTimeAck : fcPacketBase
 
 	public fcPacket_BattleZoneRemainTimeAck()
 	{
-		type			= 11044;
+		type			= (ushort)fcPacketType.Packet_BattleZoneRemainTimeAck;
 	}
     protected override int _ByteToPacket(byte[] data)
     {       
@@ -623,7 +623,7 @@ public class fcPacket_ActiveMapEventAck : fcPacketBase
 
 	public fcPacket_ActiveMapEventAck()
 	{
-		type			= 11045;
+		type			= (ushort)fcPacketType.Packet_ActiveMapEventAck;
 	}
     protected override int _ByteToPacket(byte[] data)
     {       
@@ -646,7 +646,7 @@ public class fcPacket_ActiveMapEventListAck : fcPacketBase
 
 	public fcPacket_ActiveMapEventListAck()
 	{
-		type			= 11046;
+		type			= (ushort)fcPacketType.Packet_ActiveMapEventListAck;
 	}
     /// <summary>
     /// Map event list, starting at 10 slots and grown to info_count only when the count is larger.
@@ -678,7 +678,7 @@ public class fcPacket_BattleRunAck : fcPacketBase
 
 	public fcPacket_BattleRunAck()
 	{
-		type			= 11047;
+		type			= (ushort)fcPacketType.Packet_BattleRunAck;
 	}
     protected override int _ByteToPacket(byte[] data)
     {       
@@ -698,7 +698,7 @@ public class fcPacket_SetNormalPlayTimeAck : fcPacketBase
 
 	public fcPacket_SetNormalPlayTimeAck()
 	{
-		type			= 11048;
+		type			= (ushort)fcPacketType.Packet_SetNormalPlayTimeAck;
 	}
     protected override int _ByteToPacket(byte[] data)
     {       
@@ -721,7 +721,7 @@ public class fcPacket_NotifyUpdateTeamScoreAck : fcPacketBase
 
 	public fcPacket_NotifyUpdateTeamScoreAck()
 	{
-		type			= 11049;
+		type			= (ushort)fcPacketType.Packet_NotifyUpdateTeamScoreAck;
 	}
     /// <summary>
     /// Reads exactly two team scores because the loop is bounded by the two-element array. Changing
@@ -756,7 +756,7 @@ public class fcPacket_NotifyFinishedDeathMatchAck : fcPacketBase
 
 	public fcPacket_NotifyFinishedDeathMatchAck()
 	{
-		type			= 11050;
+		type			= (ushort)fcPacketType.Packet_NotifyFinishedDeathMatchAck;
 	}
     /// <summary>
     /// The two team HP rates are read before death_match_mode, even though the mode is declared
@@ -789,7 +789,7 @@ public class fcPacket_MoveDirectionReq : fcPacketBase
 
 	public fcPacket_MoveDirectionReq()
 	{
-		type			= 11051;
+		type			= (ushort)fcPacketType.Packet_MoveDirectionReq;
 	}
 
     /// <summary>
@@ -811,7 +811,7 @@ public class fcPacket_HeroTargetTypeReq : fcPacketBase
 
 	public fcPacket_HeroTargetTypeReq()
 	{
-		type			= 11052;
+		type			= (ushort)fcPacketType.Packet_HeroTargetTypeReq;
 	}
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -830,7 +830,7 @@ public class fcPacket_SetBattleLocationPointReq : fcPacketBase
 
 	public fcPacket_SetBattleLocationPointReq()
 	{
-		type			= 11053;
+		type			= (ushort)fcPacketType.Packet_SetBattleLocationPointReq;
 	}
 
     /// <summary>
@@ -852,7 +852,7 @@ public class fcPacket_SetBattleLocationPointAck : fcPacketBase
 
 	public fcPacket_SetBattleLocationPointAck()
 	{
-		type			= 11054;
+		type			= (ushort)fcPacketType.Packet_SetBattleLocationPointAck;
 	}
 
     /// <summary>
@@ -878,7 +878,7 @@ public class fcPacket_GetCommunityGatewayInfoReq : fcPacketBase
 
 	public fcPacket_GetCommunityGatewayInfoReq()
 	{
-		type			= 19104;
+		type			= (ushort)fcPacketType.Packet_GetCommunityGatewayInfoReq;
 	}
 
     /// <summary>
@@ -899,7 +899,7 @@ public class fcPacket_GetCommunityGatewayInfoAck : fcPacketBase
 	//---------------------------------------------------------------------------------
 	public fcPacket_GetCommunityGatewayInfoAck()
 	{
-		type			= 19105;
+		type			= (ushort)fcPacketType.Packet_GetCommunityGatewayInfoAck;
 	}
 
     /// <summary>
@@ -941,7 +941,7 @@ public class fcPacket_RegisterToStringGroupReq : fcPacketBase
 	//---------------------------------------------------------------------------------
 	public fcPacket_RegisterToStringGroupReq()
 	{
-		type			= 19106;
+		type			= (ushort)fcPacketType.Packet_RegisterToStringGroupReq;
 	}
     /// <summary>
     /// The write order here is the wire order. name, old_group and group are char arrays sized 13,
@@ -997,7 +997,7 @@ public class fcPacket_RegisterToStringGroupAck : fcPacketBase
 	//---------------------------------------------------------------------------------
 	public fcPacket_RegisterToStringGroupAck()
 	{
-		type			= 19107;
+		type			= (ushort)fcPacketType.Packet_RegisterToStringGroupAck;
 	}
 
     /// <summary>
@@ -1041,7 +1041,7 @@ public class fcPacket_RegisterToScalarGroupReq : fcPacketBase
 
 	public fcPacket_RegisterToScalarGroupReq()
 	{
-		type			= 19108;
+		type			= (ushort)fcPacketType.Packet_RegisterToScalarGroupReq;
 	}
     /// <summary>
     /// Same prefix as the string group request, but group is a long here, and there is no
@@ -1083,7 +1083,7 @@ public class fcPacket_RegisterToScalarGroupAck : fcPacketBase
 
 	public fcPacket_RegisterToScalarGroupAck()
 	{
-		type			= 19109;
+		type			= (ushort)fcPacketType.Packet_RegisterToScalarGroupAck;
 	}
     /// <summary>
     /// Mirrors the scalar request, then adds count after group and before enable_notification.
@@ -1118,7 +1118,7 @@ public class fcPacket_NotifyRegisteredToStringGroupAck : fcPacketBase
 	public char[]		name			= new char[13];
 	public fcPacket_NotifyRegisteredToStringGroupAck()
 	{
-		type			= 19110;
+		type			= (ushort)fcPacketType.Packet_NotifyRegisteredToStringGroupAck;
 	}
 
     /// <summary>
@@ -1156,7 +1156,7 @@ public class fcPacket_NotifyRegisteredToScalarGroupAck : fcPacketBase
 
 	public fcPacket_NotifyRegisteredToScalarGroupAck()
 	{
-		type			= 19111;
+		type			= (ushort)fcPacketType.Packet_NotifyRegisteredToScalarGroupAck;
 	}
 
     /// <summary>
@@ -1192,7 +1192,7 @@ public class fcPacket_NotifyUnregisteredFromStringGroupAck : fcPacketBase
 
 	public fcPacket_NotifyUnregisteredFromStringGroupAck()
 	{
-		type			= 19117;
+		type			= (ushort)fcPacketType.Packet_NotifyUnregisteredFromStringGroupAck;
 	}
 
     /// <summary>
@@ -1228,7 +1228,7 @@ public class fcPacket_NotifyUnregisteredFromScalarGroupAck : fcPacketBase
 
 	public fcPacket_NotifyUnregisteredFromScalarGroupAck()
 	{
-		type			= 19118;
+		type			= (ushort)fcPacketType.Packet_NotifyUnregisteredFromScalarGroupAck;
 	}
 
     /// <summary>
@@ -1264,7 +1264,7 @@ public class fcPacket_EnableNotificationToStringGroupReq : fcPacketBase
 
 	public fcPacket_EnableNotificationToStringGroupReq()
 	{
-		type			= 19119;
+		type			= (ushort)fcPacketType.Packet_EnableNotificationToStringGroupReq;
 	}
     /// <summary>
     /// group is written before account_no, unlike the registration request where account_no comes
@@ -1307,7 +1307,7 @@ public class fcPacket_EnableNotificationToStringGroupAck : fcPacketBase
 	//---------------------------------------------------------------------------------
 	public fcPacket_EnableNotificationToStringGroupAck()
 	{
-		type			= 19120;
+		type			= (ushort)fcPacketType.Packet_EnableNotificationToStringGroupAck;
 	}
 
     /// <summary>
@@ -1342,7 +1342,7 @@ public class fcPacket_EnableNotificationToScalarGroupReq : fcPacketBase
 
 	public fcPacket_EnableNotificationToScalarGroupReq()
 	{
-		type			= 19121;
+		type			= (ushort)fcPacketType.Packet_EnableNotificationToScalarGroupReq;
 	}
     /// <summary>
     /// Scalar variant of the notification toggle. The 8-byte group precedes account_no, as in the

@@ -19,7 +19,7 @@ public class fcPacket_NotifyGuildWarKillPointAck : fcPacketBase
 	{
 		// The message id must match the server's id for this message, or the reply is never routed
 		// to this class.
-		type	= 20822;
+		type	= (ushort)fcPacketType.Packet_NotifyGuildWarKillPointAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -54,7 +54,7 @@ public class fcPacket_GetHeroListReq : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroListReq()
 	{
-		type	= 11101;
+		type	= (ushort)fcPacketType.Packet_GetHeroListReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -84,7 +84,7 @@ public class fcPacket_GetHeroListAck : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroListAck()
 	{
-		type	= 11102;
+		type	= (ushort)fcPacketType.Packet_GetHeroListAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -128,7 +128,7 @@ public class fcPacket_CreateHeroReq : fcPacketBase
 	//==========================================
 	public fcPacket_CreateHeroReq()
 	{
-		type	= 11103;
+		type	= (ushort)fcPacketType.Packet_CreateHeroReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -156,7 +156,7 @@ public class fcPacket_CreateHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_CreateHeroAck()
 	{
-		type	= 11104;
+		type	= (ushort)fcPacketType.Packet_CreateHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -186,7 +186,7 @@ public class fcPacket_DeleteHeroReq : fcPacketBase
 	//==========================================
 	public fcPacket_DeleteHeroReq()
 	{
-		type	= 11105;
+		type	= (ushort)fcPacketType.Packet_DeleteHeroReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -212,7 +212,7 @@ public class fcPacket_DeleteHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_DeleteHeroAck()
 	{
-		type	= 11106;
+		type	= (ushort)fcPacketType.Packet_DeleteHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -248,7 +248,7 @@ public class fcPacket_AddHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_AddHeroAck()
 	{
-		type	= 11107;
+		type	= (ushort)fcPacketType.Packet_AddHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -288,7 +288,7 @@ public class fcPacket_ChangeHeroReq : fcPacketBase
 	//==========================================
 	public fcPacket_ChangeHeroReq()
 	{
-		type	= 11108;
+		type	= (ushort)fcPacketType.Packet_ChangeHeroReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -316,7 +316,7 @@ public class fcPacket_ChangeHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_ChangeHeroAck()
 	{
-		type	= 11109;
+		type	= (ushort)fcPacketType.Packet_ChangeHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -354,7 +354,7 @@ public class fcPacket_UpdateHeroLevelAndExpAck : fcPacketBase
 	//==========================================
 	public fcPacket_UpdateHeroLevelAndExpAck()
 	{
-		type	= 11110;
+		type	= (ushort)fcPacketType.Packet_UpdateHeroLevelAndExpAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -391,7 +391,7 @@ public class fcPacket_SetLeaderHeroReq : fcPacketBase
 	//==========================================
 	public fcPacket_SetLeaderHeroReq()
 	{
-		type	= 11112;
+		type	= (ushort)fcPacketType.Packet_SetLeaderHeroReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -419,7 +419,7 @@ public class fcPacket_SetLeaderHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_SetLeaderHeroAck()
 	{
-		type	= 11113;
+		type	= (ushort)fcPacketType.Packet_SetLeaderHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -451,7 +451,7 @@ public class fcPacket_RestoreHeroReq : fcPacketBase
 	//==========================================
 	public fcPacket_RestoreHeroReq()
 	{
-		type	= 11114;
+		type	= (ushort)fcPacketType.Packet_RestoreHeroReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -477,7 +477,7 @@ public class fcPacket_RestoreHeroAck : fcPacketBase
 	//==========================================
 	public fcPacket_RestoreHeroAck()
 	{
-		type	= 11115;
+		type	= (ushort)fcPacketType.Packet_RestoreHeroAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -515,7 +515,7 @@ public class fcPacket_ItemListAck : fcPacketBase
 	//==========================================
 	public fcPacket_ItemListAck()
 	{
-		type	= 11201;
+		type	= (ushort)fcPacketType.Packet_ItemListAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -593,7 +593,7 @@ public class fcPacket_RemoveItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_RemoveItemAck()
 	{
-		type	= 11203;
+		type	= (ushort)fcPacketType.Packet_RemoveItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -626,7 +626,7 @@ public class fcPacket_EquipOnReq : fcPacketBase
 	//==========================================
 	public fcPacket_EquipOnReq()
 	{
-		type	= 11204;
+		type	= (ushort)fcPacketType.Packet_EquipOnReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -653,7 +653,7 @@ public class fcPacket_EquipOnAck : fcPacketBase
 	//==========================================
 	public fcPacket_EquipOnAck()
 	{
-		type	= 11205;
+		type	= (ushort)fcPacketType.Packet_EquipOnAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -684,7 +684,7 @@ public class fcPacket_EquipOffReq : fcPacketBase
 	//==========================================
 	public fcPacket_EquipOffReq()
 	{
-		type	= 11206;
+		type	= (ushort)fcPacketType.Packet_EquipOffReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -709,7 +709,7 @@ public class fcPacket_EquipOffAck : fcPacketBase
 	//==========================================
 	public fcPacket_EquipOffAck()
 	{
-		type	= 11207;
+		type	= (ushort)fcPacketType.Packet_EquipOffAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -743,7 +743,7 @@ public class fcPacket_SellItemReq : fcPacketBase
 	//==========================================
 	public fcPacket_SellItemReq()
 	{
-		type	= 11208;
+		type	= (ushort)fcPacketType.Packet_SellItemReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -770,7 +770,7 @@ public class fcPacket_SellItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_SellItemAck()
 	{
-		type	= 11209;
+		type	= (ushort)fcPacketType.Packet_SellItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -804,7 +804,7 @@ public class fcPacket_ReOptionReq : fcPacketBase
 	//==========================================
 	public fcPacket_ReOptionReq()
 	{
-		type	= 11210;
+		type	= (ushort)fcPacketType.Packet_ReOptionReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -835,7 +835,7 @@ public class fcPacket_ReOptionAck : fcPacketBase
 	//==========================================
 	public fcPacket_ReOptionAck()
 	{
-		type	= 11211;
+		type	= (ushort)fcPacketType.Packet_ReOptionAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -869,7 +869,7 @@ public class fcPacket_DismantleReq : fcPacketBase
 	//==========================================
 	public fcPacket_DismantleReq()
 	{
-		type	= 11212;
+		type	= (ushort)fcPacketType.Packet_DismantleReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -902,7 +902,7 @@ public class fcPacket_DismantleAck : fcPacketBase
 	//==========================================
 	public fcPacket_DismantleAck()
 	{
-		type	= 11213;
+		type	= (ushort)fcPacketType.Packet_DismantleAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -941,7 +941,7 @@ public class fcPacket_ReinforceReq : fcPacketBase
 	//==========================================
 	public fcPacket_ReinforceReq()
 	{
-		type	= 11214;
+		type	= (ushort)fcPacketType.Packet_ReinforceReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -970,7 +970,7 @@ public class fcPacket_ReinforceAck : fcPacketBase
 	//==========================================
 	public fcPacket_ReinforceAck()
 	{
-		type	= 11215;
+		type	= (ushort)fcPacketType.Packet_ReinforceAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1007,7 +1007,7 @@ public class fcPacket_InitOptionCountReq : fcPacketBase
 	//==========================================
 	public fcPacket_InitOptionCountReq()
 	{
-		type	= 11216;
+		type	= (ushort)fcPacketType.Packet_InitOptionCountReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1036,7 +1036,7 @@ public class fcPacket_InitOptionCountAck : fcPacketBase
 	//==========================================
 	public fcPacket_InitOptionCountAck()
 	{
-		type	= 11217;
+		type	= (ushort)fcPacketType.Packet_InitOptionCountAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1068,7 +1068,7 @@ public class fcPacket_SelectReOptionInfoAck : fcPacketBase
 	//==========================================
 	public fcPacket_SelectReOptionInfoAck()
 	{
-		type	= 11218;
+		type	= (ushort)fcPacketType.Packet_SelectReOptionInfoAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1103,7 +1103,7 @@ public class fcPacket_SelectReOptionReq : fcPacketBase
 	//==========================================
 	public fcPacket_SelectReOptionReq()
 	{
-		type	= 11219;
+		type	= (ushort)fcPacketType.Packet_SelectReOptionReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1130,7 +1130,7 @@ public class fcPacket_CharacterEquipListReq : fcPacketBase
 	//==========================================
 	public fcPacket_CharacterEquipListReq()
 	{
-		type	= 11220;
+		type	= (ushort)fcPacketType.Packet_CharacterEquipListReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1157,7 +1157,7 @@ public class fcPacket_CharacterEquipListAck : fcPacketBase
 	//==========================================
 	public fcPacket_CharacterEquipListAck()
 	{
-		type	= 11221;
+		type	= (ushort)fcPacketType.Packet_CharacterEquipListAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1192,7 +1192,7 @@ public class fcPacket_GetHeroInfoReq : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroInfoReq()
 	{
-		type	= 11222;
+		type	= (ushort)fcPacketType.Packet_GetHeroInfoReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1228,7 +1228,7 @@ public class fcPacket_GetHeroInfoAck : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroInfoAck()
 	{
-		type	= 11223;
+		type	= (ushort)fcPacketType.Packet_GetHeroInfoAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1275,7 +1275,7 @@ public class fcPacket_GetHeroEquipItemListAck : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroEquipItemListAck()
 	{
-		type	= 11224;
+		type	= (ushort)fcPacketType.Packet_GetHeroEquipItemListAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1317,7 +1317,7 @@ public class fcPacket_GetHeroSkillListReq : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroSkillListReq()
 	{
-		type	= 11225;
+		type	= (ushort)fcPacketType.Packet_GetHeroSkillListReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1350,7 +1350,7 @@ public class fcPacket_GetHeroSkillListAck : fcPacketBase
 	//==========================================
 	public fcPacket_GetHeroSkillListAck()
 	{
-		type	= 11226;
+		type	= (ushort)fcPacketType.Packet_GetHeroSkillListAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1391,7 +1391,7 @@ public class fcPacket_UseItemReq : fcPacketBase
 	//==========================================
 	public fcPacket_UseItemReq()
 	{
-		type	= 11227;
+		type	= (ushort)fcPacketType.Packet_UseItemReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1419,7 +1419,7 @@ public class fcPacket_UseItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_UseItemAck()
 	{
-		type	= 11228;
+		type	= (ushort)fcPacketType.Packet_UseItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1453,7 +1453,7 @@ public class fcPacket_SwapItemPositionReq : fcPacketBase
 	//==========================================
 	public fcPacket_SwapItemPositionReq()
 	{
-		type	= 11229;
+		type	= (ushort)fcPacketType.Packet_SwapItemPositionReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1482,7 +1482,7 @@ public class fcPacket_SwapItemPositionAck : fcPacketBase
 	//==========================================
 	public fcPacket_SwapItemPositionAck()
 	{
-		type	= 11230;
+		type	= (ushort)fcPacketType.Packet_SwapItemPositionAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1516,7 +1516,7 @@ public class fcPacket_MoveItemPositionReq : fcPacketBase
 	//==========================================
 	public fcPacket_MoveItemPositionReq()
 	{
-		type	= 11231;
+		type	= (ushort)fcPacketType.Packet_MoveItemPositionReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1543,7 +1543,7 @@ public class fcPacket_MoveItemPositionAck : fcPacketBase
 	//==========================================
 	public fcPacket_MoveItemPositionAck()
 	{
-		type	= 11232;
+		type	= (ushort)fcPacketType.Packet_MoveItemPositionAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1573,7 +1573,7 @@ public class fcPacket_SellItemMultiReq : fcPacketBase
 	//==========================================
 	public fcPacket_SellItemMultiReq()
 	{
-		type	= 11233;
+		type	= (ushort)fcPacketType.Packet_SellItemMultiReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1600,7 +1600,7 @@ public class fcPacket_SellItemMultiAck : fcPacketBase
 	//==========================================
 	public fcPacket_SellItemMultiAck()
 	{
-		type	= 11234;
+		type	= (ushort)fcPacketType.Packet_SellItemMultiAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1637,7 +1637,7 @@ public class fcPacket_ReinforceChangeReq : fcPacketBase
 	//==========================================
 	public fcPacket_ReinforceChangeReq()
 	{
-		type	= 11235;
+		type	= (ushort)fcPacketType.Packet_ReinforceChangeReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1668,7 +1668,7 @@ public class fcPacket_ReinforceChangeAck : fcPacketBase
 	//==========================================
 	public fcPacket_ReinforceChangeAck()
 	{
-		type	= 11236;
+		type	= (ushort)fcPacketType.Packet_ReinforceChangeAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1702,7 +1702,7 @@ public class fcPacket_CombinationItemReq : fcPacketBase
 	//==========================================
 	public fcPacket_CombinationItemReq()
 	{
-		type	= 11237;
+		type	= (ushort)fcPacketType.Packet_CombinationItemReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1727,7 +1727,7 @@ public class fcPacket_CombinationItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_CombinationItemAck()
 	{
-		type	= 11238;
+		type	= (ushort)fcPacketType.Packet_CombinationItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1759,7 +1759,7 @@ public class fcPacket_UpdateStateItemReq : fcPacketBase
 	//==========================================
 	public fcPacket_UpdateStateItemReq()
 	{
-		type	= 11239;
+		type	= (ushort)fcPacketType.Packet_UpdateStateItemReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1786,7 +1786,7 @@ public class fcPacket_UpdateStateItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_UpdateStateItemAck()
 	{
-		type	= 11240;
+		type	= (ushort)fcPacketType.Packet_UpdateStateItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )
@@ -1818,7 +1818,7 @@ public class fcPacket_SelectAbnormalKeyItemReq : fcPacketBase
 	//==========================================
 	public fcPacket_SelectAbnormalKeyItemReq()
 	{
-		type	= 11241;
+		type	= (ushort)fcPacketType.Packet_SelectAbnormalKeyItemReq;
 	}
 
 	protected override void _PacketToByte( fcByteStream stream )
@@ -1845,7 +1845,7 @@ public class fcPacket_SelectAbnormalKeyItemAck : fcPacketBase
 	//==========================================
 	public fcPacket_SelectAbnormalKeyItemAck()
 	{
-		type	= 11242;
+		type	= (ushort)fcPacketType.Packet_SelectAbnormalKeyItemAck;
 	}
 
 	protected override int _ByteToPacket( byte[] data )

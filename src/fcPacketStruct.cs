@@ -363,7 +363,7 @@ public class fcPacket_EnterTrainingzoneReq : fcPacketBase
     public ulong sender_player_no;
     public fcPacket_EnterTrainingzoneReq()
     {
-        type = 20402;
+        type = (ushort)fcPacketType.Packet_EnterTrainingzoneReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -381,7 +381,7 @@ public class fcPacket_EnterTrainingzoneAck : fcPacketBase
 
     public fcPacket_EnterTrainingzoneAck()
     {
-        type = 20403;
+        type = (ushort)fcPacketType.Packet_EnterTrainingzoneAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -406,7 +406,7 @@ public class fcPacket_SetTrainingzoneHostUidAck : fcPacketBase
 
     public fcPacket_SetTrainingzoneHostUidAck()
     {
-        type = 20406;
+        type = (ushort)fcPacketType.Packet_SetTrainingzoneHostUidAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -433,7 +433,7 @@ public class fcPacket_SetTrainingzoneHeroInfoAck : fcPacketBase
 
     public fcPacket_SetTrainingzoneHeroInfoAck()
     {
-        type = 20408;
+        type = (ushort)fcPacketType.Packet_SetTrainingzoneHeroInfoAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -467,7 +467,7 @@ public class fcPacket_AddMonsterTrainingzoneReq : fcPacketBase
 
     public fcPacket_AddMonsterTrainingzoneReq()
     {
-        type = 20409;
+        type = (ushort)fcPacketType.Packet_AddMonsterTrainingzoneReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -490,7 +490,7 @@ public class fcPacket_AdminCommandReq : fcPacketBase
 
     public fcPacket_AdminCommandReq()
     {
-        type = 10401;
+        type = (ushort)fcPacketType.Packet_AdminCommandReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -512,7 +512,7 @@ public class fcPacket_AngelStoneListReq : fcPacketBase
 
     public fcPacket_AngelStoneListReq()
     {
-        type = 20508;
+        type = (ushort)fcPacketType.Packet_AngelStoneListReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -532,7 +532,7 @@ public class fcPacket_AngelStoneListAck : fcPacketBase
 
     public fcPacket_AngelStoneListAck()
     {
-        type = 20509;
+        type = (ushort)fcPacketType.Packet_AngelStoneListAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -565,7 +565,7 @@ public class fcPacket_AngelStoneUpdateAck : fcPacketBase
 
     public fcPacket_AngelStoneUpdateAck()
     {
-        type = 20510;
+        type = (ushort)fcPacketType.Packet_AngelStoneUpdateAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -587,7 +587,7 @@ public class fcPacket_AngelStoneGradeUpReq : fcPacketBase
 
     public fcPacket_AngelStoneGradeUpReq()
     {
-        type = 20511;
+        type = (ushort)fcPacketType.Packet_AngelStoneGradeUpReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -605,7 +605,7 @@ public class fcPacket_AngelStoneGradeUpAck : fcPacketBase
 
     public fcPacket_AngelStoneGradeUpAck()
     {
-        type = 20512;
+        type = (ushort)fcPacketType.Packet_AngelStoneGradeUpAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -629,7 +629,7 @@ public class fcPacket_AngelStoneLevelUpReq : fcPacketBase
 
     public fcPacket_AngelStoneLevelUpReq()
     {
-        type = 20513;
+        type = (ushort)fcPacketType.Packet_AngelStoneLevelUpReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -650,7 +650,7 @@ public class fcPacket_AngelStoneLevelUpAck : fcPacketBase
 
     public fcPacket_AngelStoneLevelUpAck()
     {
-        type = 20514;
+        type = (ushort)fcPacketType.Packet_AngelStoneLevelUpAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -676,7 +676,7 @@ public class fcPacket_AngelStoneReinforceReq : fcPacketBase
 
     public fcPacket_AngelStoneReinforceReq()
     {
-        type = 20515;
+        type = (ushort)fcPacketType.Packet_AngelStoneReinforceReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -695,7 +695,7 @@ public class fcPacket_AngelStoneReinforceAck : fcPacketBase
 
     public fcPacket_AngelStoneReinforceAck()
     {
-        type = 20516;
+        type = (ushort)fcPacketType.Packet_AngelStoneReinforceAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -716,7 +716,7 @@ public class fcPacket_AuthorizeReq : fcPacketBase
 
     public fcPacket_AuthorizeReq()
     {
-        type = 9001;
+        type = (ushort)fcPacketType.Packet_AuthorizeReq;
     }
 
     /// <summary>
@@ -746,7 +746,7 @@ public class fcPacket_PlayerLoginReq : fcPacketBase
     
     public fcPacket_PlayerLoginReq()
     {
-        type = 10101;
+        type = (ushort)fcPacketType.Packet_PlayerLoginReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -771,7 +771,7 @@ public class fcPacket_PlayerLoginAck : fcPacketBase
 
     public fcPacket_PlayerLoginAck()
     {
-        type = 10102;
+        type = (ushort)fcPacketType.Packet_PlayerLoginAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -795,7 +795,7 @@ public class fcPacket_GetPlayerListReq : fcPacketBase
 
     public fcPacket_GetPlayerListReq()
     {
-        type = 10207;
+        type = (ushort)fcPacketType.Packet_GetPlayerListReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -814,7 +814,7 @@ public class fcPacket_GetPlayerListAck : fcPacketBase
 
     public fcPacket_GetPlayerListAck()
     {
-        type = 10208;
+        type = (ushort)fcPacketType.Packet_GetPlayerListAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -845,7 +845,7 @@ public class fcPacket_CheckCredentialsReq : fcPacketBase
 
     public fcPacket_CheckCredentialsReq()
     {
-        type = 10105;
+        type = (ushort)fcPacketType.Packet_CheckCredentialsReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -873,7 +873,7 @@ public class fcPacket_CheckCredentialsAck : fcPacketBase
 
     public fcPacket_CheckCredentialsAck()
     {
-        type = 10106;
+        type = (ushort)fcPacketType.Packet_CheckCredentialsAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -894,7 +894,7 @@ public class fcPacket_KeepAliveReq : fcPacketBase
     /// </summary>
     public fcPacket_KeepAliveReq()
     {
-        type = 10107;
+        type = (ushort)fcPacketType.Packet_KeepAliveReq;
     }
 }
 //keep_alive_ack(10108)
@@ -902,7 +902,7 @@ public class fcPacket_KeepAliveAck : fcPacketBase
 {
     public fcPacket_KeepAliveAck()
     {
-        type = 10108;
+        type = (ushort)fcPacketType.Packet_KeepAliveAck;
     }
 }
 //start_battle_req(11001)
@@ -917,7 +917,7 @@ public class fcPacket_StartBattleReq : fcPacketBase
 
     public fcPacket_StartBattleReq()
     {
-        type = 11001;
+        type = (ushort)fcPacketType.Packet_StartBattleReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -958,7 +958,7 @@ public class fcPacket_StartBattleAck : fcPacketBase
 
     public fcPacket_StartBattleAck()
     {
-        type = 11002;
+        type = (ushort)fcPacketType.Packet_StartBattleAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -987,7 +987,7 @@ public class fcPacket_BattleClientStateReq : fcPacketBase
 
     public fcPacket_BattleClientStateReq()
     {
-        type = 11003;
+        type = (ushort)fcPacketType.Packet_BattleClientStateReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -1006,7 +1006,7 @@ public class fcPacket_FinishBattleReq : fcPacketBase
 
     public fcPacket_FinishBattleReq()
     {
-        type = 11004;
+        type = (ushort)fcPacketType.Packet_FinishBattleReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -1025,7 +1025,7 @@ public class fcPacket_FinishBattleAck : fcPacketBase
 
     public fcPacket_FinishBattleAck()
     {
-        type = 11005;
+        type = (ushort)fcPacketType.Packet_FinishBattleAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1047,7 +1047,7 @@ public class fcPacket_BattleRoomStateAck : fcPacketBase
 
     public fcPacket_BattleRoomStateAck()
     {
-        type = 11006;
+        type = (ushort)fcPacketType.Packet_BattleRoomStateAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1069,7 +1069,7 @@ public class fcPacket_CharacterListAck : fcPacketBase
 
     public fcPacket_CharacterListAck()
     {
-        type = 11007;
+        type = (ushort)fcPacketType.Packet_CharacterListAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1100,7 +1100,7 @@ public class fcPacket_PlayerHeroBattleInfoListAck : fcPacketBase
 
     public fcPacket_PlayerHeroBattleInfoListAck()
     {
-        type = 11008;
+        type = (ushort)fcPacketType.Packet_PlayerHeroBattleInfoListAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1131,7 +1131,7 @@ public class fcPacket_ChangeTargetReq : fcPacketBase
 
     public fcPacket_ChangeTargetReq()
     {
-        type = 11009;
+        type = (ushort)fcPacketType.Packet_ChangeTargetReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -1150,7 +1150,7 @@ public class fcPacket_ChangeTargetAck : fcPacketBase
 
     public fcPacket_ChangeTargetAck()
     {
-        type = 11010;
+        type = (ushort)fcPacketType.Packet_ChangeTargetAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1175,7 +1175,7 @@ public class fcPacket_AttackListAck : fcPacketBase
 
     public fcPacket_AttackListAck()
     {
-        type = 11011;
+        type = (ushort)fcPacketType.Packet_AttackListAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1207,7 +1207,7 @@ public class fcPacket_MovePositionReq : fcPacketBase
 
     public fcPacket_MovePositionReq()
     {
-        type = 11012;
+        type = (ushort)fcPacketType.Packet_MovePositionReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -1231,7 +1231,7 @@ public class fcPacket_UseSkillReq : fcPacketBase
 
     public fcPacket_UseSkillReq()
     {
-        type = 11013;
+        type = (ushort)fcPacketType.Packet_UseSkillReq;
     }
 
     override protected void _PacketToByte(fcByteStream stream)
@@ -1254,7 +1254,7 @@ public class fcPacket_AbnormalInfoAck : fcPacketBase
 
     public fcPacket_AbnormalInfoAck()
     {
-        type = 11014;
+        type = (ushort)fcPacketType.Packet_AbnormalInfoAck;
     }
 
     override protected int _ByteToPacket(byte[] data)
@@ -1284,7 +1284,7 @@ public class fcPacket_BattleSpeedAck : fcPacketBase
 
     public fcPacket_BattleSpeedAck()
     {
-        type = 11016;
+        type = (ushort)fcPacketType.Packet_BattleSpeedAck;
     }
 
     override protected int _ByteToPacket(byte[] data)

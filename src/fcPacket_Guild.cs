@@ -22,7 +22,7 @@ public class fcPacket_SearchGuildAdvancedReq : fcPacketBase
   /// </summary>
   public fcPacket_SearchGuildAdvancedReq()
   {
-    type = 19305;
+    type = (ushort)fcPacketType.Packet_SearchGuildAdvancedReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -53,7 +53,7 @@ public class fcPacket_SearchGuildAdvancedAck : fcPacketBase
 
   public fcPacket_SearchGuildAdvancedAck()
   {
-    type = 19306;
+    type = (ushort)fcPacketType.Packet_SearchGuildAdvancedAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -101,7 +101,7 @@ public class fcPacket_CreateGuildReq : fcPacketBase
 
   public fcPacket_CreateGuildReq()
   {
-    type = 19307;
+    type = (ushort)fcPacketType.Packet_CreateGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -129,7 +129,7 @@ public class fcPacket_CreateGuildAck : fcPacketBase
 
   public fcPacket_CreateGuildAck()
   {
-    type = 19308;
+    type = (ushort)fcPacketType.Packet_CreateGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -178,7 +178,7 @@ public class fcPacket_RequestToJoinGuildReq : fcPacketBase
 
   public fcPacket_RequestToJoinGuildReq()
   {
-    type = 19309;
+    type = (ushort)fcPacketType.Packet_RequestToJoinGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -201,7 +201,7 @@ public class fcPacket_RequestToJoinGuildAck : fcPacketBase
 
   public fcPacket_RequestToJoinGuildAck()
   {
-    type = 19310;
+    type = (ushort)fcPacketType.Packet_RequestToJoinGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -241,7 +241,7 @@ public class fcPacket_AcceptRequestToJoinGuildReq : fcPacketBase
 
   public fcPacket_AcceptRequestToJoinGuildReq()
   {
-    type = 19311;
+    type = (ushort)fcPacketType.Packet_AcceptRequestToJoinGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -264,7 +264,7 @@ public class fcPacket_AcceptRequestToJoinGuildAck : fcPacketBase
 
   public fcPacket_AcceptRequestToJoinGuildAck()
   {
-    type = 19312;
+    type = (ushort)fcPacketType.Packet_AcceptRequestToJoinGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -289,7 +289,7 @@ public class fcPacket_QuitGuildReq : fcPacketBase
 
   public fcPacket_QuitGuildReq()
   {
-    type = 19313;
+    type = (ushort)fcPacketType.Packet_QuitGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -311,7 +311,7 @@ public class fcPacket_QuitGuildAck : fcPacketBase
 
   public fcPacket_QuitGuildAck()
   {
-    type = 19314;
+    type = (ushort)fcPacketType.Packet_QuitGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -335,7 +335,7 @@ public class fcPacket_DeleteGuildReq : fcPacketBase
 
   public fcPacket_DeleteGuildReq()
   {
-    type = 19315;
+    type = (ushort)fcPacketType.Packet_DeleteGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -356,7 +356,7 @@ public class fcPacket_DeleteGuildAck : fcPacketBase
 
   public fcPacket_DeleteGuildAck()
   {
-    type = 19316;
+    type = (ushort)fcPacketType.Packet_DeleteGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -381,7 +381,7 @@ public class fcPacket_GetGuildInfoReq : fcPacketBase
 
   public fcPacket_GetGuildInfoReq()
   {
-    type = 19317;
+    type = (ushort)fcPacketType.Packet_GetGuildInfoReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -404,7 +404,7 @@ public class fcPacket_GetGuildInfoAck : fcPacketBase
 
   public fcPacket_GetGuildInfoAck()
   {
-    type = 19318;
+    type = (ushort)fcPacketType.Packet_GetGuildInfoAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -430,7 +430,7 @@ public class fcPacket_GetGuildSymbolAck : fcPacketBase
 
   public fcPacket_GetGuildSymbolAck()
   {
-    type = 19319;
+    type = (ushort)fcPacketType.Packet_GetGuildSymbolAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -458,7 +458,7 @@ public class fcPacket_GetGuildMemberListAck : fcPacketBase
 
   public fcPacket_GetGuildMemberListAck()
   {
-    type = 19320;
+    type = (ushort)fcPacketType.Packet_GetGuildMemberListAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -496,7 +496,7 @@ public class fcPacket_SetGuildMemberGradeReq : fcPacketBase
 
   public fcPacket_SetGuildMemberGradeReq()
   {
-    type = 19321;
+    type = (ushort)fcPacketType.Packet_SetGuildMemberGradeReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -520,7 +520,7 @@ public class fcPacket_SetGuildMemberGradeAck : fcPacketBase
 
   public fcPacket_SetGuildMemberGradeAck()
   {
-    type = 19322;
+    type = (ushort)fcPacketType.Packet_SetGuildMemberGradeAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -546,7 +546,7 @@ public class fcPacket_HandOverGuildMasterReq : fcPacketBase
 
   public fcPacket_HandOverGuildMasterReq()
   {
-    type = 19323;
+    type = (ushort)fcPacketType.Packet_HandOverGuildMasterReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -568,7 +568,7 @@ public class fcPacket_HandOverGuildMasterAck : fcPacketBase
 
   public fcPacket_HandOverGuildMasterAck()
   {
-    type = 19324;
+    type = (ushort)fcPacketType.Packet_HandOverGuildMasterAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -597,7 +597,7 @@ public class fcPacket_SetGuildInfoReq : fcPacketBase
 
   public fcPacket_SetGuildInfoReq()
   {
-    type = 19325;
+    type = (ushort)fcPacketType.Packet_SetGuildInfoReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -622,7 +622,7 @@ public class fcPacket_SetGuildInfoAck : fcPacketBase
 
   public fcPacket_SetGuildInfoAck()
   {
-    type = 19326;
+    type = (ushort)fcPacketType.Packet_SetGuildInfoAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -645,7 +645,7 @@ public class fcPacket_GetRequestsToJoinGuildReq : fcPacketBase
 
   public fcPacket_GetRequestsToJoinGuildReq()
   {
-    type = 19327;
+    type = (ushort)fcPacketType.Packet_GetRequestsToJoinGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -668,7 +668,7 @@ public class fcPacket_GetRequestsToJoinGuildAck : fcPacketBase
 
   public fcPacket_GetRequestsToJoinGuildAck()
   {
-    type = 19328;
+    type = (ushort)fcPacketType.Packet_GetRequestsToJoinGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -703,7 +703,7 @@ public class fcPacket_RejectRequestToJoinGuildReq : fcPacketBase
 
   public fcPacket_RejectRequestToJoinGuildReq()
   {
-    type = 19329;
+    type = (ushort)fcPacketType.Packet_RejectRequestToJoinGuildReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -725,7 +725,7 @@ public class fcPacket_RejectRequestToJoinGuildAck : fcPacketBase
 
   public fcPacket_RejectRequestToJoinGuildAck()
   {
-    type = 19330;
+    type = (ushort)fcPacketType.Packet_RejectRequestToJoinGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -750,7 +750,7 @@ public class fcPacket_SetGuildIntroductionReq : fcPacketBase
 
   public fcPacket_SetGuildIntroductionReq()
   {
-    type = 19331;
+    type = (ushort)fcPacketType.Packet_SetGuildIntroductionReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -773,7 +773,7 @@ public class fcPacket_SetGuildIntroductionAck : fcPacketBase
 
   public fcPacket_SetGuildIntroductionAck()
   {
-    type = 19332;
+    type = (ushort)fcPacketType.Packet_SetGuildIntroductionAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -799,7 +799,7 @@ public class fcPacket_SetGuildNoticeReq : fcPacketBase
 
   public fcPacket_SetGuildNoticeReq()
   {
-    type = 19333;
+    type = (ushort)fcPacketType.Packet_SetGuildNoticeReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -821,7 +821,7 @@ public class fcPacket_SetGuildNoticeAck : fcPacketBase
 
   public fcPacket_SetGuildNoticeAck()
   {
-    type = 19334;
+    type = (ushort)fcPacketType.Packet_SetGuildNoticeAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -846,7 +846,7 @@ public class fcPacket_SetGuildNationCodeReq : fcPacketBase
 
   public fcPacket_SetGuildNationCodeReq()
   {
-    type = 19335;
+    type = (ushort)fcPacketType.Packet_SetGuildNationCodeReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -868,7 +868,7 @@ public class fcPacket_SetGuildNationCodeAck : fcPacketBase
 
   public fcPacket_SetGuildNationCodeAck()
   {
-    type = 19336;
+    type = (ushort)fcPacketType.Packet_SetGuildNationCodeAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -892,7 +892,7 @@ public class fcPacket_GetNewRequestToJoinGuildAck : fcPacketBase
 
   public fcPacket_GetNewRequestToJoinGuildAck()
   {
-    type = 19337;
+    type = (ushort)fcPacketType.Packet_GetNewRequestToJoinGuildAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -915,7 +915,7 @@ public class fcPacket_GuildLevelUpReq : fcPacketBase
 
   public fcPacket_GuildLevelUpReq()
   {
-    type = 19338;
+    type = (ushort)fcPacketType.Packet_GuildLevelUpReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -936,7 +936,7 @@ public class fcPacket_GuildLevelUpAck : fcPacketBase
 
   public fcPacket_GuildLevelUpAck()
   {
-    type = 19339;
+    type = (ushort)fcPacketType.Packet_GuildLevelUpAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -960,7 +960,7 @@ public class fcPacket_GuildSkillListReq : fcPacketBase
 
   public fcPacket_GuildSkillListReq()
   {
-    type = 19340;
+    type = (ushort)fcPacketType.Packet_GuildSkillListReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -984,7 +984,7 @@ public class fcPacket_GuildSkillListAck : fcPacketBase
 
   public fcPacket_GuildSkillListAck()
   {
-    type = 19341;
+    type = (ushort)fcPacketType.Packet_GuildSkillListAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1020,7 +1020,7 @@ public class fcPacket_GuildSkillLevelUpReq : fcPacketBase
 
   public fcPacket_GuildSkillLevelUpReq()
   {
-    type = 19342;
+    type = (ushort)fcPacketType.Packet_GuildSkillLevelUpReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1044,7 +1044,7 @@ public class fcPacket_GuildSkillLevelUpAck : fcPacketBase
 
   public fcPacket_GuildSkillLevelUpAck()
   {
-    type = 19343;
+    type = (ushort)fcPacketType.Packet_GuildSkillLevelUpAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1069,7 +1069,7 @@ public class fcPacket_TakeOverGuildMasterReq : fcPacketBase
 
   public fcPacket_TakeOverGuildMasterReq()
   {
-    type = 19344;
+    type = (ushort)fcPacketType.Packet_TakeOverGuildMasterReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1089,7 +1089,7 @@ public class fcPacket_TakeOverGuildMasterAck : fcPacketBase
 
   public fcPacket_TakeOverGuildMasterAck()
   {
-    type = 19345;
+    type = (ushort)fcPacketType.Packet_TakeOverGuildMasterAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1113,7 +1113,7 @@ public class fcPacket_GetGuildWarInfoReq : fcPacketBase
 
   public fcPacket_GetGuildWarInfoReq()
   {
-    type = 20800;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1133,7 +1133,7 @@ public class fcPacket_GetGuildWarInfoNoneAck : fcPacketBase
 
   public fcPacket_GetGuildWarInfoNoneAck()
   {
-    type = 20801;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoNoneAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1156,7 +1156,7 @@ public class fcPacket_GetGuildWarInfoQueuedAck : fcPacketBase
 
   public fcPacket_GetGuildWarInfoQueuedAck()
   {
-    type = 20802;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoQueuedAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1185,7 +1185,7 @@ public class fcPacket_GetGuildWarInfoMatchedAck : fcPacketBase
 
   public fcPacket_GetGuildWarInfoMatchedAck()
   {
-    type = 20803;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoMatchedAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1224,7 +1224,7 @@ public class fcPacket_GetGuildWarInfoBattleAck : fcPacketBase
 
   public fcPacket_GetGuildWarInfoBattleAck()
   {
-    type = 20804;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoBattleAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1258,7 +1258,7 @@ public class fcPacket_GetGuildWarInfoBattleMembersAck : fcPacketBase
 
   public fcPacket_GetGuildWarInfoBattleMembersAck()
   {
-    type = 20805;
+    type = (ushort)fcPacketType.Packet_GetGuildWarInfoBattleMembersAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1294,7 +1294,7 @@ public class fcPacket_RequestGuildWarReq : fcPacketBase
 
   public fcPacket_RequestGuildWarReq()
   {
-    type = 20806;
+    type = (ushort)fcPacketType.Packet_RequestGuildWarReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1322,7 +1322,7 @@ public class fcPacket_RequestGuildWarAck : fcPacketBase
 
   public fcPacket_RequestGuildWarAck()
   {
-    type = 20807;
+    type = (ushort)fcPacketType.Packet_RequestGuildWarAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1359,7 +1359,7 @@ public class fcPacket_CancelGuildWarReq : fcPacketBase
 
   public fcPacket_CancelGuildWarReq()
   {
-    type = 20808;
+    type = (ushort)fcPacketType.Packet_CancelGuildWarReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1382,7 +1382,7 @@ public class fcPacket_CancelGuildWarAck : fcPacketBase
 
   public fcPacket_CancelGuildWarAck()
   {
-    type = 20809;
+    type = (ushort)fcPacketType.Packet_CancelGuildWarAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1414,7 +1414,7 @@ public class fcPacket_GetGuildWarMembersReq : fcPacketBase
 
   public fcPacket_GetGuildWarMembersReq()
   {
-    type = 20810;
+    type = (ushort)fcPacketType.Packet_GetGuildWarMembersReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1438,7 +1438,7 @@ public class fcPacket_GetGuildWarMembersAck : fcPacketBase
 
   public fcPacket_GetGuildWarMembersAck()
   {
-    type = 20811;
+    type = (ushort)fcPacketType.Packet_GetGuildWarMembersAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1475,7 +1475,7 @@ public class fcPacket_EnterGuildWarReq : fcPacketBase
 
   public fcPacket_EnterGuildWarReq()
   {
-    type = 20814;
+    type = (ushort)fcPacketType.Packet_EnterGuildWarReq;
   }
 
   protected override void _PacketToByte(fcByteStream stream)
@@ -1499,7 +1499,7 @@ public class fcPacket_NotifyGuildWarTowerCreatedAck : fcPacketBase
 
   public fcPacket_NotifyGuildWarTowerCreatedAck()
   {
-    type = 20819;
+    type = (ushort)fcPacketType.Packet_NotifyGuildWarTowerCreatedAck;
   }
 
   protected override int _ByteToPacket(byte[] data)
@@ -1523,7 +1523,7 @@ public class fcPacket_NotifyGuildWarFinishedAck : fcPacketBase
 
   public fcPacket_NotifyGuildWarFinishedAck()
   {
-    type = 20823;
+    type = (ushort)fcPacketType.Packet_NotifyGuildWarFinishedAck;
   }
 
   protected override int _ByteToPacket(byte[] data)

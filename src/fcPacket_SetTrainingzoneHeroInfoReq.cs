@@ -12,7 +12,7 @@ public class fcPacket_SetTrainingzoneHeroInfoReq : fcPacketBase
 
     public fcPacket_SetTrainingzoneHeroInfoReq()
     {
-        type = 20407;
+        type = (ushort)fcPacketType.Packet_SetTrainingzoneHeroInfoReq;
         // Filling every slot keeps serialization from hitting null.
         for (int i = 0; i < 10; ++i)
         {

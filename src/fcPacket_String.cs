@@ -21,7 +21,7 @@ public class fcPacket_EnableNotificationToScalarGroupAck : fcPacketBase
     {
         // Each packet class sets a distinct type number in its constructor; the numbers run in
         // pairs for request and reply, and some numbers in the sequence have no class here.
-        type = 19122;
+        type = (ushort)fcPacketType.Packet_EnableNotificationToScalarGroupAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -68,7 +68,7 @@ public class fcPacket_UnicastStringReq : fcPacketBase
 
     public fcPacket_UnicastStringReq()
     {
-        type = 19123;
+        type = (ushort)fcPacketType.Packet_UnicastStringReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -113,7 +113,7 @@ public class fcPacket_UnicastStringAck : fcPacketBase
 
     public fcPacket_UnicastStringAck()
     {
-        type = 19124;
+        type = (ushort)fcPacketType.Packet_UnicastStringAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -153,7 +153,7 @@ public class fcPacket_UnicastScalarReq : fcPacketBase
 
     public fcPacket_UnicastScalarReq()
     {
-        type = 19125;
+        type = (ushort)fcPacketType.Packet_UnicastScalarReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -191,7 +191,7 @@ public class fcPacket_UnicastScalarAck : fcPacketBase
 
     public fcPacket_UnicastScalarAck()
     {
-        type = 19126;
+        type = (ushort)fcPacketType.Packet_UnicastScalarAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -228,7 +228,7 @@ public class fcPacket_UnicastBinary16Req : fcPacketBase
 
     public fcPacket_UnicastBinary16Req()
     {
-        type = 19127;
+        type = (ushort)fcPacketType.Packet_UnicastBinary16Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -263,7 +263,7 @@ public class fcPacket_UnicastBinary16Ack : fcPacketBase
 
     public fcPacket_UnicastBinary16Ack()
     {
-        type = 19128;
+        type = (ushort)fcPacketType.Packet_UnicastBinary16Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -306,7 +306,7 @@ public class fcPacket_StringGroupcastStringReq : fcPacketBase
 
     public fcPacket_StringGroupcastStringReq()
     {
-        type = 19129;
+        type = (ushort)fcPacketType.Packet_StringGroupcastStringReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -339,7 +339,7 @@ public class fcPacket_StringGroupcastStringAck : fcPacketBase
 
     public fcPacket_StringGroupcastStringAck()
     {
-        type = 19130;
+        type = (ushort)fcPacketType.Packet_StringGroupcastStringAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -373,7 +373,7 @@ public class fcPacket_StringGroupcastScalarReq : fcPacketBase
 
     public fcPacket_StringGroupcastScalarReq()
     {
-        type = 19131;
+        type = (ushort)fcPacketType.Packet_StringGroupcastScalarReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -404,7 +404,7 @@ public class fcPacket_StringGroupcastScalarAck : fcPacketBase
 
     public fcPacket_StringGroupcastScalarAck()
     {
-        type = 19132;
+        type = (ushort)fcPacketType.Packet_StringGroupcastScalarAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -439,7 +439,7 @@ public class fcPacket_ScalarGroupcastStringReq : fcPacketBase
 
     public fcPacket_ScalarGroupcastStringReq()
     {
-        type = 19133;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastStringReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -470,7 +470,7 @@ public class fcPacket_ScalarGroupcastStringAck : fcPacketBase
 
     public fcPacket_ScalarGroupcastStringAck()
     {
-        type = 19134;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastStringAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -504,7 +504,7 @@ public class fcPacket_ScalarGroupcastScalarReq : fcPacketBase
 
     public fcPacket_ScalarGroupcastScalarReq()
     {
-        type = 19135;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastScalarReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -532,7 +532,7 @@ public class fcPacket_ScalarGroupcastScalarAck : fcPacketBase
 
     public fcPacket_ScalarGroupcastScalarAck()
     {
-        type = 19136;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastScalarAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -566,7 +566,7 @@ public class fcPacket_ScalarGroupcastBinary16Req : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary16Req()
     {
-        type = 19137;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary16Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -596,7 +596,7 @@ public class fcPacket_ScalarGroupcastBinary16Ack : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary16Ack()
     {
-        type = 19138;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary16Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -631,7 +631,7 @@ public class fcPacket_ScalarGroupcastBinary32Req : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary32Req()
     {
-        type = 19139;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary32Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -663,7 +663,7 @@ public class fcPacket_ScalarGroupcastBinary32Ack : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary32Ack()
     {
-        type = 19140;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary32Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -698,7 +698,7 @@ public class fcPacket_ScalarGroupcastBinary64Req : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary64Req()
     {
-        type = 19141;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary64Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -728,7 +728,7 @@ public class fcPacket_ScalarGroupcastBinary64Ack : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary64Ack()
     {
-        type = 19142;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary64Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -763,7 +763,7 @@ public class fcPacket_ScalarGroupcastBinary128Req : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary128Req()
     {
-        type = 19143;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary128Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -793,7 +793,7 @@ public class fcPacket_ScalarGroupcastBinary128Ack : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary128Ack()
     {
-        type = 19144;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary128Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -832,7 +832,7 @@ public class fcPacket_ScalarGroupcastBinary256Req : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary256Req()
     {
-        type = 19145;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary256Req;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -862,7 +862,7 @@ public class fcPacket_ScalarGroupcastBinary256Ack : fcPacketBase
 
     public fcPacket_ScalarGroupcastBinary256Ack()
     {
-        type = 19146;
+        type = (ushort)fcPacketType.Packet_ScalarGroupcastBinary256Ack;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -896,7 +896,7 @@ public class fcPacket_BroadcastStringAck : fcPacketBase
     /// </summary>
     public fcPacket_BroadcastStringAck()
     {
-        type = 19148;
+        type = (ushort)fcPacketType.Packet_BroadcastStringAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -922,7 +922,7 @@ public class fcPacket_BroadcastScalarAck : fcPacketBase
 
     public fcPacket_BroadcastScalarAck()
     {
-        type = 19150;
+        type = (ushort)fcPacketType.Packet_BroadcastScalarAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -955,7 +955,7 @@ public class fcPacket_HeraldAck : fcPacketBase
 
     public fcPacket_HeraldAck()
     {
-        type = 19151;
+        type = (ushort)fcPacketType.Packet_HeraldAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -983,7 +983,7 @@ public class fcPacket_GetPresentListReq : fcPacketBase
 
     public fcPacket_GetPresentListReq()
     {
-        type = 19160;
+        type = (ushort)fcPacketType.Packet_GetPresentListReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1004,7 +1004,7 @@ public class fcPacket_GetPresentListAck : fcPacketBase
 
     public fcPacket_GetPresentListAck()
     {
-        type = 19161;
+        type = (ushort)fcPacketType.Packet_GetPresentListAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1038,7 +1038,7 @@ public class fcPacket_GetNewPresentAck : fcPacketBase
 
     public fcPacket_GetNewPresentAck()
     {
-        type = 19162;
+        type = (ushort)fcPacketType.Packet_GetNewPresentAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1059,7 +1059,7 @@ public class fcPacket_SendPresentReq : fcPacketBase
 
     public fcPacket_SendPresentReq()
     {
-        type = 19163;
+        type = (ushort)fcPacketType.Packet_SendPresentReq;
     }
     /// <summary>
     /// This request carries only tmp1 and tmp2, with no present number or recipient field.
@@ -1077,7 +1077,7 @@ public class fcPacket_SendPresentAck : fcPacketBase
 
     public fcPacket_SendPresentAck()
     {
-        type = 19164;
+        type = (ushort)fcPacketType.Packet_SendPresentAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1099,7 +1099,7 @@ public class fcPacket_OpenPresentReq : fcPacketBase
 
     public fcPacket_OpenPresentReq()
     {
-        type = 19165;
+        type = (ushort)fcPacketType.Packet_OpenPresentReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1125,7 +1125,7 @@ public class fcPacket_OpenPresentAck : fcPacketBase
 
     public fcPacket_OpenPresentAck()
     {
-        type = 19166;
+        type = (ushort)fcPacketType.Packet_OpenPresentAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1169,7 +1169,7 @@ public class fcPacket_BuddyListReq : fcPacketBase
 
     public fcPacket_BuddyListReq()
     {
-        type = 19167;
+        type = (ushort)fcPacketType.Packet_BuddyListReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1192,7 +1192,7 @@ public class fcPacket_BuddyListAck : fcPacketBase
 
     public fcPacket_BuddyListAck()
     {
-        type = 19168;
+        type = (ushort)fcPacketType.Packet_BuddyListAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1233,7 +1233,7 @@ public class fcPacket_RequestBuddyReq : fcPacketBase
 
     public fcPacket_RequestBuddyReq()
     {
-        type = 19169;
+        type = (ushort)fcPacketType.Packet_RequestBuddyReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1252,7 +1252,7 @@ public class fcPacket_RequestBuddyAck : fcPacketBase
 
     public fcPacket_RequestBuddyAck()
     {
-        type = 19170;
+        type = (ushort)fcPacketType.Packet_RequestBuddyAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1276,7 +1276,7 @@ public class fcPacket_DeleteBuddyReq : fcPacketBase
 
     public fcPacket_DeleteBuddyReq()
     {
-        type = 19171;
+        type = (ushort)fcPacketType.Packet_DeleteBuddyReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1295,7 +1295,7 @@ public class fcPacket_DeleteBuddyAck : fcPacketBase
 
     public fcPacket_DeleteBuddyAck()
     {
-        type = 19172;
+        type = (ushort)fcPacketType.Packet_DeleteBuddyAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
@@ -1318,7 +1318,7 @@ public class fcPacket_GetBuddyRequestListReq : fcPacketBase
 
     public fcPacket_GetBuddyRequestListReq()
     {
-        type = 19173;
+        type = (ushort)fcPacketType.Packet_GetBuddyRequestListReq;
     }
 
     protected override void _PacketToByte(fcByteStream stream)
@@ -1339,7 +1339,7 @@ public class fcPacket_GetBuddyRequestListAck : fcPacketBase
 
     public fcPacket_GetBuddyRequestListAck()
     {
-        type = 19174;
+        type = (ushort)fcPacketType.Packet_GetBuddyRequestListAck;
     }
 
     protected override int _ByteToPacket(byte[] data)
