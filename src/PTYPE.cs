@@ -1,4 +1,4 @@
-// Packet ids under the names serialize.cs assigns to the ushort packet type; each is the fcPacketType id of the packet class that uses it.
+// Packet ids under the names Packet_SkillList_BattleReward_MovePath.cs assigns to the ushort packet type; each is the fcPacketType id of the packet class that uses it.
 public static class PTYPE
 {
 	public const ushort CS_UPGRADE_SKILL_LIST_ACK = (ushort)fcPacketType.Packet_SkillListInfoAck;
