@@ -435,55 +435,55 @@ public class fcUIM_TitleBar : fcUIGlobal
 				return;
 			}
 			this._stamina_info.SetActive(true);
-			int num = 0;
-			int num2 = 0;
+			int purchaseRight = 0;
+			int purchaseUsed = 0;
 			int vipLevel = fcSingleton<fcDataManager>.Instance.GetVipLevel((int)fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip_point);
 			if (this._select_stamina_type == fcE_STAMINA_TYPE.Normal)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.NormalMissionPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.NormalMissionPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.NormalMissionPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.NormalMissionPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.Raid)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.RaidMissionPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.RaidMissionPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.RaidMissionPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.RaidMissionPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.BattleZone)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.BattlezoneMissionPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.BattlezoneMissionPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.BattlezoneMissionPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.BattlezoneMissionPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.WorldBoss)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.WorldbossMissionPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.WorldbossMissionPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.WorldbossMissionPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.WorldbossMissionPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.DeathMatch)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.DeathMatchPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.DeathMatchPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.DeathMatchPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.DeathMatchPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.EndlessDungeon)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.EndlessDungeonPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.EndlessDungeonPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.EndlessDungeonPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.EndlessDungeonPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.NonePVPZone)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.NonePVPZoneMissionPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.NonePVPZoneMissionPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.NonePVPZoneMissionPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.NonePVPZoneMissionPurchaseRight);
 			}
 			else if (this._select_stamina_type == fcE_STAMINA_TYPE.GuildMatch)
 			{
-				num = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.GuildMatchPurchaseRight);
-				num2 = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.GuildMatchPurchaseRight);
+				purchaseRight = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(vipLevel, fcE_VIP_CONTENTS_TYPE.GuildMatchPurchaseRight);
+				purchaseUsed = fcSingleton<fcPlayerInfo>.Instance.GetVipContents(fcE_VIP_CONTENTS_TYPE.GuildMatchPurchaseRight);
 			}
 			// Remaining purchases are the VIP allowance minus the count already used. The label
 			// reads "remaining / allowance", for example 3 / 5 when 2 of 5 have been used.
-			int num3 = num - num2;
-			this._label_stamina_purchase_value.text = num3 + " / " + num;
+			int purchaseRemain = purchaseRight - purchaseUsed;
+			this._label_stamina_purchase_value.text = purchaseRemain + " / " + purchaseRight;
 			int missionInfoStaminaMaximum = fcSingleton<fcDataManager>.Instance._other_data.GetMissionInfoStaminaMaximum(this._select_stamina_type);
-			int num4 = 0;
+			int stamina = 0;
 			// Only stamina types numbered 8 or below have a timed recovery with per-type entries
 			// in m_stamina and m_next_stamina_second; higher types show the daily recharge text
 			// instead.
@@ -493,8 +493,8 @@ public class fcUIM_TitleBar : fcUIGlobal
 				// The recovery time is in seconds. A period shorter than one hour is shown in
 				// whole minutes, and a longer one in whole hours with the minutes dropped, so 5400
 				// s shows as 1 hour.
-				int num5 = missionInfoStaminaRecoveryTime / 60 / 60;
-				if (num5 <= 0)
+				int recoveryHours = missionInfoStaminaRecoveryTime / 60 / 60;
+				if (recoveryHours <= 0)
 				{
 					fcGameText.SetText("GT_Minutes");
 					fcGameText.Replace("{Value}", (missionInfoStaminaRecoveryTime / 60).ToString());
@@ -505,17 +505,17 @@ public class fcUIM_TitleBar : fcUIGlobal
 					fcGameText.Replace("{Value}", (missionInfoStaminaRecoveryTime / 60 / 60).ToString());
 				}
 				this._label_stamina_remain_time_value.text = fcGameText.p_temp_text;
-				num4 = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)this._select_stamina_type];
-				if (num4 < missionInfoStaminaMaximum)
+				stamina = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[(int)this._select_stamina_type];
+				if (stamina < missionInfoStaminaMaximum)
 				{
-					int num6 = 0;
+					int secondsToFull = 0;
 					// Time until this stamina type is full: each point still missing after the
 					// next one takes a full recovery period, and the point now recovering needs
 					// only its remaining seconds. With a maximum of 10, current 7, a recovery
 					// period of 600 s and 120 s left, this gives (10 - 7 - 1) * 600 + 120 = 1320 s
 					// from now.
-					num6 = (missionInfoStaminaMaximum - num4 - 1) * missionInfoStaminaRecoveryTime + fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_next_stamina_second[(int)this._select_stamina_type];
-					this._label_stamina_max_remain_value.text = DateTime.Now.AddSeconds((double)num6).ToShortTimeString();
+					secondsToFull = (missionInfoStaminaMaximum - stamina - 1) * missionInfoStaminaRecoveryTime + fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_next_stamina_second[(int)this._select_stamina_type];
+					this._label_stamina_max_remain_value.text = DateTime.Now.AddSeconds((double)secondsToFull).ToShortTimeString();
 				}
 				else
 				{
@@ -548,19 +548,19 @@ public class fcUIM_TitleBar : fcUIGlobal
 		this._label_money.text = fcSingleton<fcGameText>.Instance.GetNumberComma(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
 		this._label_carat.text = fcSingleton<fcGameText>.Instance.GetNumberComma(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat);
 		int missionInfoStaminaMaximum = fcSingleton<fcDataManager>.Instance._other_data.GetMissionInfoStaminaMaximum(this._select_stamina_type);
-		int num = 0;
-		int num2 = 0;
+		int stamina = 0;
+		int nextStaminaSecond = 0;
 		// WorldBoss and DeathMatch use daily counters at fixed indexes 0 and 6 and have no
 		// recovery timer, so the next-stamina label is hidden for them.
 		if (this._select_stamina_type == fcE_STAMINA_TYPE.WorldBoss)
 		{
 			this._label_next_stamina_time.gameObject.SetActive(false);
-			num = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[0];
+			stamina = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[0];
 		}
 		else if (this._select_stamina_type == fcE_STAMINA_TYPE.DeathMatch)
 		{
 			this._label_next_stamina_time.gameObject.SetActive(false);
-			num = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[6];
+			stamina = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[6];
 		}
 		else
 		{
@@ -570,29 +570,29 @@ public class fcUIM_TitleBar : fcUIGlobal
 			// 0.
 			if (select_stamina_type != 0)
 			{
-				num = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[select_stamina_type];
-				num2 = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_next_stamina_second[select_stamina_type];
+				stamina = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[select_stamina_type];
+				nextStaminaSecond = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_next_stamina_second[select_stamina_type];
 			}
 			else
 			{
-				num = 0;
+				stamina = 0;
 			}
 		}
-		this._label_stamina.text = num + "/" + missionInfoStaminaMaximum;
+		this._label_stamina.text = stamina + "/" + missionInfoStaminaMaximum;
 		if (this._select_stamina_type != fcE_STAMINA_TYPE.WorldBoss && this._select_stamina_type != fcE_STAMINA_TYPE.DeathMatch)
 		{
-			if (num < missionInfoStaminaMaximum)
+			if (stamina < missionInfoStaminaMaximum)
 			{
 				// The seconds are zero-padded so the label keeps the m : ss form. For example, 125
 				// s shows as "2 : 05".
-				int num3 = num2 % 60;
-				if (num3 < 10)
+				int seconds = nextStaminaSecond % 60;
+				if (seconds < 10)
 				{
-					this._label_next_stamina_time.text = num2 / 60 + " : 0" + num3;
+					this._label_next_stamina_time.text = nextStaminaSecond / 60 + " : 0" + seconds;
 				}
 				else
 				{
-					this._label_next_stamina_time.text = num2 / 60 + " : " + num3;
+					this._label_next_stamina_time.text = nextStaminaSecond / 60 + " : " + seconds;
 				}
 			}
 			else
