@@ -18,9 +18,9 @@ public class fcGM_Packet_BattleZoneRemainTimeAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_BattleZoneRemainTimeAck fcPacket_BattleZoneRemainTimeAck = new fcPacket_BattleZoneRemainTimeAck();
-        fcPacket_BattleZoneRemainTimeAck.ByteToPacket(pData);
-        _remain_time = fcPacket_BattleZoneRemainTimeAck.remian_time;
+        fcPacket_BattleZoneRemainTimeAck packet = new fcPacket_BattleZoneRemainTimeAck();
+        packet.ByteToPacket(pData);
+        _remain_time = packet.remian_time;
     }
 
     public override bool Update()
@@ -50,8 +50,8 @@ public class fcGM_Packet_BattleRunAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_BattleRunAck fcPacket_BattleRunAck = new fcPacket_BattleRunAck();
-        fcPacket_BattleRunAck.ByteToPacket(pData);
+        fcPacket_BattleRunAck packet = new fcPacket_BattleRunAck();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
@@ -71,9 +71,9 @@ public class fcGM_Packet_SetNormalPlayTimeAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_SetNormalPlayTimeAck fcPacket_SetNormalPlayTimeAck = new fcPacket_SetNormalPlayTimeAck();
-        fcPacket_SetNormalPlayTimeAck.ByteToPacket(pData);
-        _normal_play_time = fcPacket_SetNormalPlayTimeAck.normal_play_time;
+        fcPacket_SetNormalPlayTimeAck packet = new fcPacket_SetNormalPlayTimeAck();
+        packet.ByteToPacket(pData);
+        _normal_play_time = packet.normal_play_time;
     }
 
     public override bool Update()
@@ -122,11 +122,11 @@ public class fcGM_Packet_NotifyUpdateTeamScoreAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyUpdateTeamScoreAck fcPacket_NotifyUpdateTeamScoreAck = new fcPacket_NotifyUpdateTeamScoreAck();
-        fcPacket_NotifyUpdateTeamScoreAck.ByteToPacket(pData);
-        _is_process_score = fcPacket_NotifyUpdateTeamScoreAck.is_process_score;
-        _win_team_id = fcPacket_NotifyUpdateTeamScoreAck.win_team_id;
-        _team_score = fcPacket_NotifyUpdateTeamScoreAck.team_score;
+        fcPacket_NotifyUpdateTeamScoreAck packet = new fcPacket_NotifyUpdateTeamScoreAck();
+        packet.ByteToPacket(pData);
+        _is_process_score = packet.is_process_score;
+        _win_team_id = packet.win_team_id;
+        _team_score = packet.team_score;
     }
 
     public override bool Update()
@@ -170,18 +170,18 @@ public class fcGM_Packet_NotifyFinishedDeathMatchAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyFinishedDeathMatchAck fcPacket_NotifyFinishedDeathMatchAck = new fcPacket_NotifyFinishedDeathMatchAck();
-        fcPacket_NotifyFinishedDeathMatchAck.ByteToPacket(pData);
-        _rating = fcPacket_NotifyFinishedDeathMatchAck.new_rating;
+        fcPacket_NotifyFinishedDeathMatchAck packet = new fcPacket_NotifyFinishedDeathMatchAck();
+        packet.ByteToPacket(pData);
+        _rating = packet.new_rating;
         // The rating change is derived from the two values the server sends. For example, old 1200
         // and new 1230 give +30, and a loss from 1230 to 1215 gives -15.
-        _add_value = fcPacket_NotifyFinishedDeathMatchAck.new_rating - fcPacket_NotifyFinishedDeathMatchAck.old_rating;
+        _add_value = packet.new_rating - packet.old_rating;
         // This sets the inherited _delay_time field from fcGameMessage to 1 for this message only.
         _delay_time = 1f;
         // team_hp_rates is read by position: index 0 is red and index 1 is blue. The array must
         // hold at least two entries.
-        _red_hp = fcPacket_NotifyFinishedDeathMatchAck.team_hp_rates[0];
-        _blue_hp = fcPacket_NotifyFinishedDeathMatchAck.team_hp_rates[1];
+        _red_hp = packet.team_hp_rates[0];
+        _blue_hp = packet.team_hp_rates[1];
     }
 
     public override bool Update()
@@ -191,12 +191,12 @@ public class fcGM_Packet_NotifyFinishedDeathMatchAck : fcGameMessage
             return false;
         }
 
-        fcDeathmacthResultInfo fcDeathmacthResultInfo = new fcDeathmacthResultInfo();
-        fcDeathmacthResultInfo._new_rating = _rating;
-        fcDeathmacthResultInfo._add_rating = _add_value;
-        fcDeathmacthResultInfo._red_hp = _red_hp;
-        fcDeathmacthResultInfo._blue_hp = _blue_hp;
-        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_deathmatch_result.Show(fcDeathmacthResultInfo);
+        fcDeathmacthResultInfo packet = new fcDeathmacthResultInfo();
+        packet._new_rating = _rating;
+        packet._add_rating = _add_value;
+        packet._red_hp = _red_hp;
+        packet._blue_hp = _blue_hp;
+        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_deathmatch_result.Show(packet);
         return false;
     }
 }
@@ -221,10 +221,10 @@ public class fcGM_Packet_ChangeTargetAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_ChangeTargetAck fcPacket_ChangeTargetAck = new fcPacket_ChangeTargetAck();
-        fcPacket_ChangeTargetAck.ByteToPacket(pData);
-        _battle_uid = fcPacket_ChangeTargetAck.battle_uid;
-        _target_uid = fcPacket_ChangeTargetAck.target_uid;
+        fcPacket_ChangeTargetAck packet = new fcPacket_ChangeTargetAck();
+        packet.ByteToPacket(pData);
+        _battle_uid = packet.battle_uid;
+        _target_uid = packet.target_uid;
     }
 
     public override bool Update()
@@ -241,15 +241,15 @@ public class fcGM_Packet_ChangeTargetAck : fcGameMessage
             return false;
         }
 
-        fcCharacter fcCharacter = null;
+        fcCharacter packet = null;
         // A target uid of 0 or less means "no target". In that case nothing is cleared, and the
         // previous boss HP bar and circle stay as they were.
         if (_target_uid > 0)
         {
-            fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_target_uid);
+            packet = fcSingleton<fcBattleManager>.Instance.GetCharacter(_target_uid);
             // A positive uid that is not in the battle manager ends the handler without touching
             // the UI.
-            if (fcCharacter == null)
+            if (packet == null)
             {
                 return false;
             }
@@ -257,14 +257,14 @@ public class fcGM_Packet_ChangeTargetAck : fcGameMessage
 
         // Dead targets are skipped, so the HP bar and circle are only shown for a living
         // character.
-        if (fcCharacter != null && fcCharacter.p_live)
+        if (packet != null && packet.p_live)
         {
             if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
             {
-                fcSingleton<fcUIManager>.Instance.p_battle_ui.ShowBossHP(fcCharacter);
+                fcSingleton<fcUIManager>.Instance.p_battle_ui.ShowBossHP(packet);
             }
 
-            fcSingleton<fcBattleManager>.Instance.SetTargetCircleOutLine(fcCharacter);
+            fcSingleton<fcBattleManager>.Instance.SetTargetCircleOutLine(packet);
         }
 
         return false;
@@ -289,46 +289,46 @@ public class fcGM_Packet_Process_Hide : fcGameMessage
 
     public override bool Update()
     {
-        fcCharacter fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_uid);
-        if (fcCharacter != null)
+        fcCharacter packet = fcSingleton<fcBattleManager>.Instance.GetCharacter(_uid);
+        if (packet != null)
         {
             // The flag is true when the unit is on the local hero's team. SetHide gets it so that
             // allies can be treated differently from enemies.
-            bool flag = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id == fcCharacter.p_team_id;
-            fcCharacter.SetHide(flag, _hide);
+            bool flag = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id == packet.p_team_id;
+            packet.SetHide(flag, _hide);
             // Radar and gauge entries are only added or removed for enemies; allied units keep
             // theirs while hidden.
             if (!flag && fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
             {
                 if (_hide)
                 {
-                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.DeleteData(fcCharacter);
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.DeleteData(packet);
                 }
                 else
                 {
-                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.AddData(fcCharacter);
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.AddData(packet);
                 }
 
                 // Player heroes and mobs keep their gauges in separate managers, so the remove or
                 // add must go to the matching one.
-                if (fcCharacter.p_IsPlayerHero)
+                if (packet.p_IsPlayerHero)
                 {
                     if (_hide)
                     {
-                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Delete(fcCharacter);
+                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Delete(packet);
                     }
                     else
                     {
-                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add(fcCharacter);
+                        fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add(packet);
                     }
                 }
                 else if (_hide)
                 {
-                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Delete(fcCharacter);
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Delete(packet);
                 }
                 else
                 {
-                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Add(fcCharacter);
+                    fcSingleton<fcUIManager>.Instance.p_battle_ui.p_mob_gageUIMgr.Add(packet);
                 }
             }
         }
@@ -355,10 +355,10 @@ public class fcGM_Packet_SetBattleLocationPointAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_SetBattleLocationPointAck fcPacket_SetBattleLocationPointAck = new fcPacket_SetBattleLocationPointAck();
-        fcPacket_SetBattleLocationPointAck.ByteToPacket(pData);
-        _team_id = fcPacket_SetBattleLocationPointAck.team_id;
-        _battle_uid = fcPacket_SetBattleLocationPointAck.battle_uid;
+        fcPacket_SetBattleLocationPointAck packet = new fcPacket_SetBattleLocationPointAck();
+        packet.ByteToPacket(pData);
+        _team_id = packet.team_id;
+        _battle_uid = packet.battle_uid;
     }
 
     public override bool Update()
@@ -386,8 +386,8 @@ public class fcGM_Packet_SetBattleLocationPointAck : fcGameMessage
         }
 
         // Pings are only placed for a character that the battle manager still knows.
-        fcCharacter fcCharacter = fcSingleton<fcBattleManager>.Instance.GetCharacter(_battle_uid);
-        if (fcCharacter == null)
+        fcCharacter packet = fcSingleton<fcBattleManager>.Instance.GetCharacter(_battle_uid);
+        if (packet == null)
         {
             return false;
         }
@@ -405,17 +405,17 @@ public class fcGM_Net_GetCommunityGatewayInfoAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_GetCommunityGatewayInfoAck fcPacket_GetCommunityGatewayInfoAck = new fcPacket_GetCommunityGatewayInfoAck();
-        fcPacket_GetCommunityGatewayInfoAck.ByteToPacket(pData);
+        fcPacket_GetCommunityGatewayInfoAck packet = new fcPacket_GetCommunityGatewayInfoAck();
+        packet.ByteToPacket(pData);
         // Any existing chat connection is closed first, even when the result is non-zero, so a
         // failed lookup leaves the client with no chat connection instead of a stale one.
         fcSingleton<fcNetManager>.Instance.NetClose_chat(0);
         // Only result 0 carries a usable address and port; other results end here with no message
         // shown.
-        if (fcPacket_GetCommunityGatewayInfoAck.result == 0)
+        if (packet.result == 0)
         {
-            string s_addr = fcNetManager.ConvertString(fcPacket_GetCommunityGatewayInfoAck.ip);
-            int port = fcPacket_GetCommunityGatewayInfoAck.port;
+            string s_addr = fcNetManager.ConvertString(packet.ip);
+            int port = packet.port;
             // Connect_chat reports failure by returning false, and this is the only place the
             // player is told that the community server could not be reached.
             if (!fcSingleton<fcNetManager>.Instance.Connect_chat(s_addr, port))
@@ -443,11 +443,11 @@ public class fcGM_Net_Packet_RegisterToStringGroupAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_RegisterToStringGroupAck fcPacket_RegisterToStringGroupAck = new fcPacket_RegisterToStringGroupAck();
-        fcPacket_RegisterToStringGroupAck.ByteToPacket(pData);
+        fcPacket_RegisterToStringGroupAck packet = new fcPacket_RegisterToStringGroupAck();
+        packet.ByteToPacket(pData);
         // The raw byte is cast straight to the enum. An undefined value falls to the default
         // branch, where ToString prints its number.
-        fcPacket_RegisterToStringGroupAck.result_type result = (fcPacket_RegisterToStringGroupAck.result_type)fcPacket_RegisterToStringGroupAck.result;
+        fcPacket_RegisterToStringGroupAck.result_type result = (fcPacket_RegisterToStringGroupAck.result_type)packet.result;
         switch (result)
         {
             // Any result other than max_count or success shows a generic failure that includes the
@@ -464,7 +464,7 @@ public class fcGM_Net_Packet_RegisterToStringGroupAck : fcGameMessage
                 break;
             case fcPacket_RegisterToStringGroupAck.result_type.success:
                 {
-                    fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(fcPacket_RegisterToStringGroupAck.group_type);
+                    fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(packet.group_type);
                     // A successful registration to any group other than a chat channel changes
                     // nothing on the client.
                     if (groupType != fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_CHANNEL)
@@ -472,7 +472,7 @@ public class fcGM_Net_Packet_RegisterToStringGroupAck : fcGameMessage
                         break;
                     }
 
-                    string p_chat_channel = fcNetManager.ConvertString(fcPacket_RegisterToStringGroupAck.group);
+                    string p_chat_channel = fcNetManager.ConvertString(packet.group);
                     // The current channel is set before it is added to the saved list, because
                     // AddChatChannelList reads it back from p_chat_channel.
                     fcSingleton<fcPlayerInfo>.Instance.p_chat_channel = p_chat_channel;
@@ -506,8 +506,8 @@ public class fcGM_Net_Packet_RegisterToScalarGroupAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_RegisterToScalarGroupAck fcPacket_RegisterToScalarGroupAck = new fcPacket_RegisterToScalarGroupAck();
-        fcPacket_RegisterToScalarGroupAck.ByteToPacket(pData);
+        fcPacket_RegisterToScalarGroupAck packet = new fcPacket_RegisterToScalarGroupAck();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
@@ -524,8 +524,8 @@ public class fcGM_Net_Packet_NotifyRegisteredToStringGroupAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyRegisteredToStringGroupAck fcPacket_NotifyRegisteredToStringGroupAck = new fcPacket_NotifyRegisteredToStringGroupAck();
-        fcPacket_NotifyRegisteredToStringGroupAck.ByteToPacket(pData);
+        fcPacket_NotifyRegisteredToStringGroupAck packet = new fcPacket_NotifyRegisteredToStringGroupAck();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
@@ -550,10 +550,10 @@ public class fcGM_Net_Packet_NotifyRegisteredToScalarGroupAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyRegisteredToScalarGroupAck fcPacket_NotifyRegisteredToScalarGroupAck = new fcPacket_NotifyRegisteredToScalarGroupAck();
-        fcPacket_NotifyRegisteredToScalarGroupAck.ByteToPacket(pData);
-        _group_type = fcPacketHandler_Community.GetGroupType(fcPacket_NotifyRegisteredToScalarGroupAck.group_type);
-        _account_no = fcPacket_NotifyRegisteredToScalarGroupAck.account_no;
+        fcPacket_NotifyRegisteredToScalarGroupAck packet = new fcPacket_NotifyRegisteredToScalarGroupAck();
+        packet.ByteToPacket(pData);
+        _group_type = fcPacketHandler_Community.GetGroupType(packet.group_type);
+        _account_no = packet.account_no;
     }
 
     public override bool Update()
@@ -634,8 +634,8 @@ public class fcGM_Net_Packet_NotifyUnregisteredFromStringGroupAck : fcGameMessag
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyRegisteredToStringGroupAck fcPacket_NotifyRegisteredToStringGroupAck = new fcPacket_NotifyRegisteredToStringGroupAck();
-        fcPacket_NotifyRegisteredToStringGroupAck.ByteToPacket(pData);
+        fcPacket_NotifyRegisteredToStringGroupAck packet = new fcPacket_NotifyRegisteredToStringGroupAck();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
@@ -656,10 +656,10 @@ public class fcGM_Net_Packet_NotifyUnregisteredFromScalarGroupAck : fcGameMessag
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_NotifyUnregisteredFromScalarGroupAck fcPacket_NotifyUnregisteredFromScalarGroupAck = new fcPacket_NotifyUnregisteredFromScalarGroupAck();
-        fcPacket_NotifyUnregisteredFromScalarGroupAck.ByteToPacket(pData);
-        _group_type = fcPacketHandler_Community.GetGroupType(fcPacket_NotifyUnregisteredFromScalarGroupAck.group_type);
-        _account_no = fcPacket_NotifyUnregisteredFromScalarGroupAck.account_no;
+        fcPacket_NotifyUnregisteredFromScalarGroupAck packet = new fcPacket_NotifyUnregisteredFromScalarGroupAck();
+        packet.ByteToPacket(pData);
+        _group_type = fcPacketHandler_Community.GetGroupType(packet.group_type);
+        _account_no = packet.account_no;
     }
 
     public override bool Update()
@@ -747,12 +747,12 @@ public class fcGM_Net_Packet_UnicastStringAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_UnicastStringAck fcPacket_UnicastStringAck = new fcPacket_UnicastStringAck();
-        fcPacket_UnicastStringAck.ByteToPacket(pData);
-        _result = (fcPacket_UnicastStringAck.result_type)fcPacket_UnicastStringAck.result;
-        _sender_name = fcNetManager.ConvertString(fcPacket_UnicastStringAck.sender_name);
-        _message = fcNetManager.ConvertString(fcPacket_UnicastStringAck.message);
-        _sender_no = fcPacket_UnicastStringAck.sender_player_no;
+        fcPacket_UnicastStringAck packet = new fcPacket_UnicastStringAck();
+        packet.ByteToPacket(pData);
+        _result = (fcPacket_UnicastStringAck.result_type)packet.result;
+        _sender_name = fcNetManager.ConvertString(packet.sender_name);
+        _message = fcNetManager.ConvertString(packet.message);
+        _sender_no = packet.sender_player_no;
     }
 
     public override bool Update()
@@ -803,12 +803,12 @@ public class fcGM_Net_Packet_StringGroupcastStringAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_StringGroupcastStringAck fcPacket_StringGroupcastStringAck = new fcPacket_StringGroupcastStringAck();
-        fcPacket_StringGroupcastStringAck.ByteToPacket(pData);
-        string text = fcNetManager.ConvertString(fcPacket_StringGroupcastStringAck.sender_name);
+        fcPacket_StringGroupcastStringAck packet = new fcPacket_StringGroupcastStringAck();
+        packet.ByteToPacket(pData);
+        string text = fcNetManager.ConvertString(packet.sender_name);
         string text2 = text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat);
-        text2 += fcNetManager.ConvertString(fcPacket_StringGroupcastStringAck.message);
-        ulong sender_player_no = fcPacket_StringGroupcastStringAck.sender_player_no;
+        text2 += fcNetManager.ConvertString(packet.message);
+        ulong sender_player_no = packet.sender_player_no;
         // Blocking is matched by sender name only, not by player number.
         if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
         {
@@ -830,19 +830,19 @@ public class fcGM_Net_Packet_ScalarGroupcastStringAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_ScalarGroupcastStringAck fcPacket_ScalarGroupcastStringAck = new fcPacket_ScalarGroupcastStringAck();
-        fcPacket_ScalarGroupcastStringAck.ByteToPacket(pData);
+        fcPacket_ScalarGroupcastStringAck packet = new fcPacket_ScalarGroupcastStringAck();
+        packet.ByteToPacket(pData);
         // Only cast_type 1 carries chat text; every other cast type is ignored by this handler.
-        if (fcPacket_ScalarGroupcastStringAck.cast_type != 1)
+        if (packet.cast_type != 1)
         {
             return;
         }
 
-        string text = fcNetManager.ConvertString(fcPacket_ScalarGroupcastStringAck.sender_name);
-        string text2 = fcNetManager.ConvertString(fcPacket_ScalarGroupcastStringAck.message);
+        string text = fcNetManager.ConvertString(packet.sender_name);
+        string text2 = fcNetManager.ConvertString(packet.message);
         string text3 = text;
-        ulong sender_player_no = fcPacket_ScalarGroupcastStringAck.sender_player_no;
-        switch (fcPacketHandler_Community.GetGroupType(fcPacket_ScalarGroupcastStringAck.group_type))
+        ulong sender_player_no = packet.sender_player_no;
+        switch (fcPacketHandler_Community.GetGroupType(packet.group_type))
         {
             // Battle-team and party messages share the Party chat type, and both also raise a
             // speech bubble for the sender.
@@ -882,8 +882,8 @@ public class fcGM_Net_Packet_BroadcastStringAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_BroadcastStringAck fcPacket_BroadcastStringAck = new fcPacket_BroadcastStringAck();
-        fcPacket_BroadcastStringAck.ByteToPacket(pData);
+        fcPacket_BroadcastStringAck packet = new fcPacket_BroadcastStringAck();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
@@ -900,9 +900,9 @@ public class fcGM_Net_Packet_GetPresentListAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_GetPresentListAck fcPacket_GetPresentListAck = new fcPacket_GetPresentListAck();
-        fcPacket_GetPresentListAck.ByteToPacket(pData);
-        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.AddPresentInfo(fcPacket_GetPresentListAck);
+        fcPacket_GetPresentListAck packet = new fcPacket_GetPresentListAck();
+        packet.ByteToPacket(pData);
+        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.AddPresentInfo(packet);
     }
 
     public override bool Update()
@@ -919,31 +919,31 @@ public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_OpenPresentAck fcPacket_OpenPresentAck = new fcPacket_OpenPresentAck();
-        fcPacket_OpenPresentAck.ByteToPacket(pData);
+        fcPacket_OpenPresentAck packet = new fcPacket_OpenPresentAck();
+        packet.ByteToPacket(pData);
         // A non-zero result means the present was not opened. Currency, stamina and the mailbox
         // list are then left as they were.
-        if (fcPacket_OpenPresentAck.result != 0)
+        if (packet.result != 0)
         {
             return;
         }
 
-        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddGold(fcPacket_OpenPresentAck.result_gold_reward, fcPacket_OpenPresentAck.result_gold_purchase);
-        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddCarat(fcPacket_OpenPresentAck.result_carat_reward, fcPacket_OpenPresentAck.result_carat_purchase);
+        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddGold(packet.result_gold_reward, packet.result_gold_purchase);
+        fcSingleton<fcPlayerInfo>.Instance.p_base_info.AddCarat(packet.result_carat_reward, packet.result_carat_purchase);
         // activity and m_stamina are matched by index, so m_stamina must be at least as long as
         // the packet array. A value of 0 or less leaves that slot unchanged.
-        for (int i = 0; i < fcPacket_OpenPresentAck.activity.Length; i++)
+        for (int i = 0; i < packet.activity.Length; i++)
         {
-            if (fcPacket_OpenPresentAck.activity[i] > 0)
+            if (packet.activity[i] > 0)
             {
-                fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[i] = fcPacket_OpenPresentAck.activity[i];
+                fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_stamina[i] = packet.activity[i];
             }
         }
 
         // Unlike activity, every daily_activity value overwrites its slot, including 0.
-        for (int j = 0; j < fcPacket_OpenPresentAck.daily_activity.Length; j++)
+        for (int j = 0; j < packet.daily_activity.Length; j++)
         {
-            fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[j] = fcPacket_OpenPresentAck.daily_activity[j];
+            fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_daily_stamina[j] = packet.daily_activity[j];
         }
 
         if (fcSingleton<fcUIManager>.Instance.p_titlebar != null)
@@ -952,7 +952,7 @@ public class fcGM_Net_Packet_OpenPresentAck : fcGameMessage
         }
 
         // The opened present is removed from the mailbox list only after the balances are updated.
-        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.p_scroll_view.ItemDeleteRePosition(fcPacket_OpenPresentAck.present_no);
+        fcSingleton<fcUIManager>.Instance.p_mailbax_ui.p_scroll_view.ItemDeleteRePosition(packet.present_no);
     }
 
     public override bool Update()
@@ -969,8 +969,8 @@ public class fcGM_Net_Packet_GetNewPresentAck : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_GetNewPresentAck fcPacket_GetNewPresentAck = new fcPacket_GetNewPresentAck();
-        fcPacket_GetNewPresentAck.ByteToPacket(pData);
+        fcPacket_GetNewPresentAck packet = new fcPacket_GetNewPresentAck();
+        packet.ByteToPacket(pData);
         // The flag is set as soon as the packet arrives, so it stays set even if the main UI is
         // not showing yet.
         fcSingleton<fcPlayerInfo>.Instance.p_new_maile = true;
@@ -997,10 +997,10 @@ public class fcGM_Net_Packet_ScalarGroupcastBinary16Ack : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_ScalarGroupcastBinary16Ack fcPacket_ScalarGroupcastBinary16Ack = new fcPacket_ScalarGroupcastBinary16Ack();
-        fcPacket_ScalarGroupcastBinary16Ack.ByteToPacket(pData);
-        fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(fcPacket_ScalarGroupcastBinary16Ack.group_type);
-        fcE_COMMUNITY_CAST_TYPE cast_type = (fcE_COMMUNITY_CAST_TYPE)fcPacket_ScalarGroupcastBinary16Ack.cast_type;
+        fcPacket_ScalarGroupcastBinary16Ack packet = new fcPacket_ScalarGroupcastBinary16Ack();
+        packet.ByteToPacket(pData);
+        fcE_COMMUNITY_GROUP_TYPE groupType = fcPacketHandler_Community.GetGroupType(packet.group_type);
+        fcE_COMMUNITY_CAST_TYPE cast_type = (fcE_COMMUNITY_CAST_TYPE)packet.cast_type;
         // The shared text buffer is reset first so that the empty check below only passes when
         // this message set text.
         fcGameText.Reset();
@@ -1042,8 +1042,8 @@ public class fcGM_Net_Packet_ScalarGroupcastBinary32Ack : fcGameMessage
 
     public override void SetData(byte[] pData)
     {
-        fcPacket_ScalarGroupcastBinary32Ack fcPacket_ScalarGroupcastBinary32Ack = new fcPacket_ScalarGroupcastBinary32Ack();
-        fcPacket_ScalarGroupcastBinary32Ack.ByteToPacket(pData);
+        fcPacket_ScalarGroupcastBinary32Ack packet = new fcPacket_ScalarGroupcastBinary32Ack();
+        packet.ByteToPacket(pData);
     }
 
     public override bool Update()
