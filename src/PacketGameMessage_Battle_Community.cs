@@ -805,14 +805,14 @@ public class fcGM_Net_Packet_StringGroupcastStringAck : fcGameMessage
     {
         fcPacket_StringGroupcastStringAck packet = new fcPacket_StringGroupcastStringAck();
         packet.ByteToPacket(pData);
-        string text = fcNetManager.ConvertString(packet.sender_name);
-        string text2 = text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat);
-        text2 += fcNetManager.ConvertString(packet.message);
+        string sender_name = fcNetManager.ConvertString(packet.sender_name);
+        string chat_text = sender_name + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat);
+        chat_text += fcNetManager.ConvertString(packet.message);
         ulong sender_player_no = packet.sender_player_no;
         // Blocking is matched by sender name only, not by player number.
-        if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+        if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(sender_name))
         {
-            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, text2, fcE_CHAT_SUB_TYPE.None, text, sender_player_no, false);
+            fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, chat_text, fcE_CHAT_SUB_TYPE.None, sender_name, sender_player_no, false);
         }
     }
 
@@ -838,9 +838,9 @@ public class fcGM_Net_Packet_ScalarGroupcastStringAck : fcGameMessage
             return;
         }
 
-        string text = fcNetManager.ConvertString(packet.sender_name);
-        string text2 = fcNetManager.ConvertString(packet.message);
-        string text3 = text;
+        string sender_name = fcNetManager.ConvertString(packet.sender_name);
+        string message = fcNetManager.ConvertString(packet.message);
+        string chat_text = sender_name;
         ulong sender_player_no = packet.sender_player_no;
         switch (fcPacketHandler_Community.GetGroupType(packet.group_type))
         {
@@ -848,20 +848,20 @@ public class fcGM_Net_Packet_ScalarGroupcastStringAck : fcGameMessage
             // speech bubble for the sender.
             case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM:
             case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_PARTY:
-                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(sender_name))
                 {
-                    text3 = text3 + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Party) + text2;
-                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Party, text3, fcE_CHAT_SUB_TYPE.None, text, sender_player_no, false);
-                    fcSingleton<fcUIManager>.Instance.p_chat.AddBubble(text, text2);
+                    chat_text = chat_text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Party) + message;
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Party, chat_text, fcE_CHAT_SUB_TYPE.None, sender_name, sender_player_no, false);
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddBubble(sender_name, message);
                 }
 
                 break;
             // Guild messages get no speech bubble; they only appear in the chat log.
             case fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_GUILD:
-                text3 = text3 + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Guild) + text2;
-                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(text))
+                chat_text = chat_text + fcSingleton<fcUIManager>.Instance.GetEmoticon(fcE_EMOTICON_TYPE.Chat_Guild) + message;
+                if (!fcSingleton<fcUserConfig>.Instance.p_block_name_list.Contains(sender_name))
                 {
-                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild, text3, fcE_CHAT_SUB_TYPE.GuildMessage, text, sender_player_no, false);
+                    fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.Guild, chat_text, fcE_CHAT_SUB_TYPE.GuildMessage, sender_name, sender_player_no, false);
                 }
 
                 break;
