@@ -133,11 +133,11 @@ public class fcGM_Packet_VipContentsListAck : fcGameMessage
         // PacketCount. SetData on this instance then overwrites only the types the server sends.
         fcSingleton<fcPlayerInfo>.Instance.p_vip_info.Clear();
 
-        for (int conts = 0; conts < 22; conts++)
+        for (int conts = 0; conts < (int)fcE_VIP_CONTENTS_TYPE.PacketCount; conts++)
         {
             fcE_VIP_CONTENTS_TYPE type = (fcE_VIP_CONTENTS_TYPE)conts;
 
-            if ((int)type == 0
+            if (type == fcE_VIP_CONTENTS_TYPE.None
                 || type == fcE_VIP_CONTENTS_TYPE.Count
                 || type == fcE_VIP_CONTENTS_TYPE.PacketCount)
             {

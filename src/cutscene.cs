@@ -546,7 +546,7 @@ public class fcCutSceneManager : fcSingleton<fcCutSceneManager>
     /// </summary>
     public void EndCutScene()
     {
-        if ((int)fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == 0)
+        if (fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GRAPHIC_QUALITY.Low)
         {
             QualitySettings.blendWeights = BlendWeights.OneBone;
         }

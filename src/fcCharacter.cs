@@ -2870,7 +2870,7 @@ public class fcCharacter
 	
 	public virtual void ApplySkillPassiveAbnormal(fcDataInfoAbnormal data_abnormal, int skill_level, int grade)
 	{
-		if ((int)data_abnormal._character_stat_type != 0)
+		if (data_abnormal._character_stat_type != fcE_CHARACTER_STAT_TYPE.None)
 		{
 			AddStatAbnormal(data_abnormal, skill_level, grade, true, 1);
 		}

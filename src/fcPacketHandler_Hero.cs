@@ -38,7 +38,7 @@ public class fcPacketHandler_Hero : fcPacketHandler {
 		// A negative key wraps to a large unsigned value when cast to uint.
 		packet.hero_key = (uint)key;
 		// Only a sex value of 0 maps to false. Every other enum value is sent as true.
-		packet.sex = (int)sex == 0 ? false : true;
+		packet.sex = sex == fcE_CHARACTER_SEX.Woman ? false : true;
 		fcSingleton<fcNetManager>.Instance.Send(packet.PacketToByte(), true, 5f);
 	}
 
