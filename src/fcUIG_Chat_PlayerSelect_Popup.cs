@@ -227,10 +227,10 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
     /// Invite button appears only for a raid or deathmatch party leader or a training-zone host;
     /// otherwise 4 buttons are shown and block moves to slot 4.
     /// </summary>
-    public void SetData(String name, ulong num)
+    public void SetData(String name, ulong player_no)
     {
         _player_name = name;
-        _player_no = num;
+        _player_no = player_no;
 
 
         if ( IsPartyMission() || IsTrainingZone() )

@@ -212,7 +212,7 @@ public class fcUIM_HeroInfo_SkillStone_Check_Popup : MonoBehaviour
 		this._min_level = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level;
 		foreach (fcSkill current in levelUpAbleList)
 		{
-			int num = 0;
+			int skill_gold = 0;
 			// Each level step from i to i+1 costs the gold listed for level i+1; a skill at 3 with
 			// target 5 pays the costs of levels 4 and 5.
 			for (int i = current.p_skill_level; i < cur_lv; i++)
@@ -221,10 +221,10 @@ public class fcUIM_HeroInfo_SkillStone_Check_Popup : MonoBehaviour
 				// A level without data adds no cost instead of failing.
 				if (characterLevelData != null)
 				{
-					num += characterLevelData._skill_upgrade_gold_cost;
+					skill_gold += characterLevelData._skill_upgrade_gold_cost;
 				}
 			}
-			this._total_gold += num;
+			this._total_gold += skill_gold;
 			if (this._min_level > current.p_skill_level)
 			{
 				this._min_level = current.p_skill_level;
