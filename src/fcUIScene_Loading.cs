@@ -38,7 +38,6 @@ public class fcUIS_Loading : fcUIScene {
     bool _error = false;
     string _temp_message = string.Empty;
     bool _show_error = false;
-    bool _language_load_failed = false;
 
     /// <summary>
     /// The loading steps, in order: downloads, then bundles, then table data, then language text.
@@ -285,24 +284,23 @@ public class fcUIS_Loading : fcUIScene {
         }
     }
 
-    void _SetLanguage() {
+    bool _SetLanguage() {
         string error_text = string.Empty;
         if (fcSingleton<fcGameText>.Instance.ReloadText(ref error_text) == false) {
             _ShowError("GT_TextDownFailed");
             fcTrackEvent.TrackEvent("Process", "GameStartFailed", "09.text_load_end1", string.Empty);
-            _language_load_failed = true;
-            return;
+            return false;
         }
 
         if (fcSingleton<fcDataManager>.Instance.LoadGameDataText() == false) {
             _ShowError("GT_TextDownFailed");
             fcTrackEvent.TrackEvent("Process", "GameStartFailed", "09.text_load_end2", string.Empty);
-            _language_load_failed = true;
-            return;
+            return false;
         }
 
         fcSingleton<fcResourceManager>.Instance.Refresh();
         fcTrackEvent.TrackEvent("Process", "GameStart", "09.text_load_end", string.Empty);
+        return true;
     }
 
     /// <summary>
@@ -310,8 +308,7 @@ public class fcUIS_Loading : fcUIScene {
     /// bundled text in LoadText.
     /// </summary>
     void _StartLanguageCallback(fcDownInfo downInfo, bool bError) {
-        _SetLanguage();
-        if (_language_load_failed) {
+        if (_SetLanguage() == false) {
             return;
         }
 
