@@ -37,8 +37,8 @@ public class BuddyInfo : fcSerializedObject
 		base.Serialize(stream, this.player_no);
 		base.Serialize(stream, this.player_level);
 		base.Serialize(stream, this.level);
-		base.Serialize(stream, this.sex);
 		base.Serialize(stream, this.image);
+		base.Serialize(stream, this.sex);
 		base.Serialize(stream, this.is_login);
 		base.Serialize(stream, this.can_get_stamina);
 		base.Serialize(stream, this.last_logout_time);

@@ -132,12 +132,15 @@ public class LobbyTests
 		using GameHost host = ConnectionTests.StartInLobby("Befriended");
 		GameState state = host.Game.State;
 		GamePlayer me = state.FindPlayer("Befriended");
-		GamePlayer buddy = state.AddHero(state.AddPlayer(-2, "Buddy"), 1);
+		GamePlayer buddy = state.AddHero(state.AddPlayer(-2, "Buddy"), 1, true);
 		GamePlayer asker = state.AddHero(state.AddPlayer(-3, "Asker"), 1);
 		state.AddFriend(me, buddy);
 		me.HelpFrom.Add(buddy.PlayerNo);
 		me.FriendRequests.Add(asker.PlayerNo);
 		Tap(host, "Btn_FriendInfo", "Buddy");
+		// The friend row's hero icon is named from the friend's hero key and sex.
+		BuddyInfo row = host.Find("UIM_Friend_Player_Item").GetComponent<fcUIM_Friend_Item>().p_item_data;
+		Assert.Equal(fcDataManager.GetHeroIconName(1, 1), fcDataManager.GetHeroIconName(row.image, row.sex));
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Send");
 		Assert.True(host.WaitFor("Btn_Receive", 20), host.Show());
 		TapRow(host, "UIM_Friend_Player_Item", "Buddy", "Btn_Receive");
