@@ -221,10 +221,8 @@ public class fcPacket_RemoveRaidPartyPlayerAck : fcPacketBase
         fcByteStream packet = new fcByteStream(data);
 
         Deserialize(packet);
-        // Here party_no is read before tmp1, the reverse of the other replies, and the server
-        // layout must match this order.
-        party_no = Deserialize(packet, party_no);
         tmp1 = Deserialize(packet, tmp1);
+        party_no = Deserialize(packet, party_no);
         remove_player_no = Deserialize(packet, remove_player_no);
         reason = Deserialize(packet, reason); 
 

@@ -36,10 +36,8 @@ public class fcPacket_RemovePartyPlayerAck : fcPacketBase
 		// 유효성 체크.
 		this.Deserialize(ref stream);
 		
-		// Here party_no is read before tmp1, unlike the other ACKs; this order is the wire layout
-		// and must be kept.
-		this.party_no = (UInt64)this.Deserialize(ref stream, this.party_no);
 		this.tmp1 = (UInt64)this.Deserialize(ref stream, this.tmp1);
+		this.party_no = (UInt64)this.Deserialize(ref stream, this.party_no);
 		this.remove_player_no = (UInt64)this.Deserialize(ref stream, this.remove_player_no);
 		this.reason = (byte)this.Deserialize(ref stream, this.reason);
 	}

@@ -168,7 +168,7 @@ namespace Servers
 			GameParty party = _PartyOf(player_no);
 			if (party == null)
 				return;
-			_SendParty(party, new GameAck(fcPacketType.Packet_RemoveRaidPartyPlayerAck).W(party.No).W(0UL).W(player_no).W(reason));
+			_SendParty(party, new GameAck(fcPacketType.Packet_RemoveRaidPartyPlayerAck).W(0UL).W(party.No).W(player_no).W(reason));
 			lock (State)
 			{
 				party.Members.RemoveAll(m => m.player_no == player_no);
