@@ -26,12 +26,13 @@ public class fcGM_Packet_GetGuildWarInfoQueuedAck : fcGameMessage
     //----------------------------------------------------------------------
     public override bool Update()
     {
+        fcSingleton<fcPlayerInfo>.Instance.p_guild_info._continent_key = _continent_no;
+
         if ( fcSingleton<fcUIManager>.Instance.p_stage_ui != null &&
             fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match != null &&
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match.gameObject.activeSelf)
         {
-            fcSingleton<fcPlayerInfo>.Instance.p_guild_info._continent_key = _continent_no;
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_guild_match.SetUI(fcE_GuildMatch_UI_Type.request);
         }
 
