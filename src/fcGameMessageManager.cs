@@ -89,7 +89,7 @@ public class fcGameMessageManager : fcSingleton<fcGameMessageManager>
 
 
         // Runs the message immediately when no loop is active and it has no pending delay. If it
-        // asks to continue and has set a delay, it is queued; otherwise it is finished.
+        // asks to continue, it is queued for the next frame; otherwise it is finished.
         if (!_is_message_loop && !gm.IsDelayRun())
         {
             if (gm._hide_indicator)
@@ -97,12 +97,8 @@ public class fcGameMessageManager : fcSingleton<fcGameMessageManager>
 
             try
             {
-                if (gm.Update())
-                {
-                    if (!gm.IsDelayRun())
-                        return;
-                }
-                else return;
+                if (!gm.Update())
+                    return;
             }
             catch (System.Exception)
             {
