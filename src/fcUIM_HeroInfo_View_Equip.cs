@@ -59,14 +59,10 @@ public class fcUIM_HeroInfo_View_Equip : UnityEngine.MonoBehaviour {
 
 		fcGameObject.FindComponent< UIToggle >(this.gameObject,  "Toggle_Helmet"                 , ref _toggle_helmet, false );
 
-		// Writes the config before updating the flag, so the saved value is the one before this
-		// change.
 		_toggle_helmet.onChange.Add( new EventDelegate( delegate() 
 		{
 			if( _hero_character != null )
 			{
-				fcGameConfig.Set("HideHelmet", fcSingleton<fcUserConfig>.Instance._option_info._hide_helmet);
-
 				bool hide = false;
 				// While another window is open, its own copy of the helmet flag is changed instead
 				// of the user option.
@@ -80,6 +76,7 @@ public class fcUIM_HeroInfo_View_Equip : UnityEngine.MonoBehaviour {
 					fcSingleton<fcUserConfig>.Instance._option_info._hide_helmet = !_toggle_helmet.value;
 					hide = fcSingleton<fcUserConfig>.Instance._option_info._hide_helmet;
 				}
+				fcGameConfig.Set("HideHelmet", fcSingleton<fcUserConfig>.Instance._option_info._hide_helmet);
 
 				fcSingleton<fcUIManager>.Instance.p_main_scene_object.p_hero_view.HideHelmat(hide);
 			}

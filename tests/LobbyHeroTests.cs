@@ -93,6 +93,10 @@ public class LobbyHeroTests
 		ItemProperty sword = player.Items.Find(x => x.key == 101);
 		Tap(host, "Btn_Hero");
 		See(host, "HeroOffensiveLabel \"42\"");
+		// Hiding the helmet saves the setting as changed.
+		Tap(host, "UIM_HeroInfo_View_Equip/Toggle_Helmet");
+		bool hide = false;
+		Assert.True(fcGameConfig.Get("HideHelmet", ref hide) && hide);
 		Tap(host, "Slot_Weapon/Slot/UIM_ItemSlot");
 		Tap(host, "UIM_HeroInfo_View_Equip/UIM_Popup_ItemInfo/Btn_Action");
 		See(host, "HeroOffensiveLabel \"30\"");
