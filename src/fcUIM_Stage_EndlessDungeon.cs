@@ -155,6 +155,10 @@ public class fcUIM_Stage_EndlessDungeon : fcUIPart
         {
 
         }
+        else if (strName == _btn_enter)
+        {
+            fcUIManager.Instance.p_stage_ui.p_confirm.Event_Click("OKButton");
+        }
     }
 
     /// <summary>

@@ -375,8 +375,8 @@ public class BattleTests
 		int drop = DropGold();
 		Assert.Equal(10450 + drop, player.Gold);
 
-		// The floor again: no first-clear reward.
-		Step(host, "OKButton", "OKButton");
+		// The floor again, through the panel's own enter button: no first-clear reward.
+		Step(host, "OKButton", "UIM_Stage_SingleDungeon/Btn_Enter");
 		Step(host, "UI_SelectSkill", "UI_SelectSkill/Btn_OK");
 		Assert.True(host.WaitFor("NormalAttack", 20), host.Show());
 		host.Wait(1);
