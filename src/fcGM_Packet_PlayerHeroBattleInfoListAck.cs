@@ -144,11 +144,8 @@ public class fcGM_Packet_PlayerHeroBattleInfoListAck : fcGameMessage
 		character.SetRotation(character.p_server_rotation.x, character.p_server_rotation.y);
 		character.ShowCreateEffect();
 
-		// This line reaches p_battle_ui before the null check below, so a missing battle UI fails
-		// here.
-		fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add(character);
-
 		if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null ) {
+			fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add(character);
 			// An entry with the same name is replaced so a re-entering hero maps to its new
 			// character.
 			if( fcSingleton<fcUIManager>.Instance.p_battle_ui.p_party_member.ContainsKey(character.p_name) ) {
