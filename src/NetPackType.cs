@@ -46,6 +46,7 @@ public static class NetPackType
 		notify_party_master_changed_ack = (int)fcPacketType.Packet_NotifyPartyMasterChangedAck,
 		notify_party_player_ready_ack = (int)fcPacketType.Packet_NotifyPartyPlayerReadyAck,
 		party_player_battle_ack = (int)fcPacketType.Packet_PartyPlayerBattleAck,
+		notify_party_player_battle_ack = (int)fcPacketType.Packet_NotifyPartyPlayerBattleAck,
 		party_player_connected_ack = (int)fcPacketType.Packet_PartyPlayerConnectedAck,
 		notify_party_player_connected_ack = (int)fcPacketType.Packet_NotifyPartyPlayerConnectedAck,
 	}

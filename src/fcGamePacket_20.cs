@@ -113,8 +113,7 @@ public class fcPacket_PartyPlayerBattleAck : fcPacketBase
 }
 
 /// <summary>
-/// Notice of another member's battle flag; it uses the same type code as
-/// fcPacket_PartyPlayerBattleAck, so the type alone does not tell the two apart.
+/// Notice of another member's battle flag.
 /// </summary>
 public class fcPacket_NotifyPartyPlayerBattleAck : fcPacketBase
 {
@@ -125,7 +124,7 @@ public class fcPacket_NotifyPartyPlayerBattleAck : fcPacketBase
 
 	public fcPacket_NotifyPartyPlayerBattleAck()
 	{
-		type	= (UInt16)NetPackType.type20.party_player_battle_ack;
+		type	= (UInt16)NetPackType.type20.notify_party_player_battle_ack;
 	}
 
 	protected override int _ByteToPacket( byte[] data)
