@@ -345,17 +345,17 @@ public class fcPacketHandler_Battle : fcPacketHandler
 		if( !fcSingleton<fcBattleManager>.Instance.IsConstrolMission() )
 			return;
 			
-		// The camera forward is flattened onto the XZ plane before its angle from Vector3.forward
+		// The camera forward is flattened onto the XZ plane before its yaw from Vector3.forward
 		// is taken, so camera pitch does not change the result. Only values above -1 get this
-		// offset, and -1 or lower is sent unchanged. Vector3.Angle is unsigned (0 to 180), so a
-		// camera turned 30 degrees left or right adds the same 30. For example, input 90 with that
-		// camera sends 120.
+		// offset, and -1 or lower is sent unchanged. The yaw is clockwise from 0 to 360, so a
+		// camera turned 30 degrees right adds 30 and one turned 30 left adds 330. For example,
+		// input 90 with the right-turned camera sends 120.
 		Vector3 cam = new Vector3( Camera.main.transform.transform.forward.x, 0, Camera.main.transform.transform.forward.z );
 		cam.Normalize();
 
 		// 양수값만 처리
 		if( move_direction > -1 )
-			move_direction = move_direction + Vector3.Angle( Vector3.forward, cam );
+			move_direction = move_direction + Quaternion.LookRotation( cam ).eulerAngles.y;
 			
 		fcPacket_MoveDirectionReq tPacketMoveDirection = new fcPacket_MoveDirectionReq();
 		tPacketMoveDirection.direction = move_direction;

@@ -905,7 +905,7 @@ public class fcUIB_Battle : fcUIScene
 					// Always true here since last_angle is at least 0. The pad angle is made
 					// relative to the camera's horizontal forward so the stick follows the screen.
 					if(last_angle > -1)
-						last_angle += Vector3.Angle(Vector3.forward, cam_forwrard);
+						last_angle += Quaternion.LookRotation(cam_forwrard).eulerAngles.y;
 
 					Quaternion rot = Quaternion.AngleAxis(last_angle, Vector3.up);
 					Vector3 vector = rot * Vector3.forward;
