@@ -27,11 +27,11 @@ public static class string_Expension
 		return strDest;
 	}
 	
-	static public void ConvertString(this string strString, char[] strParam)
+	static public string ConvertString(this string strString, char[] strParam)
 	{
 		string strTemp = new string(strParam);
 		
-		strString = strTemp.Substring(0, strTemp.IndexOf('\0'));
+		return strTemp.Split('\0')[0];
 	}
 
 	//-------------------------------------------------------------------
