@@ -40,10 +40,9 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
         foreach (HpAndManaInfoData data in _hp_and_mana_info_list)
         {
             fcCharacter target = fcSingleton<fcBattleManager>.Instance.GetCharacter((int)data.target_uid);
-            // An unknown character ends the whole batch, so entries after it in the list are not
-            // applied.
+            // An unknown character is skipped; the entries after it are still applied.
             if (target == null)
-                return false;
+                continue;
 
             if (data.is_hp)
             {
