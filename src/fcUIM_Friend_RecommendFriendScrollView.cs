@@ -76,8 +76,10 @@ public class fcUIM_Friend_RecommendFriendScrollView : fcUIScrollView {
     public void RequestFriend( string name )
     {
         // Marks the player as requested: removed from recommendations, added to the sent-request
-        // names, and the tab label updated from the new count.
+        // names (with the sent requests loaded from the server), and the tab label updated from the new count.
         if( fcSingleton< fcPlayerInfo >.Instance.p_recommend_friend_list.ContainsKey( name ) ) fcSingleton< fcPlayerInfo >.Instance.p_recommend_friend_list.Remove( name );
+        foreach( string requested in fcSingleton< fcPlayerInfo >.Instance.p_request_friend_list.Keys )
+            if( !fcSingleton< fcUIManager >.Instance.p_friend_ui.p_part_notify.p_request_friend_list.Contains( requested ) ) fcSingleton< fcUIManager >.Instance.p_friend_ui.p_part_notify.p_request_friend_list.Add( requested );
         fcSingleton< fcUIManager >.Instance.p_friend_ui.p_part_notify.p_request_friend_list.Add( name );
         fcSingleton< fcUIManager >.Instance.p_friend_ui.p_part_notify.SetTabLabel( fcSingleton< fcUIManager >.Instance.p_friend_ui.p_part_notify.p_request_friend_list.Count );
         if( _friend_list.ContainsKey( name ) ) {

@@ -137,6 +137,7 @@ public class LobbyTests
 		state.AddFriend(me, buddy);
 		me.HelpFrom.Add(buddy.PlayerNo);
 		me.FriendRequests.Add(asker.PlayerNo);
+		state.AddHero(state.AddPlayer(-5, "Asked"), 1).FriendRequests.Add(me.PlayerNo);
 		Tap(host, "Btn_FriendInfo", "Buddy");
 		// The friend row's hero icon is named from the friend's hero key and sex.
 		BuddyInfo row = host.Find("UIM_Friend_Player_Item").GetComponent<fcUIM_Friend_Item>().p_item_data;
@@ -157,6 +158,8 @@ public class LobbyTests
 		Tap(host, "Btn_SearchFriend", "Name_Label \"Stranger\"");
 		TapRow(host, "UIM_Friend_Player_Item", "Stranger", "Btn_FriendRequest");
 		Assert.True(Until(host, () => stranger.FriendRequests.Contains(me.PlayerNo)), host.Show());
+		// The sent-request tab counts the request asked earlier too.
+		Assert.True(host.WaitFor("Friend send request list 2 / ", 20), host.Show());
 	}
 
 	[Fact]
