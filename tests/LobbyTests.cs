@@ -148,6 +148,8 @@ public class LobbyTests
 		Assert.True(host.WaitFor("+100", 20), host.Show());
 		Assert.Equal(100, me.FriendPoint);
 
+		// The received requests come after the friend list is shown; the tab shows them as they are when it opens.
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_friend_info._receive_friend_list.Count == 1), host.Show());
 		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
 		Tap(host, "Tab_ReceiveList", "Asker");
 		TapRow(host, "UIM_Friend_Request_Item", "Asker", "Btn_Accept");
@@ -363,6 +365,7 @@ public class LobbyTests
 		state.AddFriend(me, state.AddHero(state.AddPlayer(-3, "Pal"), 1));
 		me.FriendRequests.Add(pest.PlayerNo);
 		Tap(host, "Btn_FriendInfo", "Pal");
+		Assert.True(Until(host, () => fcSingleton<fcPlayerInfo>.Instance.p_friend_info._receive_friend_list.Count == 1), host.Show());
 		Tap(host, "UIM_Friend/Notify", "Tab_ReceiveList");
 		Tap(host, "Tab_ReceiveList", "Pest");
 		TapRow(host, "UIM_Friend_Request_Item", "Pest", "Btn_Rejection");
